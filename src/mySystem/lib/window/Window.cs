@@ -1,0 +1,11 @@
+namespace mySystem.lib.window {
+	/// <summary>Windowクラスです。
+	/// </summary>
+	public class Window {
+
+		/// <summary>Windowクラスのコンストラクタです。
+		/// </summary>
+		public Window() {
+		}
+	}
+}

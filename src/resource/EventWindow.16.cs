@@ -1,0 +1,712 @@
+namespace resource
+{
+	public partial class EventWindow
+	{
+		private bool ProTitle()
+		{
+			if (this.winExeNum_ == 0)
+			{
+				this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					return true;
+				}
+				bool flag = false;
+				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
+				{
+					if (this.ap_.systemGameModeClearFlag_[i] == 0)
+					{
+						flag = true;
+					}
+				}
+				if (flag)
+				{
+					this.nextGameSelect_ = this.FocusPro(this.nextGameSelect_, 2, 0);
+				}
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+				{
+					if (this.nextGameSelect_ == 0)
+					{
+						this.nextGameFlag_ = false;
+						this.winExeNum_ = 1;
+					}
+					else
+					{
+						this.nextGameFlag_ = true;
+						this.winExeNum_ = 6;
+					}
+				}
+			}
+			else if (this.winExeNum_ == 1)
+			{
+				if (this.titleMode_ == 0)
+				{
+					this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+					{
+						this.winExeNum_ = 0;
+					}
+					this.winFocus_[0] = this.FocusPro(this.winFocus_[0], 7, 0);
+				}
+				if (this.titleMode_ == 1)
+				{
+					int[] array = new int[]
+					{
+						0,
+						1,
+						2,
+						3,
+						4,
+						5,
+						6
+					};
+					this.titleEndingFocus_ = this.FocusPro(this.titleEndingFocus_, array.Length, 0);
+					this.winFocus_[0] = array[this.titleEndingFocus_];
+				}
+				if (this.winFocus_[0] == 0)
+				{
+					if (this.titleMode_ == 0)
+					{
+						int num = this.newGameGender_;
+						this.newGameGender_ = this.FocusPro(this.newGameGender_, 2, 1);
+						if (objects.Human.headImgID[this.newGameGender_].Length - 1 < this.newGameImgType_)
+						{
+							this.newGameImgType_ = objects.Human.headImgID[this.newGameGender_].Length - 1;
+						}
+						if (num != this.newGameGender_)
+						{
+							if (this.newGameGender_ == 0)
+							{
+								this.newGameFamilyName_ = system.BririlinText.LT("藤山");
+								this.newGameName_ = system.BririlinText.LT("ふじお");
+							}
+							else
+							{
+								this.newGameFamilyName_ = system.BririlinText.LT("藤沢");
+								this.newGameName_ = system.BririlinText.LT("ふじこ");
+							}
+						}
+					}
+					if (this.titleMode_ == 1)
+					{
+						this.titleHeadID_ = this.FocusPro(this.titleHeadID_, objects.Human.exHeadImgID[this.newGameGender_].Length, 1);
+					}
+				}
+				if (this.titleMode_ != 1)
+				{
+					if (this.winFocus_[0] == 3)
+					{
+						this.winExeNum_ = 2;
+					}
+					if (this.winFocus_[0] == 4)
+					{
+						this.winExeNum_ = 3;
+					}
+				}
+				if (this.winFocus_[0] == 5)
+				{
+					if (this.titleMode_ == 0)
+					{
+						this.newGameImgType_ = this.FocusPro(this.newGameImgType_, objects.Human.bodyImgID[this.newGameGender_].Length, 1);
+					}
+					else
+					{
+						this.newGameImgType_ = this.FocusPro(this.newGameImgType_, objects.Human.exBodyImgID[this.newGameGender_].Length, 1);
+					}
+				}
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+				{
+					if (this.titleMode_ != 1 && this.winFocus_[0] == 1)
+					{
+						panel.MainPanel mainPanel = new panel.MainPanel(system.BririlinText.LT("名字"), this.newGameFamilyName_, 6);
+						mainPanel.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
+						{
+							if (ret == null)
+							{
+								return;
+							}
+							data.StreamingData instance = data.StreamingData.GetInstance();
+							if (instance.CheckIfHaveBanWord(ret))
+							{
+								this.CreateDialogWindow(-1, "不可使用禁用词，请重试", 0);
+								return;
+							}
+							this.newGameFamilyName_ = ret;
+						});
+						this.refreshBackImgFlag_ = true;
+					}
+					if (this.winFocus_[0] == 2)
+					{
+						panel.MainPanel mainPanel2 = new panel.MainPanel(system.BririlinText.LT("名前"), this.newGameName_, 8);
+						mainPanel2.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
+						{
+							if (ret == null)
+							{
+								return;
+							}
+							data.StreamingData instance = data.StreamingData.GetInstance();
+							if (instance.CheckIfHaveBanWord(ret))
+							{
+								this.CreateDialogWindow(-1, "不可使用禁用词，请重试", 0);
+								return;
+							}
+							this.newGameName_ = ret;
+						});
+						this.refreshBackImgFlag_ = true;
+					}
+					if (this.winFocus_[0] == 6)
+					{
+						if (this.titleMode_ == 0)
+						{
+							this.winExeNum_ = 6;
+						}
+						else
+						{
+							this.ap_.nextGamePlayerName_ = this.newGameName_;
+							this.ap_.nextGamePlayerFamilyName_ = this.newGameFamilyName_;
+							this.ap_.nextGamePlayerGender_ = (byte)this.newGameGender_;
+							this.ap_.nextGamePlayerHeadID_ = (byte)this.titleHeadID_;
+							this.ap_.nextGamePlayerBodyID_ = (byte)this.newGameImgType_;
+							this.ap_.nextGamePlayerBirthMonth_ = (byte)this.newGameBirthMonth_;
+							this.ap_.nextGamePlayerBirthDay_ = (byte)this.newGameBirthDay_;
+							this.ap_.SaveSettingData();
+							return true;
+						}
+					}
+				}
+			}
+			else if (this.winExeNum_ == 2 || this.winExeNum_ == 3)
+			{
+				int num2 = 0;
+				if (this.winExeNum_ == 2)
+				{
+					num2 = this.newGameBirthMonth_;
+				}
+				if (this.winExeNum_ == 3)
+				{
+					num2 = this.newGameBirthDay_;
+				}
+				this.newGameDataSelect_ = 0;
+				int num3 = 1;
+				if (this.newGameDataSelect_ == 1)
+				{
+					num3 = 10;
+				}
+				if (mySystem.ui.CanvasEx.GetKeyDtoA(this.gc_, 262144))
+				{
+					if (this.winExeNum_ == 2)
+					{
+						num2 += num3;
+						if (num2 > 12)
+						{
+							num2 = 1;
+						}
+					}
+					if (this.winExeNum_ == 3)
+					{
+						num2 += num3;
+						if (num2 > main.AppData.MonthMaxDay(this.newGameBirthMonth_))
+						{
+							num2 = 1;
+						}
+					}
+				}
+				if (mySystem.ui.CanvasEx.GetKeyDtoA(this.gc_, 65536))
+				{
+					if (this.winExeNum_ == 2)
+					{
+						num2 -= num3;
+						if (num2 < 1)
+						{
+							num2 = 12;
+						}
+					}
+					if (this.winExeNum_ == 3)
+					{
+						num2 -= num3;
+						if (num2 < 1)
+						{
+							num2 = main.AppData.MonthMaxDay(this.newGameBirthMonth_);
+						}
+					}
+				}
+				if (this.winExeNum_ == 2)
+				{
+					this.newGameBirthMonth_ = num2;
+				}
+				if (this.winExeNum_ == 3)
+				{
+					this.newGameBirthDay_ = num2;
+				}
+				if (main.AppData.MonthMaxDay(this.newGameBirthMonth_) < this.newGameBirthDay_)
+				{
+					this.newGameBirthDay_ = main.AppData.MonthMaxDay(this.newGameBirthMonth_);
+				}
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					this.winExeNum_ = 1;
+				}
+			}
+			else if (this.winExeNum_ == 4)
+			{
+				this.newGameGender_ = this.FocusPro(this.newGameGender_, 2, 1);
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					this.winExeNum_ = 1;
+				}
+			}
+			else if (this.winExeNum_ == 5)
+			{
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					this.winExeNum_ = 1;
+				}
+			}
+			else if (this.winExeNum_ == 6)
+			{
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					if (!this.nextGameFlag_)
+					{
+						this.winExeNum_ = 1;
+					}
+					else
+					{
+						this.winExeNum_ = 0;
+					}
+					return false;
+				}
+				int num4 = 0;
+				for (int j = 0; j < this.ap_.systemGameModeClearFlag_.Length; j++)
+				{
+					if (this.ap_.systemGameModeClearFlag_[j] == 0)
+					{
+						num4++;
+						if (2 <= num4)
+						{
+							num4 = 2;
+						}
+					}
+				}
+				if (num4 > 0)
+				{
+					this.newGameRoadSelectFocus_ = this.FocusPro(this.newGameRoadSelectFocus_, 3, 0);
+				}
+				else
+				{
+					this.newGameRoadSelectFocus_ = this.FocusPro(this.newGameRoadSelectFocus_, 2, 0);
+				}
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+				{
+					if (this.ap_.systemSettingInfo_[7] == 0)
+					{
+						this.dialog_ = this.CreateDialogWindow(-1, system.BririlinText.LT("データが上書きされますが<br>よろしいですか"), 1);
+						this.winExeNum_ = 7;
+					}
+					else
+					{
+						this.titleSelectType_ = 1;
+						return true;
+					}
+				}
+			}
+			else if (this.winExeNum_ == 7 && this.dialog_.Process())
+			{
+				if (this.dialog_.dialogPushState == 0)
+				{
+					this.titleSelectType_ = 1;
+					return true;
+				}
+				this.winExeNum_ = 6;
+				this.dialog_ = null;
+			}
+			return false;
+		}
+		private void DrawTitle(bririlin.unity.ui.Graphics g)
+		{
+			if (this.winExeNum_ == 0)
+			{
+				int dISP_WINDOW_WITDH = EventWindow.DISP_WINDOW_WITDH;
+				int num = 218;
+				main.AppData.DrawWindow(g, 0, system.BririlinText.LT("はじめから"), dISP_WINDOW_WITDH, num, 1, null, true, false);
+				int num2 = (this.nextGameSelect_ != 0) ? 0 : 1;
+				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), dISP_WINDOW_WITDH / 2 - 90, EventWindow.TYPE_FANLETTER_EVENT, 0, EventWindow.TYPE_MOVE * num2, 180, EventWindow.TYPE_MOVE);
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("新しい漫画家を作成"), dISP_WINDOW_WITDH / 2, EventWindow.GROW_UP_COUNT_MAX, 2);
+				if (this.nextGameSelect_ == 0)
+				{
+					main.AppData.DrawFingerSelectArrow(g, 2, true, 184, EventWindow.TYPE_KNOW_EVENT_DEBUG);
+				}
+				this.AddTouchListEx(3, dISP_WINDOW_WITDH / 2 - 90, EventWindow.TYPE_FANLETTER_EVENT, 180, EventWindow.TYPE_MOVE, 786432, null);
+				g.SetColor(156, 224, 169);
+				mySystem.ui.GraphicsEx.DrawRectEx(g, EventWindow.TYPE_TITLE, 125, 182, 77);
+				g.SetColor(255, 255, 255);
+				mySystem.ui.GraphicsEx.FillRectEx(g, EventWindow.TYPE_PLAN, 126, 180, 75);
+				bool flag = false;
+				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
+				{
+					if (this.ap_.systemGameModeClearFlag_[i] == 0)
+					{
+						flag = true;
+					}
+				}
+				if (!flag)
+				{
+					g.SetColor(203, 203, 203);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("既存の漫画家を使用"), dISP_WINDOW_WITDH / 2, 142, 2);
+				}
+				else
+				{
+					if (this.nextGameSelect_ == 1)
+					{
+						main.AppData.DrawCurSor(g, EventWindow.TYPE_PARAM_UP, 128, 177, 71, true, 2);
+					}
+					this.AddTouchListEx(3, EventWindow.TYPE_TITLE, 126, 180, 75, 786433, null);
+					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("既存の漫画家を使用"), EventWindow.TYPE_BRINGING, 142, 1);
+					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+					if (bririlin.unity.util.Language.English())
+					{
+						mySystem.ui.GraphicsEx.DrawAnchorString(g, this.ap_.nextGamePlayerName_ + " " + this.ap_.nextGamePlayerFamilyName_, EventWindow.TYPE_TROPHY, 170, 120, 12, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+					}
+					else
+					{
+						mySystem.ui.GraphicsEx.DrawAnchorString(g, this.ap_.nextGamePlayerFamilyName_ + this.ap_.nextGamePlayerName_, EventWindow.TYPE_TROPHY, 170, 120, 12, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+					}
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("<0>性  20歳", new string[]
+					{
+						Player.genderStr[(int)this.ap_.nextGamePlayerGender_]
+					}), EventWindow.TYPE_CIRCULATION, EventWindow.DISP_PAGE_ARRORW_SPACE, 1);
+					objects.Human.DrawHuman(g, 2, objects.Human.exHeadImgID[(int)this.ap_.nextGamePlayerGender_][(int)this.ap_.nextGamePlayerHeadID_], objects.Human.exBodyImgID[(int)this.ap_.nextGamePlayerGender_][(int)this.ap_.nextGamePlayerBodyID_], 153, 166);
+				}
+			}
+			if (this.winExeNum_ == 1 || this.winExeNum_ == 2 || this.winExeNum_ == 3 || this.winExeNum_ == 4)
+			{
+				int dISP_WINDOW_WITDH2 = EventWindow.DISP_WINDOW_WITDH;
+				int num3 = 218;
+				string title = system.BririlinText.LT("はじめから");
+				if (this.titleMode_ == 1)
+				{
+					title = system.BririlinText.LT("キャラの作成");
+				}
+				main.AppData.DrawWindow(g, 0, title, dISP_WINDOW_WITDH2, num3, 1, null, true, true);
+				int[] offsetPos = mySystem.ui.GraphicsEx.GetOffSetPos();
+				mySystem.ui.GraphicsEx.AddOffSet(this.titlereReSize_.x, this.titlereReSize_.y - 8);
+				string str = system.BririlinText.LT("性別");
+				if (this.titleMode_ == 1)
+				{
+					str = system.BririlinText.LT("顔");
+				}
+				string[] array = new string[]
+				{
+					str,
+					system.BririlinText.LT("名前"),
+					system.BririlinText.LT("誕生日"),
+					system.BririlinText.LT("服装")
+				};
+				if (bririlin.unity.util.Language.English())
+				{
+					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE - 1);
+				}
+				for (int i = 0; i < array.Length; i++)
+				{
+					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(134, 164, 255));
+					mySystem.ui.GraphicsEx.FillRectEx(g, 6, 76 + i * EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.TYPE_FANLETTER_EVENT, EventWindow.TYPE_DEBUG_HUMAN_ANIME);
+					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(128, 128, 128));
+					mySystem.ui.GraphicsEx.DrawRectEx(g, 6, 76 + i * EventWindow.TYPE_DEBUG_HUMAN_ANIME, 205, EventWindow.TYPE_DEBUG_HUMAN_ANIME);
+					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, array[i], EventWindow.TYPE_PARAM_UP, 94 + i * EventWindow.TYPE_DEBUG_HUMAN_ANIME, 2);
+				}
+				int num4 = 144;
+				int num5 = EventWindow.TYPE_GENERAL_REPORT;
+				if (bririlin.unity.util.Language.English())
+				{
+					num4 = EventWindow.TYPE_GENERAL_REPORT;
+					num5 = 144;
+				}
+				if (this.winFocus_[0] != 0)
+				{
+					this.AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 76, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196608, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+				}
+				if (this.winFocus_[0] != 1)
+				{
+					this.AddTouchListEx(3, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+				}
+				if (this.winFocus_[0] != 2)
+				{
+					this.AddTouchListEx(3, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+				}
+				if (this.winFocus_[0] != 3)
+				{
+					this.AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+				}
+				if (this.winFocus_[0] != 4)
+				{
+					this.AddTouchListEx(3, 144, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+				}
+				if (this.winFocus_[0] != 5)
+				{
+					this.AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 154, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196613, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				main.AppData.DrawMoveArrow(g, 1, 2, 84, 86, 86);
+				this.AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+				this.AddTouchListEx(18, 144, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				if (this.titleMode_ != 1)
+				{
+					this.AddTouchListEx(4, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
+				}
+				this.AddTouchListEx(4, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
+				if (this.titleMode_ != 1)
+				{
+					main.AppData.DrawMoveArrow(g, 1, 2, EventWindow.TYPE_GO_OUT_HOME_DEBUG, 138, EventWindow.TYPE_GET_STATE);
+					this.AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+					this.AddTouchListEx(18, 104, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				}
+				if (this.titleMode_ != 1)
+				{
+					main.AppData.DrawMoveArrow(g, 1, 2, 140, 138, EventWindow.TYPE_GET_STATE);
+					this.AddTouchListEx(18, 144, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+					this.AddTouchListEx(18, 184, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				}
+				main.AppData.DrawMoveArrow(g, 1, 2, 84, 164, 86);
+				this.AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+				this.AddTouchListEx(18, 144, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				if (this.winFocus_[0] == 0)
+				{
+					mySystem.ui.GraphicsEx.FillRectEx(g, 99, 82, EventWindow.TYPE_AUTO_DENIAL, 14);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				if (this.titleMode_ == 0)
+				{
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("<0>性", new string[]
+					{
+						Player.genderStr[this.newGameGender_]
+					}), 129, 94, 2);
+				}
+				else
+				{
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + this.titleHeadID_, 129, 94, 2);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				if (this.winFocus_[0] == 1)
+				{
+					mySystem.ui.GraphicsEx.FillRectEx(g, num5 + EventWindow.TYPE_FAN_LIST - EventWindow.TYPE_PLAN, 108, EventWindow.TYPE_AUTO_DENIAL, 14);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				if (this.titleMode_ != 0)
+				{
+					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
+				}
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameFamilyName_, num5 + EventWindow.TYPE_FAN_LIST, 120, 2);
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				if (this.winFocus_[0] == 2)
+				{
+					mySystem.ui.GraphicsEx.FillRectEx(g, num4 + EventWindow.TYPE_FAN_LIST - EventWindow.TYPE_PLAN, 108, EventWindow.TYPE_AUTO_DENIAL, 14);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameName_, num4 + EventWindow.TYPE_FAN_LIST, 120, 2);
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				if (this.winFocus_[0] == 3)
+				{
+					mySystem.ui.GraphicsEx.FillRectEx(g, 79, 134, EventWindow.TYPE_MOVE, 14);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				if (this.titleMode_ != 0)
+				{
+					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
+				}
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("", this.newGameBirthMonth_), 99, 146, 2);
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				if (this.winFocus_[0] == 4)
+				{
+					mySystem.ui.GraphicsEx.FillRectEx(g, 150, 134, EventWindow.TYPE_MOVE, 14);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				if (this.titleMode_ != 0)
+				{
+					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
+				}
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("", this.newGameBirthDay_), 172, 146, 2);
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
+				if (this.winFocus_[0] == 5)
+				{
+					mySystem.ui.GraphicsEx.FillRectEx(g, 99, 160, EventWindow.TYPE_AUTO_DENIAL, 14);
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + (this.newGameImgType_ + 1), 129, 172, 2);
+				int[] array2 = null;
+				int num6 = 0;
+				int num7 = 0;
+				if (this.titleMode_ == 0)
+				{
+					array2 = new int[]
+					{
+						0,
+						20
+					};
+					num6 = array2[this.newGameGender_];
+					int[] array3 = objects.Human.bodyImgID[this.newGameGender_];
+					num7 = array3[this.newGameImgType_];
+				}
+				else
+				{
+					array2 = objects.Human.exHeadImgID[this.newGameGender_];
+					num6 = array2[this.titleHeadID_];
+					int[] array3 = objects.Human.exBodyImgID[this.newGameGender_];
+					num7 = array3[this.newGameImgType_];
+				}
+				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(EventWindow.DISP_DIALOG_HEIGHT), 6, EventWindow.TYPE_DEBUG_HUMAN_ANIME);
+				objects.Human.DrawHuman(g, 2, num6, num7, 97, EventWindow.TYPE_SELIAL_BALLOON);
+				mySystem.ui.GraphicsEx.SetOffsetPos(offsetPos[0], offsetPos[1]);
+				if (bririlin.unity.util.Language.English())
+				{
+					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
+				}
+				this.DrawWindowBottom(g, dISP_WINDOW_WITDH2, num3 - 14, system.BririlinText.LT("次へ"), this.winFocus_[0] == 6, 196614, -1, -1);
+			}
+			if (this.winExeNum_ == 6)
+			{
+				int dISP_WINDOW_WITDH3 = EventWindow.DISP_WINDOW_WITDH;
+				int num8 = 218;
+				main.AppData.DrawWindow(g, -1, system.BririlinText.LT("はじめから"), dISP_WINDOW_WITDH3, num8, 1, null, true, false);
+				main.AppData.DrawBox(g, 8, EventWindow.TYPE_SELIAL_BALLOON, 218, 164);
+				string[] array4 = new string[]
+				{
+					system.BririlinText.LT("ｽﾄｰﾘｰﾏﾝｶﾞ家の道"),
+					system.BririlinText.LT("少女ﾏﾝｶﾞ家の道"),
+					system.BririlinText.LT("ｷﾞｬｸﾞﾏﾝｶﾞ家の道")
+				};
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("目指す道の選択"), 119, EventWindow.TYPE_DEAD_LINE, 2);
+				int num9 = 0;
+				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
+				{
+					if (this.ap_.systemGameModeClearFlag_[i] == 0)
+					{
+						num9++;
+						if (2 <= num9)
+						{
+							num9 = 2;
+						}
+					}
+				}
+				for (int i = 0; i < array4.Length; i++)
+				{
+					int num10 = (this.newGameRoadSelectFocus_ != i) ? 0 : 1;
+					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), EventWindow.TYPE_DETAILS, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE, 0, EventWindow.TYPE_MOVE * num10, 180, EventWindow.TYPE_MOVE);
+					if (num9 == 0 && i == 2)
+					{
+						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
+						mySystem.ui.GraphicsEx.DrawStringEx(g, "?   ?   ?   ?   ? ", 72, EventWindow.TYPE_RECIEVE_SERIAL + i * EventWindow.TYPE_MOVE + 18, 1);
+					}
+					else
+					{
+						mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(133), EventWindow.TYPE_USE_ITEM, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + 5, EventWindow.TYPE_PLAN * i, 0, EventWindow.TYPE_PLAN, EventWindow.TYPE_PLAN);
+						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+						mySystem.ui.GraphicsEx.DrawStringEx(g, array4[i], 72, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + 18, 1);
+						if (this.ap_.systemGameModeClearFlag_[i] == 1)
+						{
+							g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_RED);
+							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("未ｸﾘｱ"), 169, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + EventWindow.TYPE_PARAM_UP, 1);
+						}
+						else
+						{
+							g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
+							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("ｸﾘｱ済"), 169, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + EventWindow.TYPE_PARAM_UP, 1);
+						}
+					}
+					if (i != 2 || (i == 2 && num9 > 0))
+					{
+						this.AddTouchListEx(10, EventWindow.TYPE_DETAILS, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 851968 | i, bririlin.unity.surface.TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+					}
+				}
+				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
+				string[] array5 = new string[]
+				{
+					system.BririlinText.LT("一般的でﾊﾞﾗﾝｽの取れた道"),
+					system.BririlinText.LT("やさしめな少女ﾏﾝｶﾞの道"),
+					system.BririlinText.LT("ｷﾞｬｸﾞｾﾝｽを求める険しい道")
+				};
+				mySystem.ui.GraphicsEx.AddOffSet(-this.titlereReSize_.x, 0);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, array5[this.newGameRoadSelectFocus_], 0, 192, dISP_WINDOW_WITDH3, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+			}
+			if (this.winExeNum_ == 7 && this.dialog_ != null)
+			{
+				this.dialog_.Draw(g);
+			}
+		}
+    public static EventWindow CreatePlanWindow(int after, script.Comic com)
+		{
+			EventWindow eventWindow = new EventWindow(EventWindow.TYPE_PLAN, after, 4);
+			eventWindow.openPlanList_ = new java.util.Vector();
+			eventWindow.planComic_ = com;
+			int num = eventWindow.ap_.comTheme_[com.setting_[1]].volume + eventWindow.ap_.comStage_[com.setting_[2]].volume;
+			if (120 <= num)
+			{
+				eventWindow.planSetSize_ = 4;
+			}
+			else if (90 <= num)
+			{
+				eventWindow.planSetSize_ = 3;
+			}
+			else if (EventWindow.TYPE_GET_STATE <= num)
+			{
+				eventWindow.planSetSize_ = 2;
+			}
+			else
+			{
+				eventWindow.planSetSize_ = 1;
+			}
+			int num2 = int.MinValue;
+			if (eventWindow.ap_.player.createType_ == 2 || eventWindow.ap_.player.createType_ == 3)
+			{
+				if (eventWindow.ap_.player.requestPlanList_.Size() > 0)
+				{
+					int num3 = ((int[])eventWindow.ap_.player.requestPlanList_.ElementAt(0))[0];
+					com.planHistory_[eventWindow.planSetSize_ - 1] = num3;
+					num2 = num3;
+					eventWindow.ap_.player.requestPlanList_.RemoveElementAt(0);
+				}
+				else if (eventWindow.ap_.planData_[com.planHistory_[eventWindow.planSetSize_ - 1]].attribute_ == 2)
+				{
+					com.planHistory_[eventWindow.planSetSize_ - 1] = 0;
+				}
+			}
+			eventWindow.planFocus_ = new int[eventWindow.planSetSize_];
+			eventWindow.planSetSize_++;
+			for (int i = 0; i < eventWindow.ap_.planData_.Length; i++)
+			{
+				if (i == 0 || eventWindow.ap_.player.openPlan_[i] == 0)
+				{
+					eventWindow.openPlanList_.AddElement(eventWindow.ap_.planData_[i]);
+				}
+			}
+			eventWindow.planSize_ = eventWindow.openPlanList_.Size();
+			for (int j = 1; j < eventWindow.planComic_.planHistory_.Length; j++)
+			{
+				if (eventWindow.planComic_.planHistory_[j] != 0)
+				{
+					for (int k = eventWindow.openPlanList_.Size() - 1; 0 <= k; k--)
+					{
+						script.PlanData planData = (script.PlanData)eventWindow.openPlanList_.ElementAt(k);
+						if (planData.ID == eventWindow.planComic_.planHistory_[j])
+						{
+							eventWindow.openPlanList_.RemoveElement(planData);
+						}
+					}
+				}
+			}
+			for (int l = 0; l < eventWindow.planComic_.planHistory_.Length; l++)
+			{
+				int num4 = eventWindow.planComic_.planHistory_[l];
+				if (num2 != num4 && eventWindow.ap_.player.openPlan_[num4] == 1)
+				{
+					eventWindow.planComic_.planHistory_[l] = 0;
+				}
+			}
+			return eventWindow;
+		}
+	}
+}

@@ -1,0 +1,956 @@
+namespace resource
+{
+	public partial class EventWindow
+	{
+		public static EventWindow CreateTalkWindow(int after, int headID, int bodyID, string name, string[] text, string repParam)
+		{
+			EventWindow eventWindow = new EventWindow(0, after, 1);
+			// Placeholder replacement runs before LT, so the localization lookup sees the text
+			// with values already substituted.
+			string[] replaced = new string[text.Length];
+			for (int i = 0; i < text.Length; i++)
+			{
+				replaced[i] = mySystem.ui.CanvasEx.Replace(text[i], repParam);
+			}
+			eventWindow.talkStr_ = new mySystem.lib.graphics.MyString[text.Length];
+			for (int j = 0; j < text.Length; j++)
+			{
+				// Tabs become line breaks only after localization, so the split below breaks on
+				// both the localized newlines and the source tabs.
+				replaced[j] = system.BririlinText.LT(replaced[j]).Replace('\t', '\n');
+				eventWindow.talkStr_[j] = new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(replaced[j], "\n", false, false), 4, 16), 16, 4, 0);
+			}
+			// The total wrapped-line count sizes textLays_. For example, entries wrapping to 2 and
+			// 3 rows give 5 layouts, stored in entry order.
+			int lineCount = 0;
+			for (int k = 0; k < eventWindow.talkStr_.Length; k++)
+			{
+				lineCount += eventWindow.talkStr_[k].strArray_.Length;
+			}
+			eventWindow.textLays_ = new bririlin.unity.ui.TextLayout[lineCount];
+			int layIndex = 0;
+			for (int l = 0; l < eventWindow.talkStr_.Length; l++)
+			{
+				for (int m = 0; m < eventWindow.talkStr_[l].strArray_.Length; m++)
+				{
+					string line = string.Empty;
+					// Rejoin the pieces of one wrapped row into the single string the layout
+					// shows.
+					for (int n = 0; n < eventWindow.talkStr_[l].strArray_[m].Length; n++)
+					{
+						line += eventWindow.talkStr_[l].strArray_[m][n];
+					}
+					eventWindow.textLays_[layIndex] = new bririlin.unity.ui.TextLayout();
+					eventWindow.textLays_[layIndex].SetSize(198f, 64f);
+					eventWindow.textLays_[layIndex].SetSpeed(2000);
+					eventWindow.textLays_[layIndex].SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+					eventWindow.textLays_[layIndex].SetLineSpace(6);
+					eventWindow.textLays_[layIndex].SetText(line);
+					layIndex++;
+				}
+			}
+			eventWindow.talkHeadID_ = headID;
+			eventWindow.talkBodyID_ = bodyID;
+			eventWindow.talkCharName_ = name;
+			eventWindow.talkCharCount_ = new mySystem.lib.counter.Counter(4);
+			return eventWindow;
+		}
+
+		/// <summary>
+		/// The title id is stored only for type 3; other types leave eventTitleID_ unset here.
+		/// </summary>
+		public static EventWindow CreateEventWindow(int after, int type, string text, string sepParam, int SeID, int getTitleId = -1)
+		{
+			EventWindow eventWindow = new EventWindow(1, after, 0);
+			eventWindow.eventText_ = mySystem.ui.CanvasEx.Split(text, sepParam);
+			eventWindow.eventType = type;
+			eventWindow.eventAnimCount_ = new mySystem.lib.counter.Counter(0);
+			eventWindow.eventSeCheck_ = false;
+			eventWindow.eventSeID_ = SeID;
+			if (eventWindow.eventType == 3)
+			{
+				eventWindow.eventTitleID_ = getTitleId;
+			}
+			return eventWindow;
+		}
+
+		public static EventWindow CreateEventWindow(int after, int eventIndex, string repParam, script.Publisher pub = null)
+		{
+			EventWindow eventWindow = new EventWindow(1, after, 0);
+			eventWindow.eventText_ = mySystem.ui.CanvasEx.Split(eventWindow.ap_.evMessage_[eventIndex], "\n");
+			if (0 < java.lang.StringEx.Length(repParam))
+			{
+				for (int i = 0; i < eventWindow.eventText_.Length; i++)
+				{
+					eventWindow.eventText_[i] = mySystem.ui.CanvasEx.Replace(eventWindow.eventText_[i], repParam);
+				}
+			}
+			eventWindow.eventType = eventWindow.ap_.evMessageType_[eventIndex];
+			eventWindow.eventSeID_ = eventWindow.ap_.evMessageSEID_[eventIndex];
+			eventWindow.eventAnimCount_ = new mySystem.lib.counter.Counter(0);
+			eventWindow.eventSeCheck_ = false;
+			if (eventWindow.eventType == 2)
+			{
+				// For type 2, repParam also carries tab-separated fields. The fifth field is the
+				// price, and its commas are stripped before parsing, so "1,200" becomes 1200. With
+				// fewer than five fields, eventPayPrice_ keeps its previous value.
+				string[] parameters = mySystem.ui.CanvasEx.Split(repParam, "\t", true, true);
+				if (4 < parameters.Length)
+				{
+					string text = parameters[4];
+					eventWindow.eventPayPrice_ = java.lang.JInteger.ParseInt(mySystem.ui.CanvasEx.Replace(text, ",", string.Empty));
+				}
+			}
+			if (eventWindow.eventType == 3)
+			{
+				string[] titleNames = new string[]
+				{
+					system.BririlinText.LT("新人賞"),
+					system.BririlinText.LT("長期連載"),
+					system.BririlinText.LT("出版社大賞"),
+					system.BririlinText.LT("長編アニメ映画大賞"),
+					system.BririlinText.LT("漫画ランキング一位"),
+					system.BririlinText.LT("漫画ランク最上級"),
+					system.BririlinText.LT("漫画界大賞")
+				};
+				// When several lines hold title names, the last such line wins, because the break
+				// leaves only the inner loop. Within one line, the first matching name in list
+				// order wins.
+				int titleIndex = -1;
+				for (int j = 0; j < eventWindow.eventText_.Length; j++)
+				{
+					for (int k = 0; k < titleNames.Length; k++)
+					{
+						if (eventWindow.eventText_[j].IndexOf(titleNames[k]) != -1)
+						{
+							titleIndex = k;
+							break;
+						}
+					}
+				}
+				// The currency unit is swapped only after title matching has run, so matching
+				// always sees the unmodified text.
+				if (bririlin.unity.util.Language.English())
+				{
+					for (int l = 0; l < eventWindow.eventText_.Length; l++)
+					{
+						eventWindow.eventText_[l] = bririlin.unity.util.StringUtil.Replace(eventWindow.eventText_[l], "万円", "币");
+					}
+				}
+				// Titles 0 to 2 are kept per publisher, three trophies each, so pub must be
+				// non-null for them. For example, publisher 2 with title 1 reads trophyList_[7].
+				// Later titles start at 21, so title 3 maps to 21 and title 6 maps to 24.
+				if (titleIndex == 0 || titleIndex == 1 || titleIndex == 2)
+				{
+					eventWindow.eventTitleID_ = main.AppData.GetInstance().trophyList_[pub.ID * 3 + titleIndex].imgID_;
+				}
+				else
+				{
+					eventWindow.eventTitleID_ = main.AppData.GetInstance().trophyList_[21 + (titleIndex - 3)].imgID_;
+				}
+			}
+			return eventWindow;
+		}
+
+		public static EventWindow CreateNewsWindow(int after, int attribute, string headLine, string text, string repParam)
+		{
+			EventWindow eventWindow = new EventWindow(2, after, 1);
+			string newsBody = text.Replace('\t', '\n');
+			newsBody = mySystem.ui.CanvasEx.Replace(newsBody, repParam);
+			eventWindow.newsAttribute_ = attribute;
+			eventWindow.newsText_ = mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(newsBody, "\n", false, false, false, false), 7, 16);
+			eventWindow.newsHeadLine_ = headLine;
+			int maxChars = 140;
+			string[] lines = mySystem.ui.CanvasEx.Split(newsBody, "\n", false, true);
+			string page = string.Empty;
+			java.util.Vector<string> pages = new java.util.Vector<string>();
+			for (int i = 0; i < lines.Length; i++)
+			{
+				// The length check runs before a line is appended, so a page can overrun 140 by
+				// one whole line. For example, three 60-character lines give 61, 122 and then 183,
+				// and only the fourth line starts a new page.
+				if (page.Length > maxChars)
+				{
+					pages.Add(page);
+					page = string.Empty;
+				}
+				// Blank lines are dropped only at the start of a page; blank lines inside a page
+				// are kept.
+				if (page.Length != 0 || lines[i].Length != 0)
+				{
+					page = page + lines[i] + "\n";
+				}
+			}
+			// Flush the last partial page. Text with no non-blank line yields no pages at all.
+			if (page.Length > 0)
+			{
+				pages.Add(page);
+			}
+			eventWindow.textLays_ = new bririlin.unity.ui.TextLayout[pages.Size()];
+			for (int j = 0; j < pages.Size(); j++)
+			{
+				eventWindow.textLays_[j] = new bririlin.unity.ui.TextLayout();
+				eventWindow.textLays_[j].SetSize(210f, 145f);
+				eventWindow.textLays_[j].SetSpeed(1000);
+				eventWindow.textLays_[j].SetFontSize(mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE - 3);
+				eventWindow.textLays_[j].SetLocalizeFontEnable(false);
+				eventWindow.textLays_[j].SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+				eventWindow.textLays_[j].SetLineSpace(6);
+				eventWindow.textLays_[j].SetText(pages.ElementAt(j));
+			}
+			return eventWindow;
+		}
+
+		public static EventWindow CreateDialogWindow(int after, string text, int type)
+		{
+			return EventWindow.CreateDialogWindow(after, text, type, 0);
+		}
+
+		/// <summary>
+		/// defFocus picks which of the two choices, 0 or 1, starts focused.
+		/// </summary>
+		public static EventWindow CreateDialogWindow(int after, string text, int type, int defFocus)
+		{
+			EventWindow eventWindow = new EventWindow(3, after, 1);
+			eventWindow.dialogText_ = mySystem.ui.CanvasEx.Split(text, "\n", true, true);
+			eventWindow.dialogType_ = type;
+			eventWindow.winFocus_[0] = defFocus;
+			return eventWindow;
+		}
+
+		public static EventWindow CreateDialogWindow(int after, string text, string repParam, int type, int pay, int evId = -1)
+		{
+			EventWindow eventWindow = new EventWindow(3, after, 1);
+			string replaced = mySystem.ui.CanvasEx.Replace(text, repParam);
+			eventWindow.dialogText_ = mySystem.ui.CanvasEx.Split(replaced, "\n", true, true);
+			eventWindow.dialogType_ = type;
+			eventWindow.dialogPay_ = pay;
+			eventWindow.dialogEvId_ = evId;
+			eventWindow.winFocus_[0] = 0;
+			return eventWindow;
+		}
+
+		/// <summary>
+		/// Each list element is an int[][] in which [0][0] indexes menuStrList for the label and
+		/// [1] holds the submenu action codes.
+		/// </summary>
+		public static EventWindow CreateMainMenu(int after, java.util.Vector list)
+		{
+			EventWindow eventWindow = new EventWindow(4, after, 1);
+			eventWindow.menuExeList = list;
+			eventWindow.menuMainList = new string[list.Size()];
+			for (int i = 0; i < eventWindow.menuMainList.Length; i++)
+			{
+				int[][] menuData = (int[][])eventWindow.menuExeList.ElementAt(i);
+				eventWindow.menuMainList[i] = java.lang.JString.New(EventWindow.menuStrList[menuData[0][0]]);
+			}
+			eventWindow.subMenuList = null;
+			eventWindow.problemList_ = new java.util.Vector[2];
+			eventWindow.problemList_[0] = new java.util.Vector();
+			eventWindow.problemList_[1] = new java.util.Vector();
+			for (int j = 0; j < eventWindow.ap_.problemData_.Length; j++)
+			{
+				if (0 < eventWindow.ap_.player.problemList[j][0])
+				{
+					if (eventWindow.ap_.problemData_[j].attribute == 1)
+					{
+						// Attribute 1 problems are added once per count in
+						// player.problemList[j][0], so duplicates are expected.
+						for (int k = 0; k < eventWindow.ap_.player.problemList[j][0]; k++)
+						{
+							eventWindow.problemList_[1].AddElement(eventWindow.ap_.problemData_[j]);
+						}
+					}
+					if (eventWindow.ap_.problemData_[j].attribute == 0)
+					{
+						bool skip = false;
+						// Attribute 0 problems whose move script starts with 4 are listed only
+						// when at least one human has def type 1.
+						if (eventWindow.ap_.problemData_[j].GetMoveScript()[0][0] == 4)
+						{
+							int assiCount = 0;
+							for (int l = 0; l < eventWindow.ap_.human_.Size(); l++)
+							{
+								objects.Human human = (objects.Human)eventWindow.ap_.human_.ElementAt(l);
+								if (human.GetDefType() == 1)
+								{
+									assiCount++;
+								}
+							}
+							if (assiCount == 0)
+							{
+								skip = true;
+							}
+						}
+						if (!skip)
+						{
+							eventWindow.problemList_[0].AddElement(eventWindow.ap_.problemData_[j]);
+						}
+					}
+				}
+			}
+			return eventWindow;
+		}
+
+		public static EventWindow CreateSystemMenuWindow(int after, int menuType)
+		{
+			EventWindow eventWindow = new EventWindow(5, after, 1);
+			eventWindow.systemMenuType_ = menuType;
+			// When the SDK handles quitting, no confirm dialog is created and dialog_ stays null.
+			if (menuType == 4)
+			{
+				if (GameDefines.B_NeedCallSDKQuit)
+				{
+					TalkingDataGA.DoSDKCallQuit();
+				}
+				else
+				{
+					eventWindow.dialog_ = EventWindow.CreateDialogWindow(-1, system.BririlinText.LT("ゲームを終了します"), 1);
+				}
+			}
+			if (menuType == 5)
+			{
+				eventWindow.dialog_ = EventWindow.CreateDialogWindow(-1, system.BririlinText.LT("ゲームを終了して\nカイロパークへ接続します"), 1);
+			}
+			if (menuType == 3)
+			{
+				eventWindow.netRank_ = new NetRank.RankSample();
+				eventWindow.netRank_.Init();
+			}
+			return eventWindow;
+		}
+
+		public static EventWindow CreateAssiStateWindow(int after, objects.Human human)
+		{
+			EventWindow eventWindow = new EventWindow(8, after, 0);
+			eventWindow.assiState_ = new objects.Human();
+			eventWindow.assiState_.Copy(human);
+			return eventWindow;
+		}
+
+		public bool Process()
+		{
+			return this.Process(false);
+		}
+
+		/// <summary>
+		/// Returns true when this window has finished. processEnd_ stays 1 whenever a branch
+		/// returns, and drops to 0 only when control falls through to the end. highSpeed is passed
+		/// only to the go-out-home and exe-plan handlers.
+		/// </summary>
+		public bool Process(bool highSpeed)
+		{
+			this.processEnd_ = 1;
+			if (this.winType_ == 4)
+			{
+				this.refreshBackImgFlag_ = true;
+				this.menuOpenTime_++;
+				// menuOpenTime_ saturates at 3.
+				if (3 < this.menuOpenTime_)
+				{
+					this.menuOpenTime_ = 3;
+				}
+				if (this.subMenuList == null)
+				{
+					this.gc_.SetSoftLabel(system.BririlinText.LT("ｾｰﾌﾞ"), system.BririlinText.LT("戻る"), null, null);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 65536))
+					{
+						return true;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 2097152))
+					{
+						this.ap_.subEvent.AddElement(EventWindow.CreateSystemMenuWindow(-1, 0));
+						return true;
+					}
+					// The main focus is static, so the cursor position survives when the main menu
+					// is rebuilt.
+					EventWindow.menuMainFocus_ = this.FocusPro(EventWindow.menuMainFocus_, this.menuMainList.Length, 0);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 262144))
+					{
+						bool decided = this.MainMenuDecide(EventWindow.menuMainFocus_);
+						if (decided)
+						{
+							return true;
+						}
+					}
+				}
+				else
+				{
+					this.subMenuOpenTime_++;
+					int[][] menuData = (int[][])this.menuExeList.ElementAt(EventWindow.menuMainFocus_);
+					this.gc_.SetSoftLabel(system.BririlinText.LT("ｾｰﾌﾞ"), system.BririlinText.LT("戻る"), null, null);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 2097152))
+					{
+						this.ap_.subEvent.AddElement(EventWindow.CreateSystemMenuWindow(-1, 0));
+						return true;
+					}
+					this.winFocus_[0] = this.FocusPro(this.winFocus_[0], this.subMenuList.Length, 0);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 65536) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+					{
+						// Backing out clears subMenuList, which hands input back to the main list
+						// on the next frame. Focus and the open timer restart at 0.
+						this.winFocus_[0] = 0;
+						this.subMenuOpenTime_ = 0;
+						this.subMenuList = null;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+					{
+						int[][] selected = (int[][])this.menuExeList.ElementAt(EventWindow.menuMainFocus_);
+						// Action codes 5 and 1 both replace the work window with the go-out
+						// window; every other code pushes a sub event.
+						if (selected[1][this.winFocus_[0]] == 5 || selected[1][this.winFocus_[0]] == 1)
+						{
+							this.ap_.workWindow_ = EventWindow.CreateGoOutHome(-1);
+						}
+						else
+						{
+							EventWindow eventWindow = this.GetMenuWindow(selected[1][this.winFocus_[0]]);
+							if (eventWindow != null)
+							{
+								this.ap_.subEvent.AddElement(eventWindow);
+							}
+						}
+						return true;
+					}
+				}
+			}
+			else if (this.winType_ == 5)
+			{
+				if (this.systemMenuType_ == 0)
+				{
+					// The save runs exactly once, on the first frame. After that the window only
+					// waits for a key to close.
+					if (this.winExeNum_ == 0)
+					{
+						this.gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
+						this.ap_.Save(false);
+						this.winExeNum_ = 1;
+					}
+					else if (this.winExeNum_ == 1)
+					{
+						this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+						if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+						{
+							return true;
+						}
+					}
+				}
+				if (this.systemMenuType_ == 1)
+				{
+					return this.MenuSystemGameSetting();
+				}
+				if (this.systemMenuType_ == 2)
+				{
+					return this.MenuSystemHelp();
+				}
+				if (this.systemMenuType_ == 3)
+				{
+					// While errState is nonzero, a key clears it so the ranking updates again next
+					// frame. The window stays open because false is returned.
+					if (this.netRank_.errState == 0)
+					{
+						if (this.netRank_.window_ == null)
+						{
+							this.refreshBackImgFlag_ = true;
+						}
+						if (this.netRank_.Update())
+						{
+							return true;
+						}
+					}
+					else if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+					{
+						this.netRank_.errState = 0;
+					}
+					return false;
+				}
+				// The && makes dialog_.Process run only for the matching menu type. Push state 0
+				// means the first choice was confirmed.
+				if (this.systemMenuType_ == 4 && this.dialog_.Process())
+				{
+					if (this.dialog_.dialogPushState == 0)
+					{
+						form.FormManager.GetInstance().RemoveAllForms();
+					}
+					return true;
+				}
+				if (this.systemMenuType_ == 5 && this.dialog_.Process())
+				{
+					if (this.dialog_.dialogPushState == 0)
+					{
+						bririlin.unity.ui.Canvas.OpenBrowser(GameDefines.URL_SITE);
+						// Clearing dialog_ lets Draw attach touch regions again.
+						this.dialog_ = null;
+					}
+					return true;
+				}
+			}
+			if (this.winType_ == 0)
+			{
+				this.gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
+				if (bririlin.unity.util.Language.English())
+				{
+					return this.UpdateTextLayout(this.winFocus_[0]);
+				}
+				this.talkCharCount_.CountTypePassCountLoop(false, objects.Human.animList[2].Length - 1);
+				// Result 2 moves to the next entry. Past the last entry, focus is clamped to the
+				// last index and the window ends.
+				int talkResult = this.talkStr_[this.winFocus_[0]].Process(false, false, mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576));
+				if (talkResult == 2)
+				{
+					this.winFocus_[0]++;
+					if (this.talkStr_.Length - 1 < this.winFocus_[0])
+					{
+						this.winFocus_[0] = this.talkStr_.Length - 1;
+						return true;
+					}
+				}
+			}
+			if (this.winType_ == 1)
+			{
+				this.gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
+				this.eventAnimCount_.Count();
+				int passCount = this.eventAnimCount_.GetPassCount();
+				// Close keys are ignored until animFrame, which is twice the counter's pass count,
+				// exceeds the value of TYPE_COMIC_PARAM_INFO.
+				int animFrame = passCount * 2;
+				// The sound plays once per window. Type 2 always plays SE 7; other types play
+				// their jingle only when the id is non-negative.
+				if (!this.eventSeCheck_)
+				{
+					this.eventSeCheck_ = true;
+					if (this.eventType == 2)
+					{
+						this.ap_.sndMana_.PlaySe(7);
+					}
+					else if (0 <= this.eventSeID_)
+					{
+						this.ap_.sndMana_.PlayJingle(this.eventSeID_);
+					}
+				}
+				if (this.eventType == 3)
+				{
+					if (this.obj_list == null)
+					{
+						// The particle list is built lazily on the first type 3 frame, with
+						// TYPE_MOVE entries of boxed ints. Slot 0 is set once; slots 1 and 2 are
+						// moved by the steps in slots 3 and 4; slot 5 is an animation frame.
+						this.obj_list = new object[EventWindow.TYPE_MOVE][];
+						int n = 0;
+						while (n < this.obj_list.Length)
+						{
+							this.obj_list[n] = new object[]
+							{
+								main.AppData.Random(5),
+								main.AppData.Random(240),
+								-main.AppData.Random(50),
+								main.AppData.Random(3) - 1,
+								main.AppData.Random(3) + 1,
+								main.AppData.Random(4)
+							};
+							n++;
+						}
+					}
+					for (int i = 0; i < this.obj_list.Length; i++)
+					{
+						object[] obj = this.obj_list[i];
+						obj[1] = (int)obj[1] + (int)obj[3];
+						obj[2] = (int)obj[2] + (int)obj[4];
+						// A particle that falls past 160 restarts near the top; its horizontal
+						// position is kept.
+						if ((int)obj[2] > 160)
+						{
+							obj[2] = main.AppData.Random(20);
+						}
+						obj[5] = (int)obj[5] + 1;
+						// The animation frame cycles through 0 to 4.
+						if ((int)obj[5] > 4)
+						{
+							obj[5] = 0;
+						}
+					}
+				}
+				if (EventWindow.TYPE_COMIC_PARAM_INFO < animFrame)
+				{
+					this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+					{
+						return true;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+					{
+						return true;
+					}
+				}
+			}
+			if (this.winType_ == 2)
+			{
+				this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+				if (bririlin.unity.util.Language.English())
+				{
+					// In English the current page's text reveal is completed at once every frame.
+					if (this.textLays_.Length > this.winFocus_[0] && !this.textLays_[this.winFocus_[0]].IsEnd())
+					{
+						this.textLays_[this.winFocus_[0]].Flush();
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 65536))
+					{
+						// Paging wraps in both directions, so with 3 pages, going back from page 0
+						// gives page 2. Confirm does not wrap: after the last page it closes the
+						// window.
+						this.winFocus_[0] = (this.winFocus_[0] - 1 + this.textLays_.Length) % this.textLays_.Length;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 262144))
+					{
+						this.winFocus_[0] = (this.winFocus_[0] + 1) % this.textLays_.Length;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+					{
+						this.winFocus_[0]++;
+						if (this.textLays_.Length <= this.winFocus_[0])
+						{
+							this.winFocus_[0] = this.textLays_.Length - 1;
+							return true;
+						}
+					}
+				}
+				else
+				{
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 65536))
+					{
+						this.winFocus_[0] = (this.winFocus_[0] - 1 + this.newsText_.Length) % this.newsText_.Length;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 262144))
+					{
+						this.winFocus_[0] = (this.winFocus_[0] + 1) % this.newsText_.Length;
+					}
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+					{
+						this.winFocus_[0]++;
+						if (this.newsText_.Length <= this.winFocus_[0])
+						{
+							this.winFocus_[0] = this.newsText_.Length - 1;
+							return true;
+						}
+					}
+				}
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					return true;
+				}
+			}
+			if (this.winType_ == 3)
+			{
+				if (this.dialogType_ == 0)
+				{
+					this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+					{
+						this.dialogPushState = 0;
+						return true;
+					}
+				}
+				if (this.dialogType_ == 1 || this.dialogType_ == 2)
+				{
+					this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+					{
+						this.dialogPushState = 1;
+						return true;
+					}
+					// The dialog has exactly two choices, 0 and 1, so either direction toggles
+					// between them.
+					if (mySystem.ui.CanvasEx.GetKeyDtoA(this.gc_, 65536) || mySystem.ui.CanvasEx.GetKeyDtoA(this.gc_, 262144))
+					{
+						if (this.winFocus_[0] == 0)
+						{
+							this.winFocus_[0] = 1;
+						}
+						else
+						{
+							this.winFocus_[0] = 0;
+						}
+					}
+				}
+				// Push state 0 means the first choice was confirmed, and 1 means the second choice
+				// or back. Only choice 0 of type 1 or 2 adds dialogPay_ to the money applied after
+				// the event.
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+				{
+					if (this.dialogType_ == 0)
+					{
+						this.dialogPushState = 0;
+					}
+					if (this.dialogType_ == 1 || this.dialogType_ == 2)
+					{
+						if (this.winFocus_[0] == 0)
+						{
+							this.dialogPushState = 0;
+							this.ap_.eventAfterAddMoney_ += this.dialogPay_;
+						}
+						else
+						{
+							this.dialogPushState = 1;
+						}
+					}
+					return true;
+				}
+			}
+			if (this.winType_ == 7)
+			{
+				return this.ProProfile();
+			}
+			if (this.winType_ == 8)
+			{
+				this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				{
+					return true;
+				}
+			}
+			if (this.winType_ == 11)
+			{
+				return this.DebugProcess();
+			}
+			if (this.winType_ == 12)
+			{
+				return this.ProObjSelect();
+			}
+			if (this.winType_ == 13)
+			{
+				return this.ProHumanCommand();
+			}
+			if (this.winType_ == 14)
+			{
+				return this.ProPopUpMessage();
+			}
+			if (this.winType_ == 17)
+			{
+				return this.ProProblem();
+			}
+			if (this.winType_ == 19)
+			{
+				return this.ProAddRoomSelect();
+			}
+			if (this.winType_ == 20)
+			{
+				return this.ProAddAssistant();
+			}
+			if (this.winType_ == 21)
+			{
+				return this.ProDismissAssistant();
+			}
+			if (this.winType_ == 22)
+			{
+				return this.ProWritingComplete();
+			}
+			if (this.winType_ == 23)
+			{
+				return this.ProSelectPublisher();
+			}
+			if (this.winType_ == 24)
+			{
+				return this.ProGrowUp();
+			}
+			if (this.winType_ == 25)
+			{
+				return this.ProCreateStart();
+			}
+			if (this.winType_ == EventWindow.TYPE_DEBUG_HUMAN_ANIME)
+			{
+				return this.ProDebugHumanAnime();
+			}
+			if (this.winType_ == EventWindow.TYPE_BIG_EVENT)
+			{
+				return this.ProBigEvent();
+			}
+			if (this.winType_ == EventWindow.TYPE_DETAILS)
+			{
+				return this.ProDetiles();
+			}
+			if (this.winType_ == EventWindow.TYPE_TITLE)
+			{
+				return this.ProTitle();
+			}
+			if (this.winType_ == EventWindow.TYPE_PLAN)
+			{
+				return this.ProPlan();
+			}
+			if (this.winType_ == EventWindow.TYPE_GO_OUT_HOME)
+			{
+				return this.ProGoOutHome(highSpeed);
+			}
+			if (this.winType_ == EventWindow.TYPE_GROW_ASSI)
+			{
+				return this.ProGrowAssi();
+			}
+			if (this.winType_ == EventWindow.TYPE_USE_ITEM)
+			{
+				return this.ProUseItem();
+			}
+			if (this.winType_ == EventWindow.TYPE_PARAM_UP)
+			{
+				return this.ProParamUp();
+			}
+			if (this.winType_ == EventWindow.TYPE_FAN_LIST)
+			{
+				return this.ProFunList();
+			}
+			if (this.winType_ == EventWindow.TYPE_TROPHY)
+			{
+				return this.ProTrophy();
+			}
+			if (this.winType_ == EventWindow.TYPE_REQUEST)
+			{
+				return this.ProRequest();
+			}
+			if (this.winType_ == EventWindow.TYPE_DEAD_LINE)
+			{
+				return this.ProDeadLine();
+			}
+			if (this.winType_ == EventWindow.TYPE_READ_ONE_RESULT)
+			{
+				return this.ProReadOneResult();
+			}
+			if (this.winType_ == EventWindow.TYPE_MOVE)
+			{
+				return this.ProMove();
+			}
+			if (this.winType_ == EventWindow.TYPE_NEXT_SERIAL)
+			{
+				return this.ProNextSerial();
+			}
+			if (this.winType_ == EventWindow.TYPE_SELIAL_BALLOON)
+			{
+				return this.ProSerialBalloon();
+			}
+			if (this.winType_ == EventWindow.TYPE_SALE_COMIC)
+			{
+				return this.ProSaleComic();
+			}
+			if (this.winType_ == EventWindow.TYPE_EXE_PLAN)
+			{
+				return this.ProExePlan(highSpeed);
+			}
+			if (this.winType_ == EventWindow.TYPE_NEW_FIND)
+			{
+				return this.ProNewFind();
+			}
+			if (this.winType_ == EventWindow.TYPE_SERIAL_EVENT)
+			{
+				return this.ProSerialEvent();
+			}
+			if (this.winType_ == EventWindow.TYPE_FIND_ASSI)
+			{
+				return this.ProFindAssi();
+			}
+			if (this.winType_ == EventWindow.TYPE_WINNING)
+			{
+				return this.ProWinning();
+			}
+			if (this.winType_ == EventWindow.TYPE_RANKING)
+			{
+				return this.ProRanking();
+			}
+			if (this.winType_ == EventWindow.TYPE_GET_STATE)
+			{
+				return this.ProGetState();
+			}
+			if (this.winType_ == EventWindow.TYPE_GET_EXP)
+			{
+				return this.ProGetExp();
+			}
+			if (this.winType_ == EventWindow.TYPE_KNOW_EVENT)
+			{
+				return this.ProKnowEvent();
+			}
+			if (this.winType_ == EventWindow.TYPE_PLAY_POINT)
+			{
+				return this.ProPlayPoint();
+			}
+			if (this.winType_ == EventWindow.TYPE_COMIC_PARAM_INFO)
+			{
+				return this.ProComicParamInfo();
+			}
+			if (this.winType_ == EventWindow.TYPE_FIND_COMPANY)
+			{
+				return this.ProFindCompany();
+			}
+			if (this.winType_ == EventWindow.TYPE_FANLETTER_EVENT)
+			{
+				return this.ProFanLetterEvent();
+			}
+			if (this.winType_ == EventWindow.TYPE_CHANGE_RHYTHM)
+			{
+				return this.ProChangeRhythm();
+			}
+			if (this.winType_ == EventWindow.TYPE_BRINGING)
+			{
+				return this.ProBringing();
+			}
+			if (this.winType_ == EventWindow.TYPE_EVALUATION)
+			{
+				return this.ProEvaluation();
+			}
+			if (this.winType_ == EventWindow.TYPE_AUTO_DENIAL)
+			{
+				return this.ProAutoDenial();
+			}
+			if (this.winType_ == EventWindow.TYPE_CONFIDENCE_CHANGE)
+			{
+				return this.ProConfidenceChange();
+			}
+			if (this.winType_ == EventWindow.TYPE_RECIEVE_SERIAL)
+			{
+				return this.ProRecieveSerial();
+			}
+			if (this.winType_ == EventWindow.TYPE_FIRST_STAGE_THEME)
+			{
+				return this.ProFirstStageTheme();
+			}
+			if (this.winType_ == EventWindow.TYPE_GENERAL_REPORT)
+			{
+				return this.ProGeneralReport();
+			}
+			if (this.winType_ == EventWindow.TYPE_CIRCULATION)
+			{
+				return this.ProCirculation();
+			}
+			if (this.winType_ == EventWindow.TYPE_DELIVERY)
+			{
+				return this.ProDelivery();
+			}
+			if (this.winType_ == EventWindow.TYPE_AWARD_RACE)
+			{
+				return this.ProAwardRace();
+			}
+			if (this.winType_ == EventWindow.TYPE_PROBLEM_TRANS)
+			{
+				return this.ProProblemTrans();
+			}
+			if (this.winType_ == EventWindow.TYPE_GO_OUT_HOME_DEBUG)
+			{
+				return this.ProGoOutHomeDebug(highSpeed);
+			}
+			this.processEnd_ = 0;
+			return false;
+		}
+
+		/// <summary>
+		/// The touch list is cleared before and after drawing, so regions gathered by _draw never
+		/// carry into the next frame. They are attached only when there is no dialog_ or its push
+		/// state is not 0.
+		/// </summary>
+		public void Draw(bririlin.unity.ui.Graphics g)
+		{
+			mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
+			this.ResetTouchList();
+			this._draw(g);
+			if (this.dialog_ == null || this.dialog_.dialogPushState != 0)
+			{
+				this.AttachTouchList(g);
+			}
+			this.ResetTouchList();
+		}
+	}
+}
