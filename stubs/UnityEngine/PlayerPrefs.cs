@@ -18,15 +18,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key, int defaultValue = 0)
-		{
-			lock (lock_)
-			{
-				int v;
-				return Load().TryGetValue(key, out v) ? v : defaultValue;
-			}
-		}
-
 		public static void SetInt(string key, int value)
 		{
 			lock (lock_)

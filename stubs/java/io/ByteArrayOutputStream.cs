@@ -21,10 +21,5 @@ namespace java.io
 		{
 			return buf_.ToArray();
 		}
-
-		public int Size()
-		{
-			return (int)buf_.Length;
-		}
 	}
 }

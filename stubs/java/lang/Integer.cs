@@ -4,6 +4,5 @@ namespace java.lang
 	public static class Integer
 	{
 		public const int MIN_VALUE = int.MinValue;
-		public const int MAX_VALUE = int.MaxValue;
 	}
 }

@@ -33,21 +33,5 @@ namespace java.lang
 			}
 			return ret;
 		}
-
-		public override bool Equals(object obj)
-		{
-			JInteger o = obj as JInteger;
-			return o != null && o.value_ == value_;
-		}
-
-		public override int GetHashCode()
-		{
-			return value_;
-		}
-
-		public override string ToString()
-		{
-			return value_.ToString(CultureInfo.InvariantCulture);
-		}
 	}
 }

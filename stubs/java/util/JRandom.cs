@@ -18,7 +18,7 @@ namespace java.util
 		{
 		}
 
-		public JRandom(long seed)
+		private JRandom(long seed)
 		{
 			seed_ = (seed ^ MULTIPLIER) & MASK;
 		}
