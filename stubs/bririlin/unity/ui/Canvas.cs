@@ -22,6 +22,7 @@ namespace bririlin.unity.ui
 		private readonly object lock_ = new object();
 		private int held_;			// ホストが押し続けているキー
 		private int clicked_;		// 次のフレームで1フレームだけ押すキー
+		private int prev_;			// 前のフレームでホストが押していたキー
 		private int state_;			// このフレームで押されているキー
 		private int pulse_;			// このフレームで押されたキー
 		private int repeat_;		// このフレームのリピート
@@ -225,7 +226,7 @@ namespace bririlin.unity.ui
 					holdFrames_[k] = 0;
 					continue;
 				}
-				if ((state_ & bit) == 0 || (clicked & bit) != 0)
+				if ((prev_ & bit) == 0 || (clicked & bit) != 0)
 				{
 					holdFrames_[k] = 0;
 					pulse_ |= bit;
@@ -237,6 +238,7 @@ namespace bririlin.unity.ui
 					repeat_ |= bit;
 				}
 			}
+			prev_ = now;
 			state_ = now;
 		}
 	}
