@@ -1,13 +1,10 @@
 using System;
-using java.awt;
 using java.lang;
-using javax.microedition.khronos.opengles;
 using bririlin.unity.util;
 using main;
 using objects;
 using resource;
 using script;
-using UnityEngine.UI;
 using java.util;
 using mySystem.ui;
 

@@ -1,5 +1,4 @@
 using System;
-using bririlin.unity.graphics;
 using mySystem.ui;
 using resource;
 using script;

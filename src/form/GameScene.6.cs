@@ -535,7 +535,7 @@ namespace form
 			if (this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 1 || this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 2)
 			{
 				Publisher publisher = this.ap_.publishData_[(int)this.ap_.player.myRoad_][(int)this.ap_.player.requestIndex_];
-				byte b = this.ap_.player.requestState_[(int)this.ap_.player.requestIndex_];
+				int b = this.ap_.player.requestState_[(int)this.ap_.player.requestIndex_];
 				if (b == 2)
 				{
 					if (this.ap_.player.serialIndex_ == int.MinValue && publisher.deadLine_ == 3)

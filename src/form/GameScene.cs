@@ -1,28 +1,14 @@
 using UnityEngine;
 using java;
 using java.util;
-using mySystem.lib.net;
-using mySystem.lib.action;
-using mySystem.lib.net.http;
-using mySystem.lib.app;
-using mySystem.lib.input;
 using mySystem.lib.geom;
-using mySystem.lib.drawable;
 using objects;
 using bririlin.unity;
-using bririlin.unity.core;
-using bririlin.unity.input.raw;
-using bririlin.unity.input;
-using bririlin.unity.io.asset;
 using bririlin.unity.io;
-using bririlin.unity.audio;
 using bririlin.unity.ui;
 using mySystem.lib.counter;
 using bririlin.unity.util;
-using bririlin.unity.geom;
-using bririlin.unity.graphics;
 using mySystem.lib.graphics;
-using bririlin.unity.ui.element;
 using main;
 using script;
 
@@ -363,6 +349,36 @@ namespace form
             }
 
             return true;
+        }
+
+        // 空の描画 
+        void DrawSky(bririlin.unity.ui.Graphics g)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        // 上部情報バーの描画 
+        void DrawUpInfoBar(bririlin.unity.ui.Graphics g)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        // 下部情報バーの描画 
+        void DrawDownInfoBar(bririlin.unity.ui.Graphics g)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        // カーソル処理 
+        bool CursorPro()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        // タッチ移動アジャスト処理 
+        bool ProAdjustWalkPoint()
+        {
+            throw new System.NotImplementedException();
         }
     }
 }

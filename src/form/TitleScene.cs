@@ -17,7 +17,7 @@ using System;
 using system;
 using system.form;
 using surface;
-using panel;
+using kfw.panel;
 
 namespace form {
 	public class TitleScene : MyFormBase {

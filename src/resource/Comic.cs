@@ -32,6 +32,19 @@ namespace resource {
 
 			STATE_CARRY_CONTRIBUTION = 19 , // 持ち込み兼投稿
 			STATE_EX_READ_ONE = 20 ; // 特殊読み切り
+
+		// ストック原稿の状態
+		public static class COMIC_STATE {
+			public const int GANBARU = STATE_STOCK;
+		}
+
+		// 連載イベントの種類（Player.serialEventUp_ の添字）
+		public const int
+			SERIAL_EVENT_COMI = 0 ,		// 商品化
+			SERIAL_EVENT_ANIME = 1 ,	// アニメ化
+			SERIAL_EVENT_MOVIE = 2 ,	// 映画化
+			SERIAL_EVENT_EVENT = 3 ,	// グッドイベント
+			SERIAL_EVENT_WORLD = 4 ;	// ハリウッド
 		
 		public int publisherIndex_;		// 連載が可能な作家レベル（出版社）
 		public int comicState_;			// 漫画の状態

@@ -8,8 +8,6 @@ using java.util;
 using system;
 using mySystem.io;
 using mySystem.ui;
-using mySystem.xml;
-using assets;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 

@@ -9,8 +9,6 @@ using kfw.panel;
 using script;
 using main;
 using system;
-using storage;
-using template.dxl;
 
 namespace resource
 {

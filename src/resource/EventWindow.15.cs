@@ -41,8 +41,8 @@ namespace resource
 				if (flag)
 				{
 					AppData.DrawMoveArrow(g, 1, 2, 20, 3, num - 40);
-					this.AddTouchListEx(1, 0, -15, 120, 48, 65552, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 15, 0));
-					this.AddTouchListEx(1, 120, -15, 120, 48, 65554, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 15, 0));
+					AddTouchListEx(1, 0, -15, 120, 48, 65552, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 15, 0));
+					AddTouchListEx(1, 120, -15, 120, 48, 65554, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 15, 0));
 				}
 				string text2 = system.BririlinText.LT("<co=3d64c8><0></co> × <co=3d64c8><1></co>  × <co=3d64c8><2></co>",
 					this.ap_.comSetting_[this.ap_.player.myRoad_].settingName[comic.setting_[0]] + "\t" +
@@ -73,7 +73,7 @@ namespace resource
 				}
 				if (comic.comicState_ != 4)
 				{
-					this.AddTouchListEx(12, 226, 26, 3, 167, 1376256, bririlin.unity.surface.TouchOption.Create(new int[]
+					AddTouchListEx(12, 226, 26, 3, 167, 1376256, bririlin.unity.surface.TouchOption.Create(new int[]
 					{
 						num4 + 1,
 						1
@@ -290,7 +290,7 @@ namespace resource
 						g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 						GraphicsEx.FillString(g, system.BririlinText.LT("作品を送る"), num / 2, 167, GraphicsEx.DEFAULT_COLOR_BLACK, true, GraphicsEx.DEFAULT_CURSOR_COLOR, 2, 4, 0);
 						AppData.DrawRectFinger(g, true, GraphicsEx.GetFillStrArea(g), 2);
-						this.AddTouchListEx(4, 60, 143, 100, 32, 65556, null);
+						AddTouchListEx(4, 60, 143, 100, 32, 65556, null);
 					}
 				}
 				if (this.detailsFocus_.y == 2)

@@ -118,7 +118,7 @@ namespace resource
 				{
 					if (this.titleMode_ != 1 && this.winFocus_[0] == 1)
 					{
-						panel.MainPanel mainPanel = new panel.MainPanel(system.BririlinText.LT("名字"), this.newGameFamilyName_, 6);
+						kfw.panel.MainPanel mainPanel = new kfw.panel.MainPanel(system.BririlinText.LT("名字"), this.newGameFamilyName_, 6);
 						mainPanel.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
 						{
 							if (ret == null)
@@ -128,7 +128,7 @@ namespace resource
 							data.StreamingData instance = data.StreamingData.GetInstance();
 							if (instance.CheckIfHaveBanWord(ret))
 							{
-								this.CreateDialogWindow(-1, "不可使用禁用词，请重试", 0);
+								CreateDialogWindow(-1, "不可使用禁用词，请重试", 0);
 								return;
 							}
 							this.newGameFamilyName_ = ret;
@@ -137,7 +137,7 @@ namespace resource
 					}
 					if (this.winFocus_[0] == 2)
 					{
-						panel.MainPanel mainPanel2 = new panel.MainPanel(system.BririlinText.LT("名前"), this.newGameName_, 8);
+						kfw.panel.MainPanel mainPanel2 = new kfw.panel.MainPanel(system.BririlinText.LT("名前"), this.newGameName_, 8);
 						mainPanel2.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
 						{
 							if (ret == null)
@@ -147,7 +147,7 @@ namespace resource
 							data.StreamingData instance = data.StreamingData.GetInstance();
 							if (instance.CheckIfHaveBanWord(ret))
 							{
-								this.CreateDialogWindow(-1, "不可使用禁用词，请重试", 0);
+								CreateDialogWindow(-1, "不可使用禁用词，请重试", 0);
 								return;
 							}
 							this.newGameName_ = ret;
@@ -300,7 +300,7 @@ namespace resource
 				{
 					if (this.ap_.systemSettingInfo_[7] == 0)
 					{
-						this.dialog_ = this.CreateDialogWindow(-1, system.BririlinText.LT("データが上書きされますが<br>よろしいですか"), 1);
+						this.dialog_ = CreateDialogWindow(-1, system.BririlinText.LT("データが上書きされますが<br>よろしいですか"), 1);
 						this.winExeNum_ = 7;
 					}
 					else
@@ -337,7 +337,7 @@ namespace resource
 				{
 					main.AppData.DrawFingerSelectArrow(g, 2, true, 184, EventWindow.TYPE_KNOW_EVENT_DEBUG);
 				}
-				this.AddTouchListEx(3, dISP_WINDOW_WITDH / 2 - 90, EventWindow.TYPE_FANLETTER_EVENT, 180, EventWindow.TYPE_MOVE, 786432, null);
+				AddTouchListEx(3, dISP_WINDOW_WITDH / 2 - 90, EventWindow.TYPE_FANLETTER_EVENT, 180, EventWindow.TYPE_MOVE, 786432, null);
 				g.SetColor(156, 224, 169);
 				mySystem.ui.GraphicsEx.DrawRectEx(g, EventWindow.TYPE_TITLE, 125, 182, 77);
 				g.SetColor(255, 255, 255);
@@ -361,7 +361,7 @@ namespace resource
 					{
 						main.AppData.DrawCurSor(g, EventWindow.TYPE_PARAM_UP, 128, 177, 71, true, 2);
 					}
-					this.AddTouchListEx(3, EventWindow.TYPE_TITLE, 126, 180, 75, 786433, null);
+					AddTouchListEx(3, EventWindow.TYPE_TITLE, 126, 180, 75, 786433, null);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("既存の漫画家を使用"), EventWindow.TYPE_BRINGING, 142, 1);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -426,52 +426,52 @@ namespace resource
 				}
 				if (this.winFocus_[0] != 0)
 				{
-					this.AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 76, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196608, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 76, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196608, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 1)
 				{
-					this.AddTouchListEx(3, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 2)
 				{
-					this.AddTouchListEx(3, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 3)
 				{
-					this.AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 4)
 				{
-					this.AddTouchListEx(3, 144, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 144, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 5)
 				{
-					this.AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 154, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196613, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 154, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196613, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				main.AppData.DrawMoveArrow(g, 1, 2, 84, 86, 86);
-				this.AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-				this.AddTouchListEx(18, 144, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+				AddTouchListEx(18, 144, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
 				if (this.titleMode_ != 1)
 				{
-					this.AddTouchListEx(4, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
+					AddTouchListEx(4, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
 				}
-				this.AddTouchListEx(4, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
+				AddTouchListEx(4, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
 				if (this.titleMode_ != 1)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, EventWindow.TYPE_GO_OUT_HOME_DEBUG, 138, EventWindow.TYPE_GET_STATE);
-					this.AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-					this.AddTouchListEx(18, 104, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+					AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+					AddTouchListEx(18, 104, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
 				}
 				if (this.titleMode_ != 1)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, 140, 138, EventWindow.TYPE_GET_STATE);
-					this.AddTouchListEx(18, 144, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-					this.AddTouchListEx(18, 184, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+					AddTouchListEx(18, 144, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+					AddTouchListEx(18, 184, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
 				}
 				main.AppData.DrawMoveArrow(g, 1, 2, 84, 164, 86);
-				this.AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-				this.AddTouchListEx(18, 144, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
+				AddTouchListEx(18, 144, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 0)
 				{
@@ -564,7 +564,7 @@ namespace resource
 				{
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
 				}
-				this.DrawWindowBottom(g, dISP_WINDOW_WITDH2, num3 - 14, system.BririlinText.LT("次へ"), this.winFocus_[0] == 6, 196614, -1, -1);
+				DrawWindowBottom(g, dISP_WINDOW_WITDH2, num3 - 14, system.BririlinText.LT("次へ"), this.winFocus_[0] == 6, 196614, -1, -1);
 			}
 			if (this.winExeNum_ == 6)
 			{
@@ -619,7 +619,7 @@ namespace resource
 					}
 					if (i != 2 || (i == 2 && num9 > 0))
 					{
-						this.AddTouchListEx(10, EventWindow.TYPE_DETAILS, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 851968 | i, bririlin.unity.surface.TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						AddTouchListEx(10, EventWindow.TYPE_DETAILS, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 851968 | i, bririlin.unity.surface.TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
 					}
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
@@ -637,7 +637,7 @@ namespace resource
 				this.dialog_.Draw(g);
 			}
 		}
-    public static EventWindow CreatePlanWindow(int after, script.Comic com)
+    public static EventWindow CreatePlanWindow(int after, Comic com)
 		{
 			EventWindow eventWindow = new EventWindow(EventWindow.TYPE_PLAN, after, 4);
 			eventWindow.openPlanList_ = new java.util.Vector();

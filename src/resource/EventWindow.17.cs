@@ -1,6 +1,5 @@
 namespace resource
 {
-	using object_;
 	using system;
 
 	public partial class EventWindow
@@ -279,14 +278,14 @@ namespace resource
 						g.SetColor(164, 226, 196);
 						mySystem.ui.GraphicsEx.DrawLineEx(g, num4 + 132, num5 + i * num6, num4 + 132, num5 + i * num6 + 27);
 						mySystem.ui.GraphicsEx.DrawLineEx(g, num4 + 162, num5 + i * num6, num4 + 162, num5 + i * num6 + 27);
-						this.AddTouchListEx(3, num4, num5 + i * num6, 192, num6, 196608 | i, bririlin.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
+						AddTouchListEx(3, num4, num5 + i * num6, 192, num6, 196608 | i, bririlin.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
 					}
 				}
 				if (this.winFocus_[0] < this.planSetSize_ - 1 && !flag)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, 10, num5 + this.winFocus_[0] * num6 + 10, 204);
-					this.AddTouchListEx(1, 0, 57 + this.winFocus_[0] * num6 - 16, 32, 32, 65552, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
-					this.AddTouchListEx(1, 198, 57 + this.winFocus_[0] * num6 - 16, 32, 32, 65554, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
+					AddTouchListEx(1, 0, 57 + this.winFocus_[0] * num6 - 16, 32, 32, 65552, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
+					AddTouchListEx(1, 198, 57 + this.winFocus_[0] * num6 - 16, 32, 32, 65554, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
 				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("合計所要時間"), 55, num2 - 42, 1);
@@ -295,7 +294,7 @@ namespace resource
 				{
 					num7
 				}), 170, num2 - 42, 4);
-				this.DrawWindowBottom(g, num, num2 - 14, BririlinText.LT("決定"), this.winFocus_[0] == this.planSetSize_ - 1, 196608 | this.planSetSize_ - 1, -1, -1);
+				DrawWindowBottom(g, num, num2 - 14, BririlinText.LT("決定"), this.winFocus_[0] == this.planSetSize_ - 1, 196608 | this.planSetSize_ - 1, -1, -1);
 			}
 			if (this.winExeNum_ == 1)
 			{
@@ -335,12 +334,12 @@ namespace resource
 				if (this.winFocus_[2] == 0 && !flag2)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, 18, 59, 196);
-					this.AddTouchListEx(1, 0, 35, 60, 48, 65552, bririlin.unity.surface.TouchOption.Create(4).Margin(0, 0, 0, 0));
-					this.AddTouchListEx(1, 180, 35, 60, 48, 65554, bririlin.unity.surface.TouchOption.Create(4).Margin(0, 0, 0, 0));
+					AddTouchListEx(1, 0, 35, 60, 48, 65552, bririlin.unity.surface.TouchOption.Create(4).Margin(0, 0, 0, 0));
+					AddTouchListEx(1, 180, 35, 60, 48, 65554, bririlin.unity.surface.TouchOption.Create(4).Margin(0, 0, 0, 0));
 				}
 				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 28, 46, 0, 0, 180, 40);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				this.DrawMark(g, 47, 62, 0);
+				DrawMark(g, 47, 62, 0);
 				main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + planData3.level_, 68, 60, 1, 54, 10, 12, 0, 1);
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, planData3.name, 160, 72, 2);
 				g.SetColor(229, 231, 233);
@@ -422,7 +421,7 @@ namespace resource
 				}
 				else
 				{
-					this.DrawWindowBottom(g, num8, num9 - 14, BririlinText.LT("決定"), this.winFocus_[2] == 1, -1, -1, -1);
+					DrawWindowBottom(g, num8, num9 - 14, BririlinText.LT("決定"), this.winFocus_[2] == 1, -1, -1, -1);
 				}
 			}
 		}

@@ -8,10 +8,7 @@ using mySystem.lib.graphics;
 using mySystem.resource;
 using script;
 using mySystem.lib.counter;
-using mySystem.lib.effect;
 using objects;
-using mySystem.lib.input;
-using script.subEvent;
 using mySystem.lib.geom;
 using system;
 

@@ -3,13 +3,10 @@ using System;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using bririlin.unity.surface;
-using bririlin.unity.ugui.impl;
 
 using main;
 using data;
 using script;
-using sequence;
-using spfw;
 using system;
 
 using mySystem.ui;

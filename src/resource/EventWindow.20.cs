@@ -2,13 +2,10 @@ namespace resource {
     using bririlin.unity.util;
     using mySystem.ui;
     using bririlin.unity.ui;
-    using bririlin.unity.resource.gles2;
     using java.util;
     using mySystem.lib.counter;
     using main;
-using mySystem.file;
     using bririlin.unity.surface;
-    using bririlin.unity.lib;
     using script;
     using system;
 
@@ -113,9 +110,9 @@ using mySystem.file;
                     GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万円", CanvasEx.CommaSeparate(this.requestPub_.GetPayDefault() + int4)), 132, int2 + 18 + 18, 1);
                 }
                 EventWindow.DrawGeneralBottom(g, 25, int1 - 17, BririlinText.LT("引受ける"), this.winFocus_[0] == 0);
-                this.AddTouchListEx(3, 25, 96, 80, 24, 196608, null);
+                AddTouchListEx(3, 25, 96, 80, 24, 196608, null);
                 EventWindow.DrawGeneralBottom(g, 127, int1 - 17, BririlinText.LT("断る"), this.winFocus_[0] == 1);
-                this.AddTouchListEx(3, 127, 96, 80, 24, 196609, null);
+                AddTouchListEx(3, 127, 96, 80, 24, 196609, null);
             } else if (this.winExeNum_ == 2) {
                 this.dialog_.Draw(g);
             }
@@ -312,7 +309,7 @@ using mySystem.file;
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(130), 15 + 69 * int2 + 14, 35, 0 + 32 * int2, 0, 32, 32);
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawAnchorString(g, strings[int2], 15 + 69 * int2, 87, 64, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-                    this.AddTouchListEx(10, 15 + 69 * int2, 29, 64, 64, 196608 | int2, TouchOption.Create().Margin(0, 0, 0, 0));
+                    AddTouchListEx(10, 15 + 69 * int2, 29, 64, 64, 196608 | int2, TouchOption.Create().Margin(0, 0, 0, 0));
                 }
                 if (Language.English()) {
                     GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
@@ -342,8 +339,8 @@ using mySystem.file;
                 AppData.DrawBox(g, 8, 26, 218, 158);
                 if (boolean0) {
                     AppData.DrawMoveArrow(g, 1, 2, 20, 5, 186);
-                    this.AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create(4).Margin(0, 0, 15, 0));
-                    this.AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create(4).Margin(0, 0, 15, 0));
+                    AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create(4).Margin(0, 0, 15, 0));
+                    AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create(4).Margin(0, 0, 15, 0));
                 }
                 Comic com0 = (Comic) this.deadLineStock_.ElementAt(this.winFocus_[1]);
                 string string1 = BririlinText.LT("<co=3d64c8><0></co> × <co=3d64c8><1></co>  × <co=3d64c8><2></co>", this.ap_.comSetting_[this.ap_.player.myRoad_].settingName[com0.setting_[0]] + "\t" + this.ap_.comTheme_[com0.setting_[1]].name + "\t" + this.ap_.comStage_[com0.setting_[2]].name);

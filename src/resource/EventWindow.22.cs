@@ -1,16 +1,11 @@
 using System;
 using mySystem.lib.geom;
-using bririlin.unity.math;
 using bririlin.unity.ui;
 using mySystem.ui;
 using main;
 using script;
 using objects;
 using surface;
-using event_space;
-using teacher_space;
-using command;
-using bgm_space;
 using bririlin.unity.util;
 using system;
 

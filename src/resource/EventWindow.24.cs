@@ -1,6 +1,5 @@
 #region Namespace
 
-using bririlin.errors;
 using bririlin.unity.ui;
 using mySystem.ui;
 using system;

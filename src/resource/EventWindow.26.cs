@@ -1,8 +1,6 @@
 using System;
 using mySystem.ui;
 using mySystem.lib.counter;
-using mySystem.lib.input;
-using mySystem.lib.timer;
 using bririlin.unity.ui;
 
 using bririlin.unity.util;

@@ -9,6 +9,7 @@ using mySystem.ui;
 using objects;
 using script;
 using system;
+using UnityEngine;
 using TouchOption = bririlin.unity.surface.TouchOption;
 
 public partial class EventWindow 

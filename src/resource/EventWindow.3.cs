@@ -1,6 +1,5 @@
 using System;
 
-using bririlin.ui;
 using system;
 
 using java.lang;
@@ -13,12 +12,10 @@ using form;
 using bririlin.unity.util;
 
 using ResourceFactory = bririlin.unity.io.ResourceFactory;
-using PlayerData = script.PlayerData;
 using Publisher = script.Publisher;
 using Human = objects.Human;
 using ObjectData = script.ObjectData;
 using ObjectBase = objects.ObjectBase;
-using Comic = script.Comic;
 using AssistantData = script.AssistantData;
 using SerialEvent = script.SerialEvent;
 using TalkData = script.TalkData;

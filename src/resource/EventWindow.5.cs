@@ -11,11 +11,9 @@ using UnityEngine;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
 using bririlin.unity.util;
-using bririlin.unity.then;
 using Mathf = UnityEngine.Mathf;
 using Graphics = bririlin.unity.ui.Graphics;
 using system;
-using java.nio;
 namespace resource
 {
     /**
@@ -779,7 +777,7 @@ namespace resource
          * @param type 処理
          * @return
          */
-        public static EventWindow CreatePopUpMessage(int after, int headID, int bodyID, string str, int mode, int type)
+        public static EventWindow CreatePopUpMessage(int after, int headID, int bodyID, string str, int mode = 0, int type = 0)
         {
             // Window type 14 is a message that slides in from the right. Position is fixed point
             // with 4096 units per pixel. It starts off-screen at x 240 and rests at x 209.

@@ -49,8 +49,8 @@ namespace resource
 				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 160, 25, 0, 0, 19, 20);
 				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.stateList[13], 218, 29, 1, 80, 8, 12, 0, 4);
 				AppData.DrawMoveArrow(g, 1, 2, 6, 30, 138);
-				this.AddTouchListEx(1, 10, 16, 72, 32, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
-				this.AddTouchListEx(1, 82, 16, 72, 32, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 10, 16, 72, 32, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 82, 16, 72, 32, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
 				int listSize = this.problemList_[this.winFocus_[0]].Size();
 				int scrollTop = this.problemWorkFocus_[this.winFocus_[0]];
 				int scrollSize = listSize;
@@ -69,7 +69,7 @@ namespace resource
 					scrollSize = 0;
 					scrollPage = 1;
 				}
-				this.AddTouchListEx(12, 226, 46, 3, 160, 1114112, TouchOption.Create(new int[]
+				AddTouchListEx(12, 226, 46, 3, 160, 1114112, TouchOption.Create(new int[]
 				{
 					scrollSize,
 					scrollPage,
@@ -97,7 +97,7 @@ namespace resource
 							{
 								GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(40), 23, 53 + row * 40);
 							}
-							this.AddTouchListEx(11, 30, 47 + row * 40, 180, 40, 1441792 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
+							AddTouchListEx(11, 30, 47 + row * 40, 180, 40, 1441792 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
 							if (selected == 1)
 							{
 								selectedProblem = problem;
@@ -302,7 +302,7 @@ namespace resource
 			}
 			if (this.winExeNum_ == 1)
 			{
-				this.ResetTouchList();
+				ResetTouchList();
 				if (this.problemTransPoint_ > 0)
 				{
 					int offsetY = Graph.Easing(0, -8, 6, this.problemTransCount_, 100);
@@ -453,11 +453,11 @@ namespace resource
 					this.addRoomFlag_ = 1;
 					return true;
 				}
-				this.winFocus_[1] = EventWindow.FocusPro(this.winFocus_[1], 2, 0);
+				this.winFocus_[1] = this.FocusPro(this.winFocus_[1], 2, 0);
 				if (this.winFocus_[1] == 0)
 				{
 					int prevFocus = this.winFocus_[0];
-					this.winFocus_[0] = EventWindow.FocusPro(this.winFocus_[0], this.addRoomList_.Length, 1);
+					this.winFocus_[0] = this.FocusPro(this.winFocus_[0], this.addRoomList_.Length, 1);
 					if (prevFocus != this.winFocus_[0])
 					{
 						this.addTmpRoom_ = new Room(this.addRoomList_[this.winFocus_[0]], 0, 0);
@@ -593,10 +593,10 @@ namespace resource
 				AppData.DrawMoveArrow(g, 1, 2, 20, 5, 186);
 				if (this.winFocus_[1] != 0)
 				{
-					this.AddTouchListEx(3, 0, 0, 240, 48, 1048576, TouchOption.Create(5).Margin(0, 0, 0, 0));
+					AddTouchListEx(3, 0, 0, 240, 48, 1048576, TouchOption.Create(5).Margin(0, 0, 0, 0));
 				}
-				this.AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
-				this.AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
 				g.SetColor(96, 164, 131);
 				GraphicsEx.DrawRectEx(g, 30, 44, 160, 96);
 				GraphicsEx.SetClipEx(g, 31, 45, 159, 95);

@@ -2,15 +2,12 @@ using java.util;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using main;
-using mySystem.eventSystem;
 using mySystem.lib;
 using mySystem.lib.counter;
 using mySystem.lib.graphics;
-using mySystem.lib.sound;
 using mySystem.ui;
-using objectAct.move;
 using objects;
-using panel;
+using kfw.panel;
 using script;
 using system;
 using UnityEngine;
@@ -50,8 +47,8 @@ namespace resource
 					int num = 0;
 					for (int i = 0; i < ap_.room_.Length; i++)
 					{
-						RoomData[] array = ap_.room_[i];
-						foreach (RoomData obj2 in array)
+						Room[] array = ap_.room_[i];
+						foreach (Room obj2 in array)
 						{
 							if (obj2.attribute_ == 4)
 							{
@@ -448,7 +445,7 @@ namespace resource
 					text = BririlinText.LT("<0>の出来は、世界最高峰を自負しています。", Comic.paramNameStr2[num9]);
 				}
 			}
-			eventWindow.writingCompWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(text, "\n"), 2, 12), 16, 2);
+			eventWindow.writingCompWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(text, "\n"), 2, 12), 16, 2, 0);
 			eventWindow.textLays_ = new TextLayout[1];
 			eventWindow.textLays_[0] = new TextLayout();
 			eventWindow.textLays_[0].SetSize(168f, 28f);
@@ -475,7 +472,7 @@ namespace resource
 			else if (winExeNum_ == 1)
 			{
 				gc_.SetSoftLabel(string.Empty, BririlinText.LT("次へ"));
-				writingCompWord_.Process();
+				writingCompWord_.Process(false, false, false);
 				if (textLays_[0] != null)
 				{
 					textLays_[0].Frame();

@@ -2,7 +2,7 @@ namespace resource
 {
 	public partial class EventWindow
 	{
-		public static EventWindow CreateTalkWindow(int after, int headID, int bodyID, string name, string[] text, string repParam)
+		public static EventWindow CreateTalkWindow(int after, int headID, int bodyID, string name, string[] text, string repParam = "")
 		{
 			EventWindow eventWindow = new EventWindow(0, after, 1);
 			// Placeholder replacement runs before LT, so the localization lookup sees the text
@@ -201,7 +201,7 @@ namespace resource
 			return eventWindow;
 		}
 
-		public static EventWindow CreateDialogWindow(int after, string text, int type)
+		public static EventWindow CreateDialogWindow(int after, string text, int type = 0)
 		{
 			return EventWindow.CreateDialogWindow(after, text, type, 0);
 		}
@@ -404,7 +404,7 @@ namespace resource
 						}
 						else
 						{
-							EventWindow eventWindow = this.GetMenuWindow(selected[1][this.winFocus_[0]]);
+							EventWindow eventWindow = GetMenuWindow(selected[1][this.winFocus_[0]]);
 							if (eventWindow != null)
 							{
 								this.ap_.subEvent.AddElement(eventWindow);
@@ -944,13 +944,344 @@ namespace resource
 		public void Draw(bririlin.unity.ui.Graphics g)
 		{
 			mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
-			this.ResetTouchList();
+			ResetTouchList();
 			this._draw(g);
 			if (this.dialog_ == null || this.dialog_.dialogPushState != 0)
 			{
-				this.AttachTouchList(g);
+				AttachTouchList(g);
 			}
-			this.ResetTouchList();
+			ResetTouchList();
 		}
+
+		public EventWindow(int type, int after, int focusSize)
+		{
+			this.winType_ = type;
+			this.afterExeNum = after;
+			this.winFocus_ = new int[focusSize];
+			this.ap_ = main.AppData.GetInstance();
+			this.gc_ = bririlin.unity.ui.Canvas.GetInstance();
+			this.blinkCount_ = new mySystem.lib.counter.Counter(6);
+			this.requestIcon_ = new mySystem.lib.counter.Counter(6);
+		}
+
+		private void _draw(bririlin.unity.ui.Graphics g)
+		{
+			throw new System.NotImplementedException();
+		}
+
+		public int GetWindowType()
+		{
+			return this.winType_;
+		}
+
+		public const int DISP_DETAILS = 44;
+		public const int DISP_DIALOG_WITDH = 220;
+		public const int DISP_DLG_BOX_SIZE = 216;
+		public const int SELECT_PUBLISHER_DENIAL = 1;
+		public const int SELECT_PUBLISHER_MAIN = 0;
+		public const int TYPE_AWARD_RACE = 67;
+		public const int TYPE_BRINGING = 58;
+		public const int TYPE_CIRCULATION = 65;
+		public const int TYPE_CONFIDENCE_CHANGE = 61;
+		public const int TYPE_DELIVERY = 66;
+		public const int TYPE_EXE_PLAN = 44;
+		public const int TYPE_FANLETTER_EVENT = 56;
+		public const int TYPE_FIRST_STAGE_THEME = 63;
+		public const int TYPE_GENERAL_REPORT = 64;
+		public const int TYPE_GET_EXP = 51;
+		public const int TYPE_KNOW_EVENT = 52;
+		public const int TYPE_KNOW_EVENT_DEBUG = 70;
+		public const int TYPE_NEW_FIND = 45;
+		public const int TYPE_NEXT_SERIAL = 41;
+		public const int TYPE_PARAM_UP = 34;
+		public const int TYPE_PLAN = 30;
+		public const int TYPE_PLAY_POINT = 53;
+		public const int TYPE_TITLE = 29;
+		public const int TYPE_USE_ITEM = 33;
+
+		public static objects.ObjectBase.BALLOON[] bringingComment_;
+		public static java.util.Vector<sEvTouchPoint> evTouchList_ = new java.util.Vector<sEvTouchPoint>();
+		public static int[][] menuAssistant;
+		public static int[][] menuCreate;
+		public static int[][] menuGoingOut;
+		public static int[][] menuInfo;
+		public static int menuMainFocus_;
+		public static int[][] menuProblem;
+		public static string[] menuStrList;
+		public static int[][] menuSystem;
+		public static int[][] selectCommandList;
+		public static string[] selectCommandStrList;
+
+		public int aboutFrame_;
+		public int addAssCount_;
+		public java.util.Vector addAssiList_;
+		public int addKnowPoint_;
+		public int addRoomBlackCount_;
+		public int addRoomFlag_;
+		public int[] addRoomList_;
+		public mySystem.lib.geom.Vector2D addRoomPos_;
+		public int[] addRoomPrice_;
+		public objects.Room addTmpRoom_;
+		public int afterExeNum;
+		public objects.Human assiState_;
+		public mySystem.lib.geom.Vector2D bigBalloonPos_;
+		public bool bigEventBgmFlag_;
+		public int bigEventEndWait_;
+		public java.util.Vector bigEventHumans_;
+		public int bigEventHumanWait_;
+		public int bigEventMovieColWait_;
+		public long bigEventMovieCount_;
+		public long bigEventMovieHumanNum_;
+		public long bigEventMovieSubRate_;
+		public int bigEventMovieWaitCount_;
+		public int bigEventNextWait_;
+		public int bigEventSaleAddWait_;
+		public int bigEventSubRate_;
+		public int bigEventWindowType_;
+		public mySystem.lib.counter.Counter blinkCount_;
+		public int bokuno_atamaga_henni_nacchauyo;
+		public int bringingCount_;
+		public int bringingStep_;
+		public int changeRhythmOldState_;
+		public int circulationCount_;
+		public int[] circulationValue_;
+		public objects.Human commandHuman_;
+		public int confidenceChangeCount_;
+		public int confidenceChangeType;
+		public Comic createComic;
+		public int createMode_;
+		public int createReturnState_;
+		public int[] createSettingList_;
+		public java.util.Vector createStageList_;
+		public mySystem.lib.geom.Vector2D createStartKnowFocus_;
+		public mySystem.lib.geom.Vector2D createStartStageFocus_;
+		public mySystem.lib.geom.Vector2D createStartThemeFocus_;
+		public mySystem.lib.geom.Vector2D createStartTmpFocus_;
+		public java.util.Vector createThemeList_;
+		public int deadLineDay_;
+		public int deadLineDontPassCount_;
+		public script.Publisher deadLinePub_;
+		public java.util.Vector deadLineStock_;
+		public int debugFocus_;
+		public int debugGoOutCount;
+		public mySystem.lib.counter.Counter[] debugHumanAnime_;
+		public int debugHumanAnimeBodyID_;
+		public int debugHumanAnimeFocus_;
+		public int debugHumanAnimeHeadID_;
+		public mySystem.lib.geom.Vector2D debugHumanAnimeScroll_;
+		public bool debugKnowEventMode_;
+		public int debugPageFocus_;
+		public string[] debugStr_;
+		public bool deliveryFlag_;
+		public int denialType;
+		public java.util.Vector detailsComicList_;
+		public mySystem.lib.geom.Vector2D detailsFocus_;
+		public EventWindow dialog_;
+		public int dialogEvId_;
+		public int dialogPay_;
+		public int dialogPushState;
+		public string[] dialogText_;
+		public int dialogType_;
+		public java.util.Vector dismissAssi_;
+		public bool editComicName_;
+		public bool evasionFlag_;
+		public mySystem.lib.counter.Counter eventAnimCount_;
+		public int eventLvUpObjDefType_;
+		public int eventLvUpObjType_;
+		public int eventPayPrice_;
+		public bool eventSeCheck_;
+		public int eventSeID_;
+		public string[] eventText_;
+		public int eventTitleID_;
+		public int eventType;
+		public script.PlanData exePlan_;
+		public int[] exePlanAddPoint_;
+		public int exePlanAllMinute_;
+		public int exePlanBlackCount_;
+		public Comic exePlanComic_;
+		public int exePlanMaxTime_;
+		public int exePlanNowMinute_;
+		public int exePlanOldMinute_;
+		public string[] exePlanStr_;
+		public int exePlanTalkFocus_;
+		public int exePlanTime_;
+		public mySystem.lib.graphics.MyString[] exePlanWord_;
+		public int[] fanAddAnimPos_;
+		public int[] fanAddList_;
+		public script.Publisher fanAddPub_;
+		public FanLetterEvent fanletterEvent_;
+		public java.util.Vector findAssiList_;
+		public java.util.Vector findCompanyList_;
+		public int generalReportCount_;
+		public int generalReportType;
+		public int[] generalReportVal_;
+		public string getExpExplain_;
+		public int getExpPoint_;
+		public mySystem.lib.counter.Counter getExpPointCount_;
+		public bool getExpSeFlag_;
+		public int getStateAnim_;
+		public mySystem.lib.geom.Vector2D getStateFocus_;
+		public java.util.Vector getStateList_;
+		public int getStateType_;
+		public mySystem.lib.graphics.MyString getStateWord_;
+		public int goOutAllMinute_;
+		public int goOutAnimStep_;
+		public int goOutAnimWait_;
+		public int goOutExeAllMoney_;
+		public int goOutExeDispOldPoint_;
+		public bool goOutExeEventFlag_;
+		public int goOutExePoint_;
+		public string goOutExeStr_;
+		public int goOutExeType_;
+		public int goOutExeTypeId_;
+		public bool goOutHaveCarFlag_;
+		public int goOutNowMinute_;
+		public int goOutTime_;
+		public bool grandFinal_;
+		public int[] growSubScriptData_;
+		public int growSubScriptFrame_;
+		public int growSubScriptOldDispPoint_;
+		public int growSubScriptPoint_;
+		public bool growSuperUp_;
+		public java.util.Vector growUpAssi_;
+		public int growUpAssiFlag_;
+		public int growUpAssiIndex_;
+		public objects.ObjectBase.BALLOON growUpBalloonType_;
+		public mySystem.lib.counter.Counter growUpBlinkCount_;
+		public mySystem.lib.counter.Counter growUpCount_;
+		public script.ProblemData growUpData_;
+		public int[] growUpPoint_;
+		public int[] growUpPointPos_;
+		public objects.Room growUpRoom_;
+		public java.util.Vector growUpStar_;
+		public int growUpStepCount_;
+		public mySystem.lib.geom.Vector2D helpFocus_;
+		public int helpItemFocus_;
+		public string[][] helpTxt_;
+		public int KeyAnimeT_;
+		public int knowEventAnim_;
+		public java.util.Vector menuExeList;
+		public string[] menuMainList;
+		public int menuOpenTime_;
+		public mySystem.lib.graphics.MyString messageStr_;
+		public int moveBlackCount_;
+		public string moverName_;
+		public NetRank.RankSample netRank_;
+		public int newFindAnimCount_;
+		public java.util.Vector newFindAssi_;
+		public java.util.Vector newFindCompany_;
+		public java.util.Vector newFindList_;
+		public int newGameBirthDay_;
+		public int newGameBirthMonth_;
+		public int newGameDataSelect_;
+		public string newGameFamilyName_;
+		public int newGameGender_;
+		public int newGameImgType_;
+		public string newGameName_;
+		public int newGameRoadSelectFocus_;
+		public int newsAttribute_;
+		public string newsHeadLine_;
+		public string[][] newsText_;
+		public bool nextGameFlag_;
+		public int nextGameSelect_;
+		public bool nextRankDownFlag_;
+		public object[][] obj_list;
+		public int[] oldSerialParam_;
+		public java.util.Vector openPublisherList_;
+		public string orgObjName_;
+		public bool paramObjLevelUpFlag_;
+		public int paramUpDef_;
+		public string paramUpExpWord_;
+		public int[] paramUpList_;
+		public bool paramUpMoveFlag_;
+		public int[] paramUpPos_;
+		public string paramUpTitle_;
+		public int paramUpType_;
+		public string paramUpWord_;
+		public int planSize_;
+		public int popupBodyID_;
+		public int popupHeadID_;
+		public int popupMode_;
+		public mySystem.lib.geom.Vector2D popupPos_;
+		public int popupStopWait_;
+		public int popupType_;
+		public int[] problemFocus_;
+		public java.util.Vector[] problemList_;
+		public int[] problemNewWait_;
+		public int problemTransCount_;
+		public int problemTransPoint_;
+		public int[] problemWorkFocus_;
+		public int processEnd_;
+		public java.util.Vector profilePlanList_;
+		public java.util.Vector rankingList_;
+		public NetRankPoint rankPoint_;
+		public string rankTitle_;
+		public int readOneResult_;
+		public int readOneResultExp_;
+		public int readOneResultPay_;
+		public int readOneResultType_;
+		public mySystem.lib.counter.Counter requestIcon_;
+		public script.Publisher requestPub_;
+		public int restCheck_;
+		public script.Publisher resultPub_;
+		public objects.RoomObject roomObj_;
+		public Comic saleComic_;
+		public script.Publisher salePub_;
+		public int scrollFocus_;
+		public Comic seCom_;
+		public script.SerialEvent seEvent_;
+		public int[] selectCommandList_;
+		public mySystem.lib.geom.Vector2D selectCommandPos_;
+		public objects.RoomObject selectObj_;
+		public int selectObjDefType_;
+		public int[] selectObjList_;
+		public int[] selectObjPointPos_;
+		public int[] selectObjTmpPoint_;
+		public int selectObjWorkFocus_;
+		public int selectPubMode_;
+		public int selectWindowOpenCount_;
+		public script.Publisher sePub_;
+		public int serialEndCheck_;
+		public bool slowFlag_;
+		public int stageThemeCount_;
+		public int stageThemeIndex;
+		public int stageThemePoint;
+		public int stageThemeType;
+		public string[] subMenuList;
+		public int subMenuOpenTime_;
+		public int systemMenuType_;
+		public int talkBodyID_;
+		public mySystem.lib.counter.Counter talkCharCount_;
+		public string talkCharName_;
+		public int talkHeadID_;
+		public mySystem.lib.graphics.MyString[] talkStr_;
+		public bririlin.unity.ui.TextLayout[] textLays_;
+		public int titleEndingFocus_;
+		public int titleHeadID_;
+		public int titleMode_;
+		public mySystem.lib.geom.Vector2D titlereReSize_;
+		public int titleSelectType_;
+		public mySystem.lib.geom.Vector2D trophyFocus_;
+		public int trophyPageFocus_;
+		public int useItemMode_;
+		public objects.RoomObject useItemObj_;
+		public mySystem.lib.counter.Counter winBlinkCount_;
+		public Comic winCom_;
+		public bool winningBgmFlag_;
+		public int winningBlackCount_;
+		public int winningIndex_;
+		public java.util.Vector winningList_;
+		public bool winningRoolFlag_;
+		public string winningStr_;
+		public mySystem.lib.counter.Counter winningStrCount_;
+		public mySystem.lib.graphics.MyString winningWord_;
+		public mySystem.lib.counter.Counter winningWordEndCnt_;
+		public script.Publisher winPub_;
+		public int winType_;
+		public int writingCompFlyingPos_;
+		public int writingCompParamCheckFocus_;
+		public int writingCompPublishIndex_;
+		public Comic writingCompStockComic_;
+		public mySystem.lib.graphics.MyString writingCompWord_;
 	}
 }

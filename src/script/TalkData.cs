@@ -1,32 +1,9 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using System;
 
 using java.lang;
 
-using mySystem.action;
-using mySystem.proc;
-using mySystem.act;
-using mySystem.obj;
-using mySystem.proc.back;
-using mySystem.hit;
-using mySystem.move;
-using mySystem.camera;
-using mySystem.mystage.liner;
-using mySystem.mystage.enemy;
-using mySystem.mystage.shot;
-using mySystem.mystage.extra_stage;
-using mySystem.mystage.me;
-using mySystem.mystage.scoreanime;
-using mySystem.mystage.item;
-using mySystem.mystage.regist;
-using mySystem.mystage.talk;
-using mySystem.mystage.word;
-using mySystem.sound;
 using mySystem.ui;
-using mySystem.util;
-using static mySystem.util.MyUtil;
-using static mySystem.util.MathUtil;
 
 namespace script
 {

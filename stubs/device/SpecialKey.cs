@@ -1,16 +1,16 @@
-// Stand-in for the device's special-key codes: bits above the DoJa key bits (1 << 0 .. 1 << 22), one per key.
+// Stand-in for the device's special-key codes: each special key is mapped onto the DoJa key bit it is pressed with.
 namespace device
 {
 	public static class SpecialKey
 	{
-		public const int A_SK = 1 << 23;
-		public const int B_SK = 1 << 24;
-		public const int C_SK = 1 << 25;
-		public const int UP_SK = 1 << 26;
-		public const int DOWN_SK = 1 << 27;
-		public const int LEFT_SK = 1 << 28;
-		public const int RIGHT_SK = 1 << 29;
-		public const int L_SK = 1 << 30;
-		public const int R_SK = 1 << 31;
+		public const int A_SK = 1 << 20;		// 決定
+		public const int B_SK = 1 << 21;		// ソフトキー1
+		public const int C_SK = 1 << 22;		// ソフトキー2（戻る）
+		public const int UP_SK = 1 << 17;
+		public const int DOWN_SK = 1 << 19;
+		public const int LEFT_SK = 1 << 16;
+		public const int RIGHT_SK = 1 << 18;
+		public const int L_SK = 1 << 10;		// *
+		public const int R_SK = 1 << 11;		// #
 	}
 }

@@ -2,8 +2,8 @@ using System;
 using java.lang;
 using java.io;
 using mySystem.lib.graphics;
-using kairo.unity.ui;
-using kairo.unity.util;
+using bririlin.unity.ui;
+using bririlin.unity.util;
 using mySystem.io;
 
 namespace mySystem.resource
@@ -11,7 +11,7 @@ namespace mySystem.resource
     /// <summary>ImageManagerクラスです。
     /// イメージの管理、読み込み、開放を行います。
     /// </summary>
-    public class ImageManager : kairo.unity.ui.ResourceManager
+    public class ImageManager : bririlin.unity.ui.ResourceManager
     {
         String[] fileName_;
         /// <summary>

@@ -1,9 +1,8 @@
 using System;
 using java.lang;
 
-using mySystem.lib.task;
 using UnityEngine;
-using kairo.unity.ui;
+using bririlin.unity.ui;
 
 namespace mySystem.resource 
 {
@@ -31,10 +30,10 @@ namespace mySystem.resource
 		/// <summary>BGMのスライドパーが何処にあるかを取得している変数です。</summary>
 		private int					nowVolBgm					= -1;
 		/// <summary>BGMのリソースを管理する変数です。</summary>
-		private	kairo.unity.ui.ResourceManager	bgmManager;															
+		private	bririlin.unity.ui.ResourceManager	bgmManager;															
 
 		/// <summary>SEのリソースを管理する変数です。</summary>
-		private	kairo.unity.ui.ResourceManager	seManager;															
+		private	bririlin.unity.ui.ResourceManager	seManager;															
 
 		public const int			SOUND_SE	   = 0;										
 		public const int			SOUND_BGM	   = 1;										
@@ -87,7 +86,7 @@ namespace mySystem.resource
 
 		public bool PlaySe(int id, bool loop)
 		{
-			kairo.unity.ui.SoundPlayer.GetInstance().Play(seManager.sound[id]);
+			bririlin.unity.ui.SoundPlayer.GetInstance().Play(seManager.sound[id]);
 			return true;
 		}
 
@@ -117,7 +116,7 @@ namespace mySystem.resource
 				}
 			}
 
-			kairo.unity.ui.SoundPlayer.GetInstance().Play(bgmManager.sound[id]);
+			bririlin.unity.ui.SoundPlayer.GetInstance().Play(bgmManager.sound[id]);
 
 			return false;
 		}

@@ -1,10 +1,9 @@
 using System;
 using java.lang;
 using form;
-using kairo.unity.ui;
-using kairo.unity.math;
-using kairo.unity.util;
-using kairo.unity.m3d4.util3d;
+using bririlin.unity.ui;
+using bririlin.unity.math;
+using bririlin.unity.util;
 
 namespace mySystem.ui 
 {
@@ -382,7 +381,7 @@ namespace mySystem.ui
 		public static int ShowDialog(int type, String title, String message)
 		{
 			// Unity 専用
-			while ((kairo.unity.ui.Canvas.GetInstance().GetKeypadState() & 1) != 0)
+			while ((bririlin.unity.ui.Canvas.GetInstance().GetKeypadState() & 1) != 0)
 			{
 				// Polls every 100 ms while bit 0 of the keypad state is set, so the dialog only
 				// opens after that key is released.
@@ -392,7 +391,7 @@ namespace mySystem.ui
 				}
 			}
 
-			kairo.unity.ui.Dialog d = new kairo.unity.ui.Dialog(type, title);
+			bririlin.unity.ui.Dialog d = new bririlin.unity.ui.Dialog(type, title);
 			d.SetText(message);
 			return d.Show();
 		}

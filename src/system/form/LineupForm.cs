@@ -6,7 +6,6 @@ using bririlin.unity.io;
 using bririlin.unity.form;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
-using bririlin.unity.system.lineup.ui;
 using main;
 
 namespace system.form

@@ -1,6 +1,6 @@
 using System;
 using java.lang;
-using kairo.unity.ui;
+using bririlin.unity.ui;
 
 namespace mySystem.lib.graphics
 {

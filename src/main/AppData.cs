@@ -1,0 +1,560 @@
+using System;
+using bririlin.unity.ui;
+using java.util;
+using mySystem.lib.geom;
+using mySystem.resource;
+using objects;
+using resource;
+using script;
+
+namespace main
+{
+	/// <summary>
+	/// アプリ全体で共有するデータ
+	/// </summary>
+	public class AppData
+	{
+		// ---------------------------------------------------------------
+		// 定数
+		// ---------------------------------------------------------------
+		public static bool DEBUG_INFO = false;
+		public static bool DEBUG_PRINT = false;
+
+		// フォームID
+		public const int FORMID_BOOT = 0;
+		public const int FORMID_TITLE = 1;
+		public const int FORMID_GAME = 2;
+
+		// レコードストア
+		public const int RS_SYSTEM = 0;
+		public const int RS_RESOURCE = 1;
+
+		// システムレコード
+		public const int RSSYS_SETTING = 0;
+		public const int RSSYS_SAVE = 1;
+
+		// リソースレコード
+		public const int RSRES_LOAD = 0;
+		public const int RSRES_XLS = 11;
+		public const int RSRES_SOUND = 12;
+
+		/// <summary>レコードのファイル名 [ストア][レコード]</summary>
+		public static string[][] RSFILENAMESS = new string[][]
+		{
+			new string[] { "setting.dat", "save.dat" },
+			new string[] { "boot.jar", "common.jar", "title.jar", "head.jar", "body.jar", "trophy.jar",
+				"floormen.jar", "floorwomen.jar", "guest.jar", "obj.jar", "room.jar", "xls.jar", "sound.jar" },
+		};
+
+		public const int SOFT_NONE = 0;
+		public static string[] softLabels_;
+
+		public const int COMIC_NAME_MAX_LENGTH = 10;
+		public static int STATE_KNOW_POINT;
+		public static int STATE_KNOW_POINT_MAX;
+
+		public static string debugComicStr_ = string.Empty;
+		public static int[] debugFlag = new int[64];
+
+		public static string[] roomName;
+		public static int[][][] roomSet;
+		public static Vector2D[][] roomWalkPos;
+		public static int[][][] roomWalkPosIndex;
+		public static Vector2D[] angleList;
+
+		// ---------------------------------------------------------------
+		// メンバ
+		// ---------------------------------------------------------------
+		private static AppData instance_;
+
+		public form.MyFormBase[] forms_;
+
+		// システム設定
+		public int[] systemSettingInfo_;
+		public int systemLoadDOGEZAFlag_;
+		public int[] systemGameModeClearFlag_;
+		public int loadFlag_;
+
+		// 画像
+		public ImageManager commonImg;
+		public ImageManager titleImg;
+		public ImageManager headImg_;
+		public ImageManager bodyImg_;
+		public ImageManager trophyImg_;
+		public ImageManager floorMenSetImg;
+		public ImageManager floorWomenSetImg;
+		public ImageManager guestImage;
+		public ImageManager objImg;
+		public ImageManager roomImg;
+		public SoundManager sndMana_;
+
+		// データ
+		public string[] interviewName_;
+		public int[] interviewCost_;
+		public int[] interviewKnow_;
+		public ObjectData[][] objData_;
+		public ProblemData[] problemData_;
+		public byte[] problemFirstFlag_;
+		public AssistantData[] assiData_;
+		public int[] popupHeadID_;
+		public int[] popupBodyID_;
+		public string[] popupText_;
+		public FixEvent[] fixedEvent_;
+		public TalkData[] talkList_;
+		public ComicData[] comTheme_;
+		public ComicData[] comStage_;
+		public ComicData[] comSetting_;
+		public ComicData[] comEvent_;
+		public Publisher[][] publishData_;
+		public PlanData[] planData_;
+		public GoOutData[] goOutData_;
+		public byte[] goOutFirstFlag_;
+		public Help[] helpData_;
+		public int[][][] dataList_;
+		public ObjectBase[] itemList_;
+		public ObjectBase[] trophyList_;
+		public Adopt[] adoptList_;
+		public RankData[] rankData_;
+		public string[] newsTxt_;
+		public string[] newsHeadLine_;
+		public int[] newsAttribute_;
+		public FindData[] finadata_;
+		public string[] evMessage_;
+		public int[] evMessageType_;
+		public int[] evMessageSEID_;
+		public int[] dialogType_;
+		public string[] dialogStr_;
+		public int[] dialogPay_;
+		public SerialEvent[] seEvent_;
+		public Ranking[] ranking_;
+		public KnowEffect[] knowEffect_;
+		public FanLetterTable[] fanLetterTable_;
+		public FanLetter[] fanLetter_;
+		public int[][] growUpParam_;
+
+		// ゲーム
+		public Player player;
+		public Vector human_;
+		public Room[][] room_;
+		public Vector comicList_;
+		public Vector subEvent;
+		public Vector popUpMessasge;
+		public Vector moveIcon_;
+		public EventWindow workWindow_;
+		public Vector2D mainCurPos_;
+		public Vector2D subCurPos_;
+		public Vector2D mainCamera_;
+		public int cameraMode_;
+		public int curLockHumanIndex_;
+		public int scale_;
+		public int lifeRyhthm_;
+		public int[][] ZSrotList;
+		public long eventAfterAddMoney_;
+		public bool firstAddRoomFlag_;
+		public int plagiarismWait_;
+		public int noRequestModeCount_;
+
+		// 次のゲームへの引き継ぎ
+		public string nextGamePlayerName_;
+		public string nextGamePlayerFamilyName_;
+		public byte nextGamePlayerGender_;
+		public byte nextGamePlayerBirthMonth_;
+		public byte nextGamePlayerBirthDay_;
+		public int nextGamePlayerHeadID_;
+		public int nextGamePlayerBodyID_;
+		public byte[] nextGameComicTheme_;
+		public byte[] nextGameComicStage_;
+		public byte[][] nextGameComicCombiFirstFlag_;
+		public byte[] nextGameOpenPlan_;
+		public byte[] nextGameObjeLv_;
+		public byte[][] nextGameAssiParam;
+		public byte[] nextGameAssiLv;
+
+		public static AppData GetInstance()
+		{
+			if (instance_ == null)
+			{
+				instance_ = new AppData();
+			}
+			return instance_;
+		}
+
+		// ---------------------------------------------------------------
+		// 設定
+		// ---------------------------------------------------------------
+		public bool LoadSettingData()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SaveSettingData()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void InitSystemInfo()
+		{
+			throw new NotImplementedException();
+		}
+
+		public static ImageManager LoadImg(ImageManager img, int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[][] LoadDataList(string line)
+		{
+			throw new NotImplementedException();
+		}
+
+		public string GetHttpErrorText()
+		{
+			throw new NotImplementedException();
+		}
+
+		public byte[] CgiRegist(string id, string type)
+		{
+			throw new NotImplementedException();
+		}
+
+		// ---------------------------------------------------------------
+		// セーブ
+		// ---------------------------------------------------------------
+		public void Save(bool auto)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void LoadSaveData(bool all)
+		{
+			throw new NotImplementedException();
+		}
+
+		// ---------------------------------------------------------------
+		// イベント
+		// ---------------------------------------------------------------
+		public bool CheckExeEvent(int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool ExeFixedEvent(int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool ExeFixedEvent(Vector list, int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool ExeFixedEvent(Vector list, int index, bool check, string repParam, Comic com, Publisher pub)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static bool isTalkPlayer(string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static bool isTalkCharge(string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void AddPopup(EventWindow window)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void AddKnowPoint(int point)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void CheckAddOrDelAssi(bool add, string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[][] GetDataList(int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		// ---------------------------------------------------------------
+		// 漫画
+		// ---------------------------------------------------------------
+		public Comic GetComic(int createID)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int GetColPopular(Comic com)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int GetColSaleRate(Comic com, Publisher pub)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpDataRanking()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdateHighPlayPoint()
+		{
+			throw new NotImplementedException();
+		}
+
+		public long GetLocalHighscore(int road)
+		{
+			throw new NotImplementedException();
+		}
+
+		public long GetLookHighscore(int road)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpDataShopList()
+		{
+			throw new NotImplementedException();
+		}
+
+		// ---------------------------------------------------------------
+		// 部屋と人
+		// ---------------------------------------------------------------
+		public Human GetPlayerHuman()
+		{
+			throw new NotImplementedException();
+		}
+
+		public Room GetRoom(int x, int y)
+		{
+			throw new NotImplementedException();
+		}
+
+		public Room GetRoom(int roomType)
+		{
+			throw new NotImplementedException();
+		}
+
+		public Vector2D GetRoomArrayPos(int x, int y)
+		{
+			throw new NotImplementedException();
+		}
+
+		public RoomObject GetRoomObj(int x, int y, int defType)
+		{
+			throw new NotImplementedException();
+		}
+
+		public Vector GetRoomAllObj()
+		{
+			throw new NotImplementedException();
+		}
+
+		public RoomObject GetEventRoomObj(int defType, int objType, int mode)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdataWall()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void InsertGameObject(int type, int index, int x, int y)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void ZSrotListClear()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void Zsort()
+		{
+			throw new NotImplementedException();
+		}
+
+		public int TransormTopViewX(int x, int y)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int TransormTopViewY(int x, int y)
+		{
+			throw new NotImplementedException();
+		}
+
+		public ImageManager getFloorSetImg()
+		{
+			throw new NotImplementedException();
+		}
+
+		// ---------------------------------------------------------------
+		// 描画
+		// ---------------------------------------------------------------
+		public static void DrawWindow(Graphics g, int type, string title, int w, int h, int mode, string[] text, bool back, bool close = false)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void DrawBox(Graphics g, int x, int y, int w, int h)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[] DrawCommand(Graphics g, string str, float x, float y, int anchor, bool active, int margin, bool cursor, bririlin.unity.form.FormBase form, int frame)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[] DrawCommand(Graphics g, string str, float x, float y, float w, int anchor, bool active, bool cursor, bririlin.unity.form.FormBase form, int frame)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void DrawCurSor(Graphics g, int x, int y, int w, int h, bool active, int frame)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void DrawFingerSelectArrow(Graphics g, int type, bool active, int x, int y)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void DrawMoveArrow(Graphics g, int type, int dir, int x, int y, int space)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void DrawRectFinger(Graphics g, bool active, int[] rect, int type)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static int DrawNumImage(Graphics g, Image img, string num, int x, int y, int anchor, int v, int w, int h, int space, int digits)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void DrawNumAnimeImage(Graphics g, Image img, string num, int x, int y, int anchor, int v, int w, int h, int space, int digits, int[] anime, int frame)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void DrawOneRoom(Graphics g, Room room, bool objDraw)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void FillScreen(Graphics g, int color, int alpha)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void FillScreen2(Graphics g, int color, int alpha)
+		{
+			throw new NotImplementedException();
+		}
+
+		// ---------------------------------------------------------------
+		// 汎用
+		// ---------------------------------------------------------------
+		private static JRandom rand_ = new JRandom();
+
+		/// <summary>0 から max-1 の乱数</summary>
+		public static int Random(int max)
+		{
+			if (max <= 0)
+			{
+				return 0;
+			}
+			return (rand_.NextInt() & 0x7fffffff) % max;
+		}
+
+		/// <summary>min から max の乱数</summary>
+		public static int Random(int min, int max)
+		{
+			if (max < min)
+			{
+				return min;
+			}
+			return min + Random(max - min + 1);
+		}
+
+		public static int Clamp(int value, int min, int max)
+		{
+			if (value < min)
+			{
+				return min;
+			}
+			if (max < value)
+			{
+				return max;
+			}
+			return value;
+		}
+
+		public static float Clamp(float value, float min, float max)
+		{
+			if (value < min)
+			{
+				return min;
+			}
+			if (max < value)
+			{
+				return max;
+			}
+			return value;
+		}
+
+		public static int ClampMax(int value, int max)
+		{
+			return (max < value) ? max : value;
+		}
+
+		public static bool ColRect(int px, int py, int x, int y, int w, int h)
+		{
+			return x <= px && px < x + w && y <= py && py < y + h;
+		}
+
+		/// <summary>その月の日数</summary>
+		public static int MonthMaxDay(int month)
+		{
+			if (month == 2)
+			{
+				return 28;
+			}
+			if (month == 4 || month == 6 || month == 9 || month == 11)
+			{
+				return 30;
+			}
+			return 31;
+		}
+
+		public static void IntArrayStartSetData(int[] array, int value)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void IntArrayEndSetData(int[] array, int value)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static bool GetDebugFlag(int index)
+		{
+			return debugFlag[index] != 0;
+		}
+	}
+}
