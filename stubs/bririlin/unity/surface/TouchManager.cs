@@ -21,7 +21,7 @@ namespace bririlin.unity.surface
 
 		/// <summary>
 		/// Adds a touch area for this frame: (x, y) is moved by g's origin (g may be null);
-		/// value is a key number (below 0x10000: the tap presses that key) or a packed
+		/// value is 0 (no value), a key number (1-31: the tap presses that key) or a packed
 		/// type | value handed to the owner's SetTouchValue. owner null = the form being drawn.
 		/// </summary>
 		public static void Add(Graphics g, int id, int x, int y, int w, int h, int value, TouchOption opt, TouchValueAccessor owner)
@@ -204,7 +204,8 @@ namespace bririlin.unity.surface
 			}
 			else if ((a.value & ~0xFFFF) == 0)
 			{
-				if (a.value < 32)
+				// 0 は値なし (タッチイベントだけ)
+				if (a.value > 0 && a.value < 32)
 				{
 					Canvas.GetInstance().KeyClick(1 << a.value);
 				}
