@@ -1,0 +1,65 @@
+using System;
+using bririlin.unity.ui;
+using java.util;
+using mySystem.lib.geom;
+using mySystem.resource;
+using objects;
+using resource;
+using script;
+
+namespace main
+{
+	// 漫画、ランキング
+	public partial class AppData
+	{
+		public Comic GetComic(int createID)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int GetColPopular(Comic com)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int GetColSaleRate(Comic com, Publisher pub)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpDataRanking()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpdateHighPlayPoint()
+		{
+			throw new NotImplementedException();
+		}
+
+		public long GetLocalHighscore(int road)
+		{
+			throw new NotImplementedException();
+		}
+
+		public long GetLookHighscore(int road)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void AddKnowPoint(int point)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void IntArrayStartSetData(int[] array, int value)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static void IntArrayEndSetData(int[] array, int value)
+		{
+			throw new NotImplementedException();
+		}
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using bririlin.unity.ui;
+using java.util;
+using mySystem.lib.geom;
+using mySystem.resource;
+using objects;
+using resource;
+using script;
+
+namespace main
+{
+	// イベント、スタッフ、ショップ
+	public partial class AppData
+	{
+		public bool CheckExeEvent(int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool ExeFixedEvent(int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool ExeFixedEvent(Vector list, int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public bool ExeFixedEvent(Vector list, int index, bool check, string repParam, Comic com, Publisher pub)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static bool isTalkPlayer(string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public static bool isTalkCharge(string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void CheckAddOrDelAssi(bool add, string name)
+		{
+			throw new NotImplementedException();
+		}
+
+		public int[][] GetDataList(int index)
+		{
+			throw new NotImplementedException();
+		}
+
+		public void UpDataShopList()
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
