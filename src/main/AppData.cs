@@ -1,6 +1,8 @@
 using System;
 using bririlin.unity.ui;
+using java.io;
 using java.util;
+using mySystem.io;
 using mySystem.lib.geom;
 using mySystem.resource;
 using objects;
@@ -45,6 +47,11 @@ namespace main
 			new string[] { "boot.jar", "common.jar", "title.jar", "head.jar", "body.jar", "trophy.jar",
 				"floormen.jar", "floorwomen.jar", "guest.jar", "obj.jar", "room.jar", "xls.jar", "sound.jar" },
 		};
+
+		// システム設定の数
+		public const int SYSTEM_INFO_MAX = 24;
+		// ゲームモード（道）の数
+		public const int GAME_MODE_MAX = 3;
 
 		public const int SOFT_NONE = 0;
 		public static string[] softLabels_;
@@ -182,19 +189,55 @@ namespace main
 		// ---------------------------------------------------------------
 		// 設定
 		// ---------------------------------------------------------------
+		/// <summary>
+		/// 設定の読み込み（無ければ false）
+		/// </summary>
 		public bool LoadSettingData()
 		{
-			throw new NotImplementedException();
+			try
+			{
+				byte[] data = RecordStore.ReadRecord(RS_SYSTEM, RSSYS_SETTING);
+				DataInputStream var_in = new DataInputStream(new ByteArrayInputStream(data));
+				systemSettingInfo_ = MyConnection.ReadIntArray(var_in);
+				systemLoadDOGEZAFlag_ = MyConnection.ReadInt(var_in);
+				systemGameModeClearFlag_ = MyConnection.ReadIntArray(var_in);
+				var_in.Close();
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 
+		/// <summary>
+		/// 設定の書き込み
+		/// </summary>
 		public void SaveSettingData()
 		{
-			throw new NotImplementedException();
+			ByteArrayOutputStream buf = new ByteArrayOutputStream();
+			DataOutputStream var_out = new DataOutputStream(buf);
+			MyConnection.WriteIntArray(var_out, systemSettingInfo_);
+			MyConnection.WriteInt(var_out, systemLoadDOGEZAFlag_);
+			MyConnection.WriteIntArray(var_out, systemGameModeClearFlag_);
+			var_out.Close();
+			RecordStore.WriteRecord(RS_SYSTEM, RSSYS_SETTING, buf.ToByteArray());
 		}
 
+		/// <summary>
+		/// 設定の初期化
+		/// [0]速度 [1]BGM音量 [2]SE音量 [4]データ版 [6]認証までの起動回数 [7]セーブ無し(1) [8]描画 [9]ロード失敗
+		/// </summary>
 		public void InitSystemInfo()
 		{
-			throw new NotImplementedException();
+			systemSettingInfo_ = new int[SYSTEM_INFO_MAX];
+			systemSettingInfo_[1] = SoundManager.SND_UIVOL_MAX / 2;
+			systemSettingInfo_[2] = SoundManager.SND_UIVOL_MAX / 2;
+			systemSettingInfo_[4] = 120;
+			systemSettingInfo_[6] = 8;
+			systemSettingInfo_[7] = 1;
+			systemLoadDOGEZAFlag_ = 0;
+			systemGameModeClearFlag_ = new int[GAME_MODE_MAX];
 		}
 
 		public static ImageManager LoadImg(ImageManager img, int index)

@@ -18,9 +18,12 @@ namespace surface
 			return instance_;
 		}
 
+		/// <summary>
+		/// 画面のタッチ領域を取り除く（フォームの切り替え時）
+		/// </summary>
 		public void RemoveSurface(GameView view)
 		{
-			throw new NotImplementedException();
+			bririlin.unity.surface.TouchManager.Clear();
 		}
 	}
 }

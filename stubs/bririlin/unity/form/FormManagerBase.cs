@@ -17,6 +17,7 @@ namespace bririlin.unity.form
 		private volatile bool ended_;
 		private bool finished_;
 		private long frame_;
+		private readonly List<FormBase> toInit_ = new List<FormBase>();	// 次のフレームの始めに初期化するフォーム
 
 		public FormManagerBase()
 		{
@@ -75,7 +76,8 @@ namespace bririlin.unity.form
 
 		/// <summary>
 		/// Makes form the top form. With stack false the old top form is finished and taken off;
-		/// with true it stays under the new one. The new form is initialised.
+		/// with true it stays under the new one. The new form is initialised at the start of the
+		/// next frame, before its first update.
 		/// </summary>
 		public void ChangeCurrentForm(FormBase form, bool stack)
 		{
@@ -92,8 +94,47 @@ namespace bririlin.unity.form
 			{
 				forms_.Remove(form);
 				forms_.Add(form);
+				toInit_.Remove(form);
+				toInit_.Add(form);
 			}
-			form.Init();
+		}
+
+		/// <summary>
+		/// A new start of the application: an empty form stack, not ended.
+		/// </summary>
+		internal void Restart()
+		{
+			lock (forms_)
+			{
+				forms_.Clear();
+				toInit_.Clear();
+			}
+			ended_ = false;
+			finished_ = false;
+			backKey_ = false;
+			drawAll_ = false;
+		}
+
+		private void InitForms()
+		{
+			while (true)
+			{
+				FormBase form;
+				lock (forms_)
+				{
+					if (toInit_.Count == 0)
+					{
+						return;
+					}
+					form = toInit_[0];
+					toInit_.RemoveAt(0);
+					if (!forms_.Contains(form))
+					{
+						continue;
+					}
+				}
+				form.Init();
+			}
 		}
 
 		internal bool PopForm(FormBase form)
@@ -188,6 +229,7 @@ namespace bririlin.unity.form
 				return;
 			}
 			frame_++;
+			InitForms();
 			Canvas.GetInstance().BeginFrame();
 			TouchManager.BeginFrame(GetTopForm());
 			if (backKey_)
@@ -210,6 +252,7 @@ namespace bririlin.unity.form
 			current_.Update();
 			current_ = null;
 			Updated();
+			InitForms();
 			if (ended_ || GetTopForm() == null)
 			{
 				FinishAll();

@@ -106,6 +106,18 @@ namespace bririlin.unity.surface
 			}
 		}
 
+		/// <summary>
+		/// Drops the areas drawn so far, so nothing can be hit until they are drawn again.
+		/// </summary>
+		public static void Clear()
+		{
+			lock (touches_)
+			{
+				last_ = new List<Area>();
+				drawing_ = new List<Area>();
+			}
+		}
+
 		internal static void EndFrame()
 		{
 			lock (touches_)

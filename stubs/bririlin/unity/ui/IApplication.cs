@@ -26,6 +26,10 @@ namespace bririlin.unity.ui
 		{
 			current_ = this;
 			frameThread_ = Thread.CurrentThread;
+			if (FormManagerBase.GetManager() != null)
+			{
+				FormManagerBase.GetManager().Restart();
+			}
 		}
 
 		public virtual void Start()
