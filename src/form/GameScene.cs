@@ -351,28 +351,143 @@ namespace form
             return true;
         }
 
-        // 空の描画 
+        // 空の描画 (時刻で色が変わる)
         void DrawSky(bririlin.unity.ui.Graphics g)
         {
-            throw new System.NotImplementedException();
+            int hour = ap_.player.stateList[5];
+            if (6 <= hour && hour <= 15) {
+                g.SetColor(120, 190, 255);
+            } else if (16 <= hour && hour <= 17) {
+                g.SetColor(255, 160, 96);
+            } else {
+                g.SetColor(24, 32, 72);
+            }
+            g.FillRect(0, 0, view_.GetGameWidth(), view_.GetGameHeight());
         }
 
-        // 上部情報バーの描画 
+        // 上部情報バーの描画 (日付、時刻、所持金。月が変わると日付が跳ねる)
         void DrawUpInfoBar(bririlin.unity.ui.Graphics g)
         {
-            throw new System.NotImplementedException();
+            g.SetColor(48, 48, 48);
+            mySystem.ui.GraphicsEx.FillRectEx(g, 0, 0, view_.GetGameWidth(), TOP_INFOBAR_SIZE);
+            int jump = 0;
+            if (monthMoveFlag_ && clockMoveCount_.GetPassCount() < TJump.Length) {
+                jump = TJump[clockMoveCount_.GetPassCount()];
+            }
+            g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE);
+            mySystem.ui.GraphicsEx.DrawStringEx(g, LT("<0>年目<1>月<2>日", ap_.player.stateList[2] + "\t" + ap_.player.stateList[3] + "\t" + ap_.player.stateList[4]), 4, 17 - jump, 1);
+            mySystem.ui.GraphicsEx.DrawStringEx(g, LT("<0>時", ap_.player.stateList[5]), 118, 17, 1);
+            mySystem.ui.GraphicsEx.DrawAnchorString(g, LT("<0>万円", mySystem.ui.CanvasEx.CommaSeparate(ap_.player.haveMoney)), view_.GetGameWidth() - 4, 17, 4);
         }
 
-        // 下部情報バーの描画 
+        // 下部情報バーの描画 (創作中の原稿の量と進み、連載中は発行部数)
         void DrawDownInfoBar(bririlin.unity.ui.Graphics g)
         {
-            throw new System.NotImplementedException();
+            resource.Comic comic = null;
+            if (ap_.player.createType_ == 2 || ap_.player.createType_ == 3) {
+                comic = ap_.GetComic(ap_.player.serialIndex_);
+            } else if (ap_.player.actionState[1] == 0 && 0 < ap_.comicList_.Size()) {
+                comic = (resource.Comic)ap_.comicList_.LastElement();
+            }
+            if (comic == null) {
+                return;
+            }
+            g.SetColor(48, 48, 48);
+            mySystem.ui.GraphicsEx.FillRectEx(g, 0, 240 - TOP_INFOBAR_SIZE, view_.GetGameWidth(), TOP_INFOBAR_SIZE);
+            g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE);
+            mySystem.ui.GraphicsEx.DrawStringEx(g, comic.name_, 4, 236, 1);
+            if (ap_.player.createType_ == 2 || ap_.player.createType_ == 3) {
+                mySystem.ui.GraphicsEx.DrawAnchorString(g, LT("<0>部", mySystem.ui.CanvasEx.CommaSeparate(comic.comicSaleAllNum_)), view_.GetGameWidth() - 4, 236, 4);
+                if (0 <= comicSaleAchieveValue_) {
+                    mySystem.ui.GraphicsEx.DrawShadowString(g, LT("<0>部突破", mySystem.ui.CanvasEx.CommaSeparate(comicSaleAchieveValue_)), 4, 240 - TOP_INFOBAR_SIZE - 4);
+                }
+                return;
+            }
+            // 原稿の量: 1000 までで 1 段 (95 ドット)、残りの 7000 で 2 段目。塗りは進んだ分
+            int hmax = 95;
+            int length = hmax * AppData.ClampMax(comic.createEndPeriod_, 1000) / 1000;
+            if (1000 < comic.createEndPeriod_) {
+                length = hmax + hmax * ((comic.createEndPeriod_ - 1000) * 100 / 7000) / 100;
+            }
+            int done = length * comic.createNowPeriod_ / comic.createEndPeriod_;
+            int gx = view_.GetGameWidth() - hmax - 4;
+            for (int row = 0; row * hmax < length; row++) {
+                int gy = 240 - TOP_INFOBAR_SIZE + 8 - row * 13;
+                g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
+                mySystem.ui.GraphicsEx.FillRectEx(g, gx, gy, AppData.ClampMax(length - row * hmax, hmax), 8);
+                g.SetColor(255, 160, 96);
+                mySystem.ui.GraphicsEx.FillRectEx(g, gx, gy, AppData.Clamp(done - row * hmax, 0, hmax), 8);
+            }
         }
 
-        // カーソル処理 
+        // カーソル処理を Main で行ったフレーム (同じなら Main の外、タッチからの呼び出し)
+        int cursorFrame_ = -1;
+
+        // カーソル処理
+        // 方向キーでカーソルを動かし、動いたら true。押し続けると速くなる。部屋の外へは出ない。
+        // タッチ (OnTouchCamera のクリック) から呼ばれた時は、置いたカーソルの下の物を選び直し、
+        // 人ならその人のウィンドウを開く (主人公はコマンド、アシスタントは状態)
         bool CursorPro()
         {
-            throw new System.NotImplementedException();
+            bool touch = cursorFrame_ == update_;
+            cursorFrame_ = update_;
+            int cx = ap_.mainCurPos_.x / 4096;
+            int cy = ap_.mainCurPos_.y / 4096;
+            if (touch) {
+                selectObject_ = null;
+                selectDesk_ = null;
+                java.util.Vector allObj = ap_.GetRoomAllObj();
+                for (int i = 0; i < allObj.Size(); i++) {
+                    RoomObject obj = (RoomObject)allObj.ElementAt(i);
+                    if ((obj.defType == 2 || obj.defType == 4) && obj.HitCheck(cx, cy)) {
+                        selectObject_ = obj;
+                    } else if (obj.defType == 0 && obj.HitCheck(cx, cy)) {
+                        selectDesk_ = obj;
+                    }
+                }
+                Human select = null;
+                for (int i = 0; i < ap_.human_.Size(); i++) {
+                    Human human = (Human)ap_.human_.ElementAt(i);
+                    if (ap_.player.actionState[3] == 1 && human.actionState != 4 && human.moveWait_ <= 0 && human.HitCheck(cx, cy)) {
+                        select = human;
+                    }
+                }
+                // 人が物より優先
+                if (select != null && select.GetDefType() == 0) {
+                    selectObject_ = null;
+                    ap_.subEvent.AddElement(resource.EventWindow.CreateSelectCommand(-1, 0, select, null));
+                } else if (select != null && select.GetDefType() == 1) {
+                    selectObject_ = null;
+                    ap_.subEvent.AddElement(resource.EventWindow.CreateAssiStateWindow(-1, select));
+                }
+                return false;
+            }
+            int dx = 0;
+            int dy = 0;
+            if (mySystem.ui.CanvasEx.GetKeyA(gc_, 65536)) {
+                dx = -1;
+            }
+            if (mySystem.ui.CanvasEx.GetKeyA(gc_, 262144)) {
+                dx = 1;
+            }
+            if (mySystem.ui.CanvasEx.GetKeyA(gc_, 131072)) {
+                dy = -1;
+            }
+            if (mySystem.ui.CanvasEx.GetKeyA(gc_, 524288)) {
+                dy = 1;
+            }
+            if (dx == 0 && dy == 0) {
+                cursorPressCnt_ = 0;
+                return false;
+            }
+            cursorPressCnt_++;
+            int speed = AppData.ClampMax(2 + cursorPressCnt_ / 8, 6);
+            if (ap_.GetRoomArrayPos(cx + dx * speed, cy + dy * speed) == null) {
+                return false;
+            }
+            ap_.mainCurPos_.SetPos((cx + dx * speed) * 4096, (cy + dy * speed) * 4096);
+            forcusCameraFlag_ = true;
+            return true;
         }
 
         // タッチ移動アジャスト処理 

@@ -106,11 +106,11 @@ namespace resource {
         #region type=1: 計画, テーマ, コマなどを入手する
 
         /// <summary>
-        /// Builds a type-1 event that lets the player pick one plan (type 0), theme (1) or stage
+        /// Builds a TYPE_GET_STATE window that lets the player pick one plan (type 0), theme (1) or stage
         /// (2). type indexes typeStr, so it must be in 0..2.
         /// </summary>
         public static EventWindow CreateGetState(int after, int type, java.util.Vector v) {
-            EventWindow eve = new EventWindow(1, after, 1);
+            EventWindow eve = new EventWindow(TYPE_GET_STATE, after, 1);
             eve.getStateType_ = type;
             string[] typeStr = new string[]{BririlinText.LT("ﾌﾟﾗﾝ"), BririlinText.LT("ﾃｰﾏ"), BririlinText.LT("舞台")};
             string t = BririlinText.LT("どの<0>を手に入れましょう\n一つ選んでください。", typeStr[type]);
@@ -428,12 +428,12 @@ namespace resource {
 	#region type=2: 経験値を手に入れる
 
         /// <summary>
-        /// Builds a type-2 event that counts up to point experience. The tick interval depends on
+        /// Builds a TYPE_GET_EXP window that counts up to point experience. The tick interval depends on
         /// the amount, and later checks override earlier ones. 25..99 use 2, 100 or more use 0, 10
         /// or less use 4, and 11..24 keep whatever the Counter(4) constructor set.
         /// </summary>
         public static EventWindow CreateGetExp(int after, int point, string explain="") {
-            EventWindow eve = new EventWindow(2, after, 1);
+            EventWindow eve = new EventWindow(TYPE_GET_EXP, after, 1);
             eve.getExpPoint_ = point;
             eve.getExpPointCount_ = new mySystem.lib.counter.Counter(4);
             if (point <= 10)
@@ -523,10 +523,10 @@ namespace resource {
 	#region type=4: こうなりそうというイベントの画面
 
         /// <summary>
-        /// Builds a type-4 event that previews the next chapter's likely effect for com.
+        /// Builds a TYPE_KNOW_EVENT window that previews the next chapter's likely effect for com.
         /// </summary>
         public static EventWindow CreateKnowEvent(int after, Comic com) {
-            EventWindow eve = new EventWindow(4, after, 1);
+            EventWindow eve = new EventWindow(TYPE_KNOW_EVENT, after, 1);
             eve.winCom_ = com;
             return eve;
         }
@@ -709,10 +709,10 @@ namespace resource {
 	#region type=6: プレイポイントを入手
 
         /// <summary>
-        /// Only stores the point data and title for the type-6 play-point event.
+        /// Only stores the point data and title for the TYPE_PLAY_POINT window.
         /// </summary>
         public static EventWindow CreatePlayPoint(int after, NetRankPoint point, string title) {
-            EventWindow eve = new EventWindow(6, after, 1);
+            EventWindow eve = new EventWindow(TYPE_PLAY_POINT, after, 1);
             eve.rankPoint_ = point;
             eve.rankTitle_ = title;
             return eve;

@@ -964,9 +964,435 @@ namespace resource
 			this.requestIcon_ = new mySystem.lib.counter.Counter(6);
 		}
 
+		/// <summary>
+		/// Process と同じ振り分けで種類ごとの描画を呼ぶ。描画オフセットは最後に戻す
+		/// </summary>
 		private void _draw(bririlin.unity.ui.Graphics g)
 		{
-			throw new System.NotImplementedException();
+			if (this.winType_ == 0)
+			{
+				this.DrawTalk(g);
+			}
+			if (this.winType_ == 1)
+			{
+				this.DrawEvent(g);
+			}
+			if (this.winType_ == 2)
+			{
+				this.DrawNews(g);
+			}
+			if (this.winType_ == 3)
+			{
+				// 種類 2 は商品化（受ける・断る）
+				if (this.dialogType_ == 2)
+				{
+					EventWindow.DrawCommodityDialog(g, this.dialogText_, this.winFocus_[0], this.dialogPay_, this.dialogEvId_);
+				}
+				else
+				{
+					EventWindow.DrawDialog(g, this.dialogText_, this.dialogType_, this.winFocus_[0]);
+				}
+			}
+			if (this.winType_ == 4)
+			{
+				// メインメニューは左に縦並び、サブメニューは選んだ行の右
+				int ty = (240 - this.menuMainList.Length * EventWindow.TYPE_MOVE) / 2;
+				this.DrawMenu(g, this.menuMainList, 8, ty, EventWindow.menuMainFocus_, this.menuOpenTime_, this.subMenuList == null);
+				if (this.subMenuList != null)
+				{
+					int sy = main.AppData.Clamp(ty + EventWindow.menuMainFocus_ * EventWindow.TYPE_MOVE, 0, 240 - this.subMenuList.Length * EventWindow.TYPE_MOVE);
+					this.DrawSubMenu(g, this.subMenuList, 16 + EventWindow.GROW_UP_COUNT_MAX, sy, this.winFocus_[0], this.subMenuOpenTime_, this.menuOpenTime_);
+				}
+			}
+			if (this.winType_ == 5)
+			{
+				if (this.systemMenuType_ == 0)
+				{
+					string[] text = new string[] { system.BririlinText.LT(this.winExeNum_ == 0 ? "セーブ中です" : "セーブしました") };
+					EventWindow.DrawExDialog(g, system.BririlinText.LT("ｾｰﾌﾞ"), text, system.BririlinText.LT("戻る"));
+				}
+				if (this.systemMenuType_ == 1)
+				{
+					this.DrawSystemSetteng(g);
+				}
+				if (this.systemMenuType_ == 2)
+				{
+					this.DrawSystemHelp(g);
+				}
+				if (this.systemMenuType_ == 3)
+				{
+					if (this.netRank_.errState != 0)
+					{
+						EventWindow.DrawDialog(g, mySystem.ui.CanvasEx.Split(this.ap_.GetHttpErrorText(), "\n"), 0, 0);
+					}
+					else if (this.netRank_.window_ != null)
+					{
+						this.netRank_.window_.Draw(g);
+					}
+				}
+				if ((this.systemMenuType_ == 4 || this.systemMenuType_ == 5) && this.dialog_ != null)
+				{
+					this.dialog_.Draw(g);
+				}
+			}
+			if (this.winType_ == 7)
+			{
+				this.DrawProfile(g);
+			}
+			if (this.winType_ == 8)
+			{
+				this.DrawAssiState(g);
+			}
+			if (this.winType_ == 11)
+			{
+				this.DrawDebug(g);
+			}
+			if (this.winType_ == 12)
+			{
+				this.DrawObjSelect(g);
+			}
+			if (this.winType_ == 13)
+			{
+				this.DrawHumanCommand(g);
+			}
+			if (this.winType_ == 14)
+			{
+				this.DrawPopUpMessage(g);
+			}
+			if (this.winType_ == 17)
+			{
+				this.DrawProblem(g);
+			}
+			if (this.winType_ == 19)
+			{
+				this.DrawAddRoomSelect(g);
+			}
+			if (this.winType_ == 20)
+			{
+				this.DrawAddAssistant(g);
+			}
+			if (this.winType_ == 21)
+			{
+				this.DrawDismissAssistant(g);
+			}
+			if (this.winType_ == 22)
+			{
+				this.DrawWritingComplete(g);
+			}
+			if (this.winType_ == 23)
+			{
+				this.DrawSelectPublisher(g);
+			}
+			if (this.winType_ == 24)
+			{
+				this.DrawGrowUp(g);
+			}
+			if (this.winType_ == 25)
+			{
+				this.DrawCreateStart(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_DEBUG_HUMAN_ANIME)
+			{
+				this.DrawDebugHumanAnime(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_BIG_EVENT)
+			{
+				this.DrawBigEvent(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_DETAILS)
+			{
+				this.DrawDetiles(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_TITLE)
+			{
+				this.DrawTitle(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_PLAN)
+			{
+				this.DrawPlan(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_GO_OUT_HOME || this.winType_ == EventWindow.TYPE_GO_OUT_HOME_DEBUG)
+			{
+				this.DrawGoOutHome(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_GROW_ASSI)
+			{
+				this.DrawGrowAssi(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_USE_ITEM)
+			{
+				this.DrawUseItem(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_PARAM_UP)
+			{
+				this.DrawParamUp(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_FAN_LIST)
+			{
+				this.DrawFunList(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_TROPHY)
+			{
+				this.DrawTrophy(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_REQUEST)
+			{
+				this.DrawRequest(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_DEAD_LINE)
+			{
+				this.DrawDeadLine(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_READ_ONE_RESULT)
+			{
+				this.DrawReadOneResult(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_MOVE)
+			{
+				this.DrawMove(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_NEXT_SERIAL)
+			{
+				this.DrawNextSerial(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_SELIAL_BALLOON)
+			{
+				this.DrawSerialBalloon(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_SALE_COMIC)
+			{
+				this.DrawSaleComic(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_EXE_PLAN)
+			{
+				this.DrawExePlan(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_NEW_FIND)
+			{
+				this.DrawNewFind(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_SERIAL_EVENT)
+			{
+				this.DrawSerialEvent(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_FIND_ASSI)
+			{
+				this.DrawFindAssi(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_WINNING)
+			{
+				this.DrawWinning(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_RANKING)
+			{
+				this.DrawRanking(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_GET_STATE)
+			{
+				this.DrawGetState(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_GET_EXP)
+			{
+				this.DrawGetExp(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_KNOW_EVENT)
+			{
+				this.DrawKnowEvent(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_PLAY_POINT)
+			{
+				this.DrawPlayPoint(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_COMIC_PARAM_INFO)
+			{
+				this.DrawComicParamInfo(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_FIND_COMPANY)
+			{
+				this.DrawFindCompany(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_FANLETTER_EVENT)
+			{
+				this.DrawFanLetterEvent(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_CHANGE_RHYTHM)
+			{
+				this.DrawChangeRhythm(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_BRINGING)
+			{
+				this.DrawBringing(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_EVALUATION)
+			{
+				this.DrawEvaluation(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_AUTO_DENIAL)
+			{
+				this.DrawAutoDenial(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_CONFIDENCE_CHANGE)
+			{
+				this.DrawConfidenceChange(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_RECIEVE_SERIAL)
+			{
+				this.DrawRecieveSerial(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_FIRST_STAGE_THEME)
+			{
+				this.DrawFirstStageTheme(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_GENERAL_REPORT)
+			{
+				this.DrawGeneralReport(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_CIRCULATION)
+			{
+				this.DrawCirculation(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_DELIVERY)
+			{
+				this.DrawDelivery(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_AWARD_RACE)
+			{
+				this.DrawAwardRace(g);
+			}
+			if (this.winType_ == EventWindow.TYPE_PROBLEM_TRANS)
+			{
+				this.DrawProblemTrans(g);
+			}
+			mySystem.ui.GraphicsEx.SetOffsetPos(0, 0);
+		}
+
+		/// <summary>
+		/// 会話ウィンドウ：名前、顔、今の文
+		/// </summary>
+		private void DrawTalk(bririlin.unity.ui.Graphics g)
+		{
+			main.AppData.DrawWindow(g, -1, this.talkCharName_, EventWindow.DISP_WINDOW_WITDH, 96, 1, null, true, false);
+			mySystem.ui.GraphicsEx.SetClipEx(g, 6, 24, 44, 66);
+			objects.Human.DrawHuman(g, 2, this.talkCharCount_.GetPassCount(), this.talkHeadID_, this.talkBodyID_, 16, 66);
+			mySystem.ui.GraphicsEx.ClearClipEx(g);
+			g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+			if (bririlin.unity.util.Language.English())
+			{
+				this.DrawTextLayout(g, 56, 26);
+			}
+			else
+			{
+				this.talkStr_[this.winFocus_[0]].DrawString(g, 56, 42, 1);
+			}
+			EventWindow.AddTouchListEx(2);
+		}
+
+		/// <summary>
+		/// イベントウィンドウ：文（3 は漫画賞の絵と紙吹雪、5 は機材のレベルアップ）
+		/// </summary>
+		private void DrawEvent(bririlin.unity.ui.Graphics g)
+		{
+			int w = EventWindow.DISP_DIALOG_WITDH;
+			int h = EventWindow.DISP_DIALOG_HEIGHT;
+			string[] text = this.eventText_;
+			string title = system.BririlinText.LT("イベント");
+			if (this.eventType == 5)
+			{
+				title = system.BririlinText.LT("機材のレベルアップ");
+				text = new string[] { this.ap_.objData_[this.eventLvUpObjDefType_][this.eventLvUpObjType_].name };
+			}
+			main.AppData.DrawWindow(g, 0, title, w, h, 1, null, true, false);
+			int ty = 40;
+			if (this.eventType == 3)
+			{
+				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.trophyImg_.GetImg(this.eventTitleID_), w / 2 - 26, 24);
+				ty = 92;
+			}
+			g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+			for (int i = 0; i < text.Length; i++)
+			{
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, text[i], 0, ty + i * 16, w, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+			}
+			if (this.obj_list != null)
+			{
+				// 紙吹雪 { 色, x, y, dx, dy, コマ } は画面の座標。コマで幅が変わる
+				int[] colors = new int[] { bririlin.unity.ui.Graphics.GetColorOfRGB(255, 96, 96), bririlin.unity.ui.Graphics.GetColorOfRGB(255, 208, 64), bririlin.unity.ui.Graphics.GetColorOfRGB(96, 192, 96), bririlin.unity.ui.Graphics.GetColorOfRGB(96, 144, 255), bririlin.unity.ui.Graphics.GetColorOfRGB(255, 144, 224) };
+				mySystem.ui.GraphicsEx.SetOffsetPos(0, 0);
+				for (int i = 0; i < this.obj_list.Length; i++)
+				{
+					object[] obj = this.obj_list[i];
+					g.SetColor(colors[(int)obj[0]]);
+					mySystem.ui.GraphicsEx.FillRectEx(g, (int)obj[1], (int)obj[2], 1 + (int)obj[5] % 3, 3);
+				}
+			}
+			EventWindow.AddTouchListEx(2);
+		}
+
+		/// <summary>
+		/// ニュースウィンドウ：見出しとページ
+		/// </summary>
+		private void DrawNews(bririlin.unity.ui.Graphics g)
+		{
+			int w = EventWindow.DISP_WINDOW_WITDH;
+			int h = 218;
+			int pages = bririlin.unity.util.Language.English() ? this.textLays_.Length : this.newsText_.Length;
+			string title = this.newsHeadLine_;
+			if (1 < pages)
+			{
+				title = title + "\u3000" + (this.winFocus_[0] + 1) + "/" + pages;
+			}
+			main.AppData.DrawWindow(g, -1, title, w, h, 0, null, true, false);
+			main.AppData.DrawBox(g, 8, 26, 218, 166);
+			g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+			if (bririlin.unity.util.Language.English())
+			{
+				this.DrawTextLayout(g, 12, 32);
+			}
+			else
+			{
+				string[] lines = this.newsText_[this.winFocus_[0]];
+				for (int i = 0; i < lines.Length; i++)
+				{
+					mySystem.ui.GraphicsEx.DrawStringEx(g, lines[i], 14, 46 + i * 20, 1);
+				}
+			}
+			EventWindow.AddTouchListEx(2);
+			if (1 < pages)
+			{
+				main.AppData.DrawMoveArrow(g, 1, 2, 20, 5, EventWindow.DISP_PAGE_ARRORW_SPACE);
+				EventWindow.AddTouchListEx(1, 0, 0, 120, 24, 65552, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+				EventWindow.AddTouchListEx(1, 120, 0, 120, 24, 65554, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+			}
+		}
+
+		/// <summary>
+		/// アシスタントの状態：名前、姿、月給、能力。下のボタンは戻る
+		/// </summary>
+		private void DrawAssiState(bririlin.unity.ui.Graphics g)
+		{
+			int w = EventWindow.DISP_WINDOW_WITDH;
+			int h = 218;
+			script.AssistantData assistant = this.ap_.assiData_[this.assiState_.assistantID_];
+			string title = system.BririlinText.LT("アシスタント") + system.BririlinText.LT("の情報");
+			if (bririlin.unity.util.Language.English())
+			{
+				title = system.BririlinText.LT("アシスタント") + " " + system.BririlinText.LT("の情報");
+			}
+			main.AppData.DrawWindow(g, -1, title, w, h, 1, null, true, false);
+			main.AppData.DrawBox(g, 8, 45, 218, 137);
+			g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
+			mySystem.ui.GraphicsEx.DrawAnchorString(g, assistant.name, 0, 38, w, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+			objects.Human.DrawHuman(g, 0, this.assiState_.headID_, this.assiState_.bodyID_, 38, 89);
+			mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("月給"), 96, 76, 1);
+			mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("<0>万円", mySystem.ui.CanvasEx.CommaSeparate(assistant.pay_)), 185, 76, 2);
+			for (int i = 0; i < 2; i++)
+			{
+				mySystem.ui.GraphicsEx.DrawStringEx(g, resource.Player.skillStrList[i + 1], 41 + i * 95, 148, 1);
+				main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + assistant.param_[i], 108 + i * 94, 137, 1, 80, 8, 12, 0, 4);
+			}
+			mySystem.ui.GraphicsEx.DrawAnchorString(g, assistant.introduce, w / 2, 176, 2);
+			EventWindow.DrawGeneralBottom(g, w / 2 - EventWindow.TYPE_MOVE, h - 17, system.BririlinText.LT("戻る"), false);
+			EventWindow.AddTouchListEx(4, w / 2 - EventWindow.TYPE_MOVE, h - 34, 80, 24, 22, null);
 		}
 
 		public int GetWindowType()
@@ -1001,16 +1427,60 @@ namespace resource
 
 		public static objects.ObjectBase.BALLOON[] bringingComment_;
 		public static java.util.Vector<sEvTouchPoint> evTouchList_ = new java.util.Vector<sEvTouchPoint>();
-		public static int[][] menuAssistant;
-		public static int[][] menuCreate;
-		public static int[][] menuGoingOut;
-		public static int[][] menuInfo;
+		// メインメニューの項目 { { 見出し }, { サブメニューの実行コード } }。見出しだけなら見出しが実行コード
+		// （コードは menuStrList の番号。1 は外出、ほかは GetMenuWindow）
+		public static int[][] menuAssistant = new int[][] { new int[] { 2 }, new int[] { 9, 10 } };
+		public static int[][] menuCreate = new int[][] { new int[] { 0 } };
+		public static int[][] menuGoingOut = new int[][] { new int[] { 1 } };
+		public static int[][] menuInfo = new int[][] { new int[] { 3 }, new int[] { 13, 14, 24, CALL_MENU_PRIZE, 25, CALL_MENU_NETRANK } };
 		public static int menuMainFocus_;
-		public static int[][] menuProblem;
-		public static string[] menuStrList;
-		public static int[][] menuSystem;
-		public static int[][] selectCommandList;
-		public static string[] selectCommandStrList;
+		public static int[][] menuProblem = new int[][] { new int[] { 21 }, new int[] { 22, 23 } };
+		// メニューの文字 [コード]（空は使わない番号）
+		public static string[] menuStrList = new string[]
+		{
+			system.BririlinText.LT("まんがを描く"),	// 0 創作
+			system.BririlinText.LT("出かける"),		// 1 外出
+			system.BririlinText.LT("アシスタント"),	// 2
+			system.BririlinText.LT("情報"),			// 3
+			system.BririlinText.LT("システム"),		// 4
+			system.BririlinText.LT("出かける"),		// 5 外出（サブメニューから）
+			string.Empty,
+			string.Empty,
+			string.Empty,
+			system.BririlinText.LT("雇用する"),		// 9 採用
+			system.BririlinText.LT("解雇する"),		// 10 解雇
+			string.Empty,
+			string.Empty,
+			system.BririlinText.LT("プロフィール"),	// 13
+			system.BririlinText.LT("作品詳細"),		// 14
+			system.BririlinText.LT("漫画賞"),			// 15 CALL_MENU_PRIZE
+			system.BririlinText.LT("ﾈｯﾄﾗﾝｷﾝｸﾞ"),		// 16 CALL_MENU_NETRANK
+			system.BririlinText.LT("ｾｰﾌﾞ"),			// 17
+			system.BririlinText.LT("設定"),			// 18
+			system.BririlinText.LT("遊び方"),			// 19
+			system.BririlinText.LT("ゲーム終了"),		// 20
+			system.BririlinText.LT("行動"),			// 21
+			system.BririlinText.LT("修行する"),		// 22
+			system.BririlinText.LT("買い物"),			// 23
+			system.BririlinText.LT("出版社"),			// 24
+			system.BririlinText.LT("資産ﾗﾝｷﾝｸﾞ"),		// 25
+		};
+		public static int[][] menuSystem = new int[][] { new int[] { 4 }, new int[] { 17, 18, 19, 20 } };
+		// 人・機材・部屋のコマンド [mode]（番号は selectCommandStrList。0-2 は生活リズム）
+		public static int[][] selectCommandList = new int[][] { new int[] { 0, 1, 2, 7 }, new int[] { 4, 5 }, new int[] { 4, 5 } };
+		public static string[] selectCommandStrList = new string[]
+		{
+			system.BririlinText.LT("過酷"),
+			system.BririlinText.LT("ふつう"),
+			system.BririlinText.LT("ゆったり"),
+			system.BririlinText.LT("休憩"),
+			system.BririlinText.LT("機材"),			// 4 置き換え（機材・部屋で書き換える）
+			system.BririlinText.LT("置く"),
+			system.BririlinText.LT("戻す"),
+			system.BririlinText.LT("プロフィール"),
+			system.BririlinText.LT("使う"),
+			system.BririlinText.LT("レベルアップ"),
+		};
 
 		public int aboutFrame_;
 		public int addAssCount_;

@@ -39,11 +39,11 @@ namespace surface
 		}
 
 		/// <summary>
-		/// 画面全体のタッチを登録する
+		/// 画面全体のタッチを登録する（どこをタップしても決定キー）
 		/// </summary>
 		public static void AddTouch(int id)
 		{
-			AddTouch(null, id, 0, 0, GAME_WIDTH, GAME_HEIGHT, 0, null);
+			AddTouch(null, id, 0, 0, GAME_WIDTH, GAME_HEIGHT, bririlin.unity.ui.Canvas.KEY_SELECT, null);
 		}
 
 		public static void AddTouch(Graphics g, int id, int x, int y, int w, int h, int value)
