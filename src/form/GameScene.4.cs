@@ -125,15 +125,9 @@ namespace form
 			// and 5 items this gives 24 + (320 - 24 - 200) / 2 = 72.
 			menuTop = 0x18 + (view_.GetGameHeight() - 0x18 - menuItemCount * menuItemHeight) / 2;
 			int menuIndex = 0;
-			// Only k 0 to 2 are drawn, because the loop breaks at 3. So the row for k 3, which
-			// depends on the special room, is never reached, although menuItemCount still counts 5
-			// or 6 rows when centring the column.
+			// One row per main menu entry; the row for k 3 (assistants) only with the special room.
 			for (int k = 0; k < 6; k++)
 			{
-				if (3 <= k)
-				{
-					break;
-				}
 				if (k == 3 && !hasSpecialRoom)
 				{
 					continue;
