@@ -1,12 +1,17 @@
 using System;
 
+/// <summary>
+/// ファンレターの文面の部品
+/// </summary>
 public class FanLetterTable
 {
 	public string text_;
 
-	public void Load(string a0)
+	/// <summary>
+	/// 1 行がそのまま文面 (タブが改行)
+	/// </summary>
+	public void Load(string txt)
 	{
-		throw new NotImplementedException();
+		text_ = txt.Replace('\t', '\n');
 	}
-
 }

@@ -620,9 +620,9 @@ namespace form {
 						g.FillRect(60,titY+i*60+20-4, 120, 30);
 					}
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-					g.DrawStringBold(titleSelectStr[i], 120, titY+i*60+22, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
+					g.DrawStringBold(LT(titleSelectStr[i]), 120, titY+i*60+22, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
 					// カーソル
-					GraphicsEx.DrawImageEx(g, ap_.titleImg.GetImg(1), 120-g.GetFont(null).StringWidth(titleSelectStr[i])/2-20, titY+i*60+22-2, cangra[i][0], cangra[i][1], 16, 16);
+					GraphicsEx.DrawImageEx(g, ap_.titleImg.GetImg(1), 120-g.GetFont(null).StringWidth(LT(titleSelectStr[i]))/2-20, titY+i*60+22-2, cangra[i][0], cangra[i][1], 16, 16);
 					
 					if(dialog_ == null) {
 						AddTouchListEx(0, 

@@ -53,12 +53,14 @@ namespace main
 		// ゲームモード（道）の数
 		public const int GAME_MODE_MAX = 3;
 
+		// ソフトキーのラベル (SOFT_* の番号)
 		public const int SOFT_NONE = 0;
-		public static string[] softLabels_;
+		public static string[] softLabels_ = new string[] { string.Empty };
 
 		public const int COMIC_NAME_MAX_LENGTH = 10;
-		public static int STATE_KNOW_POINT;
-		public static int STATE_KNOW_POINT_MAX;
+		// 知識ポイント (Player.STATE_KNOW) と 1 作に使える上限 (Player.STATE_USE_KNOW_MAX)
+		public const int STATE_KNOW_POINT = 8;
+		public const int STATE_KNOW_POINT_MAX = 20;
 
 		public static string debugComicStr_ = string.Empty;
 		public static int[] debugFlag = new int[64];
@@ -240,24 +242,62 @@ namespace main
 			systemGameModeClearFlag_ = new int[GAME_MODE_MAX];
 		}
 
+		/// <summary>
+		/// リソースレコード index の画像アーカイブを読み込む（読み込み済みのものは解放する）
+		/// </summary>
 		public static ImageManager LoadImg(ImageManager img, int index)
 		{
-			throw new NotImplementedException();
+			if (img != null)
+			{
+				img.Dispose();
+			}
+			JarInflater jar = new JarInflater(RecordStore.ReadRecord(RS_RESOURCE, index));
+			try
+			{
+				return new ImageManager(jar);
+			}
+			finally
+			{
+				jar.Close();
+			}
 		}
 
+		/// <summary>
+		/// ',' 区切りの 1 行: 行数, 各行 個数+値
+		/// </summary>
 		public int[][] LoadDataList(string line)
 		{
-			throw new NotImplementedException();
+			MyConnection.SetStrStream(line, ",");
+			return ObjectData.LoadScript();
 		}
 
+		// ---------------------------------------------------------------
+		// 通信
+		// ---------------------------------------------------------------
+		private string httpError_ = string.Empty;
+
+		/// <summary>
+		/// 最後の通信エラーの表示文
+		/// </summary>
 		public string GetHttpErrorText()
 		{
-			throw new NotImplementedException();
+			return system.BririlinText.LT("通信エラーが発生しました") + "\n" + httpError_;
 		}
 
+		/// <summary>
+		/// 認証サーバーへ問い合わせる（失敗は例外）
+		/// </summary>
 		public byte[] CgiRegist(string id, string type)
 		{
-			throw new NotImplementedException();
+			try
+			{
+				return Http.Connect(cfg.MyConfig.URL_REGIST + "pid=" + GameDefines.GAME_ID + "&id=" + id + "&type=" + type, null, true);
+			}
+			catch (Exception e)
+			{
+				httpError_ = e.Message;
+				throw;
+			}
 		}
 
 		// ---------------------------------------------------------------

@@ -144,14 +144,26 @@ namespace objects
 			throw new NotImplementedException();
 		}
 
-		public static int GetConvFukidashiOrderEN(objects.ObjectBase.BALLOON a0)
+		/// <summary>
+		/// 英語版の吹き出し画像で何段目か (英語版の画像は吹き出しの種類の順に 1 段ずつ並ぶ)
+		/// </summary>
+		public static int GetConvFukidashiOrderEN(objects.ObjectBase.BALLOON balloon)
 		{
-			throw new NotImplementedException();
+			return (int)balloon;
 		}
 
-		public static objects.ObjectBase LoadItem(string a0)
+		/// <summary>
+		/// アイテム: ',' 区切りの 1 行 [名前, アイコンの u, v, 使ったときの効果 (dataList_ の番号)]
+		/// </summary>
+		public static objects.ObjectBase LoadItem(string txt)
 		{
-			throw new NotImplementedException();
+			ObjectBase item = new ObjectBase();
+			mySystem.io.MyConnection.SetStrStream(txt, ",");
+			item.name_ = mySystem.io.MyConnection.GetStrStreamStr();
+			item.u_ = mySystem.io.MyConnection.GetStrStreamInt();
+			item.v_ = mySystem.io.MyConnection.GetStrStreamInt();
+			item.effectNum_ = mySystem.io.MyConnection.GetStrStreamInt();
+			return item;
 		}
 
 		public static objects.ObjectBase LoadParamUp(java.io.DataInputStream a0)
@@ -159,9 +171,18 @@ namespace objects
 			throw new NotImplementedException();
 		}
 
-		public static objects.ObjectBase LoadTrophy(string a0)
+		/// <summary>
+		/// トロフィー: ',' 区切りの 1 行 [名前, 画像番号, 出版社の番号 (-1 なし), 受賞時の新発見 (finadata_ の番号, -1 なし)]
+		/// </summary>
+		public static objects.ObjectBase LoadTrophy(string txt)
 		{
-			throw new NotImplementedException();
+			ObjectBase trophy = new ObjectBase();
+			mySystem.io.MyConnection.SetStrStream(txt, ",");
+			trophy.name_ = mySystem.io.MyConnection.GetStrStreamStr();
+			trophy.imgID_ = mySystem.io.MyConnection.GetStrStreamInt();
+			trophy.mode_ = mySystem.io.MyConnection.GetStrStreamInt();
+			trophy.effectScr_ = mySystem.io.MyConnection.GetStrStreamInt();
+			return trophy;
 		}
 
 		public bool Process()

@@ -8,9 +8,11 @@ namespace resource
 	/// </summary>
 	public static class NetRank
 	{
+		/// <summary>
+		/// タイトルに入るときに呼ばれる。ランキングはまだ何も持たない (issue 10 で取得状態を持つ)
+		/// </summary>
 		public static void Init()
 		{
-			throw new NotImplementedException();
 		}
 
 		/// <summary>

@@ -1,7 +1,11 @@
 using System;
+using mySystem.io;
 
 namespace script
 {
+	/// <summary>
+	/// 問題 (買い物・修行) のデータ
+	/// </summary>
 	public class ProblemData
 	{
 		public int attribute;
@@ -12,21 +16,35 @@ namespace script
 		public int[][] subScript;
 		public int u_;
 		public int v_;
+		public int[][] termScr_;
+		public int[][] moveScr_;
 
 		public int[][] GetMoveScript()
 		{
-			throw new NotImplementedException();
+			return moveScr_;
 		}
 
 		public int[][] GetTermScript()
 		{
-			throw new NotImplementedException();
+			return termScr_;
 		}
 
-		public void Load(string a0)
+		/// <summary>
+		/// '|' 区切りの 1 行: 名前, 属性 (1 買い物), 初期所持 (0 で最初から持つ), 何度でも (0 以外), アイコンの u, v (24 ドット単位),
+		/// 条件 (行数, 各行 個数+値), 効果 (同), 付随効果 (同)
+		/// </summary>
+		public void Load(string txt)
 		{
-			throw new NotImplementedException();
+			MyConnection.SetStrStream(txt, "|");
+			name = MyConnection.GetStrStreamStr();
+			attribute = MyConnection.GetStrStreamInt();
+			defEquip_ = MyConnection.GetStrStreamInt();
+			infinity_ = MyConnection.GetStrStreamInt();
+			u_ = MyConnection.GetStrStreamInt();
+			v_ = MyConnection.GetStrStreamInt();
+			termScr_ = ObjectData.LoadScript();
+			moveScr_ = ObjectData.LoadScript();
+			subScript = ObjectData.LoadScript();
 		}
-
 	}
 }

@@ -1,13 +1,19 @@
 using System;
 using bririlin.unity.ui;
+using mySystem.io;
 
 namespace script
 {
+	/// <summary>
+	/// 出版社 (連載媒体) のデータ
+	/// </summary>
 	public class Publisher
 	{
-		public static string[] fanLisrStr;
+		// ファン層の名前 (fanLayer_[i][0]、ComicData.goodFan_ の番号)
+		public static string[] fanLisrStr = new string[] { "子供", "少年", "少女", "大人" };
 		public static int[][] miniCharList_;
-		public static int[][] readOneAddFanRate;
+		// 読み切りの結果で増えるファンの割合 % [順位の段階][結果の種類 0-2]
+		public static int[][] readOneAddFanRate = new int[][] { new int[] { 10, 5, 2 }, new int[] { 5, 2, 1 }, new int[] { 2, 1, 0 } };
 		public static int[] winningManAgeList_;
 		public static string[] winningManStrList_;
 
@@ -90,9 +96,64 @@ namespace script
 			throw new NotImplementedException();
 		}
 
-		public void Load(string a0)
+		/// <summary>
+		/// '|' 区切りの 1 行: 名前, 雑誌名, 説明 (タブが改行), 道 (0-2), 頭ID, 体ID, 最初から開いている (0 以外),
+		/// 信頼度, 最大連載回数, 原稿料, 採点方針, 合格基準点, 商品率, 発売日 (個数+値),
+		/// ファン層 (層の数, 各層 個数+[層の番号, ファン数]), 順位の判定点 (個数+値),
+		/// 受賞の条件・成功・失敗と指名の条件・成功・失敗 (各 行数つきの表と置き換え文字列、文字列の ';' は ',')
+		/// </summary>
+		public void Load(string txt)
 		{
-			throw new NotImplementedException();
+			MyConnection.SetStrStream(txt, "|");
+			name = MyConnection.GetStrStreamStr();
+			magazineName = MyConnection.GetStrStreamStr();
+			explain = MyConnection.GetStrStreamStr().Replace('\t', '\n');
+			attribute_ = MyConnection.GetStrStreamInt();
+			headID_ = MyConnection.GetStrStreamInt();
+			bodyID_ = MyConnection.GetStrStreamInt();
+			defOpen_ = MyConnection.GetStrStreamInt();
+			confidence_ = MyConnection.GetStrStreamInt();
+			maxSerialNum_ = MyConnection.GetStrStreamInt();
+			payDef_ = MyConnection.GetStrStreamInt();
+			policy_ = MyConnection.GetStrStreamInt();
+			passingDefPoint_ = MyConnection.GetStrStreamInt();
+			commodityRatio_ = MyConnection.GetStrStreamInt();
+			releaseDate_ = LoadList();
+			fanLayer_ = ObjectData.LoadScript();
+			rankingList_ = LoadList();
+			winnigTerm_ = ObjectData.LoadScript();
+			winnigTermStr_ = LoadRepParam();
+			winnigOKMove_ = ObjectData.LoadScript();
+			winnigOKStr_ = LoadRepParam();
+			winnigNGMove_ = ObjectData.LoadScript();
+			winnigNGStr_ = LoadRepParam();
+			nominatTerm_ = ObjectData.LoadScript();
+			nominatTermStr_ = LoadRepParam();
+			nominatOKMove_ = ObjectData.LoadScript();
+			nominatOKStr_ = LoadRepParam();
+			nominatNGMove_ = ObjectData.LoadScript();
+			nominatNGStr_ = LoadRepParam();
+			getTrophyFlag_ = new int[3];
+			fanAddCount_ = new int[fanLayer_.Length][];
+			for (int i = 0; i < fanAddCount_.Length; i++)
+			{
+				fanAddCount_[i] = new int[1];
+			}
+		}
+
+		private static int[] LoadList()
+		{
+			int[] list = new int[MyConnection.GetStrStreamInt()];
+			for (int i = 0; i < list.Length; i++)
+			{
+				list[i] = MyConnection.GetStrStreamInt();
+			}
+			return list;
+		}
+
+		private static string LoadRepParam()
+		{
+			return MyConnection.GetStrStreamStr().Replace(';', ',');
 		}
 
 		public void Load(java.io.DataInputStream a0)
