@@ -75,6 +75,27 @@ namespace Game.Tests
 			Assert.True(done(), "condition not reached in " + max + " frames; screen: " + string.Join(" / ", Strings()));
 		}
 
+		/// <summary>
+		/// Runs frames until the condition holds, letting the game's own threads (the boot loader)
+		/// work between frames; fails after timeoutMs of wall-clock time.
+		/// </summary>
+		public void WaitUntil(Func<bool> done, int timeoutMs = 20000)
+		{
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			while (!done() && !App.IsEnded() && watch.ElapsedMilliseconds < timeoutMs)
+			{
+				App.Update();
+				System.Threading.Thread.Sleep(1);
+			}
+			Assert.True(done(), "condition not reached in " + timeoutMs + " ms; screen: " + string.Join(" / ", Strings()));
+		}
+
+		/// <summary>Runs the boot (loading) until the title menu is drawn.</summary>
+		public void ToTitle()
+		{
+			WaitUntil(() => TopForm is form.TitleScene && Shows("はじめから"));
+		}
+
 		/// <summary>Presses a DoJa key (Canvas.KEY_*) and runs the frames it takes to act.</summary>
 		public void Key(int key, int frames = 2)
 		{
