@@ -491,9 +491,64 @@ namespace form
         }
 
         // タッチ移動アジャスト処理 
+        // (デバッグ) カーソルを動かし決定でその部屋の一番近い歩く点を選び、方向キーで動かして決定で確定。ソフトキー 2 で終わる
         bool ProAdjustWalkPoint()
         {
-            throw new System.NotImplementedException();
+            if (mySystem.ui.CanvasEx.GetKeyD(gc_, 4194304)) {
+                adjustExeNum_ = ADJUST_INIT;
+                return true;
+            }
+            switch (adjustExeNum_) {
+            case ADJUST_INIT:
+                adjustWorkPos_ = null;
+                adjustOrgPos_ = null;
+                adjustExeNum_ = ADJUST_SELECT_POS;
+                break;
+            case ADJUST_SELECT_POS:
+                CursorPro();
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576)) {
+                    int cx = ap_.mainCurPos_.x / 4096;
+                    int cy = ap_.mainCurPos_.y / 4096;
+                    Vector2D arrayPos = ap_.GetRoomArrayPos(cx, cy);
+                    Room room = (arrayPos == null) ? null : ap_.GetRoom(arrayPos.x, arrayPos.y);
+                    if (room != null && room.floorType_ != -1) {
+                        Vector2D[] list = AppData.roomWalkPos[room.roomType_];
+                        int near = 0;
+                        for (int i = 1; i < list.Length; i++) {
+                            if (Sq(list[i], cx - room.pos_.x, cy - room.pos_.y) < Sq(list[near], cx - room.pos_.x, cy - room.pos_.y)) {
+                                near = i;
+                            }
+                        }
+                        adjustWorkPos_ = list[near];
+                        adjustOrgPos_ = new Vector2D(adjustWorkPos_);
+                        adjustExeNum_ = ADJUST_MOVE_POS;
+                    }
+                }
+                break;
+            case ADJUST_MOVE_POS:
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, 65536)) {
+                    adjustWorkPos_.x--;
+                }
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, 262144)) {
+                    adjustWorkPos_.x++;
+                }
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, 131072)) {
+                    adjustWorkPos_.y--;
+                }
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, 524288)) {
+                    adjustWorkPos_.y++;
+                }
+                if (mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576)) {
+                    adjustExeNum_ = ADJUST_SELECT_POS;
+                }
+                break;
+            }
+            return false;
+        }
+
+        static int Sq(Vector2D v, int x, int y)
+        {
+            return (v.x - x) * (v.x - x) + (v.y - y) * (v.y - y);
         }
     }
 }

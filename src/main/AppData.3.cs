@@ -47,9 +47,12 @@ namespace main
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// 知識ポイントを足す (上限は知識の最大値 stateList[19])
+		/// </summary>
 		public void AddKnowPoint(int point)
 		{
-			throw new NotImplementedException();
+			player.stateList[8] = Math.Min(player.stateList[8] + point, player.stateList[19]);
 		}
 
 		public static void IntArrayStartSetData(int[] array, int value)

@@ -65,12 +65,6 @@ namespace main
 		public static string debugComicStr_ = string.Empty;
 		public static int[] debugFlag = new int[64];
 
-		public static string[] roomName;
-		public static int[][][] roomSet;
-		public static Vector2D[][] roomWalkPos;
-		public static int[][][] roomWalkPosIndex;
-		public static Vector2D[] angleList;
-
 		// ---------------------------------------------------------------
 		// メンバ
 		// ---------------------------------------------------------------

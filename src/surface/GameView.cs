@@ -33,9 +33,12 @@ namespace surface
 			return GAME_HEIGHT;
 		}
 
+		/// <summary>
+		/// 最初の指がタッチ領域 id に触れている最中か (触れた領域は TouchManager が持つので、1 本の指が触れているか)
+		/// </summary>
 		public bool CheckFirstTouch(int id)
 		{
-			throw new NotImplementedException();
+			return UnityEngine.Input.touchCount == 1;
 		}
 
 		/// <summary>

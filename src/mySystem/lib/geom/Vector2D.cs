@@ -40,6 +40,20 @@ namespace mySystem.lib.geom
 			walkState = v.walkState;
 		}
 
+		/// <summary>
+		/// 同じ座標なら等しい
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			Vector2D v = obj as Vector2D;
+			return v != null && v.x == x && v.y == y;
+		}
+
+		public override int GetHashCode()
+		{
+			return x * 31 + y;
+		}
+
 		public void Mul(int value)
 		{
 			x *= value;
