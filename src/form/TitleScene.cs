@@ -248,7 +248,7 @@ namespace form {
 				}
 			}
 			// タイトル
-			if(titleExeNum_ == TITLE_SELECT) {
+			else if(titleExeNum_ == TITLE_SELECT) {
 				if(CanvasEx.GetKeyD(gc_, 2)) {
 					bririlinVecY_ -= 5;
 				}
@@ -705,8 +705,8 @@ namespace form {
 			
 			// 拡張引継ぎ
 			bool initFlag = false;
-			// The carry-over arrays are reset only when every game mode has been cleared. In that
-			// case everything is marked open (1) and the level arrays are zero-filled.
+			// The carry-over arrays are reset only while no game mode has been cleared (0 = cleared).
+			// In that case everything is marked open (1) and the level arrays are zero-filled.
 			for(int i=0; i<ap_.systemGameModeClearFlag_.Length; i++) {
 				if(ap_.systemGameModeClearFlag_[i] == 0) {
 					initFlag = true;

@@ -52,9 +52,21 @@ namespace main
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// 買い物リストを作り直す: 今の道の、今のランクまでのランクデータの品を並べる
+		/// </summary>
 		public void UpDataShopList()
 		{
-			throw new NotImplementedException();
+			player.shopPlanList_.RemoveAllElements();
+			player.shopThemeList_.RemoveAllElements();
+			player.shopStageList_.RemoveAllElements();
+			for (int i = 0; i < rankData_.Length; i++)
+			{
+				if (rankData_[i].mode_ == player.myRoad_ && rankData_[i].rank_ <= player.comicRank_)
+				{
+					rankData_[i].UpdataShopList();
+				}
+			}
 		}
 	}
 }

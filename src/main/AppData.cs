@@ -233,7 +233,12 @@ namespace main
 			systemSettingInfo_[6] = 8;
 			systemSettingInfo_[7] = 1;
 			systemLoadDOGEZAFlag_ = 0;
+			// 道ごとのクリア (0 でクリア済み)
 			systemGameModeClearFlag_ = new int[GAME_MODE_MAX];
+			for (int i = 0; i < systemGameModeClearFlag_.Length; i++)
+			{
+				systemGameModeClearFlag_[i] = 1;
+			}
 		}
 
 		/// <summary>

@@ -92,7 +92,7 @@ namespace resource
 						this.titleHeadID_ = this.FocusPro(this.titleHeadID_, objects.Human.exHeadImgID[this.newGameGender_].Length, 1);
 					}
 				}
-				if (this.titleMode_ != 1)
+				if (this.titleMode_ != 1 && mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
 				{
 					if (this.winFocus_[0] == 3)
 					{

@@ -67,9 +67,20 @@ namespace Game.Tests
 			}
 
 			GameDriver game = new GameDriver(save);
-			game.WaitUntil(() => game.Ended);
+			game.WaitUntil(() => game.Dialogs.Count > 0);
 			Assert.StartsWith("init err|", game.Dialogs[0]);
 			Assert.Equal(1, game.Data.systemSettingInfo_[9]);
+
+			// 読み込みは成功するまで繰り返される (実機ではアプリの終了で止まる): 次の init err で例外を
+			// 投げて、このスレッドが後のテストのゲームを終わらせないように止める
+			bool stopped = false;
+			bririlin.unity.ui.Dialog.Handler = d =>
+			{
+				stopped = true;
+				throw new InvalidOperationException("the app has ended");
+			};
+			game.WaitUntil(() => game.Ended);
+			game.WaitUntil(() => stopped, ignoreEnd: true);
 		}
 	}
 }

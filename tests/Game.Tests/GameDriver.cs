@@ -33,6 +33,7 @@ namespace Game.Tests
 				int[] codes = d.GetButtonCodes();
 				return Answers.Count > 0 ? Answers.Dequeue() : codes[codes.Length > 1 ? 1 : 0];
 			};
+			bririlin.unity.util.Language.SetLanguage(bririlin.unity.util.Language.JAPANESE);
 			App = new main.Main();
 			App.Awake();
 			App.Start();
@@ -77,12 +78,13 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Runs frames until the condition holds, letting the game's own threads (the boot loader)
-		/// work between frames; fails after timeoutMs of wall-clock time.
+		/// work between frames; fails after timeoutMs of wall-clock time (or once the game ended,
+		/// unless ignoreEnd).
 		/// </summary>
-		public void WaitUntil(Func<bool> done, int timeoutMs = 20000)
+		public void WaitUntil(Func<bool> done, int timeoutMs = 20000, bool ignoreEnd = false)
 		{
 			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-			while (!done() && !App.IsEnded() && watch.ElapsedMilliseconds < timeoutMs)
+			while (!done() && (ignoreEnd || !App.IsEnded()) && watch.ElapsedMilliseconds < timeoutMs)
 			{
 				App.Update();
 				System.Threading.Thread.Sleep(1);
@@ -94,6 +96,7 @@ namespace Game.Tests
 		public void ToTitle()
 		{
 			WaitUntil(() => TopForm is form.TitleScene && Shows("はじめから"));
+			Frames(2);
 		}
 
 		/// <summary>Presses a DoJa key (Canvas.KEY_*) and runs the frames it takes to act.</summary>
