@@ -232,6 +232,8 @@ namespace bririlin.unity.form
 			InitForms();
 			Canvas.GetInstance().BeginFrame();
 			TouchManager.BeginFrame(GetTopForm());
+			// タッチで替わったフォームも Update の前に初期化する
+			InitForms();
 			if (backKey_)
 			{
 				backKey_ = false;
