@@ -630,7 +630,7 @@ namespace form {
 									   titY+i*60+12, 
 									   180, 
 									   32,
-									   i,
+									   196608 | i,
 									   null);
 					}
 				}
@@ -791,6 +791,8 @@ namespace form {
 			// matching.
 			type = (int)(type & 0xFFFF0000);
 			switch(type) {
+				case 196608:
+					return titleFocus_;
 				default:
 					return base.GetTouchValue(type, index);
 			}

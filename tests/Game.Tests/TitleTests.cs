@@ -83,8 +83,11 @@ namespace Game.Tests
 		{
 			GameDriver game = new GameDriver();
 			game.ToTitle();
-			game.Key(DOWN);
-			game.Key(SELECT);
+			// 行をタップするとその行にフォーカス、もう一度タップすると決定
+			Graphics.Trace row = Graphics.GetLastFrame().GetTrace().Find(t => t.text == "つづきから");
+			game.Tap(row.x, row.y - 8);
+			Assert.False(game.Shows("セーブデータがありません"));
+			game.Tap(row.x, row.y - 8);
 			Assert.True(game.Shows("セーブデータがありません"));
 			game.Key(SELECT);
 			Assert.IsType<form.TitleScene>(game.TopForm);
