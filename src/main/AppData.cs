@@ -45,7 +45,7 @@ namespace main
 		{
 			new string[] { "setting.dat", "save.dat" },
 			new string[] { "boot.jar", "common.jar", "title.jar", "head.jar", "body.jar", "trophy.jar",
-				"floormen.jar", "floorwomen.jar", "guest.jar", "obj.jar", "room.jar", "xls.jar", "sound.jar" },
+				"floormen.jar", "floorwomen.jar", "guest.jar", "object.jar", "room.jar", "xls.jar", "sound.jar" },
 		};
 
 		// システム設定の数
