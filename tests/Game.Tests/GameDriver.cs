@@ -34,6 +34,8 @@ namespace Game.Tests
 				return Answers.Count > 0 ? Answers.Dequeue() : codes[codes.Length > 1 ? 1 : 0];
 			};
 			bririlin.unity.util.Language.SetLanguage(bririlin.unity.util.Language.JAPANESE);
+			// a start is a new process: the game's data (the AppData singleton) starts over too
+			typeof(main.AppData).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			App = new main.Main();
 			App.Awake();
 			App.Start();
@@ -97,6 +99,43 @@ namespace Game.Tests
 		{
 			WaitUntil(() => TopForm is form.TitleScene && Shows("はじめから"));
 			Frames(2);
+		}
+
+		/// <summary>
+		/// From the title: はじめから, gender (right = female), typed name, birth month and day
+		/// (select edits, right counts up), next, the first road; ends on the game screen.
+		/// </summary>
+		public void NewGame(string name, bool female, int month, int day)
+		{
+			Key(Canvas.KEY_SELECT, 3);
+			Key(Canvas.KEY_SELECT);
+			if (female)
+			{
+				Key(Canvas.KEY_RIGHT);
+			}
+			Key(Canvas.KEY_DOWN);
+			Key(Canvas.KEY_DOWN);
+			Key(Canvas.KEY_SELECT);
+			Text(name);
+			Key(Canvas.KEY_DOWN);
+			Key(Canvas.KEY_SELECT);
+			for (int i = 0; i < month; i++)
+			{
+				Key(Canvas.KEY_RIGHT);
+			}
+			Key(Canvas.KEY_SELECT);
+			Key(Canvas.KEY_DOWN);
+			Key(Canvas.KEY_SELECT);
+			for (int i = 0; i < day; i++)
+			{
+				Key(Canvas.KEY_RIGHT);
+			}
+			Key(Canvas.KEY_SELECT);
+			Key(Canvas.KEY_DOWN);
+			Key(Canvas.KEY_DOWN);
+			Key(Canvas.KEY_SELECT);
+			Key(Canvas.KEY_SELECT, 3);
+			Assert.IsType<form.GameScene>(TopForm);
 		}
 
 		/// <summary>Presses a DoJa key (Canvas.KEY_*) and runs the frames it takes to act.</summary>

@@ -1,0 +1,94 @@
+using System.IO;
+using bririlin.unity.ui;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class WorldTests
+	{
+		private static GameDriver NewGame(int month, int day)
+		{
+			GameDriver game = new GameDriver();
+			game.ToTitle();
+			game.NewGame("花子", true, month, day);
+			return game;
+		}
+
+		[Fact]
+		public void FramesRunTheClockAndMoveThePlayer()
+		{
+			GameDriver game = NewGame(4, 1);
+			resource.Player player = game.Data.player;
+			objects.Human human = game.Data.GetPlayerHuman();
+			int x = human.pos_.x;
+			int y = human.pos_.y;
+			Assert.True(game.Shows("1年目4月1日"));
+			Assert.True(game.Shows("9時"));
+
+			game.FramesUntil(() => player.stateList[5] == 10, 200);
+			Assert.True(game.Shows("10時"));
+			Assert.True(human.pos_.x != x || human.pos_.y != y);
+
+			game.FramesUntil(() => player.stateList[4] == 2, 600);
+			Assert.True(game.Shows("1年目4月2日"));
+			Assert.Equal(0, player.stateList[5]);
+		}
+
+		[Theory]
+		[InlineData(4, 30, 5)]
+		[InlineData(2, 28, 3)]
+		[InlineData(12, 31, 1)]
+		public void TheLastDayOfAMonthRollsOverToTheFirstOfTheNext(int month, int day, int next)
+		{
+			// 新しいゲームは誕生日から始まる
+			GameDriver game = NewGame(month, day);
+			resource.Player player = game.Data.player;
+			Assert.Equal(month, player.stateList[3]);
+			Assert.Equal(day, player.stateList[4]);
+
+			game.FramesUntil(() => player.stateList[4] != day, 600);
+			Assert.Equal(next, player.stateList[3]);
+			Assert.Equal(1, player.stateList[4]);
+			Assert.True(game.Shows("1年目" + next + "月1日"));
+		}
+
+		[Fact]
+		public void TheSystemMenuSavesAndContinueRestoresThePlayerDateMoneyAndPeople()
+		{
+			GameDriver game = NewGame(4, 1);
+			main.AppData ap = game.Data;
+			game.FramesUntil(() => ap.player.stateList[5] == 11, 400);
+			Assert.Equal(1, ap.systemSettingInfo_[7]);
+
+			game.Key(Canvas.KEY_SOFT1);
+			Assert.True(File.Exists(Path.Combine(game.SaveDir, "save.dat")));
+			Assert.Equal(0, ap.systemSettingInfo_[7]);
+			int[] date = { ap.player.stateList[3], ap.player.stateList[4], ap.player.stateList[5], ap.player.stateList[6] };
+			long money = ap.player.haveMoney;
+			objects.Human human = ap.GetPlayerHuman();
+			int people = ap.human_.Size();
+			int x = human.pos_.x;
+			int y = human.pos_.y;
+			int rows = ap.room_.Length;
+
+			// 起動し直して「つづきから」
+			GameDriver again = new GameDriver(game.SaveDir);
+			again.ToTitle();
+			Assert.True(again.Shows("つづきから"));
+			// セーブがあるとカーソルは「つづきから」。読み込んだフレームのうちに比べる (ゲーム画面はその次から動く)
+			again.Key(Canvas.KEY_SELECT, 1);
+			main.AppData loaded = again.Data;
+			Assert.NotSame(ap, loaded);
+			Assert.Equal("花子", loaded.player.name_);
+			Assert.Equal(date, new int[] { loaded.player.stateList[3], loaded.player.stateList[4], loaded.player.stateList[5], loaded.player.stateList[6] });
+			Assert.Equal(money, loaded.player.haveMoney);
+			Assert.Equal(people, loaded.human_.Size());
+			Assert.Equal(x, loaded.GetPlayerHuman().pos_.x);
+			Assert.Equal(y, loaded.GetPlayerHuman().pos_.y);
+			Assert.Equal(rows, loaded.room_.Length);
+			again.Frames(2);
+			Assert.IsType<form.GameScene>(again.TopForm);
+			Assert.True(again.Shows("1年目4月1日"));
+		}
+	}
+}
