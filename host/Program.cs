@@ -9,6 +9,8 @@ using kfw.panel;
 
 public static class Program
 {
+	private const int FRAME_WAIT = 5;	// フレーム間の待ち (ms)
+
 	private static Thread main_;
 	private static readonly object lock_ = new object();
 	private static Dialog waiting_;			// 別スレッドから出て答えを待っているダイアログ
@@ -54,6 +56,8 @@ public static class Program
 				for (int i = int.Parse(n[0]); i > 0 && !app.IsEnded(); i--)
 				{
 					app.Update();
+					// 別スレッドの読み込みなどが進むよう、フレームの間を少し空ける
+					Thread.Sleep(FRAME_WAIT);
 				}
 				break;
 			case "key":
