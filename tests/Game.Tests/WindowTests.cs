@@ -20,7 +20,7 @@ namespace Game.Tests
 		private const int WINDOW_Y = 92;
 		private const int FIELD_Y = 80;
 
-		// はじめから: 新しく始める、名前、誕生月 5、次へ、道
+		// はじめから: 新しく始める、名前、誕生日 5 月 1 日、次へ、道
 		private static GameDriver NewGame()
 		{
 			GameDriver game = new GameDriver();
@@ -39,6 +39,9 @@ namespace Game.Tests
 			}
 			game.Key(SELECT);
 			game.Key(DOWN);
+			game.Key(SELECT);
+			game.Key(RIGHT);
+			game.Key(SELECT);
 			game.Key(DOWN);
 			game.Key(DOWN);
 			game.Key(SELECT);
@@ -46,6 +49,15 @@ namespace Game.Tests
 			Assert.IsType<form.GameScene>(game.TopForm);
 			game.Frames(2);
 			return game;
+		}
+
+		// 最後のフレームのタッチ領域のうち値が value のものの中央をタップする
+		private static void TapArea(GameDriver game, int value)
+		{
+			string area = Array.Find(bririlin.unity.surface.TouchManager.GetAreas(), a => a.EndsWith(" " + value));
+			Assert.NotNull(area);
+			int[] r = Array.ConvertAll(area.Split(' '), int.Parse);
+			game.Tap(r[1] + r[3] / 2, r[2] + r[4] / 2);
 		}
 
 		private static string Date(AppData ap)
@@ -59,7 +71,7 @@ namespace Game.Tests
 			GameDriver game = NewGame();
 			AppData ap = game.Data;
 
-			Assert.Equal(5, ap.player.stateList[3]);
+			Assert.Equal("1年目5月1日", Date(ap));
 			Assert.True(game.Shows(Date(ap)));
 			Assert.True(game.Shows("9時"));
 			Assert.True(game.Shows("300万円"));
@@ -84,7 +96,8 @@ namespace Game.Tests
 
 			game.FramesUntil(() => game.Shows("こんにちは"));
 			Assert.True(game.Shows("ひつじ"));
-			game.Key(SELECT);
+			// 画面のどこをタップしても決定
+			game.Tap(120, 200);
 			game.FramesUntil(() => game.Shows("次の話"));
 			game.Key(SELECT);
 			game.FramesUntil(() => game.Shows("やったー"));
@@ -242,6 +255,11 @@ namespace Game.Tests
 			{
 				Assert.True(game.Shows(label), label);
 			}
+			// コマンドの行は 1 回目で選び、2 回目で決定
+			game.Frames(30);
+			TapArea(game, 0x30000 | 3);
+			TapArea(game, 0x30000 | 3);
+			Assert.Equal(7, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
 			game.Key(MENU);
 			Assert.Equal(0, ap.subEvent.Size());
 
