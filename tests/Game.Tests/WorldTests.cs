@@ -34,6 +34,27 @@ namespace Game.Tests
 			Assert.Equal(0, player.stateList[5]);
 		}
 
+		[Fact]
+		public void ADragOnTheFieldMovesTheCamera()
+		{
+			GameDriver game = NewGame(4, 1);
+			main.AppData ap = game.Data;
+			// 一部屋目はカメラが動かないので、引っ越し (EventWindow.ProMove) と同じく次の間取りへ
+			ap.player.stateList[11] = 1;
+			((form.GameScene)game.TopForm).MoveInit(1);
+			game.Frames(10);
+			int x = ap.mainCamera_.x;
+			int y = ap.mainCamera_.y;
+
+			// 右下へ 40, 20 ドラッグすると、カメラは左上へ動いてそのまま
+			bririlin.unity.surface.TouchManager.Drag(120, 200, 160, 220);
+			game.Frames(2);
+			Assert.InRange(ap.mainCamera_.x, x - 41 * 4096, x - 39 * 4096);
+			Assert.InRange(ap.mainCamera_.y, y - 21 * 4096, y - 19 * 4096);
+			game.Frames(30);
+			Assert.InRange(ap.mainCamera_.x, x - 41 * 4096, x - 39 * 4096);
+		}
+
 		[Theory]
 		[InlineData(4, 30, 5)]
 		[InlineData(2, 28, 3)]
@@ -50,6 +71,24 @@ namespace Game.Tests
 			Assert.Equal(next, player.stateList[3]);
 			Assert.Equal(1, player.stateList[4]);
 			Assert.True(game.Shows("1年目" + next + "月1日"));
+		}
+
+		// 部屋の種類と物の種類・机の持ち主
+		private static string Rooms(main.AppData ap)
+		{
+			string text = string.Empty;
+			foreach (objects.Room[] row in ap.room_)
+			{
+				foreach (objects.Room room in row)
+				{
+					text += room.roomType_ + ":";
+					foreach (objects.RoomObject obj in room.obj_)
+					{
+						text += obj.defType + "/" + obj.objType_ + "/" + obj.deskRegistNum_ + " ";
+					}
+				}
+			}
+			return text;
 		}
 
 		[Fact]
@@ -69,7 +108,7 @@ namespace Game.Tests
 			int people = ap.human_.Size();
 			int x = human.pos_.x;
 			int y = human.pos_.y;
-			int rows = ap.room_.Length;
+			string rooms = Rooms(ap);
 
 			// 起動し直して「つづきから」
 			GameDriver again = new GameDriver(game.SaveDir);
@@ -85,7 +124,7 @@ namespace Game.Tests
 			Assert.Equal(people, loaded.human_.Size());
 			Assert.Equal(x, loaded.GetPlayerHuman().pos_.x);
 			Assert.Equal(y, loaded.GetPlayerHuman().pos_.y);
-			Assert.Equal(rows, loaded.room_.Length);
+			Assert.Equal(rooms, Rooms(loaded));
 			again.Frames(2);
 			Assert.IsType<form.GameScene>(again.TopForm);
 			Assert.True(again.Shows("1年目4月1日"));
