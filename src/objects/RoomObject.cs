@@ -149,8 +149,8 @@ namespace objects
 		{
 			MySprite spr = GetSprite();
 			GraphicsEx.DrawImageEx(g, GetImage(spr), spr, pos_.x, pos_.y);
-			// 机の上の原稿
-			if (defType == 0 && writingOnDeskFlag_ == 0)
+			// 机の上の原稿 (描き始めてから、または描いている間)
+			if (defType == 0 && (writingOnDeskFlag_ == 0 || writingPaperCount_ != int.MinValue))
 			{
 				int page = (writingPaperCount_ == int.MinValue) ? 0 : writingPaperCount_;
 				GraphicsEx.DrawImageEx(g, AppData.GetInstance().getFloorSetImg().GetImg(4), pos_.x + spr.x + 10, pos_.y + spr.y - 6, 80 + page * 12, 0, 12, 10);

@@ -34,7 +34,7 @@ namespace surface
 		}
 
 		/// <summary>
-		/// 最初の指がタッチ領域 id に触れている最中か (触れた領域は TouchManager が持つので、1 本の指が触れているか)
+		/// 最初の指がタッチ領域 id に触れている最中か (この画面で聞くのは画面全体の領域だけなので、指が 1 本触れているか)
 		/// </summary>
 		public bool CheckFirstTouch(int id)
 		{
