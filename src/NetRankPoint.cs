@@ -15,9 +15,16 @@ public class NetRankPoint
 	public int openPlanNum_;
 	public int winningBonus_;
 
+	/// <summary>
+	/// 内訳 (プレイポイントの画面の並び) の合計
+	/// </summary>
 	public long ColHightScore()
 	{
-		throw new NotImplementedException();
+		long moneyRank = moneyRank_;
+		// 圏外は 101 位 (0 点)
+		if (moneyRank_ <= 0 || main.AppData.GetInstance().ranking_.Length <= moneyRank_) { moneyRank = 101; }
+		return clearBonus_ + winningBonus_ * 1000000L + maxMoney_ / 10000 + maxSaleNum_ / 100
+			+ comicRank_ * 1000000L + createComicNum_ * 100L + openPlanNum_ * 100000L + (101 - moneyRank) * 100000;
 	}
 
 	public void Load(java.io.DataInputStream var_in)

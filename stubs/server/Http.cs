@@ -16,6 +16,8 @@ public static class Http
 		Register("http://site.localhost/", (url, post) => new byte[0]);
 		// サイトクリック: 受け付けて空を返す
 		Register("http://click.localhost/", (url, post) => new byte[0]);
+		// ランキング: RankServer
+		Register("http://rank.localhost/", RankServer.Answer);
 	}
 
 	public static void Register(string urlPrefix, Func<string, byte[], byte[]> server)
