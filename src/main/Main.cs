@@ -10,9 +10,27 @@ namespace main
 	{
 		public static bool QRCode;
 
+		// 鳴っているジングルと止めるまでのフレーム数
+		private static SoundBase jingle_;
+		private static int jingleFrame_;
+
+		/// <summary>
+		/// ジングルを止める仕事を受け取る: frame フレーム後に止める
+		/// </summary>
 		public static void SetJingle(SoundBase sound, int frame)
 		{
-			throw new NotImplementedException();
+			jingle_ = sound;
+			jingleFrame_ = frame;
+		}
+
+		public override void Update()
+		{
+			if (jingle_ != null && --jingleFrame_ <= 0)
+			{
+				jingle_.Stop();
+				jingle_ = null;
+			}
+			base.Update();
 		}
 
 		public override void Awake()

@@ -1,0 +1,168 @@
+using System;
+using System.Linq;
+using bririlin.unity.surface;
+using bririlin.unity.ui;
+using main;
+using resource;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// システムメニュー (設定・終了)、ネットランキング、README の例 (オススメアプリ画面・SubForm・AppPlugin)
+	/// </summary>
+	public class SystemTests
+	{
+		private const int SELECT = Canvas.KEY_SELECT;
+		private const int DOWN = Canvas.KEY_DOWN;
+		private const int RIGHT = Canvas.KEY_RIGHT;
+		private const int MENU = Canvas.KEY_SOFT2;
+
+		// はじめから: 新しく始める、名前、誕生月 5、次へ、道
+		private static GameDriver NewGame(string name = "花子")
+		{
+			GameDriver game = new GameDriver();
+			game.ToTitle();
+			game.Key(SELECT, 3);
+			game.Key(SELECT);
+			game.Key(DOWN);
+			game.Key(DOWN);
+			game.Key(SELECT);
+			game.Text(name);
+			game.Key(DOWN);
+			game.Key(SELECT);
+			for (int i = 0; i < 5; i++)
+			{
+				game.Key(RIGHT);
+			}
+			game.Key(SELECT);
+			game.Key(DOWN);
+			game.Key(DOWN);
+			game.Key(DOWN);
+			game.Key(SELECT);
+			game.Key(SELECT, 3);
+			Assert.IsType<form.GameScene>(game.TopForm);
+			game.Frames(2);
+			return game;
+		}
+
+		// メインメニューの entry 番目 (行動なし: 描く, 出かける, 行動, 情報, システム) のサブメニューの sub 番目
+		private static void OpenMenu(GameDriver game, int entry, int sub)
+		{
+			EventWindow.menuMainFocus_ = entry;
+			game.Key(MENU);
+			game.Key(SELECT);
+			for (int i = 0; i < sub; i++)
+			{
+				game.Key(DOWN);
+			}
+			game.Key(SELECT);
+		}
+
+		// 最後のフレームのタッチ領域で値が value のものの中央をタップ
+		private static void TapArea(GameDriver game, int value)
+		{
+			string area = TouchManager.GetAreas().First(a => a.EndsWith(" " + value));
+			int[] v = area.Split(' ').Select(int.Parse).ToArray();
+			game.Tap(v[1] + v[3] / 2, v[2] + v[4] / 2);
+		}
+
+		[Fact]
+		public void AVolumeChangeIsSavedAndTheNextStartPlaysAtIt()
+		{
+			GameDriver game = NewGame();
+			Assert.Equal(3, game.Data.systemSettingInfo_[1]);
+			OpenMenu(game, 4, 1);
+			Assert.True(game.Shows("ｹﾞｰﾑｽﾋﾟｰﾄﾞ"));
+			// BGM の右矢印で 4 へ: その場で鳴る音量が変わる
+			TapArea(game, 0x80000 | 4);
+			Assert.Equal(4, game.Data.systemSettingInfo_[1]);
+			Assert.Equal(mySystem.resource.SoundManager.ToVol(4), SoundPlayer.GetInstance().GetAppliedVolume(0));
+			// 戻るで保存して閉じる
+			game.Key(MENU);
+			Assert.Equal(0, game.Data.subEvent.Size());
+
+			// 別の保存先の起動は既定の 3、保存した方の起動は 4 でタイトルの BGM を鳴らす
+			new GameDriver().ToTitle();
+			Assert.Equal(mySystem.resource.SoundManager.ToVol(3), SoundPlayer.GetInstance().GetAppliedVolume(0));
+			GameDriver next = new GameDriver(game.SaveDir);
+			next.ToTitle();
+			Assert.Equal(4, next.Data.systemSettingInfo_[1]);
+			Assert.Equal(mySystem.resource.SoundManager.ToVol(4), SoundPlayer.GetInstance().GetAppliedVolume(0));
+			Assert.Contains(SoundPlayer.GetInstance().GetPlaying(), s => s.GetSoundType() == 0);
+		}
+
+		[Fact]
+		public void TheEndEntryEndsTheGameOnYesAndNotOnNo()
+		{
+			GameDriver game = NewGame();
+			OpenMenu(game, 4, 3);
+			Assert.True(game.Shows("ゲームを終了します"));
+			// いいえ
+			game.Key(RIGHT);
+			game.Key(SELECT);
+			Assert.Equal(0, game.Data.subEvent.Size());
+			Assert.False(game.Ended);
+
+			OpenMenu(game, 4, 3);
+			game.Key(SELECT);
+			game.Frames(1);
+			Assert.True(game.Ended);
+		}
+
+		[Fact]
+		public void TheBackKeyOnTheGameScreenEndsTheGameOnYesAndNotOnNo()
+		{
+			GameDriver game = NewGame();
+			game.Answers.Enqueue(8);
+			game.Back();
+			Assert.Equal("確認|ゲームを終了します", game.Dialogs[0]);
+			Assert.False(game.Ended);
+			Assert.IsType<form.GameScene>(game.TopForm);
+
+			game.Answers.Enqueue(4);
+			game.Back();
+			Assert.True(game.Ended);
+		}
+
+		[Fact]
+		public void TheRankingListsThePlayersSentRecords()
+		{
+			GameDriver game = NewGame("ランク" + Guid.NewGuid().ToString("N").Substring(0, 4));
+			resource.Player player = game.Data.player;
+			string name = player.netRank_.name_;
+			player.netRank_.hightScore = 900000000;
+			OpenMenu(game, 3, 5);
+			Assert.True(game.Shows("1位 " + name + " 900,000,000P"));
+			Assert.True(game.Shows("あなたは1位"));
+			game.Key(SELECT);
+			Assert.Equal(0, game.Data.subEvent.Size());
+
+			// 記録が変われば送り直し、サーバーの持つ記録から並ぶ
+			player.netRank_.hightScore = 900000001;
+			OpenMenu(game, 3, 5);
+			Assert.True(game.Shows("1位 " + name + " 900,000,001P"));
+			Assert.False(game.Shows("900,000,000P"));
+		}
+
+		[Fact]
+		public void ARefusedConnectionShowsTheErrorAndAKeyClearsIt()
+		{
+			GameDriver game = NewGame();
+			RankServer.SetRefuse(true);
+			try
+			{
+				OpenMenu(game, 3, 5);
+				Assert.True(game.Shows("通信エラーが発生しました"));
+				Assert.Equal(1, game.Data.subEvent.Size());
+			}
+			finally
+			{
+				RankServer.SetRefuse(false);
+			}
+			game.Key(SELECT);
+			Assert.False(game.Shows("通信エラーが発生しました"));
+			Assert.Equal(0, game.Data.subEvent.Size());
+		}
+	}
+}
