@@ -1641,8 +1641,8 @@ namespace resource
 		public java.util.Vector newFindAssi_;
 		public java.util.Vector newFindCompany_;
 		public java.util.Vector newFindList_;
-		public int newGameBirthDay_;
-		public int newGameBirthMonth_;
+		public int newGameBirthDay_ = 1;
+		public int newGameBirthMonth_ = 1;
 		public int newGameDataSelect_;
 		public string newGameFamilyName_;
 		public int newGameGender_;
