@@ -32,11 +32,26 @@ namespace form
 
 		public override bool Update() {
 			base.Update();
+			// 上下で選び、決定で閉じる (result_ は選んだボタンの番号)
+			int n = selectButtons_.Length;
+			if (canvas_.CheckKeyPulse(131072)) { select_ = (select_ - 1 + n) % n; }
+			if (canvas_.CheckKeyPulse(524288)) { select_ = (select_ + 1) % n; }
+			if (canvas_.CheckKeyPulse(1048576)) { result_ = select_; return Pop(); }
+			formMan_.DrawAllForms();
 			return true;
 		}
 
 		public override void Draw(Graphics g) {
 			base.Draw(g);
+			// 文とボタンを下のフォームの上に
+			string[] lines = StringUtil.Split(text_, "\n");
+			g.SetColor(255, 255, 255);
+			for (int i = 0; i < lines.Length; i++) {
+				g.DrawString(lines[i], x_ + 120, y_ + 100 + i * 16, 2);
+			}
+			for (int i = 0; i < selectButtons_.Length; i++) {
+				DrawCommand(g, selectButtons_[i], x_ + 120, y_ + 120 + lines.Length * 16 + i * 24, 2, select_ == i, 5, false);
+			}
 		}
 
 		public override bool Resume() {

@@ -164,5 +164,70 @@ namespace Game.Tests
 			Assert.False(game.Shows("通信エラーが発生しました"));
 			Assert.Equal(0, game.Data.subEvent.Size());
 		}
+
+		// README の例: ゲーム画面の上にオススメアプリ画面を開き、タイトル画面へのボタンで戻る
+		[Fact]
+		public void TheLineupScreenShowsItsAppAndItsTitleButtonReturns()
+		{
+			GameDriver game = NewGame();
+			form.FormManager.GetInstance().ChangeCurrentForm(new system.form.LineupForm(system.form.LineupForm.TYPE_MAIN), true);
+			game.Frames(50);
+			Assert.True(game.Shows("オススメアプリ情報"));
+			Assert.True(game.Shows("タイトル画面へ"));
+			Assert.True(game.Shows("オフィスを経営する"));
+			Assert.Contains(Graphics.GetLastFrame().GetTrace(), t => t.kind == "image" && t.text == "app0.png");
+			Assert.True(game.Shows("300万円"));
+
+			// アプリの行を選んで決定するとそのページを開く
+			game.Key(Canvas.KEY_UP);
+			game.Key(SELECT);
+			Assert.Contains("http://apps.localhost/app0", Canvas.GetOpenedUrls());
+			game.Key(DOWN);
+			game.Key(SELECT);
+			Assert.IsType<form.GameScene>(game.TopForm);
+			Assert.False(game.Shows("オススメアプリ情報"));
+		}
+
+		// README の例: ゲーム画面の上に SubForm のダイアログ
+		[Fact]
+		public void ASubFormDialogShowsItsButtons()
+		{
+			GameDriver game = NewGame();
+			form.SubForm dialog = form.SubForm.MakeDialog("保存しますか", "はい\tいいえ");
+			form.FormManager.GetInstance().ChangeCurrentForm(dialog, true);
+			game.Frames(2);
+			Assert.True(game.Shows("保存しますか"));
+			Assert.True(game.Shows("はい"));
+			Assert.True(game.Shows("いいえ"));
+			game.Key(DOWN);
+			game.Key(SELECT);
+			Assert.Equal(1, dialog.result_);
+			Assert.IsType<form.GameScene>(game.TopForm);
+
+			// ボタンを書かなければ了解だけ
+			form.FormManager.GetInstance().ChangeCurrentForm(form.SubForm.MakeDialog("できました"), true);
+			game.Frames(2);
+			Assert.True(game.Shows("了解"));
+		}
+
+		// README の例: AppPlugin の呼び出しはどれも AndroidJavaClass に届く
+		[Fact]
+		public void EachAppPluginCallReachesTheJavaClass()
+		{
+			GameDriver game = NewGame();
+			int before = UnityEngine.AndroidJavaClass.GetCalls().Length;
+			native.AppPlugin.Init(0, false, "key");
+			native.AppPlugin.TrackPageView(false, "id", "http://apps.localhost/");
+			native.AppPlugin.DispatchPageView();
+			Assert.Equal(0, native.AppPlugin.ShowPurchaseLog("購入", 1, "本文", false));
+			native.AppPlugin.LaunchMailer("件名", "本文");
+			native.AppPlugin.Finish();
+			string[] calls = UnityEngine.AndroidJavaClass.GetCalls().Skip(before).Select(c => c.className + "." + c.methodName).ToArray();
+			Assert.Equal(new string[]
+			{
+				"plugin.Config.init", "plugin.Utility.trackPageView", "plugin.Utility.dispatchPageView",
+				"plugin.Utility.showPurchaseLog", "plugin.Utility.launchMailer", "plugin.Config.finish",
+			}, calls);
+		}
 	}
 }
