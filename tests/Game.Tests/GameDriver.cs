@@ -103,7 +103,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// From the title: はじめから, gender (right = female), typed name, birth month and day
-		/// (select edits, right counts up), next, the first road; ends on the game screen.
+		/// (select edits, right counts up from 1月1日), next, the first road; ends on the game screen.
 		/// </summary>
 		public void NewGame(string name, bool female, int month, int day)
 		{
@@ -119,14 +119,14 @@ namespace Game.Tests
 			Text(name);
 			Key(Canvas.KEY_DOWN);
 			Key(Canvas.KEY_SELECT);
-			for (int i = 0; i < month; i++)
+			for (int i = 1; i < month; i++)
 			{
 				Key(Canvas.KEY_RIGHT);
 			}
 			Key(Canvas.KEY_SELECT);
 			Key(Canvas.KEY_DOWN);
 			Key(Canvas.KEY_SELECT);
-			for (int i = 0; i < day; i++)
+			for (int i = 1; i < day; i++)
 			{
 				Key(Canvas.KEY_RIGHT);
 			}

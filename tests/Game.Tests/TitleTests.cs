@@ -27,14 +27,14 @@ namespace Game.Tests
 			game.Text(name);
 			game.Key(DOWN);
 			game.Key(SELECT);
-			for (int i = 0; i < month; i++)
+			for (int i = 1; i < month; i++)
 			{
 				game.Key(RIGHT);
 			}
 			game.Key(SELECT);
 			game.Key(DOWN);
 			game.Key(SELECT);
-			for (int i = 0; i < day; i++)
+			for (int i = 1; i < day; i++)
 			{
 				game.Key(RIGHT);
 			}

@@ -13,40 +13,18 @@ namespace Game.Tests
 	{
 		private const int SELECT = Canvas.KEY_SELECT;
 		private const int DOWN = Canvas.KEY_DOWN;
-		private const int RIGHT = Canvas.KEY_RIGHT;
 		private const int MENU = Canvas.KEY_SOFT2;
 
 		// ウィンドウは (0, 92) から 240x240 の中、フィールドは (0, 80) から
 		private const int WINDOW_Y = 92;
 		private const int FIELD_Y = 80;
 
-		// はじめから: 新しく始める、名前、誕生日 5 月 1 日、次へ、道
+		// はじめから: 名前、誕生日 5 月 1 日、道
 		private static GameDriver NewGame()
 		{
 			GameDriver game = new GameDriver();
 			game.ToTitle();
-			game.Key(SELECT, 3);
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			game.Text("花子");
-			game.Key(DOWN);
-			game.Key(SELECT);
-			for (int i = 0; i < 5; i++)
-			{
-				game.Key(RIGHT);
-			}
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			game.Key(RIGHT);
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			game.Key(SELECT, 3);
-			Assert.IsType<form.GameScene>(game.TopForm);
+			game.NewGame("花子", false, 5, 1);
 			game.Frames(2);
 			return game;
 		}
