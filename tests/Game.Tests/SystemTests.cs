@@ -18,30 +18,12 @@ namespace Game.Tests
 		private const int RIGHT = Canvas.KEY_RIGHT;
 		private const int MENU = Canvas.KEY_SOFT2;
 
-		// はじめから: 新しく始める、名前、誕生月 5、次へ、道
+		// はじめから (名前だけ決める) でゲーム画面へ
 		private static GameDriver NewGame(string name = "花子")
 		{
 			GameDriver game = new GameDriver();
 			game.ToTitle();
-			game.Key(SELECT, 3);
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			game.Text(name);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			for (int i = 0; i < 5; i++)
-			{
-				game.Key(RIGHT);
-			}
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			game.Key(SELECT, 3);
-			Assert.IsType<form.GameScene>(game.TopForm);
+			game.NewGame(name, false, 4, 0);
 			game.Frames(2);
 			return game;
 		}
