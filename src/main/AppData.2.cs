@@ -110,7 +110,7 @@ namespace main
 
 		/// <summary>
 		/// セーブ (システムメニューと毎朝の自動セーブで中身は同じ)
-		/// 順に: 主人公, 人数と人, 間取りの行数・列数と部屋ごとの種類と物, 作品数と作品, カメラ, 生活リズムなど
+		/// 順に: 主人公, 人数と人, 間取りの行数・列数と部屋ごとの種類と物, 作品数と作品, カメラ, 生活リズムなど, 見た固定イベント
 		/// </summary>
 		public void Save(bool auto)
 		{
@@ -159,6 +159,7 @@ namespace main
 			MyConnection.WriteInt(var_out, lifeRyhthm_);
 			MyConnection.WriteLong(var_out, eventAfterAddMoney_);
 			MyConnection.WriteInt(var_out, firstAddRoomFlag_ ? 1 : 0);
+			MyConnection.WriteByteArray(var_out, GetFixedEventFlag());
 			var_out.Close();
 			RecordStore.WriteRecord(RS_SYSTEM, RSSYS_SAVE, buf.ToByteArray());
 			if (systemSettingInfo_[7] != 0)
@@ -231,6 +232,7 @@ namespace main
 			lifeRyhthm_ = MyConnection.ReadInt(var_in);
 			eventAfterAddMoney_ = MyConnection.ReadLong(var_in);
 			firstAddRoomFlag_ = MyConnection.ReadInt(var_in) != 0;
+			fixedEventFlag_ = MyConnection.ReadByteArray(var_in);
 			var_in.Close();
 			subEvent = new Vector();
 			popUpMessasge = new Vector();

@@ -1272,9 +1272,13 @@ namespace resource
 		private void DrawTalk(bririlin.unity.ui.Graphics g)
 		{
 			main.AppData.DrawWindow(g, -1, this.talkCharName_, EventWindow.DISP_WINDOW_WITDH, 96, 1, null, true, false);
-			mySystem.ui.GraphicsEx.SetClipEx(g, 6, 24, 44, 66);
-			objects.Human.DrawHuman(g, 2, this.talkCharCount_.GetPassCount(), this.talkHeadID_, this.talkBodyID_, 16, 66);
-			mySystem.ui.GraphicsEx.ClearClipEx(g);
+			// 顔の無い人 (int.MinValue: 工務店など) は顔を出さない
+			if (this.talkHeadID_ != int.MinValue)
+			{
+				mySystem.ui.GraphicsEx.SetClipEx(g, 6, 24, 44, 66);
+				objects.Human.DrawHuman(g, 2, this.talkCharCount_.GetPassCount(), this.talkHeadID_, this.talkBodyID_, 16, 66);
+				mySystem.ui.GraphicsEx.ClearClipEx(g);
+			}
 			g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 			if (bririlin.unity.util.Language.English())
 			{

@@ -26,7 +26,7 @@ namespace script
 		public int payDef_;
 
 		/// <summary>
-		/// '|' 区切りの 1 行: 名前, 性別, 頭ID, 体ID, 月給(万円), 所持プラン, 最初から雇える(0 以外),
+		/// '|' 区切りの 1 行: 名前, 性別, 頭ID, 体ID, 月給(万円), 所持プラン, 最初から雇える (0),
 		/// 紹介文, 能力 (個数+値), 能力の上限 (個数+値), 採用時の会話 (個数+talkList_ の番号), 解雇時の会話 (同)
 		/// </summary>
 		public void Load(string txt)

@@ -138,6 +138,31 @@ namespace Game.Tests
 			Assert.IsType<form.GameScene>(TopForm);
 		}
 
+		/// <summary>
+		/// Runs frames until the condition holds, closing every window the game queues (subEvent)
+		/// with the select key; the strings of each window before it closes go to seen (if given).
+		/// </summary>
+		public void FramesClosing(Func<bool> done, int max = 3000, List<string> seen = null)
+		{
+			for (int i = 0; i < max && !done() && !App.IsEnded(); i++)
+			{
+				if (0 < Data.subEvent.Size())
+				{
+					Frames(30);
+					if (seen != null)
+					{
+						seen.AddRange(Strings());
+					}
+					Key(Canvas.KEY_SELECT);
+				}
+				else
+				{
+					Frames(1);
+				}
+			}
+			Assert.True(done(), "condition not reached in " + max + " steps; screen: " + string.Join(" / ", Strings()));
+		}
+
 		/// <summary>Presses a DoJa key (Canvas.KEY_*) and runs the frames it takes to act.</summary>
 		public void Key(int key, int frames = 2)
 		{

@@ -94,8 +94,8 @@ namespace Game.Tests
 			Assert.False(game.Shows("ダイアログの文"));
 
 			ap.AddPopup(EventWindow.CreatePopUpMessage(-1, 8, 5, "ポップアップの文"));
-			game.FramesUntil(() => game.Shows("ポップアップの文"));
-			game.FramesUntil(() => ap.popUpMessasge.Size() == 0);
+			game.FramesClosing(() => game.Shows("ポップアップの文"));
+			game.FramesClosing(() => ap.popUpMessasge.Size() == 0);
 		}
 
 		[Fact]

@@ -29,7 +29,7 @@ namespace Game.Tests
 			Assert.True(game.Shows("10時"));
 			Assert.True(human.pos_.x != x || human.pos_.y != y);
 
-			game.FramesUntil(() => player.stateList[4] == 2, 600);
+			game.FramesClosing(() => player.stateList[4] == 2, 600);
 			Assert.True(game.Shows("1年目4月2日"));
 			Assert.Equal(0, player.stateList[5]);
 		}
@@ -67,7 +67,7 @@ namespace Game.Tests
 			Assert.Equal(month, player.stateList[3]);
 			Assert.Equal(day, player.stateList[4]);
 
-			game.FramesUntil(() => player.stateList[4] != day, 600);
+			game.FramesClosing(() => player.stateList[4] != day, 600);
 			Assert.Equal(next, player.stateList[3]);
 			Assert.Equal(1, player.stateList[4]);
 			Assert.True(game.Shows("1年目" + next + "月1日"));
@@ -96,7 +96,7 @@ namespace Game.Tests
 		{
 			GameDriver game = NewGame(4, 1);
 			main.AppData ap = game.Data;
-			game.FramesUntil(() => ap.player.stateList[5] == 11, 400);
+			game.FramesClosing(() => ap.player.stateList[5] == 11, 400);
 			Assert.Equal(1, ap.systemSettingInfo_[7]);
 
 			game.Key(Canvas.KEY_SOFT1);

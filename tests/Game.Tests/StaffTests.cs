@@ -1,0 +1,372 @@
+using System;
+using bririlin.unity.ui;
+using main;
+using objects;
+using resource;
+using script;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// アシスタントの雇用と解雇、修行、外出、買い物、増築
+	/// </summary>
+	public class StaffTests
+	{
+		private const int SELECT = Canvas.KEY_SELECT;
+		private const int UP = Canvas.KEY_UP;
+		private const int DOWN = Canvas.KEY_DOWN;
+		private const int MENU = Canvas.KEY_SOFT2;
+
+		private static GameDriver NewGame()
+		{
+			GameDriver game = new GameDriver();
+			game.ToTitle();
+			game.NewGame("花子", true, 4, 1);
+			game.Frames(2);
+			return game;
+		}
+
+		// メインメニューの row 番目を開く (サブメニューがあればその sub 番目)
+		private static void Menu(GameDriver game, int row, int sub = -1)
+		{
+			CloseWindows(game);
+			EventWindow.menuMainFocus_ = 0;
+			game.Key(MENU);
+			for (int i = 0; i < row; i++)
+			{
+				game.Key(DOWN);
+			}
+			game.Key(SELECT);
+			if (0 <= sub)
+			{
+				for (int i = 0; i < sub; i++)
+				{
+					game.Key(DOWN);
+				}
+				game.Key(SELECT);
+			}
+		}
+
+		private static void CloseWindows(GameDriver game)
+		{
+			for (int i = 0; i < 100 && 0 < game.Data.subEvent.Size(); i++)
+			{
+				game.Key(SELECT, 5);
+			}
+		}
+
+		private static int TopType(AppData ap)
+		{
+			return ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType();
+		}
+
+		// 初めての説明 (会話) を閉じて、行動のウィンドウ (17) まで
+		private static void ToProblemWindow(GameDriver game)
+		{
+			for (int i = 0; i < 20 && TopType(game.Data) != 17; i++)
+			{
+				game.Key(SELECT, 5);
+			}
+			Assert.Equal(17, TopType(game.Data));
+		}
+
+		private static int Assistants(AppData ap)
+		{
+			int n = 0;
+			for (int i = 0; i < ap.human_.Size(); i++)
+			{
+				if (((Human)ap.human_.ElementAt(i)).GetDefType() == 1)
+				{
+					n++;
+				}
+			}
+			return n;
+		}
+
+		// 増築できる間取り (2) に引っ越して、2 行目 2 列目にアシスタント部屋を置く
+		private static void AssistantRoom(GameDriver game)
+		{
+			AppData ap = game.Data;
+			ap.player.stateList[11] = 2;
+			((form.GameScene)game.TopForm).MoveInit(2);
+			ap.room_[1][1] = new Room(10, 1, 1);
+			ap.UpdataWall();
+			game.Frames(2);
+		}
+
+		[Fact]
+		public void BuyingInTheShopPaysThePriceAndTheItemRaisesKnowledge()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			// 行動 → 買い物 → 資料を買う (10 万円、知識 +3)
+			Menu(game, 2, 1);
+			ToProblemWindow(game);
+			Assert.True(game.Shows("資料を買う"));
+			game.Key(SELECT, 3);
+			Assert.Equal(290, ap.player.haveMoney);
+			Assert.Equal(18, ap.player.stateList[8]);
+			game.Key(SELECT, 3);
+			Assert.Equal(280, ap.player.haveMoney);
+			Assert.Equal(21, ap.player.stateList[8]);
+			Assert.True(game.Shows("280万円"));
+		}
+
+		[Fact]
+		public void TheShopRefusesWhenTheMoneyIsShort()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			ap.player.haveMoney = 9;
+			Menu(game, 2, 1);
+			ToProblemWindow(game);
+			game.Key(SELECT, 3);
+			Assert.True(game.Shows("お金がたりません"));
+			Assert.Equal(9, ap.player.haveMoney);
+			Assert.Equal(15, ap.player.stateList[8]);
+		}
+
+		[Fact]
+		public void TrainingSpendsExperienceAndRaisesTheParameterItsDataNames()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			ap.player.stateList[13] = 10;
+			// 行動 → 修行する → デッサン修行 (経験値 2、ﾃﾞｯｻﾝ +3)
+			Menu(game, 2, 0);
+			ToProblemWindow(game);
+			Assert.True(game.Shows("デッサン修行"));
+			game.Key(SELECT, 20);
+			Assert.Equal(24, TopType(ap));
+			Assert.True(game.Shows("成長課題に挑戦"));
+			for (int i = 0; i < 20 && TopType(ap) == 24; i++)
+			{
+				game.Key(SELECT, 20);
+			}
+			Assert.Equal(8, ap.player.skillState[2]);
+			Assert.Equal(8, ap.player.stateList[13]);
+			Assert.Equal(new int[] { 25, 5, 8, 5, 5, 5 }, ap.player.skillState);
+
+			// 経験値が足りなければ断る
+			ap.player.stateList[13] = 1;
+			game.Key(SELECT, 3);
+			Assert.True(game.Shows("経験値がたりません"));
+			Assert.Equal(8, ap.player.skillState[2]);
+		}
+
+		[Fact]
+		public void GoingOutSpendsTheHoursAndBringsBackWhatThePlaceGives()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			// 出かける → 公園 (2 時間、知識 +2)
+			Menu(game, 1);
+			CloseWindows(game);
+			Assert.True(game.Shows("公園"));
+			Assert.True(game.Shows("2時間"));
+			Assert.Equal(9, ap.player.stateList[5]);
+			game.Key(SELECT);
+			game.FramesClosing(() => ap.player.stateList[8] != 15, 600);
+			Assert.Equal(17, ap.player.stateList[8]);
+			Assert.Equal(11, ap.player.stateList[5]);
+			// 1 時間に体力 1 (10)
+			Assert.Equal(230, ap.player.physicalPoint_);
+			Assert.Equal(1, ap.goOutData_[0].playNum);
+			game.FramesUntil(() => game.Shows("知識が増えた"), 100);
+			// 帰宅して、戻る
+			game.FramesUntil(() => game.Shows("了解"), 100);
+			game.Key(SELECT, 3);
+			game.Key(MENU, 3);
+			Assert.Null(ap.workWindow_);
+		}
+
+		[Fact]
+		public void ARoomIsAddedWhereChosenAndTheMoneyDropsByItsPrice()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			ap.player.stateList[11] = 2;
+			((form.GameScene)game.TopForm).MoveInit(2);
+			ap.player.haveMoney = 5000;
+			// 行動 → 買い物 → 増築 (一覧の 4 番目: 上へ 2 回で回り込む)
+			Menu(game, 2, 1);
+			ToProblemWindow(game);
+			game.Key(UP);
+			game.Key(UP);
+			game.Key(SELECT, 5);
+			// 最初の空き地 (2 行目 2 列目) の候補: アシスタント部屋 3,000 万円
+			Assert.True(game.Shows("アシスタント部屋"));
+			Assert.True(game.Shows("3,000万円"));
+			game.Key(DOWN, 5);
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("設置しますか"));
+			game.Key(SELECT, 5);
+			Assert.Equal(2000, ap.player.haveMoney);
+			// 工事の会話を閉じると、使った増築は一覧から消える
+			game.FramesClosing(() => ap.player.problemList[6][0] == 0, 200);
+			Assert.Equal(1, ap.player.stateList[18]);
+			Assert.Equal(10, ap.room_[1][1].roomType_);
+			Assert.Equal(4, ap.room_[1][1].attribute_);
+			Assert.Equal(0, ap.room_[0][2].roomType_);
+			Assert.Equal(0, ap.player.problemList[6][0]);
+		}
+
+		[Fact]
+		public void AnAssistantIsHiredAppearsOnTheScreenAndIsDismissed()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			AssistantRoom(game);
+			int[] equip = (int[])ap.player.equipParam_.Clone();
+			// アシスタント → 雇用する: 応募の数、最初の人 (月給 5 万円) を雇う
+			Menu(game, 3, 0);
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("8名の応募がありました"));
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("ｱｼ00"));
+			Assert.True(game.Shows("5万円"));
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("雇いますか"));
+			game.Key(SELECT, 5);
+			Assert.Equal(295, ap.player.haveMoney);
+			Assert.Equal(1, Assistants(ap));
+			Assert.True(game.Shows("よろしくお願いします。"));
+			// 能力 (作業量 1、ﾃﾞｯｻﾝ 1 ...) が主人公の能力に足される
+			for (int i = 0; i < equip.Length; i++)
+			{
+				Assert.Equal(equip[i] + (i == 0 ? 0 : 1), ap.player.equipParam_[i]);
+			}
+			// 会話を閉じて雇用の一覧から戻る
+			for (int i = 0; i < 10 && TopType(ap) != 20; i++)
+			{
+				game.Key(SELECT, 5);
+			}
+			game.Key(MENU, 3);
+			CloseWindows(game);
+			Assert.Equal(1, Assistants(ap));
+
+			// 画面の上のアシスタントをタップすると、その人のウィンドウ
+			Human assistant = null;
+			for (int i = 0; i < ap.human_.Size(); i++)
+			{
+				if (((Human)ap.human_.ElementAt(i)).GetDefType() == 1)
+				{
+					assistant = (Human)ap.human_.ElementAt(i);
+				}
+			}
+			game.FramesUntil(() => assistant.moveWait_ <= 0 && ap.GetPlayerHuman().moveWait_ <= 0, 200);
+			int[] cam = mySystem.ui.GraphicsEx.GetCamera();
+			game.Tap(assistant.GetPos().x / 4096 + 10 - cam[0], assistant.GetPos().y / 4096 + 20 - cam[1] + 80);
+			Assert.Equal(8, TopType(ap));
+			Assert.True(game.Shows("ｱｼ00"));
+			game.Key(MENU, 3);
+			CloseWindows(game);
+
+			// アシスタント → 解雇する
+			Menu(game, 3, 1);
+			Assert.True(game.Shows("ｱｼ00"));
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("解雇しますか"));
+			game.Key(SELECT, 5);
+			Assert.Equal(0, Assistants(ap));
+			Assert.Equal(1, ap.human_.Size());
+			Assert.True(game.Shows("お世話になりました。"));
+			Assert.Equal(equip, ap.player.equipParam_);
+		}
+
+		[Fact]
+		public void HiringWithTooLittleMoneyIsRefused()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			AssistantRoom(game);
+			ap.player.haveMoney = 4;
+			Menu(game, 3, 0);
+			game.Key(SELECT, 5);
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("ｱｼ00"));
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("お金が足りません"));
+			Assert.Equal(4, ap.player.haveMoney);
+			Assert.Equal(0, Assistants(ap));
+		}
+
+		[Fact]
+		public void ADataListRunsItsEffectsAndListsTheParameterRows()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			ap.dataList_ = new int[][][]
+			{
+				new int[][] { new int[] { 3, 2, 4 }, new int[] { 8, 5, 5 }, new int[] { 3, 4, 1 } },
+				new int[][] { new int[] { 7, 30, 30 }, new int[] { 9, 6, 6 }, new int[] { 11, 20, 3 } },
+			};
+			int[][] grow = ap.GetDataList(0);
+			Assert.Same(grow, ap.growUpParam_);
+			Assert.Equal(new int[] { 2, 4 }, grow[0]);
+			Assert.Null(grow[1]);
+			Assert.Equal(new int[] { 4, 1 }, grow[2]);
+			// 能力は呼び出し側が足す、知識はすぐ
+			Assert.Equal(5, ap.player.skillState[2]);
+			Assert.Equal(20, ap.player.stateList[8]);
+			// 知識は最大 (stateList[19]) まで
+			ap.player.stateList[8] = 48;
+			ap.GetDataList(0);
+			Assert.Equal(50, ap.player.stateList[8]);
+
+			// 体力は体力の最大 (25 → 250) まで、経験値、創作の速さ
+			ap.player.physicalPoint_ = 100;
+			grow = ap.GetDataList(1);
+			Assert.Equal(new int[3][], grow);
+			Assert.Equal(250, ap.player.physicalPoint_);
+			Assert.Equal(6, ap.player.stateList[13]);
+			Assert.Equal(new int[] { 20, 3 }, ap.player.createSpeedBoost_);
+		}
+
+		[Fact]
+		public void AnAssistantsPayRisesByHalfForEachLevel()
+		{
+			AssistantData data = new AssistantData();
+			data.Load("ｱｼ|0|0|0|5|0|0|紹介|5|1|1|1|1|1|5|20|20|20|20|20|1|0|1|0");
+			Assert.Equal(5, data.pay_);
+			Assert.Equal(7, data.ColLvUpPay(1));
+			Assert.Equal(10, data.ColLvUpPay(2));
+			Assert.Equal(5, data.ColLvUpPay(0));
+			Assert.Equal(5, data.pay_);
+		}
+
+		[Fact]
+		public void AnObjectsLevelRaisesOnlyTheParametersItHas()
+		{
+			ObjectData data = new ObjectData();
+			data.Load("2,本棚,o03,ひらめく,6,0,0,0,2,1,0,0,2,3,10,-99,1,3,30,0,2,0,0");
+			data.LvUp();
+			Assert.Equal(1, data.Lv);
+			Assert.Equal(new int[] { 0, 0, 0, 3, 2, 0 }, data.param);
+			Assert.Equal(new int[] { 0, 0, 0, 2, 1, 0 }, data.defPram);
+			// 前のゲームのレベルまで (表の長さで止まる)
+			data.NexGameLvUp(5);
+			Assert.Equal(2, data.Lv);
+			Assert.Equal(new int[] { 0, 0, 0, 5, 4, 0 }, data.param);
+		}
+
+		[Fact]
+		public void AFindOpensOnlyWhatIsStillClosed()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			FindData find = new FindData();
+			find.Load("3,2,10,1,2,9,9,2,3,0");
+			Assert.Equal(1, ap.player.openGoOut_[1]);
+			Assert.Equal(1, ap.player.openAssi_[9]);
+			java.util.Vector found = find.ExeScript();
+			Assert.Equal(2, found.Size());
+			Assert.Equal(new int[] { 10, 1 }, (int[])found.ElementAt(0));
+			Assert.Equal(new int[] { 9, 9 }, (int[])found.ElementAt(1));
+			Assert.Equal(0, ap.player.openGoOut_[1]);
+			Assert.Equal(0, ap.player.openAssi_[9]);
+			Assert.Equal(0, find.ExeScript().Size());
+		}
+	}
+}
