@@ -34,9 +34,12 @@ namespace script
 		public string[] settingName;
 		public int volume;
 
-		public int GetPopular(int a0)
+		/// <summary>
+		/// 人気: ボリューム + レベル × 10 + add
+		/// </summary>
+		public int GetPopular(int add)
 		{
-			throw new NotImplementedException();
+			return volume + Lv * 10 + add;
 		}
 
 		/// <summary>

@@ -1,4 +1,3 @@
-using System;
 using mySystem.io;
 
 namespace script
@@ -21,15 +20,41 @@ namespace script
 		public int useTime_;
 		public int[] usePoint_;
 		public int[][] moveScr_;
+		// 熟練度 (レベルが数字のプランの使った回数)
+		private int useNum_;
+		// レベルアップに要る回数
+		public const int LV_UP_NUM = 3;
+		public const int LV_MAX = 9;
 
-		public bool addUseNum(int a0)
+		/// <summary>
+		/// 使った回数を足す。レベルが上がったら true (レベルが "-" のプランは上がらない)
+		/// </summary>
+		public bool addUseNum(int num)
 		{
-			throw new NotImplementedException();
+			int lv;
+			if (!int.TryParse(level_, out lv) || LV_MAX <= lv)
+			{
+				return false;
+			}
+			useNum_ += num;
+			if (useNum_ < LV_UP_NUM)
+			{
+				return false;
+			}
+			useNum_ = 0;
+			level_ = string.Empty + (lv + 1);
+			return true;
 		}
 
-		public void ExeScript(resource.Comic a0)
+		/// <summary>
+		/// 作品の製作中に企画を実行する (実行のウィンドウを出す)。0 は企画なし
+		/// </summary>
+		public void ExeScript(resource.Comic com)
 		{
-			throw new NotImplementedException();
+			if (ID != 0)
+			{
+				main.AppData.GetInstance().subEvent.AddElement(resource.EventWindow.CreateExePlan(-1, this, com));
+			}
 		}
 
 		public int[][] GetMoveScript()
