@@ -148,7 +148,7 @@ namespace resource {
 		private Canvas gc_ = Canvas.GetInstance();
 		
 		private Counter[] paramUpAnimeCount = new Counter[] {
-			new Counter(0) , new Counter(0) , new Counter(0) , new Counter(0)
+			new Counter(0) , new Counter(0) , new Counter(0) , new Counter(0) , new Counter(0)
 		};
 
 		// ジャンプ用数値表
@@ -213,8 +213,8 @@ namespace resource {
 
 		// ■PA01
 		public void AddParam( int type , int point ) {
-			// Ratings are kept scaled by 100; DrawParam shows param_/100. type must be 0..3 here
-			// because only four animation counters exist, although param_ has five entries.
+			// Ratings are kept scaled by 100; DrawParam shows param_/100. One animation counter per
+			// entry of param_.
 			param_[ type ] += point;
 			paramUpAnimeCount[ type ].Reset();
 			paramUpAnimeCount[ type ].StartCount();
@@ -318,9 +318,8 @@ namespace resource {
 					sk3 += 120;
 
 					int combiRate = combi;
-					// Random factor of roughly (7+combi)/10 to (11+combi)/10; the lower bound uses
-					// integer division, so for combi 0 it is 0, giving 0x to 1.1x.
-					sk3 = (int)( sk3 * ( mySystem.ui.CanvasEx.GetRand( gc_ , (7+combiRate)/10 , 11+combiRate ) / 10f ) );
+					// Random factor of (7+combi)/10 to (11+combi)/10, e.g. 0.7x to 1.1x for combi 0.
+					sk3 = (int)( sk3 * ( mySystem.ui.CanvasEx.GetRand( gc_ , 7+combiRate , 11+combiRate ) / 10f ) );
 					ret[ find ] += sk3;
 					
 					if( 200 <= setting_[ 3 ] ) {

@@ -53,14 +53,14 @@ namespace resource
                 {
                     if (CanvasEx.GetKeyDtoA(gc_, device.SpecialKey.UP_SK)) {
                         winFocus_[0]--;
-                        if (winFocus_[0] < 1) {
+                        if (winFocus_[0] < 0) {
                             winFocus_[0] = 5;
                         }
                     }
                     if (CanvasEx.GetKeyDtoA(gc_, device.SpecialKey.DOWN_SK)) {
                         winFocus_[0]++;
                         if (5 < winFocus_[0]) {
-                            winFocus_[0] = 1;
+                            winFocus_[0] = 0;
                         }
                     }
                 }

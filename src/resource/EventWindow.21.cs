@@ -346,7 +346,7 @@ namespace resource
                         } else {
                             rank = oldRank;
                         }
-                    } else if (50 <= diffKnow && diffKnow <= 100) {
+                    } else if (20 <= diffKnow && diffKnow <= 100) {
                         if (CanvasEx.GetRandInt(ew.gc_, 2) == 0) {
                             rank = oldRank - CanvasEx.GetRand(ew.gc_, 2, 4);
                         } else {

@@ -962,6 +962,7 @@ namespace resource
 			this.gc_ = bririlin.unity.ui.Canvas.GetInstance();
 			this.blinkCount_ = new mySystem.lib.counter.Counter(6);
 			this.requestIcon_ = new mySystem.lib.counter.Counter(6);
+			this.winBlinkCount_ = new mySystem.lib.counter.Counter(6);
 		}
 
 		/// <summary>
