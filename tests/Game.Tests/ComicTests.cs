@@ -1,0 +1,567 @@
+using System;
+using bririlin.unity.ui;
+using main;
+using resource;
+using script;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// 漫画: 創作の設定と作品名、描いて上がる評価、持ち込みと判定、連載の〆切・順位・売上と、その数字の決まり
+	/// </summary>
+	public class ComicTests
+	{
+		private const int SELECT = Canvas.KEY_SELECT;
+		private const int UP = Canvas.KEY_UP;
+		private const int DOWN = Canvas.KEY_DOWN;
+
+		private static GameDriver NewGame()
+		{
+			GameDriver game = new GameDriver();
+			game.ToTitle();
+			game.NewGame("花子", true, 4, 1);
+			game.Frames(2);
+			return game;
+		}
+
+		private static int TopType(GameDriver game)
+		{
+			return game.Data.subEvent.Size() == 0 ? -1 : ((EventWindow)game.Data.subEvent.ElementAt(0)).GetWindowType();
+		}
+
+		// 決定で窓を送っていく
+		private static void SelectUntil(GameDriver game, Func<bool> done, int max = 100)
+		{
+			for (int i = 0; i < max && !done(); i++)
+			{
+				game.Key(SELECT, 12);
+			}
+			Assert.True(done(), "screen: " + string.Join(" / ", game.Strings()));
+		}
+
+		// 上の窓を送る (企画の窓は一番下の「決定」で閉じる)
+		private static void Advance(GameDriver game)
+		{
+			if (TopType(game) == EventWindow.TYPE_PLAN)
+			{
+				game.Key(UP);
+			}
+			game.Key(SELECT, 5);
+		}
+
+		// メニューの「まんがを描く」(初めは案内の会話のあと) から創作の窓
+		private static void OpenCreate(GameDriver game)
+		{
+			EventWindow.menuMainFocus_ = 0;
+			game.Key(Canvas.KEY_SOFT2);
+			game.Key(SELECT);
+			SelectUntil(game, () => TopType(game) == 25);
+		}
+
+		// 決定 (下 4 つ) で描き始める。作業が多いときの確認は「はい」
+		private static Comic StartComic(GameDriver game)
+		{
+			OpenCreate(game);
+			for (int i = 0; i < 4; i++)
+			{
+				game.Key(DOWN);
+			}
+			game.Key(SELECT, 5);
+			if (game.Shows("創作しますか"))
+			{
+				game.Key(SELECT, 5);
+			}
+			return (Comic)game.Data.comicList_.LastElement();
+		}
+
+		// 出てくる窓を送りながら、完成の窓まで描く
+		private static void DrawToEnd(GameDriver game, Comic comic, Action<Comic> check = null)
+		{
+			for (int i = 0; i < 5000 && TopType(game) != 22; i++)
+			{
+				game.Frames(10);
+				if (check != null)
+				{
+					check(comic);
+				}
+				if (game.Data.subEvent.Size() > 0 && TopType(game) != 22)
+				{
+					Advance(game);
+				}
+			}
+			Assert.Equal(22, TopType(game));
+		}
+
+		private static int[] Params(Comic comic)
+		{
+			return (int[])comic.param_.Clone();
+		}
+
+		[Fact]
+		public void AComicStartsWithTheChosenSettingThemeStageAndTypedTitle()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			OpenCreate(game);
+			Assert.True(game.Shows("作品名をつける"));
+			Assert.True(game.Shows("ｷﾞｬｸﾞ") && game.Shows("恋愛") && game.Shows("学校"));
+
+			// 設定 ｼﾘｱｽ、テーマ 友情、舞台 宇宙 (どれも一覧の 2 番目)
+			for (int row = 1; row <= 3; row++)
+			{
+				game.Key(SELECT);
+				game.Key(DOWN);
+				game.Key(SELECT);
+				game.Key(DOWN);
+			}
+			// 作品名は一番上の行 (上へ 4 つ)
+			for (int i = 0; i < 4; i++)
+			{
+				game.Key(UP);
+			}
+			game.Key(SELECT);
+			game.Text("星の歌");
+			Assert.True(game.Shows("星の歌"));
+			Assert.True(game.Shows("ｼﾘｱｽ") && game.Shows("友情") && game.Shows("宇宙"));
+
+			int know = ap.player.stateList[8];
+			game.Key(UP);
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("作業量が多いですが"));
+			game.Key(SELECT, 5);
+
+			Comic comic = (Comic)ap.comicList_.LastElement();
+			Assert.Equal("星の歌", comic.name_);
+			Assert.Equal(new int[] { 1, 1, 1, 5 }, comic.setting_);
+			Assert.Equal(Comic.STATE_CREATE_NOW, comic.comicState_);
+			// 量は (テーマ 40 + 舞台 60) × 10 × 2
+			Assert.Equal(2000, comic.createEndPeriod_);
+			Assert.Equal(ap.GetColPopular(comic), comic.param_[4]);
+			Assert.Equal(know - 5, ap.player.stateList[8]);
+			Assert.Equal(0, ap.player.actionState[1]);
+		}
+
+		[Fact]
+		public void CancellingTheTitlePanelKeepsTheTitle()
+		{
+			GameDriver game = NewGame();
+			OpenCreate(game);
+			game.Key(UP);
+			game.Key(SELECT);
+			game.Text(null);
+			// 付けていなければ最初の名前のまま
+			Assert.True(game.Shows("藤沢作品1"));
+			game.Key(SELECT);
+			game.Text("星の歌");
+			game.Key(SELECT);
+			game.Text(null);
+			Assert.True(game.Shows("星の歌"));
+			game.Key(UP);
+			game.Key(SELECT, 5);
+			game.Key(SELECT, 5);
+			Assert.Equal("星の歌", ((Comic)game.Data.comicList_.LastElement()).name_);
+		}
+
+		[Fact]
+		public void TheRatingsRiseWhileThePlayerDrawsUntilTheComicIsDone()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic comic = StartComic(game);
+			int[] last = Params(comic);
+			int rises = 0;
+			DrawToEnd(game, comic, c =>
+			{
+				for (int i = 0; i < 4; i++)
+				{
+					Assert.True(last[i] <= c.param_[i]);
+					if (last[i] < c.param_[i])
+					{
+						rises++;
+					}
+				}
+				last = Params(c);
+			});
+			Assert.True(10 <= rises);
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.True(100 <= comic.param_[i]);
+			}
+			Assert.Equal(comic.createEndPeriod_, comic.createNowPeriod_);
+			Assert.Equal(100, comic.coledRate_);
+			// 恋愛 × 学校 は傑作の組み合わせ: 人気が 4 割増し
+			Assert.Equal(2, ComicData.combiList[0][0]);
+			Assert.Equal(ap.GetColPopular(comic) * 140 / 100, comic.param_[4]);
+			Assert.Equal(1, ap.comTheme_[0].createNum);
+			Assert.True(game.Shows("まんが原稿が完成しました"));
+		}
+
+		[Fact]
+		public void TheFinishedComicIsTakenToAPublisherAndJudged()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic comic = StartComic(game);
+			DrawToEnd(game, comic);
+			// 完成 → 評価 → 持ち込み → 週刊少年
+			SelectUntil(game, () => game.Shows("持ち込み") && game.Shows("賞に応募"));
+			game.Key(DOWN);
+			game.Key(SELECT);
+			Assert.True(game.Shows("原稿の送付先"));
+			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
+			Assert.True(game.Shows(pub.name));
+			Assert.True(game.Shows(pub.GetCirculation() + "万部発行"));
+			game.Key(SELECT);
+			int point = pub.ColComicPoint(comic, false);
+			int judge = pub.GetPointJudgment(0, point, comic)[0];
+			Assert.True(game.Shows("週刊少年に持ち込みにきました"));
+
+			SelectUntil(game, () => TopType(game) == EventWindow.TYPE_EVALUATION);
+			Assert.True(game.Shows(comic.name_ + "の評価"));
+			string[] words = { "", "ウチの雑誌での掲載は難しい\nです", "まあまあ面白かったです", "なかなか読み応えのある作品\nでした", "素晴らしい内容でした!!" };
+			Assert.True(game.Shows(words[judge].Split('\n')[0]));
+			Assert.Equal((sbyte)Math.Min(5, point * 2 / pub.passingDefPoint_), comic.gradePoint_[0]);
+			Assert.Equal(judge == 1 ? Comic.STATE_CARRY_NG : Comic.STATE_CARRY_CONTRIBUTION, comic.comicState_);
+			if (judge == 1)
+			{
+				return;
+			}
+
+			// 同じ日の 15 時に新人賞の結果
+			game.Key(SELECT);
+			long money = ap.player.haveMoney;
+			game.FramesUntil(() => comic.comicState_ != Comic.STATE_CARRY_CONTRIBUTION, 3000);
+			int prize = pub.payDef_ * new int[] { 0, 0, 10, 20, 50 }[judge];
+			Assert.Equal(new int[] { 0, 0, Comic.STATE_PRIZE_LOW_RANK, Comic.STATE_PRIZE_FINE, Comic.STATE_PRIZE_GRAND }[judge], comic.comicState_);
+			Assert.Equal(judge - 1, pub.confidence_);
+			SelectUntil(game, () => game.Shows("賞金" + prize + "万円を入手"));
+			SelectUntil(game, () => ap.subEvent.Size() == 0);
+			game.Frames(2);
+			Assert.Equal(money + prize, ap.player.haveMoney);
+		}
+
+		// 連載の依頼を受けて〆切を迎える作品 (ストック原稿) を置く
+		private static Comic SerialRequest(GameDriver game, out Publisher pub)
+		{
+			AppData ap = game.Data;
+			Comic comic = new Comic();
+			comic.name_ = "連載の星";
+			comic.createID_ = 1;
+			comic.setting_ = new int[] { 0, 0, 0, 5 };
+			comic.param_ = new int[] { 4000, 3000, 3000, 2000, 100 };
+			comic.comicState_ = Comic.STATE_STOCK;
+			ap.comicList_.AddElement(comic);
+			ap.player.createAllNum_ = 1;
+			pub = ap.publishData_[ap.player.myRoad_][0];
+			pub.confidence_ = 4;
+			pub.exeSerialNum_ = 1;
+			ap.player.requestIndex_ = 0;
+			ap.player.requestState_[0] = 2;
+			pub.deadLine_ = 1;
+			return comic;
+		}
+
+		private static void ExpectRankBand(Publisher pub, int point, int rank)
+		{
+			int[] low = { 1, 2, 6, 10, 15 };
+			int[] high = { 3, 7, 12, 15, 20 };
+			int band = 4;
+			for (int i = 3; 0 <= i; i--)
+			{
+				if (pub.rankingList_[i] <= point)
+				{
+					band = i;
+				}
+			}
+			Assert.InRange(rank, band == 0 ? 1 : low[band], high[band]);
+		}
+
+		[Fact]
+		public void ASerialisedComicMeetsItsDeadlinesAndShowsItsRankingAndSales()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Publisher pub;
+			Comic comic = SerialRequest(game, out pub);
+			int point = pub.ColComicPoint(comic, false);
+			long money = ap.player.haveMoney;
+
+			// 〆切の日の 20 時に編集者が来る: 原稿を渡す → ストックの作品
+			for (int i = 0; i < 3000 && TopType(game) != 38; i++)
+			{
+				game.Frames(1);
+				if (ap.subEvent.Size() > 0 && TopType(game) != 38)
+				{
+					game.Key(SELECT, 5);
+				}
+			}
+			SelectUntil(game, () => game.Shows("原稿を渡す"));
+			game.Key(SELECT);
+			Assert.True(game.Shows("どの作品を渡しますか") && game.Shows("連載の星"));
+			game.Key(SELECT);
+			Assert.Equal(Comic.STATE_SERIAL_NOW, comic.comicState_);
+			Assert.Equal(1, ap.player.serialIndex_);
+			Assert.Equal(2, ap.player.createType_);
+			// 1 話目の原稿料と順位 (採点の帯の中)
+			Assert.Equal(money + pub.GetPayDefault(), ap.player.haveMoney);
+			Assert.Equal(1, comic.rankHistory.Size());
+			ExpectRankBand(pub, point, ((int[])comic.rankHistory.ElementAt(0))[0]);
+			Assert.Equal(new int[] { 4000, 3000, 3000, 2000, 100 }, comic.serialAveParam_);
+			SelectUntil(game, () => game.Shows("次週を描く"));
+			Assert.True(game.Shows(pub.GetCirculation() + "万部"));
+			Assert.True(game.Shows("まだ人気情報はありません。"));
+
+			// 次週を描く: 速く描けるように
+			ap.player.skillState[1] = 200;
+			for (int i = 2; i < 6; i++)
+			{
+				ap.player.skillState[i] = 60;
+			}
+			game.Key(SELECT);
+			game.Key(DOWN);
+			game.Key(SELECT, 5);
+			Assert.Equal(2, comic.serialNum_);
+			Assert.Equal(7, pub.deadLine_);
+			Assert.Equal(0, ap.player.actionState[1]);
+
+			// 描き上げて 7 日後の〆切で受け取り → 2 話の順位
+			for (int i = 0; i < 8000 && comic.rankHistory.Size() < 2; i++)
+			{
+				game.Frames(10);
+				if (ap.subEvent.Size() > 0 && comic.rankHistory.Size() < 2)
+				{
+					Advance(game);
+				}
+			}
+			Assert.Equal(2, comic.rankHistory.Size());
+			Assert.Equal(0, pub.deadLine_);
+			Assert.Equal(0, comic.restCount_);
+			// 受け取った話の評価の窓、次に順位の窓
+			Assert.Equal(EventWindow.TYPE_RECIEVE_SERIAL, TopType(game));
+			Assert.True(game.Shows("連載の星 連載2話目"));
+			SelectUntil(game, () => game.Shows("次週を描く"));
+			int rank = ((int[])comic.rankHistory.LastElement())[0];
+			Assert.True(game.Shows(rank + "") && game.Shows("/20位"));
+			Assert.True(game.Shows(((int[])comic.rankHistory.ElementAt(0))[0] + "位"));
+
+			// 3 話を描き始め、7 話たまったことにすると単行本: 売れ行きは発行部数と順位から
+			game.Key(SELECT);
+			game.Key(DOWN);
+			game.Key(SELECT, 5);
+			comic.serialNum_ = 7;
+			for (int i = 0; i < 3000 && comic.comicSaleRate_ == 0; i++)
+			{
+				game.Frames(1);
+				if (ap.subEvent.Size() > 0 && TopType(game) != EventWindow.TYPE_SALE_COMIC)
+				{
+					Advance(game);
+				}
+				else if (TopType(game) == EventWindow.TYPE_SALE_COMIC)
+				{
+					game.Key(SELECT, 1);
+				}
+			}
+			Assert.Equal(1, comic.comicSaleNum_);
+			Assert.Equal(ap.GetColSaleRate(comic, pub) * (rank == 1 ? 12 : 10) / 10, comic.comicSaleRate_);
+			SelectUntil(game, () => ap.subEvent.Size() == 0);
+			game.FramesUntil(() => 0 < comic.comicSaleAllNum_, 600);
+			Assert.True(game.Shows(mySystem.ui.CanvasEx.CommaSeparate(comic.comicSaleAllNum_) + "部"));
+		}
+
+		[Fact]
+		public void PopularityComesFromThemeStageSettingAndKnowledge()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic comic = new Comic();
+			comic.setting_ = new int[] { 0, 0, 0, 5 };
+			// 恋愛 30 + 学校 30、ｷﾞｬｸﾞ とはどちらも相性が良い (+10% ずつ)、知識 5
+			Assert.Equal(30, ap.comTheme_[0].GetPopular(0));
+			Assert.Equal(60 * 120 / 100 + 5, ap.GetColPopular(comic));
+			ap.comTheme_[0].Lv = 2;
+			ap.comSetting_[ap.player.myRoad_].settingLv[0] = 1;
+			Assert.Equal(50, ap.comTheme_[0].GetPopular(0));
+			Assert.Equal(80 * 130 / 100 + 5, ap.GetColPopular(comic));
+			// 冒険 60 + 宇宙 60、ｼﾘｱｽ とは相性なし
+			comic.setting_ = new int[] { 1, 2, 1, 20 };
+			Assert.Equal(120 + 20, ap.GetColPopular(comic));
+		}
+
+		[Fact]
+		public void CirculationAndSaleRateComeFromFansAndRanks()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
+			Assert.Equal(500, pub.GetFanAllNum());
+			// 連載していなければ一般ファンは数えない
+			ap.player.playerFan_ = 1000;
+			Assert.Equal(250, pub.GetCirculation());
+			ap.player.createType_ = 2;
+			Assert.Equal((500 + 100) / 2, pub.GetCirculation());
+
+			Comic comic = new Comic();
+			// 順位がまだなければ 20 位あつかい
+			Assert.Equal(300 * 30 / 100 * 1 / 10, ap.GetColSaleRate(comic, pub));
+			comic.rankHistory.AddElement(new int[] { 2 });
+			comic.rankHistory.AddElement(new int[] { 6 });
+			Assert.Equal(300 * 30 / 100 * 17 / 10, ap.GetColSaleRate(comic, pub));
+
+			// ファンレターが持つ写しは書いて読み戻したもの
+			java.io.ByteArrayOutputStream buf = new java.io.ByteArrayOutputStream();
+			pub.fanLayer_[0][1] = 400;
+			pub.Save(new java.io.DataOutputStream(buf));
+			Publisher copy = new Publisher();
+			copy.Load(new java.io.DataInputStream(new java.io.ByteArrayInputStream(buf.ToByteArray())));
+			Assert.Equal("週刊少年編集者", copy.GetName());
+			Assert.Equal(pub.GetCirculation(), copy.GetCirculation());
+			Assert.Equal(pub.rankingList_, copy.rankingList_);
+		}
+
+		[Fact]
+		public void TheScoreWeighsThePolicyAndTheJudgmentCountsPassingLines()
+		{
+			GameDriver game = NewGame();
+			Publisher pub = game.Data.publishData_[0][0];
+			Comic comic = new Comic();
+			comic.param_ = new int[] { 9000, 3000, 6000, 1500, 120 };
+			// 画力重視: 90/2 + 30/3 + 60/3 + 15/3 + 120/3
+			Assert.Equal(0, pub.policy_);
+			Assert.Equal(45 + 10 + 20 + 5 + 40, pub.ColComicPoint(comic, false));
+			pub.policy_ = 4;
+			Assert.Equal(30 + 10 + 20 + 5 + 60, pub.ColComicPoint(comic, false));
+			// 連載の平均: 3 話分の合計を 3 で
+			comic.rankHistory.AddElement(new int[] { 5 });
+			comic.rankHistory.AddElement(new int[] { 5 });
+			comic.serialAveParam_ = new int[] { 27000, 9000, 18000, 4500, 360 };
+			Assert.Equal(30 + 10 + 20 + 5 + 60, pub.ColComicPoint(comic, true));
+
+			// 合格点 50: 50 から 2、100 から 3、150 から 4
+			Assert.Equal(new int[] { 1, 0 }, pub.GetPointJudgment(1, 49, comic));
+			Assert.Equal(new int[] { 2, 5 }, pub.GetPointJudgment(1, 50, comic));
+			Assert.Equal(new int[] { 3, 10 }, pub.GetPointJudgment(1, 100, comic));
+			Assert.Equal(new int[] { 4, 250 }, pub.GetPointJudgment(0, 150, comic));
+			Assert.Equal(new sbyte[] { 5, 5, 4, 2, 1 }, comic.gradePoint_);
+			// 読切の依頼は親密度ごとに 1 割きびしい (親密度 3 で 60)
+			Assert.Equal(1, pub.GetPointJudgment(4, 59, comic)[0]);
+			Assert.Equal(2, pub.GetPointJudgment(4, 60, comic)[0]);
+			// 漫画賞の後は原稿料が 8 倍
+			Assert.Equal(5, pub.GetPayDefault());
+			pub.getTrophyFlag_[2] = 0;
+			Assert.Equal(40, pub.GetPayDefault());
+		}
+
+		[Fact]
+		public void AMissedDeadlineIsPutOffOnceThenTheSerialRestsOrEnds()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			form.GameScene scene = (form.GameScene)game.TopForm;
+			Publisher pub;
+			Comic comic = SerialRequest(game, out pub);
+			comic.comicState_ = Comic.STATE_SERIAL_NOW;
+			comic.serialNum_ = 3;
+			comic.rankHistory.AddElement(new int[] { 8 });
+			ap.player.serialIndex_ = 1;
+			ap.player.createType_ = 2;
+			pub.deadLine_ = 0;
+
+			// 描き終わっていない: 1 日だけ延びる
+			Assert.False(scene.DeadLineExe(false));
+			Assert.Equal(1, pub.deadLine_);
+			Assert.Equal(1, pub.deadLinePlus_);
+			// また間に合わない: 休載 (その話は描き直し)
+			pub.deadLine_ = 0;
+			Assert.True(scene.DeadLineExe(false));
+			Assert.Equal(3, ap.player.createType_);
+			Assert.Equal(2, comic.serialNum_);
+			Assert.Equal(1, comic.restCount_);
+			// 休載は使ったので、次に間に合わなければ連載は終わる
+			ap.subEvent.RemoveAllElements();
+			ap.GetFixedEventFlag()[74] = 1;
+			ap.player.createType_ = 2;
+			pub.deadLinePlus_ = 1;
+			pub.deadLine_ = 0;
+			Assert.False(scene.DeadLineExe(false));
+			Assert.Equal(Comic.STATE_SERIAL_END, comic.comicState_);
+			Assert.Equal(0, ap.player.createType_);
+			Assert.Equal(int.MinValue, ap.player.serialIndex_);
+			Assert.Equal(1, pub.confidence_);
+
+			// 描き終えていれば受け取り、順位が付く
+			comic.comicState_ = Comic.STATE_SERIAL_NOW;
+			ap.player.serialIndex_ = 1;
+			ap.player.createType_ = 2;
+			ap.player.requestState_[0] = 2;
+			comic.createEndFlag_ = 0;
+			pub.deadLine_ = 0;
+			ap.subEvent.RemoveAllElements();
+			int ranks = comic.rankHistory.Size();
+			Assert.True(scene.DeadLineExe(false));
+			Assert.Equal(EventWindow.TYPE_RECIEVE_SERIAL, TopType(game));
+			Assert.Equal(ranks + 1, comic.rankHistory.Size());
+		}
+
+		[Fact]
+		public void PlansRunAsTheComicProgressesAndLevelUpWithUse()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			PlanData color = ap.planData_[2];
+			Comic comic = new Comic();
+			// 企画なしは何もしない
+			ap.planData_[0].ExeScript(comic);
+			Assert.Equal(0, ap.subEvent.Size());
+			color.ExeScript(comic);
+			Assert.Equal(EventWindow.TYPE_EXE_PLAN, TopType(game));
+			// 3 回使うとレベルが上がる。レベルの無い企画は上がらない
+			Assert.Equal("2", color.level_);
+			Assert.False(color.addUseNum(1));
+			Assert.False(color.addUseNum(1));
+			Assert.True(color.addUseNum(1));
+			Assert.Equal("3", color.level_);
+			Assert.False(ap.planData_[0].addUseNum(5));
+		}
+
+		[Fact]
+		public void TheAssetRankingGrowsEachMonthAndPlacesThePlayerByMoney()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			long[] before = Array.ConvertAll(ap.ranking_, r => r.money_);
+			ap.UpDataRanking();
+			for (int i = 0; i < before.Length; i++)
+			{
+				Assert.InRange(ap.ranking_[i].money_, before[i] + before[i] / 100, before[i] + before[i] * 5 / 100);
+			}
+			// 4000 万円の上に 6 人
+			ap.player.maxHaveMoney_ = 4000;
+			ap.subEvent.AddElement(EventWindow.CreateRanking(-1));
+			game.Frames(2);
+			Assert.True(game.Shows("大先生") && game.Shows("7位") && game.Shows("4,000万"));
+		}
+
+		[Fact]
+		public void KnowledgeEffectsFollowTheKnowledgeUsedAndTheHistory()
+		{
+			GameDriver game = NewGame();
+			KnowEffect[] know = game.Data.knowEffect_;
+			Comic comic = new Comic();
+			comic.setting_ = new int[] { 0, 0, 0, 0 };
+			Assert.False(know[0].CheckUseKnowCheck(comic, 0));
+			Assert.True(know[0].CheckUseKnowCheck(comic, 1));
+			Assert.False(know[1].CheckUseKnowCheck(comic, 1));
+			// 王道が 3 回続くと ﾏﾝﾈﾘ
+			Assert.False(know[1].CheckExEffect(comic));
+			for (int i = 0; i < 3; i++)
+			{
+				AppData.IntArrayEndSetData(comic.knowEffectHistory_, 0);
+			}
+			Assert.True(know[1].CheckExEffect(comic));
+			Assert.False(know[0].CheckExEffect(comic));
+			AppData.IntArrayStartSetData(comic.knowEffectHistory_, 1);
+			Assert.Equal(new int[] { 1, int.MinValue, int.MinValue, int.MinValue, int.MinValue, 0, 0 }, comic.knowEffectHistory_);
+		}
+	}
+}
