@@ -49,7 +49,7 @@ namespace objects
 			new MySprite[0][],
 			new MySprite[][] { new MySprite[] { new MySprite(4, 0, 0, 0, 30, 24, 24) }, new MySprite[] { new MySprite(4, 0, 0, 24, 30, 24, 24) } },
 			new MySprite[0][],
-			new MySprite[][] { new MySprite[] { new MySprite(7, 0, -30, 0, 0, 30, 60) }, new MySprite[] { new MySprite(7, 0, -30, 30, 0, 30, 60), new MySprite(7, 0, -30, 60, 0, 30, 60) } },
+			new MySprite[][] { new MySprite[] { new MySprite(7, 0, -30, 0, 0, 30, 60) }, new MySprite[] { new MySprite(7, 0, -30, 30, 0, 30, 60), new MySprite(7, 0, -30, 60, 0, 30, 60) }, new MySprite[] { new MySprite(7, 0, -30, 90, 0, 30, 60) } },
 			new MySprite[][]
 			{
 				new MySprite[] { new MySprite(15, 200, -40, 0, 0, 40, 40) },

@@ -58,5 +58,250 @@ namespace Game.Tests
 			again.FramesClosing(() => again.Data.player.stateList[4] != day && 11 <= again.Data.player.stateList[5], 3000, seen);
 			Assert.DoesNotContain(seen, t => t.Contains("漫画家生活の始"));
 		}
+
+		// 情報 (メインメニューの 4 番目) か システム (5 番目) の sub 番目
+		private static void Menu(GameDriver game, int row, int sub)
+		{
+			CloseWindows(game);
+			EventWindow.menuMainFocus_ = 0;
+			game.Key(Canvas.KEY_SOFT2);
+			for (int i = 0; i < row; i++)
+			{
+				game.Key(Canvas.KEY_DOWN);
+			}
+			game.Key(SELECT);
+			for (int i = 0; i < sub; i++)
+			{
+				game.Key(Canvas.KEY_DOWN);
+			}
+			game.Key(SELECT, 5);
+		}
+
+		[Fact]
+		public void TheProfileShowsTheNameMoneyAndRecords()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			ap.player.netRank_.maxSaleNum_ = 12345;
+			ap.player.haveMoney = 4321;
+			// 情報 → プロフィール
+			Menu(game, 3, 0);
+			Assert.Equal(7, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			Assert.True(game.Shows(ap.player.GetFullName()));
+			Assert.True(game.Shows("4,321万円"));
+			Assert.True(game.Shows("12345冊"));
+			Assert.True(game.Shows("20歳"));
+			Assert.True(game.Shows("ﾗﾝｸ1"));
+			game.Key(Canvas.KEY_SOFT2);
+			Assert.Equal(0, ap.subEvent.Size());
+		}
+
+		[Fact]
+		public void TrophiesOpenAndPageAndShowAWonTrophy()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			// 受賞した賞 (8 番: 2 ページ目の 3 つ目) は名前と日付が出る
+			ap.player.openTrophy_[8] = 0;
+			ap.trophyList_[8].getYear_ = 1;
+			ap.trophyList_[8].getMonth_ = 4;
+			ap.trophyList_[8].getDate_ = 3;
+			// 情報 → 漫画賞
+			Menu(game, 3, 3);
+			Assert.Equal(EventWindow.TYPE_TROPHY, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			Assert.True(game.Shows("漫画賞一覧　1/4"));
+			// 右へ 3 つで次のページ、その 3 つ目
+			for (int i = 0; i < 5; i++)
+			{
+				game.Key(Canvas.KEY_RIGHT);
+			}
+			Assert.True(game.Shows("漫画賞一覧　2/4"));
+			Assert.True(game.Shows("賞8"));
+			Assert.True(game.Shows("1年目4月3日受賞"));
+			// 左へ戻って 1 ページ目、最初のページから左で最後のページ
+			for (int i = 0; i < 5; i++)
+			{
+				game.Key(Canvas.KEY_LEFT);
+			}
+			Assert.True(game.Shows("漫画賞一覧　1/4"));
+			game.Key(Canvas.KEY_LEFT);
+			Assert.True(game.Shows("漫画賞一覧　4/4"));
+			game.Key(Canvas.KEY_SOFT2);
+			Assert.Equal(0, ap.subEvent.Size());
+		}
+
+		[Fact]
+		public void HelpOpensItsTopicsAndPages()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			// システム → 遊び方: 7 項目ずつ
+			Menu(game, 4, 2);
+			Assert.True(game.Shows("遊び方　1/2"));
+			Assert.True(game.Shows("増築"));
+			Assert.False(game.Shows("連載"));
+			game.Key(Canvas.KEY_RIGHT);
+			Assert.True(game.Shows("遊び方　2/2"));
+			Assert.True(game.Shows("連載"));
+			game.Key(Canvas.KEY_LEFT);
+			// 2 つ目の項目を開くと本文、右で次の項目
+			game.Key(Canvas.KEY_DOWN);
+			Assert.Equal(1, ap.helpData_[1].look);
+			game.Key(SELECT);
+			Assert.True(game.Shows("まんがを描く 2/9"));
+			Assert.True(game.Shows("作品を描きます"));
+			Assert.Equal(0, ap.helpData_[1].look);
+			game.Key(Canvas.KEY_RIGHT);
+			Assert.True(game.Shows("出かける 3/9"));
+			Assert.True(game.Shows("知識や体力が手に入ります"));
+			// 最初の項目から左で最後の項目 (このゲームについて)
+			game.Key(Canvas.KEY_LEFT);
+			game.Key(Canvas.KEY_LEFT);
+			game.Key(Canvas.KEY_LEFT);
+			Assert.True(game.Shows("このゲームについて"));
+			game.Key(Canvas.KEY_SOFT2);
+			Assert.True(game.Shows("遊び方　2/2"));
+			game.Key(Canvas.KEY_SOFT2);
+			Assert.Equal(0, ap.subEvent.Size());
+		}
+
+		[Fact]
+		public void CompReadsTheLiveValueAgainstTheThreshold()
+		{
+			Assert.True(SerialEvent.Comp(10, SerialEvent.COMPARA_OVER_UP, 11));
+			Assert.False(SerialEvent.Comp(10, SerialEvent.COMPARA_OVER_UP, 10));
+			Assert.True(SerialEvent.Comp(10, SerialEvent.COMPARA_OVER, 10));
+			Assert.False(SerialEvent.Comp(10, SerialEvent.COMPARA_OVER, 9));
+			Assert.True(SerialEvent.Comp(10, SerialEvent.COMPARA_UNDER, 10));
+			Assert.False(SerialEvent.Comp(10, SerialEvent.COMPARA_UNDER, 11));
+			Assert.True(SerialEvent.Comp(10, SerialEvent.COMPARA_LESS, 9));
+			Assert.False(SerialEvent.Comp(10, SerialEvent.COMPARA_LESS, 10));
+			Assert.True(SerialEvent.Comp(10, SerialEvent.COMPARA_EQUAL, 10));
+			Assert.False(SerialEvent.Comp(10, SerialEvent.COMPARA_EQUAL, 11));
+			Assert.True(SerialEvent.Comp(10, SerialEvent.COMPARA_NOT_EQUAL, 11));
+			Assert.False(SerialEvent.Comp(10, SerialEvent.COMPARA_NOT_EQUAL, 10));
+			Assert.False(SerialEvent.Comp(10, 6, 10));
+		}
+
+		[Fact]
+		public void TermAnalysisNeedsEveryRowAndQueuesTalksAndDialogs()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic com = new Comic();
+			Publisher pub = ap.publishData_[0][0];
+			java.util.Vector stock = new java.util.Vector();
+			Assert.True(SerialEvent.TermAnalysis(stock, new int[0][], "", com, pub));
+			// お金 300 以上、知識 15 と同じ、4 月
+			int[][] scr = { new int[] { 5, 300, 1 }, new int[] { 7, 15, 4 }, new int[] { 24, 1, 4, 4 } };
+			Assert.True(SerialEvent.TermAnalysis(stock, scr, "", com, pub));
+			Assert.False(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 5, 301, 1 } }, "", com, pub));
+			Assert.False(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 24, 1, 5, 4 } }, "", com, pub));
+			Assert.False(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 0 } }, "", com, pub));
+			// アシスタントは 0 人
+			Assert.True(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 10, 0, 4 } }, "", com, pub));
+			Assert.False(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 9, 0 } }, "", com, pub));
+			// 順位は小さいほど上: 3 位は「5 位以上」で「2 位以上」ではない
+			com.rankHistory.AddElement(new int[] { 3 });
+			Assert.True(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 3, 5, 1 } }, "", com, pub));
+			Assert.False(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 3, 2, 1 } }, "", com, pub));
+			Assert.True(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 4, 3, 1, 1, 4 } }, "", com, pub));
+			Assert.Equal(0, stock.Size());
+
+			// 会話とダイアログは条件を変えずに stock に積む (名前は置き換え: <1> は名字)
+			Assert.False(SerialEvent.TermAnalysis(stock, new int[][] { new int[] { 14, 110 }, new int[] { 13, 0 }, new int[] { 5, 301, 1 } }, "", com, pub));
+			Assert.Equal(2, stock.Size());
+			Assert.Equal(0, ((EventWindow)stock.ElementAt(0)).GetWindowType());
+			Assert.Equal(3, ((EventWindow)stock.ElementAt(1)).GetWindowType());
+		}
+
+		[Fact]
+		public void MoveAnalysisAppliesItsRowsAndQueuesItsWindows()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic com = new Comic();
+			Publisher pub = ap.publishData_[0][0];
+			java.util.Vector stock = new java.util.Vector();
+			long money = ap.player.haveMoney;
+			ap.player.physicalPoint_ = 240;
+			// お金は後で (eventAfterAddMoney_)、体力は最大 250 まで、知識、イベント文
+			SerialEvent.MoveAnalysis(stock, new int[][] { new int[] { 1, 10 }, new int[] { 1, 5 }, new int[] { 2, 3 }, new int[] { 3, 4 }, new int[] { 9, 0 } }, "", com, pub, false);
+			Assert.Equal(15, ap.eventAfterAddMoney_);
+			Assert.Equal(money, ap.player.haveMoney);
+			Assert.Equal(250, ap.player.physicalPoint_);
+			Assert.Equal(19, ap.player.stateList[8]);
+			Assert.Equal(1, stock.Size());
+			Assert.Equal(1, ((EventWindow)stock.ElementAt(0)).GetWindowType());
+			// 窓が閉じるとお金が入る
+			CloseWindows(game);
+			game.Frames(2);
+			Assert.Equal(money + 15, ap.player.haveMoney);
+			Assert.Equal(0, ap.eventAfterAddMoney_);
+		}
+
+		[Fact]
+		public void AFixedEventWhoseTermFailsQueuesNothingAndStaysDue()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			FixEvent ev = new FixEvent();
+			// 条件: お金 1000 以上、効果: 会話
+			ev.Load("試し|1|3|5|1000|1|1|2|8|110||");
+			ap.fixedEvent_[15] = ev;
+			java.util.Vector list = new java.util.Vector();
+			Assert.False(ap.ExeFixedEvent(list, 15));
+			Assert.Equal(0, list.Size());
+			Assert.True(ap.CheckExeEvent(15));
+			// 条件を見ない形
+			Assert.True(ap.ExeFixedEvent(list, 15, false, "", null, null));
+			Assert.Equal(1, list.Size());
+			Assert.False(ap.CheckExeEvent(15));
+			ap.player.haveMoney = 1000;
+			Assert.True(ap.ExeFixedEvent(15));
+			Assert.Equal(0, ((EventWindow)ap.subEvent.LastElement()).GetWindowType());
+		}
+
+		// ファンレターの表を差し替える (行は FanLetter.Load の形)
+		private static void Letters(AppData ap, params string[] rows)
+		{
+			ap.fanLetter_ = new FanLetter[rows.Length];
+			for (int i = 0; i < rows.Length; i++)
+			{
+				ap.fanLetter_[i] = new FanLetter();
+				ap.fanLetter_[i].Load(rows[i]);
+			}
+			ap.player.fanLetterCount_ = new byte[rows.Length];
+		}
+
+		[Fact]
+		public void AFanLetterGoesOnlyToItsRoadTimingAndCountAndWaitsThreeToSevenDays()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic com = new Comic();
+			Publisher pub = ap.publishData_[0][0];
+			// 道 1 だけ、時機 1、回数切れ、確率 0、条件 (お金 1000 以上) を満たさない、最後だけ届く
+			Letters(ap,
+				"別の道|1|0|-1|0|100|1|0|0||0|",
+				"別の時機|3|1|-1|0|100|1|0|0||0|",
+				"回数切れ|3|0|1|0|100|1|0|0||0|",
+				"確率0|3|0|-1|0|0|1|0|0||0|",
+				"条件|3|0|-1|0|100|1|0|1|3|5|1000|1||0|",
+				"届く|0|0|2|0|100|1|0|0||0|");
+			ap.player.fanLetterCount_[2] = 1;
+			ap.player.PublishFanLetter(0, com, pub);
+			Assert.Equal(1, ap.player.fanLetterStack_.Size());
+			FanLetterEvent letter = (FanLetterEvent)ap.player.fanLetterStack_.ElementAt(0);
+			Assert.Equal(5, letter.fanLetterId_);
+			Assert.InRange(letter.wait_, 3 * 24, 7 * 24);
+			Assert.Equal(new byte[] { 0, 0, 1, 0, 0, 1 }, ap.player.fanLetterCount_);
+			Assert.Equal(ap.player.GetFullName(), letter.args_[0]);
+			// 2 回まで
+			ap.player.PublishFanLetter(0, com, pub);
+			ap.player.PublishFanLetter(0, com, pub);
+			Assert.Equal(2, ap.player.fanLetterStack_.Size());
+			Assert.Equal(2, ap.player.fanLetterCount_[5]);
+		}
 	}
 }
