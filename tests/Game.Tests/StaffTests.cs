@@ -156,6 +156,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TrainingAnAssistantRaisesItsParametersLevelAndPay()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Human assistant = new Human();
+			assistant.AssistantInit(ap.assiData_[0]);
+			ap.human_.AddElement(assistant);
+			ap.player.stateList[13] = 10;
+			// 行動 → 修行する → ｱｼｽﾀﾝﾄ指導 (アシスタントがいるときだけ並ぶ) → ｱｼ00
+			Menu(game, 2, 0);
+			ToProblemWindow(game);
+			Assert.True(game.Shows("ｱｼｽﾀﾝﾄ指導"));
+			game.Key(DOWN);
+			game.Key(DOWN);
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("アシスタントの成長"));
+			game.Key(SELECT, 20);
+			Assert.True(game.Shows("アシスタント教育"));
+			for (int i = 0; i < 20 && TopType(ap) == 24; i++)
+			{
+				game.Key(SELECT, 20);
+			}
+			Assert.Equal(new int[] { 2, 2, 2, 2, 2 }, ap.assiData_[0].param_);
+			Assert.Equal(1, ap.assiData_[0].Lv_);
+			Assert.Equal(7, ap.assiData_[0].pay_);
+			Assert.Equal(7, ap.player.stateList[13]);
+		}
+
+		[Fact]
 		public void GoingOutSpendsTheHoursAndBringsBackWhatThePlaceGives()
 		{
 			GameDriver game = NewGame();
