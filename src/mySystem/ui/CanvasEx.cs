@@ -437,13 +437,8 @@ namespace mySystem.ui
 		/// <summary>いろんなメソッドで区切り文字の変換をする</summary>
 		public static string SplitConv(string value, string sep)
 		{
-			// Conversion happens only for English. With a "\n" separator, "<br>" becomes "\n", and
-			// with a "<br>" separator the reverse happens.
-			if (!Language.English())
-			{
-				return value;
-			}
-
+			// With a "\n" separator, "<br>" becomes "\n", and with a "<br>" separator the reverse
+			// happens.
 			if (sep.Equals("\n"))
 			{
 				return Replace(value, "<br>", "\n");
