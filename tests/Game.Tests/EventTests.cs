@@ -303,5 +303,111 @@ namespace Game.Tests
 			Assert.Equal(2, ap.player.fanLetterStack_.Size());
 			Assert.Equal(2, ap.player.fanLetterCount_[5]);
 		}
+
+		[Fact]
+		public void AFanLetterAtOnceShowsItsTextAndItsBonusChangesTheState()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			Comic com = new Comic();
+			Publisher pub = ap.publishData_[0][0];
+			// 時機 1 はすぐ: 届いた知らせ、文面 (0 と 2、<1> は名字)、おまけ (知識 +5)
+			Letters(ap, "読者|3|1|-1|0|100|2|0|2|0||1|2|3|5||");
+			int count = ap.subEvent.Size();
+			ap.player.PublishFanLetter(1, com, pub);
+			Assert.Equal(0, ap.player.fanLetterStack_.Size());
+			Assert.Equal(count + 3, ap.subEvent.Size());
+			Assert.Equal(EventWindow.TYPE_FANLETTER_EVENT, ((EventWindow)ap.subEvent.LastElement()).GetWindowType());
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			game.FramesClosing(() => ap.subEvent.Size() == 0, 100, seen);
+			Assert.Contains(seen, t => t.Contains("ﾌｧﾝﾚﾀｰが"));
+			Assert.Contains(seen, t => t.Contains("読者"));
+			Assert.Contains(seen, t => t.Contains(ap.fanLetterTable_[0].text_));
+			Assert.Contains(seen, t => t.Contains(ap.fanLetterTable_[2].text_));
+			Assert.Equal(20, ap.player.stateList[8]);
+		}
+
+		private static int TopType(AppData ap)
+		{
+			return ap.subEvent.Size() == 0 ? -1 : ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType();
+		}
+
+		[Fact]
+		public void ASerialEventAndAFanLetterComeDuringASerialAndChangeWhatTheySay()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			// 連載の依頼を受けたところ: ストックの原稿と、明日が〆切の出版社
+			Comic comic = new Comic();
+			comic.name_ = "連載の星";
+			comic.createID_ = 1;
+			comic.setting_ = new int[] { 0, 0, 0, 5 };
+			comic.param_ = new int[] { 4000, 3000, 3000, 2000, 100 };
+			comic.comicState_ = Comic.STATE_STOCK;
+			ap.comicList_.AddElement(comic);
+			ap.player.createAllNum_ = 1;
+			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
+			pub.confidence_ = 4;
+			pub.exeSerialNum_ = 1;
+			ap.player.requestIndex_ = 0;
+			ap.player.requestState_[0] = 2;
+			pub.deadLine_ = 1;
+			// 〆切に来た編集者に原稿を渡して連載、次週を描く
+			for (int i = 0; i < 3000 && TopType(ap) != 38; i++)
+			{
+				game.Frames(1);
+				if (0 < ap.subEvent.Size() && TopType(ap) != 38)
+				{
+					game.Key(SELECT, 5);
+				}
+			}
+			for (int i = 0; i < 50 && !game.Shows("原稿を渡す"); i++)
+			{
+				game.Key(SELECT, 12);
+			}
+			game.Key(SELECT);
+			game.Key(SELECT);
+			Assert.Equal(2, ap.player.createType_);
+			for (int i = 0; i < 50 && !game.Shows("次週を描く"); i++)
+			{
+				game.Key(SELECT, 12);
+			}
+			game.Key(SELECT);
+			game.Key(Canvas.KEY_DOWN);
+			game.Key(SELECT, 5);
+
+			// 翌日の 9 時に連載イベント (ご祝儀 100 万円)、月の 4 日の 12 時にアンケートのファンレター (おまけ 10 万円)
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			long money = ap.player.haveMoney;
+			long atEvent = -1;
+			for (int i = 0; i < 20000 && (ap.player.fanLetterCount_[0] == 0 || 0 < ap.subEvent.Size()); i++)
+			{
+				game.Frames(1);
+				if (0 < ap.subEvent.Size())
+				{
+					game.Frames(20);
+					seen.AddRange(game.Strings());
+					if (TopType(ap) == EventWindow.TYPE_SERIAL_EVENT)
+					{
+						atEvent = ap.player.haveMoney;
+					}
+					if (TopType(ap) == EventWindow.TYPE_PLAN)
+					{
+						game.Key(Canvas.KEY_UP);
+					}
+					game.Key(SELECT, 5);
+				}
+			}
+			Assert.Equal(1, comic.serialEventCount_[0]);
+			Assert.Equal(0, comic.serialEventFlag_[0]);
+			Assert.Contains(seen, t => t.Contains("連載の星の人気が上がっています!"));
+			Assert.Contains(seen, t => t.Contains("ご祝儀 100万円"));
+			Assert.Equal(money, atEvent);
+			Assert.Equal(1, ap.player.fanLetterCount_[0]);
+			game.Frames(2);
+			Assert.Contains(seen, t => t.Contains("ﾌｧﾝﾚﾀｰが"));
+			Assert.Contains(seen, t => t.Contains("「連載の星」の続きが楽しみです。"));
+			Assert.Equal(money + 100 + 10, ap.player.haveMoney);
+		}
 	}
 }
