@@ -185,6 +185,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnItemFoundOnAnObjectIsUsedAndRaisesTheParameter()
+		{
+			GameDriver game = NewGame();
+			AppData ap = game.Data;
+			// 機材に見つかった差し入れ (ﾃﾞｯｻﾝ +3): 機材のコマンドの先頭が「使う」
+			RoomObject obj = null;
+			java.util.Vector all = ap.GetRoomAllObj();
+			for (int i = 0; i < all.Size(); i++)
+			{
+				if (((RoomObject)all.ElementAt(i)).defType == 2)
+				{
+					obj = (RoomObject)all.ElementAt(i);
+				}
+			}
+			obj.item_ = ObjectBase.CreateItem(1, 10, 10);
+			ap.subEvent.AddElement(EventWindow.CreateSelectCommand(-1, 1, null, obj));
+			game.Frames(2);
+			Assert.True(game.Shows("使う"));
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("差し入れ"));
+			Assert.True(game.Shows("主人公のﾊﾟﾗﾒｰﾀｰがｱｯﾌﾟします"));
+			game.Key(SELECT, 5);
+			Assert.Equal(8, ap.player.skillState[2]);
+			Assert.Null(obj.item_);
+			game.Frames(2);
+			Assert.True(game.Shows("能力アップ"));
+		}
+
+		[Fact]
 		public void GoingOutSpendsTheHoursAndBringsBackWhatThePlaceGives()
 		{
 			GameDriver game = NewGame();
