@@ -196,8 +196,8 @@ namespace resource
 					}
 				}
 			}
-			// For companies, go-out entries, plans and assistants a 0 means closed and a 1 means
-			// open. This is the inverse of the comic option tables above.
+			// For companies, go-out entries, plans and assistants a 0 also means open; an entry is
+			// open from the start when its data's default is 0.
 			this.openCompany_ = new byte[this.ap_.publishData_[this.myRoad_].Length];
 			for (int num4 = 0; num4 < this.openCompany_.Length; num4++)
 			{
