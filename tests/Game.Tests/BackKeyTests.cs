@@ -8,7 +8,7 @@ namespace Game.Tests
 		public void BackKeyAsksToEndAndOnlyYesEndsTheGame()
 		{
 			GameDriver game = new GameDriver();
-			game.Frames(3);
+			game.ToTitle();
 
 			game.Answers.Enqueue(8);
 			game.Back();
