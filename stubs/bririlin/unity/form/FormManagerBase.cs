@@ -117,6 +117,8 @@ namespace bririlin.unity.form
 
 		private void InitForms()
 		{
+			// 別スレッドから頼まれた処理は、フォームの初期化より先に済ませる
+			IApplication.RunQueued();
 			while (true)
 			{
 				FormBase form;

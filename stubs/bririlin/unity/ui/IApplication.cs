@@ -145,7 +145,7 @@ namespace bririlin.unity.ui
 			}
 		}
 
-		private static void RunQueued()
+		internal static void RunQueued()
 		{
 			while (true)
 			{
