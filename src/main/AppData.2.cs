@@ -110,7 +110,8 @@ namespace main
 
 		/// <summary>
 		/// セーブ (システムメニューと毎朝の自動セーブで中身は同じ)
-		/// 順に: 主人公, 人数と人, 間取りの行数・列数と部屋ごとの種類と物, 作品数と作品, カメラ, 生活リズムなど, 見た固定イベント
+		/// 順に: 主人公, 人数と人, 間取りの行数・列数と部屋ごとの種類と物, 作品数と作品, カメラ, 生活リズムなど, 見た固定イベント,
+		/// データ表のうちプレイで変わるもの (SaveDataTables)
 		/// </summary>
 		public void Save(bool auto)
 		{
@@ -160,6 +161,7 @@ namespace main
 			MyConnection.WriteLong(var_out, eventAfterAddMoney_);
 			MyConnection.WriteInt(var_out, firstAddRoomFlag_ ? 1 : 0);
 			MyConnection.WriteByteArray(var_out, GetFixedEventFlag());
+			SaveDataTables(var_out);
 			var_out.Close();
 			RecordStore.WriteRecord(RS_SYSTEM, RSSYS_SAVE, buf.ToByteArray());
 			if (systemSettingInfo_[7] != 0)
@@ -233,12 +235,153 @@ namespace main
 			eventAfterAddMoney_ = MyConnection.ReadLong(var_in);
 			firstAddRoomFlag_ = MyConnection.ReadInt(var_in) != 0;
 			fixedEventFlag_ = MyConnection.ReadByteArray(var_in);
+			LoadDataTables(var_in);
 			var_in.Close();
 			subEvent = new Vector();
 			popUpMessasge = new Vector();
 			moveIcon_ = new Vector();
 			workWindow_ = null;
 			UpdataWall();
+		}
+
+		/// <summary>
+		/// データ表のうちプレイで変わるもの: 出版社, テーマ・舞台・設定のレベルと作成数, 企画のレベルと使った回数,
+		/// アシスタントの能力・レベル・給料, 物のレベルと能力・経験, ライバルの資産, トロフィーの受賞日, 初めてのフラグ,
+		/// 外出先の回数, 読んだヘルプ, 盗作の待ち
+		/// </summary>
+		private void SaveDataTables(DataOutputStream var_out)
+		{
+			foreach (Publisher[] pubs in publishData_)
+			{
+				foreach (Publisher pub in pubs)
+				{
+					pub.Save(var_out);
+				}
+			}
+			foreach (ComicData[] list in new ComicData[][] { comTheme_, comStage_ })
+			{
+				foreach (ComicData data in list)
+				{
+					MyConnection.WriteInt(var_out, data.Lv);
+					MyConnection.WriteInt(var_out, data.createNum);
+				}
+			}
+			foreach (ComicData data in comSetting_)
+			{
+				MyConnection.WriteIntArray(var_out, data.settingLv);
+				MyConnection.WriteIntArray(var_out, data.settingCreateNum);
+			}
+			foreach (PlanData plan in planData_)
+			{
+				MyConnection.WriteString(var_out, plan.level_);
+				MyConnection.WriteInt(var_out, plan.useNum_);
+			}
+			foreach (AssistantData assi in assiData_)
+			{
+				MyConnection.WriteIntArray(var_out, assi.param_);
+				MyConnection.WriteByte(var_out, assi.Lv_);
+				MyConnection.WriteInt(var_out, assi.pay_);
+			}
+			foreach (ObjectData[] objs in objData_)
+			{
+				foreach (ObjectData obj in objs)
+				{
+					MyConnection.WriteInt(var_out, obj.Lv);
+					MyConnection.WriteIntArray(var_out, obj.param);
+					MyConnection.WriteInt(var_out, obj.materMaxExpCount_);
+					MyConnection.WriteIntArray(var_out, obj.meterMaxCount_);
+				}
+			}
+			foreach (Ranking rank in ranking_)
+			{
+				rank.Save(var_out);
+			}
+			foreach (ObjectBase trophy in trophyList_)
+			{
+				MyConnection.WriteIntArray(var_out, new int[] { trophy.getYear_, trophy.getMonth_, trophy.getDate_, trophy.getCompany_ });
+			}
+			MyConnection.WriteByteArray(var_out, problemFirstFlag_);
+			MyConnection.WriteByteArray(var_out, goOutFirstFlag_);
+			foreach (GoOutData go in goOutData_)
+			{
+				MyConnection.WriteInt(var_out, go.playNum);
+			}
+			foreach (Help help in helpData_)
+			{
+				MyConnection.WriteInt(var_out, help.look);
+			}
+			MyConnection.WriteInt(var_out, plagiarismWait_);
+		}
+
+		/// <summary>
+		/// SaveDataTables と同じ順に、読み込み済みのデータ表へ読む
+		/// </summary>
+		private void LoadDataTables(DataInputStream var_in)
+		{
+			foreach (Publisher[] pubs in publishData_)
+			{
+				foreach (Publisher pub in pubs)
+				{
+					pub.Load(var_in);
+				}
+			}
+			foreach (ComicData[] list in new ComicData[][] { comTheme_, comStage_ })
+			{
+				foreach (ComicData data in list)
+				{
+					data.Lv = MyConnection.ReadInt(var_in);
+					data.createNum = MyConnection.ReadInt(var_in);
+				}
+			}
+			foreach (ComicData data in comSetting_)
+			{
+				data.settingLv = MyConnection.ReadIntArray(var_in);
+				data.settingCreateNum = MyConnection.ReadIntArray(var_in);
+			}
+			foreach (PlanData plan in planData_)
+			{
+				plan.level_ = MyConnection.ReadString(var_in);
+				plan.useNum_ = MyConnection.ReadInt(var_in);
+			}
+			foreach (AssistantData assi in assiData_)
+			{
+				assi.param_ = MyConnection.ReadIntArray(var_in);
+				assi.Lv_ = MyConnection.ReadByte(var_in);
+				assi.pay_ = MyConnection.ReadInt(var_in);
+			}
+			foreach (ObjectData[] objs in objData_)
+			{
+				foreach (ObjectData obj in objs)
+				{
+					obj.Lv = MyConnection.ReadInt(var_in);
+					obj.param = MyConnection.ReadIntArray(var_in);
+					obj.materMaxExpCount_ = MyConnection.ReadInt(var_in);
+					obj.meterMaxCount_ = MyConnection.ReadIntArray(var_in);
+				}
+			}
+			foreach (Ranking rank in ranking_)
+			{
+				rank.Load(var_in);
+			}
+			foreach (ObjectBase trophy in trophyList_)
+			{
+				int[] date = MyConnection.ReadIntArray(var_in);
+				trophy.getYear_ = date[0];
+				trophy.getMonth_ = date[1];
+				trophy.getDate_ = date[2];
+				trophy.getCompany_ = date[3];
+			}
+			problemFirstFlag_ = MyConnection.ReadByteArray(var_in);
+			goOutFirstFlag_ = MyConnection.ReadByteArray(var_in);
+			foreach (GoOutData go in goOutData_)
+			{
+				go.playNum = MyConnection.ReadInt(var_in);
+			}
+			foreach (Help help in helpData_)
+			{
+				help.look = MyConnection.ReadInt(var_in);
+			}
+			plagiarismWait_ = MyConnection.ReadInt(var_in);
 		}
 
 		/// <summary>

@@ -197,6 +197,27 @@ namespace main
 				systemSettingInfo_ = MyConnection.ReadIntArray(var_in);
 				systemLoadDOGEZAFlag_ = MyConnection.ReadInt(var_in);
 				systemGameModeClearFlag_ = MyConnection.ReadIntArray(var_in);
+				for (int i = 0; i < localHighscore_.Length; i++)
+				{
+					localHighscore_[i] = MyConnection.ReadLong(var_in);
+				}
+				if (MyConnection.ReadInt(var_in) != 0)
+				{
+					nextGamePlayerName_ = MyConnection.ReadString(var_in);
+					nextGamePlayerFamilyName_ = MyConnection.ReadString(var_in);
+					nextGamePlayerGender_ = MyConnection.ReadByte(var_in);
+					nextGamePlayerBirthMonth_ = MyConnection.ReadByte(var_in);
+					nextGamePlayerBirthDay_ = MyConnection.ReadByte(var_in);
+					nextGamePlayerHeadID_ = MyConnection.ReadInt(var_in);
+					nextGamePlayerBodyID_ = MyConnection.ReadInt(var_in);
+					nextGameComicTheme_ = MyConnection.ReadByteArray(var_in);
+					nextGameComicStage_ = MyConnection.ReadByteArray(var_in);
+					nextGameComicCombiFirstFlag_ = MyConnection.ReadByteDoubleArray(var_in);
+					nextGameOpenPlan_ = MyConnection.ReadByteArray(var_in);
+					nextGameObjeLv_ = MyConnection.ReadByteArray(var_in);
+					nextGameAssiParam = MyConnection.ReadByteDoubleArray(var_in);
+					nextGameAssiLv = MyConnection.ReadByteArray(var_in);
+				}
 				var_in.Close();
 				return true;
 			}
@@ -216,6 +237,29 @@ namespace main
 			MyConnection.WriteIntArray(var_out, systemSettingInfo_);
 			MyConnection.WriteInt(var_out, systemLoadDOGEZAFlag_);
 			MyConnection.WriteIntArray(var_out, systemGameModeClearFlag_);
+			for (int i = 0; i < localHighscore_.Length; i++)
+			{
+				MyConnection.WriteLong(var_out, localHighscore_[i]);
+			}
+			// 次のゲームへの引き継ぎ (新規ゲームで作られてから)
+			MyConnection.WriteInt(var_out, nextGameComicTheme_ == null ? 0 : 1);
+			if (nextGameComicTheme_ != null)
+			{
+				MyConnection.WriteString(var_out, nextGamePlayerName_);
+				MyConnection.WriteString(var_out, nextGamePlayerFamilyName_);
+				MyConnection.WriteByte(var_out, nextGamePlayerGender_);
+				MyConnection.WriteByte(var_out, nextGamePlayerBirthMonth_);
+				MyConnection.WriteByte(var_out, nextGamePlayerBirthDay_);
+				MyConnection.WriteInt(var_out, nextGamePlayerHeadID_);
+				MyConnection.WriteInt(var_out, nextGamePlayerBodyID_);
+				MyConnection.WriteByteArray(var_out, nextGameComicTheme_);
+				MyConnection.WriteByteArray(var_out, nextGameComicStage_);
+				MyConnection.WriteByteDoubleArray(var_out, nextGameComicCombiFirstFlag_);
+				MyConnection.WriteByteArray(var_out, nextGameOpenPlan_);
+				MyConnection.WriteByteArray(var_out, nextGameObjeLv_);
+				MyConnection.WriteByteDoubleArray(var_out, nextGameAssiParam);
+				MyConnection.WriteByteArray(var_out, nextGameAssiLv);
+			}
 			var_out.Close();
 			RecordStore.WriteRecord(RS_SYSTEM, RSSYS_SETTING, buf.ToByteArray());
 		}

@@ -21,7 +21,7 @@ namespace script
 		public int[] usePoint_;
 		public int[][] moveScr_;
 		// 熟練度 (レベルが数字のプランの使った回数)
-		private int useNum_;
+		public int useNum_;
 		// レベルアップに要る回数
 		public const int LV_UP_NUM = 3;
 		public const int LV_MAX = 9;

@@ -98,6 +98,9 @@ namespace Game.Tests
 			main.AppData ap = game.Data;
 			game.FramesClosing(() => ap.player.stateList[5] == 11, 400);
 			Assert.Equal(1, ap.systemSettingInfo_[7]);
+			// プレイで変わるデータ表 (出版社の信頼度、テーマのレベル)
+			ap.publishData_[0][0].confidence_ = 3;
+			ap.comTheme_[0].Lv = 2;
 
 			game.Key(Canvas.KEY_SOFT1);
 			Assert.True(File.Exists(Path.Combine(game.SaveDir, "save.dat")));
@@ -125,6 +128,10 @@ namespace Game.Tests
 			Assert.Equal(x, loaded.GetPlayerHuman().pos_.x);
 			Assert.Equal(y, loaded.GetPlayerHuman().pos_.y);
 			Assert.Equal(rooms, Rooms(loaded));
+			Assert.Equal(3, loaded.publishData_[0][0].confidence_);
+			Assert.Equal(2, loaded.comTheme_[0].Lv);
+			// 次のゲームへの引き継ぎは設定に残る
+			Assert.Equal(ap.nextGameComicCombiFirstFlag_, loaded.nextGameComicCombiFirstFlag_);
 			again.Frames(2);
 			Assert.IsType<form.GameScene>(again.TopForm);
 			Assert.True(again.Shows("1年目4月1日"));
