@@ -16,47 +16,11 @@ namespace Game.Tests
 		private const int UP = Canvas.KEY_UP;
 		private const int DOWN = Canvas.KEY_DOWN;
 
-		private static GameDriver NewGame()
-		{
-			GameDriver game = new GameDriver();
-			game.ToTitle();
-			game.NewGame("花子", true, 4, 1);
-			game.Frames(2);
-			return game;
-		}
-
-		private static int TopType(GameDriver game)
-		{
-			return game.Data.subEvent.Size() == 0 ? -1 : ((EventWindow)game.Data.subEvent.ElementAt(0)).GetWindowType();
-		}
-
-		// 決定で窓を送っていく
-		private static void SelectUntil(GameDriver game, Func<bool> done, int max = 100)
-		{
-			for (int i = 0; i < max && !done(); i++)
-			{
-				game.Key(SELECT, 12);
-			}
-			Assert.True(done(), "screen: " + string.Join(" / ", game.Strings()));
-		}
-
-		// 上の窓を送る (企画の窓は一番下の「決定」で閉じる)
-		private static void Advance(GameDriver game)
-		{
-			if (TopType(game) == EventWindow.TYPE_PLAN)
-			{
-				game.Key(UP);
-			}
-			game.Key(SELECT, 5);
-		}
-
 		// メニューの「まんがを描く」(初めは案内の会話のあと) から創作の窓
 		private static void OpenCreate(GameDriver game)
 		{
-			EventWindow.menuMainFocus_ = 0;
-			game.Key(Canvas.KEY_SOFT2);
-			game.Key(SELECT);
-			SelectUntil(game, () => TopType(game) == 25);
+			game.Menu(0);
+			game.SelectUntil(() => game.TopType() == 25);
 		}
 
 		// 決定 (下 4 つ) で描き始める。作業が多いときの確認は「はい」
@@ -78,19 +42,19 @@ namespace Game.Tests
 		// 出てくる窓を送りながら、完成の窓まで描く
 		private static void DrawToEnd(GameDriver game, Comic comic, Action<Comic> check = null)
 		{
-			for (int i = 0; i < 5000 && TopType(game) != 22; i++)
+			for (int i = 0; i < 5000 && game.TopType() != 22; i++)
 			{
 				game.Frames(10);
 				if (check != null)
 				{
 					check(comic);
 				}
-				if (game.Data.subEvent.Size() > 0 && TopType(game) != 22)
+				if (game.Data.subEvent.Size() > 0 && game.TopType() != 22)
 				{
-					Advance(game);
+					game.Advance();
 				}
 			}
-			Assert.Equal(22, TopType(game));
+			Assert.Equal(22, game.TopType());
 		}
 
 		private static int[] Params(Comic comic)
@@ -101,7 +65,7 @@ namespace Game.Tests
 		[Fact]
 		public void AComicStartsWithTheChosenSettingThemeStageAndTypedTitle()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			OpenCreate(game);
 			Assert.True(game.Shows("作品名をつける"));
@@ -145,7 +109,7 @@ namespace Game.Tests
 		[Fact]
 		public void CancellingTheTitlePanelKeepsTheTitle()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			OpenCreate(game);
 			game.Key(UP);
 			game.Key(SELECT);
@@ -166,7 +130,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheRatingsRiseWhileThePlayerDrawsUntilTheComicIsDone()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic comic = StartComic(game);
 			int[] last = Params(comic);
@@ -200,12 +164,12 @@ namespace Game.Tests
 		[Fact]
 		public void TheFinishedComicIsTakenToAPublisherAndJudged()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic comic = StartComic(game);
 			DrawToEnd(game, comic);
 			// 完成 → 評価 → 持ち込み → 週刊少年
-			SelectUntil(game, () => game.Shows("持ち込み") && game.Shows("賞に応募"));
+			game.SelectUntil(() => game.Shows("持ち込み") && game.Shows("賞に応募"));
 			game.Key(DOWN);
 			game.Key(SELECT);
 			Assert.True(game.Shows("原稿の送付先"));
@@ -217,7 +181,7 @@ namespace Game.Tests
 			int judge = pub.GetPointJudgment(0, point, comic)[0];
 			Assert.True(game.Shows("週刊少年に持ち込みにきました"));
 
-			SelectUntil(game, () => TopType(game) == EventWindow.TYPE_EVALUATION);
+			game.SelectUntil(() => game.TopType() == EventWindow.TYPE_EVALUATION);
 			Assert.True(game.Shows(comic.name_ + "の評価"));
 			string[] words = { "", "ウチの雑誌での掲載は難しい\nです", "まあまあ面白かったです", "なかなか読み応えのある作品\nでした", "素晴らしい内容でした!!" };
 			Assert.True(game.Shows(words[judge].Split('\n')[0]));
@@ -235,31 +199,10 @@ namespace Game.Tests
 			int prize = pub.payDef_ * new int[] { 0, 0, 10, 20, 50 }[judge];
 			Assert.Equal(new int[] { 0, 0, Comic.STATE_PRIZE_LOW_RANK, Comic.STATE_PRIZE_FINE, Comic.STATE_PRIZE_GRAND }[judge], comic.comicState_);
 			Assert.Equal(judge - 1, pub.confidence_);
-			SelectUntil(game, () => game.Shows("賞金" + prize + "万円を入手"));
-			SelectUntil(game, () => ap.subEvent.Size() == 0);
+			game.SelectUntil(() => game.Shows("賞金" + prize + "万円を入手"));
+			game.SelectUntil(() => ap.subEvent.Size() == 0);
 			game.Frames(2);
 			Assert.Equal(money + prize, ap.player.haveMoney);
-		}
-
-		// 連載の依頼を受けて〆切を迎える作品 (ストック原稿) を置く
-		private static Comic SerialRequest(GameDriver game, out Publisher pub)
-		{
-			AppData ap = game.Data;
-			Comic comic = new Comic();
-			comic.name_ = "連載の星";
-			comic.createID_ = 1;
-			comic.setting_ = new int[] { 0, 0, 0, 5 };
-			comic.param_ = new int[] { 4000, 3000, 3000, 2000, 100 };
-			comic.comicState_ = Comic.STATE_STOCK;
-			ap.comicList_.AddElement(comic);
-			ap.player.createAllNum_ = 1;
-			pub = ap.publishData_[ap.player.myRoad_][0];
-			pub.confidence_ = 4;
-			pub.exeSerialNum_ = 1;
-			ap.player.requestIndex_ = 0;
-			ap.player.requestState_[0] = 2;
-			pub.deadLine_ = 1;
-			return comic;
 		}
 
 		private static void ExpectRankBand(Publisher pub, int point, int rank)
@@ -280,23 +223,16 @@ namespace Game.Tests
 		[Fact]
 		public void ASerialisedComicMeetsItsDeadlinesAndShowsItsRankingAndSales()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Publisher pub;
-			Comic comic = SerialRequest(game, out pub);
+			Comic comic = game.SerialRequest(out pub);
 			int point = pub.ColComicPoint(comic, false);
 			long money = ap.player.haveMoney;
 
 			// 〆切の日の 20 時に編集者が来る: 原稿を渡す → ストックの作品
-			for (int i = 0; i < 3000 && TopType(game) != 38; i++)
-			{
-				game.Frames(1);
-				if (ap.subEvent.Size() > 0 && TopType(game) != 38)
-				{
-					game.Key(SELECT, 5);
-				}
-			}
-			SelectUntil(game, () => game.Shows("原稿を渡す"));
+			game.FramesUntilWindow(38);
+			game.SelectUntil(() => game.Shows("原稿を渡す"));
 			game.Key(SELECT);
 			Assert.True(game.Shows("どの作品を渡しますか") && game.Shows("連載の星"));
 			game.Key(SELECT);
@@ -308,7 +244,7 @@ namespace Game.Tests
 			Assert.Equal(1, comic.rankHistory.Size());
 			ExpectRankBand(pub, point, ((int[])comic.rankHistory.ElementAt(0))[0]);
 			Assert.Equal(new int[] { 4000, 3000, 3000, 2000, 100 }, comic.serialAveParam_);
-			SelectUntil(game, () => game.Shows("次週を描く"));
+			game.SelectUntil(() => game.Shows("次週を描く"));
 			Assert.True(game.Shows(pub.GetCirculation() + "万部"));
 			Assert.True(game.Shows("まだ人気情報はありません。"));
 
@@ -331,16 +267,16 @@ namespace Game.Tests
 				game.Frames(10);
 				if (ap.subEvent.Size() > 0 && comic.rankHistory.Size() < 2)
 				{
-					Advance(game);
+					game.Advance();
 				}
 			}
 			Assert.Equal(2, comic.rankHistory.Size());
 			Assert.Equal(0, pub.deadLine_);
 			Assert.Equal(0, comic.restCount_);
 			// 受け取った話の評価の窓、次に順位の窓
-			Assert.Equal(EventWindow.TYPE_RECIEVE_SERIAL, TopType(game));
+			Assert.Equal(EventWindow.TYPE_RECIEVE_SERIAL, game.TopType());
 			Assert.True(game.Shows("連載の星 連載2話目"));
-			SelectUntil(game, () => game.Shows("次週を描く"));
+			game.SelectUntil(() => game.Shows("次週を描く"));
 			int rank = ((int[])comic.rankHistory.LastElement())[0];
 			Assert.True(game.Shows(rank + "") && game.Shows("/20位"));
 			Assert.True(game.Shows(((int[])comic.rankHistory.ElementAt(0))[0] + "位"));
@@ -353,18 +289,18 @@ namespace Game.Tests
 			for (int i = 0; i < 3000 && comic.comicSaleRate_ == 0; i++)
 			{
 				game.Frames(1);
-				if (ap.subEvent.Size() > 0 && TopType(game) != EventWindow.TYPE_SALE_COMIC)
+				if (ap.subEvent.Size() > 0 && game.TopType() != EventWindow.TYPE_SALE_COMIC)
 				{
-					Advance(game);
+					game.Advance();
 				}
-				else if (TopType(game) == EventWindow.TYPE_SALE_COMIC)
+				else if (game.TopType() == EventWindow.TYPE_SALE_COMIC)
 				{
 					game.Key(SELECT, 1);
 				}
 			}
 			Assert.Equal(1, comic.comicSaleNum_);
 			Assert.Equal(ap.GetColSaleRate(comic, pub) * (rank == 1 ? 12 : 10) / 10, comic.comicSaleRate_);
-			SelectUntil(game, () => ap.subEvent.Size() == 0);
+			game.SelectUntil(() => ap.subEvent.Size() == 0);
 			game.FramesUntil(() => 0 < comic.comicSaleAllNum_, 600);
 			Assert.True(game.Shows(mySystem.ui.CanvasEx.CommaSeparate(comic.comicSaleAllNum_) + "部"));
 		}
@@ -372,7 +308,7 @@ namespace Game.Tests
 		[Fact]
 		public void PopularityComesFromThemeStageSettingAndKnowledge()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic comic = new Comic();
 			comic.setting_ = new int[] { 0, 0, 0, 5 };
@@ -391,7 +327,7 @@ namespace Game.Tests
 		[Fact]
 		public void CirculationAndSaleRateComeFromFansAndRanks()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
 			Assert.Equal(500, pub.GetFanAllNum());
@@ -422,7 +358,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheScoreWeighsThePolicyAndTheJudgmentCountsPassingLines()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			Publisher pub = game.Data.publishData_[0][0];
 			Comic comic = new Comic();
 			comic.param_ = new int[] { 9000, 3000, 6000, 1500, 120 };
@@ -455,11 +391,11 @@ namespace Game.Tests
 		[Fact]
 		public void AMissedDeadlineIsPutOffOnceThenTheSerialRestsOrEnds()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			form.GameScene scene = (form.GameScene)game.TopForm;
 			Publisher pub;
-			Comic comic = SerialRequest(game, out pub);
+			Comic comic = game.SerialRequest(out pub);
 			comic.comicState_ = Comic.STATE_SERIAL_NOW;
 			comic.serialNum_ = 3;
 			comic.rankHistory.AddElement(new int[] { 8 });
@@ -499,14 +435,14 @@ namespace Game.Tests
 			ap.subEvent.RemoveAllElements();
 			int ranks = comic.rankHistory.Size();
 			Assert.True(scene.DeadLineExe(false));
-			Assert.Equal(EventWindow.TYPE_RECIEVE_SERIAL, TopType(game));
+			Assert.Equal(EventWindow.TYPE_RECIEVE_SERIAL, game.TopType());
 			Assert.Equal(ranks + 1, comic.rankHistory.Size());
 		}
 
 		[Fact]
 		public void PlansRunAsTheComicProgressesAndLevelUpWithUse()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			PlanData color = ap.planData_[2];
 			Comic comic = new Comic();
@@ -514,7 +450,7 @@ namespace Game.Tests
 			ap.planData_[0].ExeScript(comic);
 			Assert.Equal(0, ap.subEvent.Size());
 			color.ExeScript(comic);
-			Assert.Equal(EventWindow.TYPE_EXE_PLAN, TopType(game));
+			Assert.Equal(EventWindow.TYPE_EXE_PLAN, game.TopType());
 			// 3 回使うとレベルが上がる。レベルの無い企画は上がらない
 			Assert.Equal("2", color.level_);
 			Assert.False(color.addUseNum(1));
@@ -527,7 +463,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheAssetRankingGrowsEachMonthAndPlacesThePlayerByMoney()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			long[] before = Array.ConvertAll(ap.ranking_, r => r.money_);
 			ap.UpDataRanking();
@@ -545,7 +481,7 @@ namespace Game.Tests
 		[Fact]
 		public void KnowledgeEffectsFollowTheKnowledgeUsedAndTheHistory()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			KnowEffect[] know = game.Data.knowEffect_;
 			Comic comic = new Comic();
 			comic.setting_ = new int[] { 0, 0, 0, 0 };

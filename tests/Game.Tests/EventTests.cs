@@ -1,4 +1,3 @@
-using System;
 using bririlin.unity.ui;
 using main;
 using resource;
@@ -14,39 +13,21 @@ namespace Game.Tests
 	{
 		private const int SELECT = Canvas.KEY_SELECT;
 
-		private static GameDriver NewGame()
-		{
-			GameDriver game = new GameDriver();
-			game.ToTitle();
-			game.NewGame("花子", true, 4, 1);
-			return game;
-		}
-
-		// 開いているウィンドウを決定キーで閉じきる
-		private static void CloseWindows(GameDriver game)
-		{
-			for (int i = 0; i < 200 && 0 < game.Data.subEvent.Size(); i++)
-			{
-				game.Key(SELECT, 3);
-			}
-			Assert.Equal(0, game.Data.subEvent.Size());
-		}
-
 		[Fact]
 		public void TheFirstFixedEventShowsOnceAndNotAgainAfterASaveAndRestart()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Assert.True(ap.CheckExeEvent(0));
 			// 1 日目の 10 時に最初の説明
 			game.FramesUntil(() => game.Shows("漫画家生活の始"), 600);
 			Assert.True(game.Shows("落合川ひつじ"));
 			Assert.False(ap.CheckExeEvent(0));
-			CloseWindows(game);
+			game.CloseWindows();
 
 			game.Key(Canvas.KEY_SOFT1);
 			Assert.True(game.Shows("セーブしました"));
-			CloseWindows(game);
+			game.CloseWindows();
 
 			GameDriver again = new GameDriver(game.SaveDir);
 			again.ToTitle();
@@ -59,34 +40,16 @@ namespace Game.Tests
 			Assert.DoesNotContain(seen, t => t.Contains("漫画家生活の始"));
 		}
 
-		// 情報 (メインメニューの 4 番目) か システム (5 番目) の sub 番目
-		private static void Menu(GameDriver game, int row, int sub)
-		{
-			CloseWindows(game);
-			EventWindow.menuMainFocus_ = 0;
-			game.Key(Canvas.KEY_SOFT2);
-			for (int i = 0; i < row; i++)
-			{
-				game.Key(Canvas.KEY_DOWN);
-			}
-			game.Key(SELECT);
-			for (int i = 0; i < sub; i++)
-			{
-				game.Key(Canvas.KEY_DOWN);
-			}
-			game.Key(SELECT, 5);
-		}
-
 		[Fact]
 		public void TheProfileShowsTheNameMoneyAndRecords()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.netRank_.maxSaleNum_ = 12345;
 			ap.player.haveMoney = 4321;
 			// 情報 → プロフィール
-			Menu(game, 3, 0);
-			Assert.Equal(7, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			game.Menu(3, 0);
+			Assert.Equal(7, game.TopType());
 			Assert.True(game.Shows(ap.player.GetFullName()));
 			Assert.True(game.Shows("4,321万円"));
 			Assert.True(game.Shows("12345冊"));
@@ -99,7 +62,7 @@ namespace Game.Tests
 		[Fact]
 		public void TrophiesOpenAndPageAndShowAWonTrophy()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// 受賞した賞 (8 番: 2 ページ目の 3 つ目) は名前と日付が出る
 			ap.player.openTrophy_[8] = 0;
@@ -107,8 +70,8 @@ namespace Game.Tests
 			ap.trophyList_[8].getMonth_ = 4;
 			ap.trophyList_[8].getDate_ = 3;
 			// 情報 → 漫画賞
-			Menu(game, 3, 3);
-			Assert.Equal(EventWindow.TYPE_TROPHY, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			game.Menu(3, 3);
+			Assert.Equal(EventWindow.TYPE_TROPHY, game.TopType());
 			Assert.True(game.Shows("漫画賞一覧　1/4"));
 			// 右へ 3 つで次のページ、その 3 つ目
 			for (int i = 0; i < 5; i++)
@@ -133,10 +96,10 @@ namespace Game.Tests
 		[Fact]
 		public void HelpOpensItsTopicsAndPages()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// システム → 遊び方: 7 項目ずつ
-			Menu(game, 4, 2);
+			game.Menu(4, 2);
 			Assert.True(game.Shows("遊び方　1/2"));
 			Assert.True(game.Shows("増築"));
 			Assert.False(game.Shows("連載"));
@@ -186,7 +149,7 @@ namespace Game.Tests
 		[Fact]
 		public void TermAnalysisNeedsEveryRowAndQueuesTalksAndDialogs()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic com = new Comic();
 			Publisher pub = ap.publishData_[0][0];
@@ -218,7 +181,7 @@ namespace Game.Tests
 		[Fact]
 		public void MoveAnalysisAppliesItsRowsAndQueuesItsWindows()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic com = new Comic();
 			Publisher pub = ap.publishData_[0][0];
@@ -234,7 +197,7 @@ namespace Game.Tests
 			Assert.Equal(1, stock.Size());
 			Assert.Equal(1, ((EventWindow)stock.ElementAt(0)).GetWindowType());
 			// 窓が閉じるとお金が入る
-			CloseWindows(game);
+			game.CloseWindows();
 			game.Frames(2);
 			Assert.Equal(money + 15, ap.player.haveMoney);
 			Assert.Equal(0, ap.eventAfterAddMoney_);
@@ -243,7 +206,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFixedEventWhoseTermFailsQueuesNothingAndStaysDue()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			FixEvent ev = new FixEvent();
 			// 条件: お金 1000 以上、効果: 会話
@@ -277,7 +240,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFanLetterGoesOnlyToItsRoadTimingAndCountAndWaitsThreeToSevenDays()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic com = new Comic();
 			Publisher pub = ap.publishData_[0][0];
@@ -307,7 +270,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFanLetterAtOnceShowsItsTextAndItsBonusChangesTheState()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Comic com = new Comic();
 			Publisher pub = ap.publishData_[0][0];
@@ -327,51 +290,21 @@ namespace Game.Tests
 			Assert.Equal(20, ap.player.stateList[8]);
 		}
 
-		private static int TopType(AppData ap)
-		{
-			return ap.subEvent.Size() == 0 ? -1 : ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType();
-		}
-
 		[Fact]
 		public void ASerialEventAndAFanLetterComeDuringASerialAndChangeWhatTheySay()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// 連載の依頼を受けたところ: ストックの原稿と、明日が〆切の出版社
-			Comic comic = new Comic();
-			comic.name_ = "連載の星";
-			comic.createID_ = 1;
-			comic.setting_ = new int[] { 0, 0, 0, 5 };
-			comic.param_ = new int[] { 4000, 3000, 3000, 2000, 100 };
-			comic.comicState_ = Comic.STATE_STOCK;
-			ap.comicList_.AddElement(comic);
-			ap.player.createAllNum_ = 1;
-			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
-			pub.confidence_ = 4;
-			pub.exeSerialNum_ = 1;
-			ap.player.requestIndex_ = 0;
-			ap.player.requestState_[0] = 2;
-			pub.deadLine_ = 1;
+			Publisher pub;
+			Comic comic = game.SerialRequest(out pub);
 			// 〆切に来た編集者に原稿を渡して連載、次週を描く
-			for (int i = 0; i < 3000 && TopType(ap) != 38; i++)
-			{
-				game.Frames(1);
-				if (0 < ap.subEvent.Size() && TopType(ap) != 38)
-				{
-					game.Key(SELECT, 5);
-				}
-			}
-			for (int i = 0; i < 50 && !game.Shows("原稿を渡す"); i++)
-			{
-				game.Key(SELECT, 12);
-			}
+			game.FramesUntilWindow(38);
+			game.SelectUntil(() => game.Shows("原稿を渡す"), 50);
 			game.Key(SELECT);
 			game.Key(SELECT);
 			Assert.Equal(2, ap.player.createType_);
-			for (int i = 0; i < 50 && !game.Shows("次週を描く"); i++)
-			{
-				game.Key(SELECT, 12);
-			}
+			game.SelectUntil(() => game.Shows("次週を描く"), 50);
 			game.Key(SELECT);
 			game.Key(Canvas.KEY_DOWN);
 			game.Key(SELECT, 5);
@@ -387,15 +320,11 @@ namespace Game.Tests
 				{
 					game.Frames(20);
 					seen.AddRange(game.Strings());
-					if (TopType(ap) == EventWindow.TYPE_SERIAL_EVENT)
+					if (game.TopType() == EventWindow.TYPE_SERIAL_EVENT)
 					{
 						atEvent = ap.player.haveMoney;
 					}
-					if (TopType(ap) == EventWindow.TYPE_PLAN)
-					{
-						game.Key(Canvas.KEY_UP);
-					}
-					game.Key(SELECT, 5);
+					game.Advance();
 				}
 			}
 			Assert.Equal(1, comic.serialEventCount_[0]);

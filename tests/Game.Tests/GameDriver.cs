@@ -109,6 +109,7 @@ namespace Game.Tests
 		{
 			Key(Canvas.KEY_SELECT, 3);
 			Key(Canvas.KEY_SELECT);
+			Assert.True(Shows("性別"));
 			if (female)
 			{
 				Key(Canvas.KEY_RIGHT);
@@ -134,8 +135,133 @@ namespace Game.Tests
 			Key(Canvas.KEY_DOWN);
 			Key(Canvas.KEY_DOWN);
 			Key(Canvas.KEY_SELECT);
+			Assert.True(Shows("目指す道の選択"));
 			Key(Canvas.KEY_SELECT, 3);
 			Assert.IsType<form.GameScene>(TopForm);
+		}
+
+		/// <summary>A new game (NewGame) on a fresh save folder, two frames into the game screen.</summary>
+		public static GameDriver InGame(string name = "花子", bool female = true, int month = 4, int day = 1)
+		{
+			GameDriver game = new GameDriver();
+			game.ToTitle();
+			game.NewGame(name, female, month, day);
+			game.Frames(2);
+			return game;
+		}
+
+		/// <summary>The type of the top queued window (subEvent); -1 when none.</summary>
+		public int TopType()
+		{
+			return Data.subEvent.Size() == 0 ? -1 : ((resource.EventWindow)Data.subEvent.ElementAt(0)).GetWindowType();
+		}
+
+		/// <summary>Presses select until the condition holds; fails after max presses.</summary>
+		public void SelectUntil(Func<bool> done, int max = 100)
+		{
+			for (int i = 0; i < max && !done(); i++)
+			{
+				Key(Canvas.KEY_SELECT, 12);
+			}
+			Assert.True(done(), "condition not reached; screen: " + string.Join(" / ", Strings()));
+		}
+
+		/// <summary>Closes every queued window with the select key.</summary>
+		public void CloseWindows()
+		{
+			for (int i = 0; i < 200 && 0 < Data.subEvent.Size(); i++)
+			{
+				Key(Canvas.KEY_SELECT, 5);
+			}
+			Assert.Equal(0, Data.subEvent.Size());
+		}
+
+		/// <summary>Moves the top window on: select (a plan window closes on its last row, 決定).</summary>
+		public void Advance()
+		{
+			if (TopType() == resource.EventWindow.TYPE_PLAN)
+			{
+				Key(Canvas.KEY_UP);
+			}
+			Key(Canvas.KEY_SELECT, 5);
+		}
+
+		/// <summary>Runs frames, closing the windows on top of it, until a window of that type is on top.</summary>
+		public void FramesUntilWindow(int type, int max = 3000)
+		{
+			for (int i = 0; i < max && TopType() != type; i++)
+			{
+				Frames(1);
+				if (0 < Data.subEvent.Size() && TopType() != type)
+				{
+					Key(Canvas.KEY_SELECT, 5);
+				}
+			}
+			Assert.Equal(type, TopType());
+		}
+
+		/// <summary>
+		/// Closes the windows, then opens main menu row (0 draw, 1 go out, 2 act, 3 info, 4 system) by keys
+		/// and, unless sub is -1, its submenu's row sub.
+		/// </summary>
+		public void Menu(int row, int sub = -1)
+		{
+			CloseWindows();
+			resource.EventWindow.menuMainFocus_ = 0;
+			Key(Canvas.KEY_SOFT2);
+			for (int i = 0; i < row; i++)
+			{
+				Key(Canvas.KEY_DOWN);
+			}
+			Key(Canvas.KEY_SELECT);
+			if (0 <= sub)
+			{
+				for (int i = 0; i < sub; i++)
+				{
+					Key(Canvas.KEY_DOWN);
+				}
+				Key(Canvas.KEY_SELECT, 5);
+			}
+		}
+
+		/// <summary>Taps the middle of the last drawn frame's touch area of that value.</summary>
+		public void TapArea(int value)
+		{
+			string area = Array.Find(TouchManager.GetAreas(), a => a.EndsWith(" " + value));
+			Assert.NotNull(area);
+			int[] r = Array.ConvertAll(area.Split(' '), int.Parse);
+			Tap(r[1] + r[3] / 2, r[2] + r[4] / 2);
+		}
+
+		/// <summary>Taps a person on the field (drawn from y 80, under the camera).</summary>
+		public void TapHuman(objects.Human human)
+		{
+			int[] cam = mySystem.ui.GraphicsEx.GetCamera();
+			Tap(human.GetPos().x / 4096 + 10 - cam[0], human.GetPos().y / 4096 + 20 - cam[1] + 80);
+		}
+
+		/// <summary>
+		/// A serial request taken: a stock manuscript (連載の星) and the road's first publisher, whose
+		/// deadline is tomorrow.
+		/// </summary>
+		public resource.Comic SerialRequest(out script.Publisher pub)
+		{
+			main.AppData ap = Data;
+			resource.Comic comic = new resource.Comic();
+			comic.name_ = "連載の星";
+			comic.createID_ = 1;
+			comic.setting_ = new int[] { 0, 0, 0, 5 };
+			comic.param_ = new int[] { 4000, 3000, 3000, 2000, 100 };
+			comic.comicState_ = resource.Comic.STATE_STOCK;
+			ap.comicList_.AddElement(comic);
+			ap.player.createAllNum_ = 1;
+			pub = ap.publishData_[ap.player.myRoad_][0];
+			pub.confidence_ = 4;
+			pub.exeSerialNum_ = 1;
+			ap.player.requestIndex_ = 0;
+			ap.player.requestState_[0] = 2;
+			pub.deadLine_ = 1;
+			return comic;
 		}
 
 		/// <summary>

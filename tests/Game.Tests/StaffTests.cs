@@ -1,4 +1,3 @@
-using System;
 using bririlin.unity.ui;
 using main;
 using objects;
@@ -17,59 +16,6 @@ namespace Game.Tests
 		private const int UP = Canvas.KEY_UP;
 		private const int DOWN = Canvas.KEY_DOWN;
 		private const int MENU = Canvas.KEY_SOFT2;
-
-		private static GameDriver NewGame()
-		{
-			GameDriver game = new GameDriver();
-			game.ToTitle();
-			game.NewGame("花子", true, 4, 1);
-			game.Frames(2);
-			return game;
-		}
-
-		// メインメニューの row 番目を開く (サブメニューがあればその sub 番目)
-		private static void Menu(GameDriver game, int row, int sub = -1)
-		{
-			CloseWindows(game);
-			EventWindow.menuMainFocus_ = 0;
-			game.Key(MENU);
-			for (int i = 0; i < row; i++)
-			{
-				game.Key(DOWN);
-			}
-			game.Key(SELECT);
-			if (0 <= sub)
-			{
-				for (int i = 0; i < sub; i++)
-				{
-					game.Key(DOWN);
-				}
-				game.Key(SELECT);
-			}
-		}
-
-		private static void CloseWindows(GameDriver game)
-		{
-			for (int i = 0; i < 100 && 0 < game.Data.subEvent.Size(); i++)
-			{
-				game.Key(SELECT, 5);
-			}
-		}
-
-		private static int TopType(AppData ap)
-		{
-			return ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType();
-		}
-
-		// 初めての説明 (会話) を閉じて、行動のウィンドウ (17) まで
-		private static void ToProblemWindow(GameDriver game)
-		{
-			for (int i = 0; i < 20 && TopType(game.Data) != 17; i++)
-			{
-				game.Key(SELECT, 5);
-			}
-			Assert.Equal(17, TopType(game.Data));
-		}
 
 		private static int Assistants(AppData ap)
 		{
@@ -98,11 +44,11 @@ namespace Game.Tests
 		[Fact]
 		public void BuyingInTheShopPaysThePriceAndTheItemRaisesKnowledge()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
-			// 行動 → 買い物 → 資料を買う (10 万円、知識 +3)
-			Menu(game, 2, 1);
-			ToProblemWindow(game);
+			// 行動 → 買い物 (初めての説明の会話のあと、行動のウィンドウ 17) → 資料を買う (10 万円、知識 +3)
+			game.Menu(2, 1);
+			game.SelectUntil(() => game.TopType() == 17, 20);
 			Assert.True(game.Shows("資料を買う"));
 			game.Key(SELECT, 3);
 			Assert.Equal(290, ap.player.haveMoney);
@@ -116,11 +62,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheShopRefusesWhenTheMoneyIsShort()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.haveMoney = 9;
-			Menu(game, 2, 1);
-			ToProblemWindow(game);
+			game.Menu(2, 1);
+			game.SelectUntil(() => game.TopType() == 17, 20);
 			game.Key(SELECT, 3);
 			Assert.True(game.Shows("お金がたりません"));
 			Assert.Equal(9, ap.player.haveMoney);
@@ -130,17 +76,17 @@ namespace Game.Tests
 		[Fact]
 		public void TrainingSpendsExperienceAndRaisesTheParameterItsDataNames()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.stateList[13] = 10;
 			// 行動 → 修行する → デッサン修行 (経験値 2、ﾃﾞｯｻﾝ +3)
-			Menu(game, 2, 0);
-			ToProblemWindow(game);
+			game.Menu(2, 0);
+			game.SelectUntil(() => game.TopType() == 17, 20);
 			Assert.True(game.Shows("デッサン修行"));
 			game.Key(SELECT, 20);
-			Assert.Equal(24, TopType(ap));
+			Assert.Equal(24, game.TopType());
 			Assert.True(game.Shows("成長課題に挑戦"));
-			for (int i = 0; i < 20 && TopType(ap) == 24; i++)
+			for (int i = 0; i < 20 && game.TopType() == 24; i++)
 			{
 				game.Key(SELECT, 20);
 			}
@@ -158,15 +104,15 @@ namespace Game.Tests
 		[Fact]
 		public void TrainingAnAssistantRaisesItsParametersLevelAndPay()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			Human assistant = new Human();
 			assistant.AssistantInit(ap.assiData_[0]);
 			ap.human_.AddElement(assistant);
 			ap.player.stateList[13] = 10;
 			// 行動 → 修行する → ｱｼｽﾀﾝﾄ指導 (アシスタントがいるときだけ並ぶ) → ｱｼ00
-			Menu(game, 2, 0);
-			ToProblemWindow(game);
+			game.Menu(2, 0);
+			game.SelectUntil(() => game.TopType() == 17, 20);
 			Assert.True(game.Shows("ｱｼｽﾀﾝﾄ指導"));
 			game.Key(DOWN);
 			game.Key(DOWN);
@@ -174,7 +120,7 @@ namespace Game.Tests
 			Assert.True(game.Shows("アシスタントの成長"));
 			game.Key(SELECT, 20);
 			Assert.True(game.Shows("アシスタント教育"));
-			for (int i = 0; i < 20 && TopType(ap) == 24; i++)
+			for (int i = 0; i < 20 && game.TopType() == 24; i++)
 			{
 				game.Key(SELECT, 20);
 			}
@@ -187,7 +133,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnItemFoundOnAnObjectIsUsedAndRaisesTheParameter()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// 機材に見つかった差し入れ (ﾃﾞｯｻﾝ +3): 機材のコマンドの先頭が「使う」
 			RoomObject obj = null;
@@ -216,11 +162,11 @@ namespace Game.Tests
 		[Fact]
 		public void GoingOutSpendsTheHoursAndBringsBackWhatThePlaceGives()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// 出かける → 公園 (2 時間、知識 +2)
-			Menu(game, 1);
-			CloseWindows(game);
+			game.Menu(1);
+			game.CloseWindows();
 			Assert.True(game.Shows("公園"));
 			Assert.True(game.Shows("2時間"));
 			Assert.Equal(9, ap.player.stateList[5]);
@@ -242,14 +188,14 @@ namespace Game.Tests
 		[Fact]
 		public void ARoomIsAddedWhereChosenAndTheMoneyDropsByItsPrice()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.stateList[11] = 2;
 			((form.GameScene)game.TopForm).MoveInit(2);
 			ap.player.haveMoney = 5000;
 			// 行動 → 買い物 → 増築 (一覧の 4 番目: 上へ 2 回で回り込む)
-			Menu(game, 2, 1);
-			ToProblemWindow(game);
+			game.Menu(2, 1);
+			game.SelectUntil(() => game.TopType() == 17, 20);
 			game.Key(UP);
 			game.Key(UP);
 			game.Key(SELECT, 5);
@@ -273,12 +219,12 @@ namespace Game.Tests
 		[Fact]
 		public void AnAssistantIsHiredAppearsOnTheScreenAndIsDismissed()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			AssistantRoom(game);
 			int[] equip = (int[])ap.player.equipParam_.Clone();
 			// アシスタント → 雇用する: 応募の数、最初の人 (月給 5 万円) を雇う
-			Menu(game, 3, 0);
+			game.Menu(3, 0);
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("8名の応募がありました"));
 			game.Key(SELECT, 5);
@@ -296,12 +242,9 @@ namespace Game.Tests
 				Assert.Equal(equip[i] + (i == 0 ? 0 : 1), ap.player.equipParam_[i]);
 			}
 			// 会話を閉じて雇用の一覧から戻る
-			for (int i = 0; i < 10 && TopType(ap) != 20; i++)
-			{
-				game.Key(SELECT, 5);
-			}
+			game.SelectUntil(() => game.TopType() == 20, 10);
 			game.Key(MENU, 3);
-			CloseWindows(game);
+			game.CloseWindows();
 			Assert.Equal(1, Assistants(ap));
 
 			// 画面の上のアシスタントをタップすると、その人のウィンドウ
@@ -314,15 +257,14 @@ namespace Game.Tests
 				}
 			}
 			game.FramesUntil(() => assistant.moveWait_ <= 0 && ap.GetPlayerHuman().moveWait_ <= 0, 200);
-			int[] cam = mySystem.ui.GraphicsEx.GetCamera();
-			game.Tap(assistant.GetPos().x / 4096 + 10 - cam[0], assistant.GetPos().y / 4096 + 20 - cam[1] + 80);
-			Assert.Equal(8, TopType(ap));
+			game.TapHuman(assistant);
+			Assert.Equal(8, game.TopType());
 			Assert.True(game.Shows("ｱｼ00"));
 			game.Key(MENU, 3);
-			CloseWindows(game);
+			game.CloseWindows();
 
 			// アシスタント → 解雇する
-			Menu(game, 3, 1);
+			game.Menu(3, 1);
 			Assert.True(game.Shows("ｱｼ00"));
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("解雇しますか"));
@@ -336,11 +278,11 @@ namespace Game.Tests
 		[Fact]
 		public void HiringWithTooLittleMoneyIsRefused()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			AssistantRoom(game);
 			ap.player.haveMoney = 4;
-			Menu(game, 3, 0);
+			game.Menu(3, 0);
 			game.Key(SELECT, 5);
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("ｱｼ00"));
@@ -353,7 +295,7 @@ namespace Game.Tests
 		[Fact]
 		public void ADataListRunsItsEffectsAndListsTheParameterRows()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.dataList_ = new int[][][]
 			{
@@ -412,7 +354,7 @@ namespace Game.Tests
 		[Fact]
 		public void AFindOpensOnlyWhatIsStillClosed()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			FindData find = new FindData();
 			find.Load("3,2,10,1,2,9,9,2,3,0");

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using bririlin.unity.surface;
 using bririlin.unity.ui;
-using main;
-using resource;
 using Xunit;
 
 namespace Game.Tests
@@ -18,46 +15,15 @@ namespace Game.Tests
 		private const int RIGHT = Canvas.KEY_RIGHT;
 		private const int MENU = Canvas.KEY_SOFT2;
 
-		// はじめから (名前だけ決める) でゲーム画面へ
-		private static GameDriver NewGame(string name = "花子")
-		{
-			GameDriver game = new GameDriver();
-			game.ToTitle();
-			game.NewGame(name, false, 4, 0);
-			game.Frames(2);
-			return game;
-		}
-
-		// メインメニューの entry 番目 (行動なし: 描く, 出かける, 行動, 情報, システム) のサブメニューの sub 番目
-		private static void OpenMenu(GameDriver game, int entry, int sub)
-		{
-			EventWindow.menuMainFocus_ = entry;
-			game.Key(MENU);
-			game.Key(SELECT);
-			for (int i = 0; i < sub; i++)
-			{
-				game.Key(DOWN);
-			}
-			game.Key(SELECT);
-		}
-
-		// 最後のフレームのタッチ領域で値が value のものの中央をタップ
-		private static void TapArea(GameDriver game, int value)
-		{
-			string area = TouchManager.GetAreas().First(a => a.EndsWith(" " + value));
-			int[] v = area.Split(' ').Select(int.Parse).ToArray();
-			game.Tap(v[1] + v[3] / 2, v[2] + v[4] / 2);
-		}
-
 		[Fact]
 		public void AVolumeChangeIsSavedAndTheNextStartPlaysAtIt()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false);
 			Assert.Equal(3, game.Data.systemSettingInfo_[1]);
-			OpenMenu(game, 4, 1);
+			game.Menu(4, 1);
 			Assert.True(game.Shows("ｹﾞｰﾑｽﾋﾟｰﾄﾞ"));
 			// BGM の右矢印で 4 へ: その場で鳴る音量が変わる
-			TapArea(game, 0x80000 | 4);
+			game.TapArea(0x80000 | 4);
 			Assert.Equal(4, game.Data.systemSettingInfo_[1]);
 			Assert.Equal(mySystem.resource.SoundManager.ToVol(4), SoundPlayer.GetInstance().GetAppliedVolume(0));
 			// 戻るで保存して閉じる
@@ -77,8 +43,8 @@ namespace Game.Tests
 		[Fact]
 		public void TheEndEntryEndsTheGameOnYesAndNotOnNo()
 		{
-			GameDriver game = NewGame();
-			OpenMenu(game, 4, 3);
+			GameDriver game = GameDriver.InGame(female: false);
+			game.Menu(4, 3);
 			Assert.True(game.Shows("ゲームを終了します"));
 			// いいえ
 			game.Key(RIGHT);
@@ -86,7 +52,7 @@ namespace Game.Tests
 			Assert.Equal(0, game.Data.subEvent.Size());
 			Assert.False(game.Ended);
 
-			OpenMenu(game, 4, 3);
+			game.Menu(4, 3);
 			game.Key(SELECT);
 			game.Frames(1);
 			Assert.True(game.Ended);
@@ -95,7 +61,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheBackKeyOnTheGameScreenEndsTheGameOnYesAndNotOnNo()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false);
 			game.Answers.Enqueue(8);
 			game.Back();
 			Assert.Equal("確認|ゲームを終了します", game.Dialogs[0]);
@@ -110,11 +76,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheRankingListsThePlayersSentRecords()
 		{
-			GameDriver game = NewGame("ランク" + Guid.NewGuid().ToString("N").Substring(0, 4));
+			GameDriver game = GameDriver.InGame("ランク" + Guid.NewGuid().ToString("N").Substring(0, 4), false);
 			resource.Player player = game.Data.player;
 			string name = player.netRank_.name_;
 			player.netRank_.hightScore = 900000000;
-			OpenMenu(game, 3, 5);
+			game.Menu(3, 5);
 			Assert.True(game.Shows("1位 " + name + " 900,000,000P"));
 			Assert.True(game.Shows("あなたは1位"));
 			game.Key(SELECT);
@@ -122,7 +88,7 @@ namespace Game.Tests
 
 			// 記録が変われば送り直し、サーバーの持つ記録から並ぶ
 			player.netRank_.hightScore = 900000001;
-			OpenMenu(game, 3, 5);
+			game.Menu(3, 5);
 			Assert.True(game.Shows("1位 " + name + " 900,000,001P"));
 			Assert.False(game.Shows("900,000,000P"));
 		}
@@ -130,11 +96,11 @@ namespace Game.Tests
 		[Fact]
 		public void ARefusedConnectionShowsTheErrorAndAKeyClearsIt()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false);
 			RankServer.SetRefuse(true);
 			try
 			{
-				OpenMenu(game, 3, 5);
+				game.Menu(3, 5);
 				Assert.True(game.Shows("通信エラーが発生しました"));
 				Assert.Equal(1, game.Data.subEvent.Size());
 			}
@@ -151,7 +117,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheLineupScreenShowsItsAppAndItsTitleButtonReturns()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false);
 			form.FormManager.GetInstance().ChangeCurrentForm(new system.form.LineupForm(system.form.LineupForm.TYPE_MAIN), true);
 			game.Frames(50);
 			Assert.True(game.Shows("オススメアプリ情報"));
@@ -174,7 +140,7 @@ namespace Game.Tests
 		[Fact]
 		public void ASubFormDialogShowsItsButtons()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false);
 			form.SubForm dialog = form.SubForm.MakeDialog("保存しますか", "はい\tいいえ");
 			form.FormManager.GetInstance().ChangeCurrentForm(dialog, true);
 			game.Frames(2);
@@ -196,7 +162,7 @@ namespace Game.Tests
 		[Fact]
 		public void EachAppPluginCallReachesTheJavaClass()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false);
 			int before = UnityEngine.AndroidJavaClass.GetCalls().Length;
 			native.AppPlugin.Init(0, false, "key");
 			native.AppPlugin.TrackPageView(false, "id", "http://apps.localhost/");

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using bririlin.unity.ui;
 using Xunit;
 
@@ -9,49 +7,13 @@ namespace Game.Tests
 	{
 		private const int SELECT = Canvas.KEY_SELECT;
 		private const int DOWN = Canvas.KEY_DOWN;
-		private const int RIGHT = Canvas.KEY_RIGHT;
-
-		// はじめから: 新しく始める、性別 (左右)、名前 (入力)、誕生月と日 (決定で編集、左右で数える)、次へ、道の選択
-		private static void NewGame(GameDriver game, string name, bool female, int month, int day)
-		{
-			game.Key(SELECT, 3);
-			game.Key(SELECT);
-			Assert.True(game.Shows("性別"));
-			if (female)
-			{
-				game.Key(RIGHT);
-			}
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			game.Text(name);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			for (int i = 1; i < month; i++)
-			{
-				game.Key(RIGHT);
-			}
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			for (int i = 1; i < day; i++)
-			{
-				game.Key(RIGHT);
-			}
-			game.Key(SELECT);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(SELECT);
-			Assert.True(game.Shows("目指す道の選択"));
-			game.Key(SELECT, 3);
-		}
 
 		[Fact]
 		public void NewGameTakesTheNameBirthdayAndGenderToTheGameScreen()
 		{
 			GameDriver game = new GameDriver();
 			game.ToTitle();
-			NewGame(game, "花子", true, 2, 14);
+			game.NewGame("花子", true, 2, 14);
 
 			Assert.IsType<form.GameScene>(game.TopForm);
 			resource.Player player = game.Data.player;

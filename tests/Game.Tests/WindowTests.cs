@@ -15,28 +15,8 @@ namespace Game.Tests
 		private const int DOWN = Canvas.KEY_DOWN;
 		private const int MENU = Canvas.KEY_SOFT2;
 
-		// ウィンドウは (0, 92) から 240x240 の中、フィールドは (0, 80) から
+		// ウィンドウは (0, 92) から 240x240 の中
 		private const int WINDOW_Y = 92;
-		private const int FIELD_Y = 80;
-
-		// はじめから: 名前、誕生日 5 月 1 日、道
-		private static GameDriver NewGame()
-		{
-			GameDriver game = new GameDriver();
-			game.ToTitle();
-			game.NewGame("花子", false, 5, 1);
-			game.Frames(2);
-			return game;
-		}
-
-		// 最後のフレームのタッチ領域のうち値が value のものの中央をタップする
-		private static void TapArea(GameDriver game, int value)
-		{
-			string area = Array.Find(bririlin.unity.surface.TouchManager.GetAreas(), a => a.EndsWith(" " + value));
-			Assert.NotNull(area);
-			int[] r = Array.ConvertAll(area.Split(' '), int.Parse);
-			game.Tap(r[1] + r[3] / 2, r[2] + r[4] / 2);
-		}
 
 		private static string Date(AppData ap)
 		{
@@ -46,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheInfoBarShowsTheDateTheHourAndTheMoney()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false, month: 5);
 			AppData ap = game.Data;
 
 			Assert.Equal("1年目5月1日", Date(ap));
@@ -65,7 +45,7 @@ namespace Game.Tests
 		[Fact]
 		public void WindowsQueuedInSubEventShowInTurnAndCloseOnSelect()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false, month: 5);
 			AppData ap = game.Data;
 			ap.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, 8, 5, "ひつじ", new string[] { "こんにちは", "次の話" }));
 			ap.subEvent.AddElement(EventWindow.CreateEventWindow(-1, 0, "やったー", "\n", -1, -1));
@@ -101,12 +81,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheMenuKeyOpensTheMainMenuAndItsEntriesTheirSubmenusAndWindows()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false, month: 5);
 			AppData ap = game.Data;
 			EventWindow.menuMainFocus_ = 0;
 			game.Key(MENU);
-			EventWindow menu = (EventWindow)ap.subEvent.ElementAt(0);
-			Assert.Equal(4, menu.GetWindowType());
+			Assert.Equal(4, game.TopType());
 			foreach (string label in new string[] { "まんがを描く", "出かける", "行動", "情報", "システム" })
 			{
 				Assert.True(game.Shows(label), label);
@@ -126,7 +105,7 @@ namespace Game.Tests
 				Assert.True(game.Shows(label), label);
 			}
 			game.Key(SELECT);
-			Assert.Equal(7, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			Assert.Equal(7, game.TopType());
 			Assert.True(game.Shows("プロフィール"));
 			game.Key(MENU);
 
@@ -176,19 +155,9 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheSaveKeyAndTheSystemMenuSave()
-		{
-			GameDriver game = NewGame();
-			game.Key(Canvas.KEY_SOFT1);
-			Assert.True(game.Shows("セーブしました"));
-			game.Key(SELECT);
-			Assert.Equal(0, game.Data.subEvent.Size());
-		}
-
-		[Fact]
 		public void TappingTheMenuEntriesAndTheDialogButtons()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false, month: 5);
 			AppData ap = game.Data;
 			EventWindow.menuMainFocus_ = 0;
 			game.Key(MENU);
@@ -212,7 +181,7 @@ namespace Game.Tests
 		[Fact]
 		public void TappingAPersonOpensTheirWindow()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false, month: 5);
 			AppData ap = game.Data;
 			// 一部屋目（0）はカーソルが無いので、次の間取りで
 			ap.player.stateList[11] = 1;
@@ -226,24 +195,22 @@ namespace Game.Tests
 			objects.Human player = ap.GetPlayerHuman();
 			Assert.True(player.moveWait_ <= 0);
 
-			int[] cam = mySystem.ui.GraphicsEx.GetCamera();
-			game.Tap(player.GetPos().x / 4096 + 10 - cam[0], player.GetPos().y / 4096 + 20 - cam[1] + FIELD_Y);
-			Assert.Equal(13, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			game.TapHuman(player);
+			Assert.Equal(13, game.TopType());
 			foreach (string label in new string[] { "過酷", "ふつう", "ゆったり", "プロフィール" })
 			{
 				Assert.True(game.Shows(label), label);
 			}
 			// コマンドの行は 1 回目で選び、2 回目で決定
 			game.Frames(30);
-			TapArea(game, 0x30000 | 3);
-			TapArea(game, 0x30000 | 3);
-			Assert.Equal(7, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			game.TapArea(0x30000 | 3);
+			game.TapArea(0x30000 | 3);
+			Assert.Equal(7, game.TopType());
 			game.Key(MENU);
 			Assert.Equal(0, ap.subEvent.Size());
 
-			cam = mySystem.ui.GraphicsEx.GetCamera();
-			game.Tap(assistant.GetPos().x / 4096 + 10 - cam[0], assistant.GetPos().y / 4096 + 20 - cam[1] + FIELD_Y);
-			Assert.Equal(8, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			game.TapHuman(assistant);
+			Assert.Equal(8, game.TopType());
 			Assert.True(game.Shows(ap.assiData_[0].name));
 			// 戻るボタン
 			game.Tap(120, WINDOW_Y + 11 + 218 - 22);
@@ -253,7 +220,7 @@ namespace Game.Tests
 		[Fact]
 		public void NumberImagesAreAnchoredAndReturnTheirWidth()
 		{
-			GameDriver game = NewGame();
+			GameDriver game = GameDriver.InGame(female: false, month: 5);
 			Image img = game.Data.commonImg.GetImg(1);
 			Graphics g = new Graphics();
 			Assert.Equal(24, AppData.DrawNumImage(g, img, "123", 100, 10, 1, 80, 8, 12, 0, 4));

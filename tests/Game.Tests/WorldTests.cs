@@ -6,18 +6,10 @@ namespace Game.Tests
 {
 	public class WorldTests
 	{
-		private static GameDriver NewGame(int month, int day)
-		{
-			GameDriver game = new GameDriver();
-			game.ToTitle();
-			game.NewGame("花子", true, month, day);
-			return game;
-		}
-
 		[Fact]
 		public void FramesRunTheClockAndMoveThePlayer()
 		{
-			GameDriver game = NewGame(4, 1);
+			GameDriver game = GameDriver.InGame();
 			resource.Player player = game.Data.player;
 			objects.Human human = game.Data.GetPlayerHuman();
 			int x = human.pos_.x;
@@ -37,7 +29,7 @@ namespace Game.Tests
 		[Fact]
 		public void ADragOnTheFieldMovesTheCamera()
 		{
-			GameDriver game = NewGame(4, 1);
+			GameDriver game = GameDriver.InGame();
 			main.AppData ap = game.Data;
 			// 一部屋目はカメラが動かないので、引っ越し (EventWindow.ProMove) と同じく次の間取りへ
 			ap.player.stateList[11] = 1;
@@ -62,7 +54,7 @@ namespace Game.Tests
 		public void TheLastDayOfAMonthRollsOverToTheFirstOfTheNext(int month, int day, int next)
 		{
 			// 新しいゲームは誕生日から始まる
-			GameDriver game = NewGame(month, day);
+			GameDriver game = GameDriver.InGame(month: month, day: day);
 			resource.Player player = game.Data.player;
 			Assert.Equal(month, player.stateList[3]);
 			Assert.Equal(day, player.stateList[4]);
@@ -94,7 +86,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSystemMenuSavesAndContinueRestoresThePlayerDateMoneyAndPeople()
 		{
-			GameDriver game = NewGame(4, 1);
+			GameDriver game = GameDriver.InGame();
 			main.AppData ap = game.Data;
 			game.FramesClosing(() => ap.player.stateList[5] == 11, 400);
 			Assert.Equal(1, ap.systemSettingInfo_[7]);
