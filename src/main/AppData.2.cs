@@ -385,7 +385,7 @@ namespace main
 		}
 
 		/// <summary>
-		/// 主人公 (人の並びの先頭)
+		/// 主人公 (人のうち種類 0 の人)
 		/// </summary>
 		public Human GetPlayerHuman()
 		{

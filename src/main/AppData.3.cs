@@ -13,7 +13,7 @@ namespace main
 	// 漫画、ランキング
 	public partial class AppData
 	{
-		// 道ごとの最高プレイポイント (このプレイも含む)
+		// 道ごとの最高プレイポイント (このプレイも含む)。設定に残る
 		public long[] localHighscore_ = new long[GAME_MODE_MAX];
 
 		/// <summary>

@@ -157,7 +157,7 @@ namespace main
 		public int plagiarismWait_;
 		public int noRequestModeCount_;
 
-		// 次のゲームへの引き継ぎ
+		// 次のゲームへの引き継ぎ (設定に残る)
 		public string nextGamePlayerName_;
 		public string nextGamePlayerFamilyName_;
 		public byte nextGamePlayerGender_;

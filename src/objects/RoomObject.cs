@@ -64,7 +64,7 @@ namespace objects
 		public static MySprite[] roomDrawInfo;
 
 		// 椅子の重なり順の補正 [向き]
-		private static readonly int[][] chairOffset = new int[][] { new int[] { 0, 0 }, new int[] { 0, 0 }, new int[] { 0, 4 }, new int[] { 0, 4 } };
+		private static readonly int[][] chairOffset_ = new int[][] { new int[] { 0, 0 }, new int[] { 0, 0 }, new int[] { 0, 4 }, new int[] { 0, 4 } };
 
 		public int angle_;
 		public Counter animCount = new Counter(10);
@@ -159,7 +159,7 @@ namespace objects
 
 		public int[] GetChairOffset()
 		{
-			return chairOffset[angle_];
+			return chairOffset_[angle_];
 		}
 
 		public bool HitCheck(int x, int y)

@@ -11,7 +11,6 @@ namespace script
 		public const int KIND_THEME = 0;
 		public const int KIND_STAGE = 1;
 		public const int KIND_SETTING = 2;
-		public const int KIND_EVENT = 3;
 
 		public static int[][] combiList;
 		// テーマ・舞台のレベルアップに要る作成数 (Lv ごと)

@@ -120,7 +120,7 @@ namespace Game.Tests
 			game.Key(MENU);
 			Assert.Equal(0, ap.subEvent.Size());
 
-			// サブメニューの実行コードはそれぞれのウィンドウになる（後の issue の分はそのウィンドウが作る）
+			// サブメニューの実行コードはそれぞれのウィンドウになる
 			int[][] codes = new int[][]
 			{
 				new int[] { 0, 25 }, new int[] { 22, 17 }, new int[] { 23, 17 }, new int[] { 9, 20 }, new int[] { 10, 21 },
@@ -128,27 +128,15 @@ namespace Game.Tests
 				new int[] { 25, EventWindow.TYPE_RANKING }, new int[] { EventWindow.CALL_MENU_NETRANK, 5 },
 				new int[] { 17, 5 }, new int[] { 18, 5 }, new int[] { 19, 5 }, new int[] { 20, 5 },
 			};
-			int made = 0;
 			foreach (int[][] entry in new int[][][] { EventWindow.menuProblem, EventWindow.menuAssistant, EventWindow.menuInfo, EventWindow.menuSystem })
 			{
 				foreach (int code in entry[1])
 				{
 					int[] expected = Array.Find(codes, c => c[0] == code);
 					Assert.NotNull(expected);
-					EventWindow window;
-					try
-					{
-						window = EventWindow.GetMenuWindow(code);
-					}
-					catch (NotImplementedException)
-					{
-						continue;
-					}
-					Assert.Equal(expected[1], window.GetWindowType());
-					made++;
+					Assert.Equal(expected[1], EventWindow.GetMenuWindow(code).GetWindowType());
 				}
 			}
-			Assert.True(10 <= made);
 			Assert.Single(EventWindow.menuCreate);
 			Assert.Single(EventWindow.menuGoingOut);
 			Assert.Equal(1, EventWindow.menuGoingOut[0][0]);

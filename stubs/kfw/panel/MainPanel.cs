@@ -52,11 +52,6 @@ namespace kfw.panel
 			return text_;
 		}
 
-		public int GetMaxLength()
-		{
-			return maxLength_;
-		}
-
 		/// <summary>
 		/// Host/test: closes the panel with text (cut to the maximum length); the callback runs
 		/// at the start of the next frame.

@@ -16,7 +16,6 @@ namespace bririlin.unity.form
 		private bool backKey_;
 		private volatile bool ended_;
 		private bool finished_;
-		private long frame_;
 		private readonly List<FormBase> toInit_ = new List<FormBase>();	// 次のフレームの始めに初期化するフォーム
 
 		public FormManagerBase()
@@ -40,14 +39,6 @@ namespace bririlin.unity.form
 		public int GetTargetFps()
 		{
 			return targetFps_;
-		}
-
-		/// <summary>
-		/// Number of frames run so far.
-		/// </summary>
-		public long GetFrameCount()
-		{
-			return frame_;
 		}
 
 		/// <summary>
@@ -230,7 +221,6 @@ namespace bririlin.unity.form
 				FinishAll();
 				return;
 			}
-			frame_++;
 			InitForms();
 			Canvas.GetInstance().BeginFrame();
 			TouchManager.BeginFrame(GetTopForm());

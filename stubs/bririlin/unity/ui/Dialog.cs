@@ -6,9 +6,6 @@ namespace bririlin.unity.ui
 	public class Dialog
 	{
 		// 種類 (DoJa と同じ番号)
-		public const int DIALOG_INFO = 0;
-		public const int DIALOG_WARNING = 1;
-		public const int DIALOG_ERROR = 2;
 		public const int DIALOG_YESNO = 3;
 		public const int DIALOG_YESNOCANCEL = 4;
 		// ボタンの戻り値
@@ -78,11 +75,6 @@ namespace bririlin.unity.ui
 		public static Dialog GetOpenDialog()
 		{
 			return open_;
-		}
-
-		public int GetDialogType()
-		{
-			return type_;
 		}
 
 		public string GetTitle()

@@ -6,7 +6,6 @@ namespace bririlin.unity.ui
 	public class TextLayout
 	{
 		private int width_;
-		private int height_;
 		private int speed_;			// 1フレームに出す文字数の 1000 倍 (0 なら一度に全部)
 		private int color_ = Graphics.GetColorOfRGB(0, 0, 0);
 		private int anchor_;
@@ -21,7 +20,6 @@ namespace bririlin.unity.ui
 		public void SetSize(float width, float height)
 		{
 			width_ = (int)width;
-			height_ = (int)height;
 			Layout();
 		}
 
