@@ -41,6 +41,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheRankRisesAtNoonOnlyOnceAComicHasSold()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			// 売れた作品がなければ 12 時を過ぎても上がらない
+			game.FramesClosing(() => 13 <= ap.player.stateList[5]);
+			Assert.Equal(1, ap.player.comicRank_);
+			Comic com = new Comic();
+			com.comicSaleAllNum_ = 1;
+			ap.comicList_.AddElement(com);
+			int day = ap.player.stateList[4];
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			game.FramesClosing(() => ap.player.stateList[4] != day && 13 <= ap.player.stateList[5], 3000, seen);
+			Assert.Equal(2, ap.player.comicRank_);
+			Assert.Contains(seen, t => t.Contains("漫画家ﾗﾝｸが上がりました"));
+			Assert.Equal(150, ap.player.stateList[19]);
+		}
+
+		[Fact]
 		public void TheProfileShowsTheNameMoneyAndRecords()
 		{
 			GameDriver game = GameDriver.InGame();
