@@ -82,6 +82,9 @@ public static class Program
 			case "drag":
 				TouchManager.Drag(int.Parse(n[0]), int.Parse(n[1]), int.Parse(n[2]), int.Parse(n[3]));
 				break;
+			case "pinch":
+				TouchManager.Pinch(int.Parse(n[0]), int.Parse(n[1]), int.Parse(n[2]));
+				break;
 			case "text":
 			case "cancel":
 				MainPanel panel = MainPanel.GetOpenPanel();

@@ -27,7 +27,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ADragOnTheFieldMovesTheCamera()
+		public void ADragOnTheFieldMovesTheCameraAndAPinchZoomsIt()
 		{
 			GameDriver game = GameDriver.InGame();
 			main.AppData ap = game.Data;
@@ -45,6 +45,21 @@ namespace Game.Tests
 			Assert.InRange(ap.mainCamera_.y, y - 21 * 4096, y - 19 * 4096);
 			game.Frames(30);
 			Assert.InRange(ap.mainCamera_.x, x - 41 * 4096, x - 39 * 4096);
+
+			game.CloseWindows();
+			// 指を広げると拡大し 150 で止まるが、指は 40 先まで動ける: 閉じ始めはその分だけ遅れる
+			bririlin.unity.surface.TouchManager.Pinch(120, 200, 30);
+			game.Frames(2);
+			Assert.Equal(130, ap.scale_);
+			bririlin.unity.surface.TouchManager.Pinch(120, 200, 100);
+			game.Frames(2);
+			Assert.Equal(150, ap.scale_);
+			bririlin.unity.surface.TouchManager.Pinch(120, 200, -60);
+			game.Frames(2);
+			Assert.Equal(130, ap.scale_);
+			bririlin.unity.surface.TouchManager.Pinch(120, 200, -100);
+			game.Frames(2);
+			Assert.Equal(100, ap.scale_);
 		}
 
 		[Theory]

@@ -8,6 +8,7 @@ namespace bririlin.unity.surface
 		public const int DRAG_END = 1;
 		public const int CLICK = 5;
 		public const int DRAG = 8;
+		public const int PINCH = 12;
 
 		/// <summary>
 		/// The touch area the event is on (id -1 when the touch hit none).

@@ -75,6 +75,18 @@ namespace bririlin.unity.surface
 		}
 
 		/// <summary>
+		/// Host/test: a two-finger pinch at (x, y) that spreads the fingers by amount (a negative
+		/// amount closes them), acted on at the start of the next frame.
+		/// </summary>
+		public static void Pinch(int x, int y, int amount)
+		{
+			lock (touches_)
+			{
+				touches_.Add(new int[] { x, y, x, y, amount });
+			}
+		}
+
+		/// <summary>
 		/// The areas of the last drawn frame as "id x y w h value" lines.
 		/// </summary>
 		public static string[] GetAreas()
@@ -99,7 +111,7 @@ namespace bririlin.unity.surface
 				touches = new List<int[]>(touches_);
 				touches_.Clear();
 			}
-			UnityEngine.Input.touchCount = touches.Count > 0 ? 1 : 0;
+			UnityEngine.Input.touchCount = touches.Exists(t => t.Length > 4) ? 2 : (touches.Count > 0 ? 1 : 0);
 			foreach (int[] t in touches)
 			{
 				Act(t, top as TouchValueAccessor);
@@ -151,6 +163,13 @@ namespace bririlin.unity.surface
 			bool drag = t[0] != t[2] || t[1] != t[3];
 			if (owner != null)
 			{
+				if (t.Length > 4)
+				{
+					TouchEvent p = new TouchEvent(TouchEvent.PINCH, t[0], t[1], c);
+					p.pinch = t[4];
+					owner.OnTouchEvent(p);
+					return;
+				}
 				if (drag)
 				{
 					owner.OnTouchEvent(new TouchEvent(TouchEvent.DRAG_START, t[0], t[1], c));
