@@ -31,10 +31,16 @@ namespace Game.Tests
 		{
 			GameDriver game = GameDriver.InGame();
 			main.AppData ap = game.Data;
-			// 一部屋目はカメラが動かないので、引っ越し (EventWindow.ProMove) と同じく次の間取りへ
-			ap.player.stateList[11] = 1;
-			((form.GameScene)game.TopForm).MoveInit(1);
+			// 一部屋目はカメラが動かないので、行動 → 買い物 → 引っ越し (一覧の 3 番目) で次の間取りへ
+			game.Menu(2, 1);
+			game.SelectUntil(() => game.TopType() == 17, 20);
+			game.Key(Canvas.KEY_DOWN);
+			game.Key(Canvas.KEY_DOWN);
+			game.Key(Canvas.KEY_SELECT, 5);
+			game.FramesClosing(() => ap.player.stateList[11] == 1 && ap.subEvent.Size() == 0, 400);
+			Assert.Equal(200, ap.player.haveMoney);
 			game.Frames(10);
+			game.CloseWindows();
 			int x = ap.mainCamera_.x;
 			int y = ap.mainCamera_.y;
 
@@ -46,20 +52,18 @@ namespace Game.Tests
 			game.Frames(30);
 			Assert.InRange(ap.mainCamera_.x, x - 41 * 4096, x - 39 * 4096);
 
-			game.CloseWindows();
 			// 指を広げると拡大し 150 で止まるが、指は 40 先まで動ける: 閉じ始めはその分だけ遅れる
-			bririlin.unity.surface.TouchManager.Pinch(120, 200, 30);
-			game.Frames(2);
-			Assert.Equal(130, ap.scale_);
-			bririlin.unity.surface.TouchManager.Pinch(120, 200, 100);
-			game.Frames(2);
-			Assert.Equal(150, ap.scale_);
-			bririlin.unity.surface.TouchManager.Pinch(120, 200, -60);
-			game.Frames(2);
-			Assert.Equal(130, ap.scale_);
-			bririlin.unity.surface.TouchManager.Pinch(120, 200, -100);
-			game.Frames(2);
-			Assert.Equal(100, ap.scale_);
+			System.Action<int, int> pinch = (amount, scale) =>
+			{
+				game.CloseWindows();
+				bririlin.unity.surface.TouchManager.Pinch(120, 200, amount);
+				game.Frames(1);
+				Assert.Equal(scale, ap.scale_);
+			};
+			pinch(30, 130);
+			pinch(100, 150);
+			pinch(-60, 130);
+			pinch(-100, 100);
 		}
 
 		[Theory]
