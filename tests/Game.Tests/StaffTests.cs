@@ -193,6 +193,10 @@ namespace Game.Tests
 			ap.player.stateList[11] = 2;
 			((form.GameScene)game.TopForm).MoveInit(2);
 			ap.player.haveMoney = 5000;
+			// 増築は初めは買えず、ﾗﾝｸ3 の買い物ﾘｽﾄで入る
+			Assert.Equal(0, ap.player.problemList[6][0]);
+			ap.player.comicRank_ = 3;
+			ap.UpDataShopList();
 			// 行動 → 買い物 → 増築 (一覧の 4 番目: 上へ 2 回で回り込む)
 			game.Menu(2, 1);
 			game.SelectUntil(() => game.TopType() == 17, 20);
