@@ -632,7 +632,7 @@ namespace form {
 										objects.Human playerHuman = this.ap_.GetPlayerHuman();
 										playerHuman.ForwardClockProcess();
 										if (this.ForwardClockProcess(i)) {
-											this.GetMyNum();
+											return this.GetMyNum();
 										}
 										this.mainErrLine_ = PINCH_SACLE_PADDING;
 									}

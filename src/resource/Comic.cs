@@ -242,7 +242,7 @@ namespace resource {
 			// percent is creation progress 0..100 (clamped below); createEndPeriod_ must be
 			// nonzero or this divides by zero. Example: 30 of 60 days gives 50.
 			int percent = pNumber * 100 / nNumber;
-			int playerSkill = ap_.player.GetTotalParam()[1];	// 個性取得
+			int playerSkill = ap_.player.GetTotalParam()[5];	// 個性取得
 			int Point = 2;
 			
 			if( 100 < percent ) percent = 100;

@@ -640,10 +640,10 @@ namespace resource
 				}
 			}
 
-			win.createStartThemeFocus_.y = theme_index%6;
-			win.createStartThemeFocus_.x = theme_index/6;
-			win.createStartStageFocus_.y = stage_index%6;
-			win.createStartStageFocus_.x = stage_index/6;
+			win.createStartThemeFocus_.y = theme_index%5;
+			win.createStartThemeFocus_.x = theme_index/5;
+			win.createStartStageFocus_.y = stage_index%5;
+			win.createStartStageFocus_.x = stage_index/5;
 
 			// 新規作成なら初期値を代入する
 			if ( win.createMode_ == 0 )

@@ -306,7 +306,7 @@ namespace resource
                     createStartTmpFocus_.x = FocusPro(createStartTmpFocus_.x, horizontal, 1);
                 }
                 //縦フォーカス(連続)
-                createStartTmpFocus_.y = FocusPro(createStartTmpFocus_.y, 6, 0);
+                createStartTmpFocus_.y = FocusPro(createStartTmpFocus_.y, 5, 0);
 
 				if(CanvasEx.GetKeyD(gc_, device.SpecialKey.A_SK))
                 {

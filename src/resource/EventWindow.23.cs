@@ -290,10 +290,6 @@ namespace resource
 			{
 				eventWindow.winExeNum_ = 2;
 			}
-
-			// evasionFlag_ is cleared here whatever TermAnalysis returned. As a result, state 0
-			// falls through to state 2 unless a type-3 dialog sets the flag while it runs.
-			eventWindow.evasionFlag_ = false;
 			return eventWindow;
 		}
 
@@ -484,7 +480,7 @@ namespace resource
 			// The count shown in the message is v.Size(), the number of assistant entries, each
 			// being a one-element int array of the assistant id.
 			eventWindow.dialog_ = EventWindow.CreateTalkWindow(-1, eventWindow.ap_.player.headID_,
-				eventWindow.ap_.player.headID_, eventWindow.ap_.player.GetFullName(),
+				eventWindow.ap_.player.bodyID_, eventWindow.ap_.player.GetFullName(),
 				new[]
 				{
 					BririlinText.LT("アシスタント候補\n<0>人と知り合いました", v.Size())
@@ -650,9 +646,9 @@ namespace resource
 						this.ap_.sndMana_.StopBgm();
 						this.ap_.sndMana_.PlayBgm(3, true);
 					}
-					// The ceremony number is (stateList[2] - 1) * 12 + stateList[3] / 2. For
-					// example, 2 and 5 give 12 + 2 = 14.
-					var num = (this.ap_.player.stateList[2] - 1) * 12 + this.ap_.player.stateList[3] / 2;
+					// The ceremony number is (stateList[2] - 1) * 6 + stateList[3] / 2, six a year. For
+					// example, 2 and 5 give 6 + 2 = 8.
+					var num = (this.ap_.player.stateList[2] - 1) * 6 + this.ap_.player.stateList[3] / 2;
 					var array = new[]
 					{
 						BririlinText.LT("第<0>回<1>大賞\n授賞式が始まりました。", num + "\t" + this.winPub_.name)

@@ -736,12 +736,12 @@ namespace script
                 if (scrParam[0] == 2)
                 {
                     // Stamina is stored at ten times the script unit, and it is clamped between 0
-                    // and ten times skillState[0]. For example, with skillState[0] = 8 and stamina
-                    // 70, +3 gives 100, which is capped to 80.
+                    // and ten times GetTotalParam()[0]. For example, with GetTotalParam()[0] = 8 and
+                    // stamina 70, +3 gives 100, which is capped to 80.
                     appData.player.physicalPoint_ += scrParam[1] * 10;
-                    if (appData.player.skillState[0] * 10 < appData.player.physicalPoint_)
+                    if (appData.player.GetTotalParam()[0] * 10 < appData.player.physicalPoint_)
                     {
-                        appData.player.physicalPoint_ = appData.player.skillState[0] * 10;
+                        appData.player.physicalPoint_ = appData.player.GetTotalParam()[0] * 10;
                     }
                     else if (appData.player.physicalPoint_ < 0)
                     {
