@@ -133,6 +133,7 @@ namespace resource {
             }
             else
             {
+                eve.winExeNum_ = 2;
                 if (type == 0)
                     eve.getStateList_ = eve.ap_.player.shopPlanList_;
                 if (type == 1)

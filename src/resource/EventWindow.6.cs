@@ -421,7 +421,7 @@ private bool ProProblem() {
 			}
 		} else if(winExeNum_==5) {
 			if( dialog_.Process() ) {
-				bool getStateFlag=true;
+				bool getStateFlag=false;
 				if(dialog_.getStateType_==0)
 				{
 					if(ap_.player.shopPlanList_.Size()<=0)

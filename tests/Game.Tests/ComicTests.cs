@@ -192,10 +192,12 @@ namespace Game.Tests
 				return;
 			}
 
-			// 同じ日の 15 時に新人賞の結果
+			// 初めての作品のボーナスで、まだ無いテーマ (冒険) を一つもらう。同じ日の 15 時に新人賞の結果
 			game.Key(SELECT);
 			long money = ap.player.haveMoney;
-			game.FramesUntil(() => comic.comicState_ != Comic.STATE_CARRY_CONTRIBUTION, 3000);
+			Assert.Equal(1, ap.player.comicTheme_[2]);
+			game.FramesClosing(() => comic.comicState_ != Comic.STATE_CARRY_CONTRIBUTION, 3000);
+			Assert.Equal(0, ap.player.comicTheme_[2]);
 			int prize = pub.payDef_ * new int[] { 0, 0, 10, 20, 50 }[judge];
 			Assert.Equal(new int[] { 0, 0, Comic.STATE_PRIZE_LOW_RANK, Comic.STATE_PRIZE_FINE, Comic.STATE_PRIZE_GRAND }[judge], comic.comicState_);
 			Assert.Equal(judge - 1, pub.confidence_);

@@ -60,6 +60,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ABoughtPlanOpensAndItsEntryStaysUntilNoPlanIsLeftToBuy()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			ap.player.haveMoney = 1000;
+			// 買えるﾌﾟﾗﾝは 2 つ (なし、読者ｱﾝｹｰﾄ)。行動 → 買い物 → ﾌﾟﾗﾝを買う (一覧の 5 番目)
+			Assert.Equal(2, ap.player.shopPlanList_.Size());
+			game.Menu(2, 1);
+			game.SelectUntil(() => game.TopType() == 17, 20);
+			for (int i = 0; i < 4; i++)
+			{
+				game.Key(DOWN);
+			}
+			for (int bought = 1; bought <= 2; bought++)
+			{
+				game.Key(SELECT, 5);
+				Assert.True(game.Shows("どのﾌﾟﾗﾝを手に入れ"));
+				game.SelectUntil(() => ap.player.haveMoney == 1000 - 200 * bought, 5);
+				Assert.Equal(0, ap.player.openPlan_[bought - 1]);
+				Assert.Equal(2 - bought, ap.player.shopPlanList_.Size());
+				Assert.Equal(2 - bought, ap.player.problemList[8][0]);
+			}
+		}
+
+		[Fact]
 		public void TheShopRefusesWhenTheMoneyIsShort()
 		{
 			GameDriver game = GameDriver.InGame();
@@ -197,11 +222,12 @@ namespace Game.Tests
 			Assert.Equal(0, ap.player.problemList[6][0]);
 			ap.player.comicRank_ = 3;
 			ap.UpDataShopList();
-			// 行動 → 買い物 → 増築 (一覧の 4 番目: 上へ 2 回で回り込む)
+			// 行動 → 買い物 → 増築 (一覧の 4 番目)
 			game.Menu(2, 1);
 			game.SelectUntil(() => game.TopType() == 17, 20);
-			game.Key(UP);
-			game.Key(UP);
+			game.Key(DOWN);
+			game.Key(DOWN);
+			game.Key(DOWN);
 			game.Key(SELECT, 5);
 			// 最初の空き地 (2 行目 2 列目) の候補: アシスタント部屋 3,000 万円
 			Assert.True(game.Shows("アシスタント部屋"));
