@@ -220,6 +220,36 @@ namespace Game.Tests
 			game.Frames(2);
 			Assert.Equal(money + 15, ap.player.haveMoney);
 			Assert.Equal(0, ap.eventAfterAddMoney_);
+
+			// 機材で上がった体力の最大 (25 + 3) までは増える
+			ap.player.equipParam_[0] = 3;
+			SerialEvent.MoveAnalysis(stock, new int[][] { new int[] { 2, 2 } }, "", com, pub, false);
+			Assert.Equal(270, ap.player.physicalPoint_);
+			SerialEvent.MoveAnalysis(stock, new int[][] { new int[] { 2, 2 } }, "", com, pub, false);
+			Assert.Equal(280, ap.player.physicalPoint_);
+		}
+
+		[Fact]
+		public void ASerialEventWhoseEvasionTermsPassTakesTheEvasionMoveAfterItsTalk()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			game.CloseWindows();
+			Comic com = new Comic();
+			Publisher pub = ap.publishData_[0][0];
+			// 回避の条件は通り (お金 300 以上)、会話が一つ付く。回避なら +7、ふだんは +3
+			SerialEvent ev = new SerialEvent();
+			ev.evasionTermScr_ = new int[][] { new int[] { 5, 300, 1 }, new int[] { 14, 110 } };
+			ev.evasionRepParam_ = "";
+			ev.evasionMoveScr_ = new int[][] { new int[] { 1, 7 } };
+			ev.evasionMoveRepParam_ = "";
+			ev.moveScr_ = new int[][] { new int[] { 1, 3 } };
+			ev.moveRepParam_ = "";
+			long money = ap.player.haveMoney;
+			ap.subEvent.AddElement(EventWindow.CreateSerialEvent(-1, ev, com, pub));
+			game.CloseWindows();
+			game.Frames(2);
+			Assert.Equal(money + 7, ap.player.haveMoney);
 		}
 
 		[Fact]
