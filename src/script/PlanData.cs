@@ -47,14 +47,11 @@ namespace script
 		}
 
 		/// <summary>
-		/// 作品の製作中に企画を実行する (実行のウィンドウを出す)。0 は企画なし
+		/// 作品の製作中に企画を実行する (実行のウィンドウは時間の進む作業ウィンドウ)。0 は企画なし (ノーマルの製作もこれを実行する)
 		/// </summary>
 		public void ExeScript(resource.Comic com)
 		{
-			if (ID != 0)
-			{
-				main.AppData.GetInstance().subEvent.AddElement(resource.EventWindow.CreateExePlan(-1, this, com));
-			}
+			main.AppData.GetInstance().workWindow_ = resource.EventWindow.CreateExePlan(-1, this, com);
 		}
 
 		public int[][] GetMoveScript()

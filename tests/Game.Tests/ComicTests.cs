@@ -49,7 +49,7 @@ namespace Game.Tests
 				{
 					check(comic);
 				}
-				if (game.Data.subEvent.Size() > 0 && game.TopType() != 22)
+				if (game.Data.subEvent.Size() > 0 && game.TopType() != 22 || game.Data.workWindow_ != null)
 				{
 					game.Advance();
 				}
@@ -267,7 +267,7 @@ namespace Game.Tests
 			for (int i = 0; i < 8000 && comic.rankHistory.Size() < 2; i++)
 			{
 				game.Frames(10);
-				if (ap.subEvent.Size() > 0 && comic.rankHistory.Size() < 2)
+				if (ap.subEvent.Size() > 0 && comic.rankHistory.Size() < 2 || ap.workWindow_ != null)
 				{
 					game.Advance();
 				}
@@ -448,11 +448,17 @@ namespace Game.Tests
 			AppData ap = game.Data;
 			PlanData color = ap.planData_[2];
 			Comic comic = new Comic();
-			// 企画なしは何もしない
+			// 企画は時間の進む作業の窓で実行され、送ると閉じる (ノーマルの製作は企画なしを実行する)
+			game.CloseWindows();
 			ap.planData_[0].ExeScript(comic);
-			Assert.Equal(0, ap.subEvent.Size());
+			Assert.Equal(EventWindow.TYPE_EXE_PLAN, ap.workWindow_.GetWindowType());
+			for (int i = 0; i < 100 && ap.workWindow_ != null; i++)
+			{
+				game.Key(Canvas.KEY_SELECT, 10);
+			}
+			Assert.Null(ap.workWindow_);
 			color.ExeScript(comic);
-			Assert.Equal(EventWindow.TYPE_EXE_PLAN, game.TopType());
+			Assert.Equal(EventWindow.TYPE_EXE_PLAN, ap.workWindow_.GetWindowType());
 			// 3 回使うとレベルが上がる。レベルの無い企画は上がらない
 			Assert.Equal("2", color.level_);
 			Assert.False(color.addUseNum(1));
