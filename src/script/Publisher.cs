@@ -214,6 +214,9 @@ namespace script
 			// 賞はどれもまだ取っていない (1。[0] 新人賞、[2] 漫画賞)、読切の初めての好評で経験値が入る (1)
 			getTrophyFlag_ = new int[] { 1, 1, 1 };
 			addExpFirstFlag_ = 1;
+			// 読切と連載の依頼は手動で判断 (1。0 は常に断る)
+			readOneAutoDenial_ = 1;
+			serialAutoDenial_ = 1;
 			fanAddCount_ = new int[fanLayer_.Length][];
 			for (int i = 0; i < fanAddCount_.Length; i++)
 			{

@@ -442,6 +442,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AJudgedPublisherVisitsWithARequestOnItsReleaseDay()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			// 持ち込みの評価のあと (信頼度 1、依頼の無い状態)、発売日の 13 時に編集者が読切を頼みに来る
+			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
+			pub.confidence_ = 1;
+			pub.noRequestModeFlag_ = 1;
+			game.FramesClosing(() => game.TopType() == EventWindow.TYPE_REQUEST, 20000);
+			Assert.Equal(pub.releaseDate_[0], ap.player.stateList[10]);
+			Assert.Equal(13, ap.player.stateList[5]);
+		}
+
+		[Fact]
 		public void PlansRunAsTheComicProgressesAndLevelUpWithUse()
 		{
 			GameDriver game = GameDriver.InGame();
