@@ -81,7 +81,6 @@ namespace objects
 		public int watchPlayerFlag_ = 1;
 		public int writingOnDeskFlag_ = 1;
 		public int writingPaperCount_ = int.MinValue;
-		private int selectFrame_;
 
 		private static Vector2D[] HumanDef(int x, int y)
 		{
@@ -133,16 +132,16 @@ namespace objects
 		}
 
 		/// <summary>
-		/// 選ばれている時はカーソルを重ねる
+		/// 選ばれている時はカーソルの上に描く
 		/// </summary>
 		public void Draw(Graphics g, bool select)
 		{
-			Draw(g);
 			if (select)
 			{
 				MySprite spr = GetSprite();
-				AppData.DrawCurSor(g, pos_.x + spr.x, pos_.y + spr.y, spr.w, spr.h, true, selectFrame_++);
+				AppData.DrawCurSor(g, pos_.x + spr.x, pos_.y + spr.y, spr.w, spr.h, true, 2);
 			}
+			Draw(g);
 		}
 
 		public void Draw(Graphics g)
