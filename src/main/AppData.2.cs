@@ -432,24 +432,25 @@ namespace main
 		}
 
 		/// <summary>
-		/// 点 (x, y) のある部屋の {列, 行} (どの床の上でもなければ null)
+		/// 点 (x, y) のある部屋の {列, 行} (家の外なら null)。上から見ると部屋は 94 四方で列は隙間なく並び、
+		/// 行は 126 おき: 行の間の壁の帯 (32) は半分ずつ前後の行に入る (人はそこを通って行を移る)
 		/// </summary>
 		public Vector2D GetRoomArrayPos(int x, int y)
 		{
-			for (int i = 0; i < room_.Length; i++)
+			int tx = TransormTopViewX(x, y) - 47;
+			int ty = TransormTopViewY(x, y) + 63;
+			if (tx < 0 || ty < 0)
 			{
-				for (int j = 0; j < room_[i].Length; j++)
-				{
-					Room room = room_[i][j];
-					int dx = Math.Abs(x - room.pos_.x - 94);
-					int dy = Math.Abs(y - room.pos_.y - 47);
-					if (dx + dy * 2 <= 94)
-					{
-						return new Vector2D(j, i);
-					}
-				}
+				return null;
 			}
-			return null;
+			int col = tx / 94;
+			int row = ty / 126;
+			int dy = ty - row * 126 - 63;
+			if (row >= room_.Length || col >= room_[row].Length || (dy < -47 && row == 0) || (47 < dy && row == room_.Length - 1))
+			{
+				return null;
+			}
+			return new Vector2D(col, row);
 		}
 
 		/// <summary>

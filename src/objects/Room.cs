@@ -114,6 +114,11 @@ namespace objects
 				obj.roomPos_.SetPos(x, y);
 				obj.pos_.SetPos(pos_.x + set[i][3], pos_.y + set[i][4]);
 				obj.Init(set[i][0], set[i][1], set[i][2]);
+				// 仕事部屋の机と椅子は主人公のもの (アシスタントの雇用で取られないように)
+				if ((attribute_ == 3 || attribute_ == 7) && (obj.defType == 3 || obj.defType == 0))
+				{
+					obj.deskRegistNum_ = int.MaxValue;
+				}
 				obj_[i] = obj;
 			}
 		}

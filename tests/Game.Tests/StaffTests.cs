@@ -266,6 +266,19 @@ namespace Game.Tests
 			Assert.Equal(295, ap.player.haveMoney);
 			Assert.Equal(1, Assistants(ap));
 			Assert.True(game.Shows("よろしくお願いします。"));
+			// 机と椅子はアシスタント部屋のもの (仕事部屋の主人公の机は取らない)
+			java.util.Vector objs = ap.GetRoomAllObj();
+			int seats = 0;
+			for (int i = 0; i < objs.Size(); i++)
+			{
+				RoomObject ro = (RoomObject)objs.ElementAt(i);
+				if (ro.deskRegistNum_ != int.MinValue && ro.deskRegistNum_ != int.MaxValue)
+				{
+					Assert.Equal(4, ap.GetRoom(ro.roomPos_.x, ro.roomPos_.y).attribute_);
+					seats++;
+				}
+			}
+			Assert.Equal(2, seats);
 			// 能力 (作業量 1、ﾃﾞｯｻﾝ 1 ...) が主人公の能力に足される
 			for (int i = 0; i < equip.Length; i++)
 			{

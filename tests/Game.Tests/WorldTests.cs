@@ -66,6 +66,30 @@ namespace Game.Tests
 			pinch(-100, 100);
 		}
 
+		[Fact]
+		public void ThePlayerWalksBetweenTheRowsOfTheHouseAndIsAlwaysInARoom()
+		{
+			GameDriver game = GameDriver.InGame();
+			main.AppData ap = game.Data;
+			// 2 行の間取り: 1 行目に部屋が 2 つ、2 行目に仕事部屋
+			ap.player.stateList[11] = 2;
+			((form.GameScene)game.TopForm).MoveInit(2);
+			objects.Human player = ap.GetPlayerHuman();
+			bool[] rows = new bool[2];
+			for (int i = 0; i < 4000 && !(rows[0] && rows[1]); i++)
+			{
+				game.Frames(1);
+				if (0 < ap.subEvent.Size())
+				{
+					game.Key(Canvas.KEY_SELECT);
+				}
+				mySystem.lib.geom.Vector2D at = ap.GetRoomArrayPos(player.GetFootPos().x, player.GetFootPos().y);
+				Assert.NotNull(at);
+				rows[at.y] = true;
+			}
+			Assert.True(rows[0] && rows[1]);
+		}
+
 		[Theory]
 		[InlineData(4, 30, 5)]
 		[InlineData(2, 28, 3)]
