@@ -310,6 +310,10 @@ namespace main
 			{
 				MyConnection.WriteInt(var_out, help.look);
 			}
+			foreach (SerialEvent ev in seEvent_)
+			{
+				ev.Save(var_out);
+			}
 			MyConnection.WriteInt(var_out, plagiarismWait_);
 		}
 
@@ -380,6 +384,10 @@ namespace main
 			foreach (Help help in helpData_)
 			{
 				help.look = MyConnection.ReadInt(var_in);
+			}
+			foreach (SerialEvent ev in seEvent_)
+			{
+				ev.Load(var_in);
 			}
 			plagiarismWait_ = MyConnection.ReadInt(var_in);
 		}

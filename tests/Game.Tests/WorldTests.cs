@@ -133,9 +133,10 @@ namespace Game.Tests
 			main.AppData ap = game.Data;
 			game.FramesClosing(() => ap.player.stateList[5] == 11, 400);
 			Assert.Equal(1, ap.systemSettingInfo_[7]);
-			// プレイで変わるデータ表 (出版社の信頼度、テーマのレベル)
+			// プレイで変わるデータ表 (出版社の信頼度、テーマのレベル、連載イベントのその日の抽選)
 			ap.publishData_[0][0].confidence_ = 3;
 			ap.comTheme_[0].Lv = 2;
+			ap.seEvent_[1].dayRandCheck_ = 0;
 
 			game.Key(Canvas.KEY_SOFT1);
 			Assert.True(File.Exists(Path.Combine(game.SaveDir, "save.dat")));
@@ -165,6 +166,7 @@ namespace Game.Tests
 			Assert.Equal(rooms, Rooms(loaded));
 			Assert.Equal(3, loaded.publishData_[0][0].confidence_);
 			Assert.Equal(2, loaded.comTheme_[0].Lv);
+			Assert.Equal(0, loaded.seEvent_[1].dayRandCheck_);
 			// 次のゲームへの引き継ぎは設定に残る
 			Assert.Equal(ap.nextGameComicCombiFirstFlag_, loaded.nextGameComicCombiFirstFlag_);
 			again.Frames(2);
