@@ -225,7 +225,7 @@ namespace main
 		}
 
 		/// <summary>
-		/// 数字画像の描画。img の高さ v の行に w x h の数字 0-9 と ':'（10 番目）が並ぶ
+		/// 数字画像の描画。img の高さ v の行に w x h の数字 0-9 と ':'（10 番目）が並ぶ（'-' などは空ける）
 		/// </summary>
 		/// <param name="type">並べ方（1: 横）</param>
 		/// <param name="space">数字の間隔</param>
@@ -254,6 +254,11 @@ namespace main
 			}
 			for (int i = 0; i < num.Length; i++)
 			{
+				// 数字と ':' のほか (負の数の '-') は描かない
+				if (num[i] < '0' || ':' < num[i])
+				{
+					continue;
+				}
 				int jump = 0;
 				if (anime != null && 0 <= frame - i && frame - i < anime.Length)
 				{

@@ -246,7 +246,7 @@ namespace resource
 								}
 								else
 								{
-									AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), ":" + -param[skillIndex], 78 + col * 71, 170 + line * 19 + 4, 1, 67, 8, 12, 0, 4);
+									AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), ":" + param[skillIndex], 78 + col * 71, 170 + line * 19 + 4, 1, 67, 8, 12, 0, 4);
 								}
 							}
 						}
