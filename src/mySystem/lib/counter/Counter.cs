@@ -14,6 +14,7 @@ namespace mySystem.lib.counter
 		private int passCount_;	// 経過回数
 		private bool flag_;		// 今回のカウントで経過したか
 		private bool stop_;		// カウント停止中
+		private bool blink_ = true;	// 点滅の表示状態 (経過ごとに切り替わる)
 
 		public Counter(int interval)
 		{
@@ -57,12 +58,17 @@ namespace mySystem.lib.counter
 		}
 
 		/// <summary>
-		/// カウントして、点滅の表示状態を返す
+		/// カウントして、点滅の表示状態を返す (GetFlag もその状態になる)
 		/// </summary>
 		public bool BlinkCount()
 		{
 			Count();
-			return (passCount_ & 1) == 0;
+			if (flag_)
+			{
+				blink_ = !blink_;
+			}
+			flag_ = blink_;
+			return blink_;
 		}
 
 		public bool GetFlag()
@@ -73,6 +79,7 @@ namespace mySystem.lib.counter
 		public void SetFlag(bool flag)
 		{
 			flag_ = flag;
+			blink_ = flag;
 		}
 
 		public int GetPassCount()
@@ -100,6 +107,7 @@ namespace mySystem.lib.counter
 			time_ = 0;
 			passCount_ = 0;
 			flag_ = false;
+			blink_ = true;
 		}
 
 		public void StartCount()
@@ -119,6 +127,7 @@ namespace mySystem.lib.counter
 			passCount_ = c.passCount_;
 			flag_ = c.flag_;
 			stop_ = c.stop_;
+			blink_ = c.blink_;
 		}
 
 		public void Save(java.io.DataOutputStream var_out)
