@@ -65,7 +65,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.haveMoney = 1000;
-			// 買えるﾌﾟﾗﾝは 2 つ (なし、読者ｱﾝｹｰﾄ)。行動 → 買い物 → ﾌﾟﾗﾝを買う (一覧の 5 番目)
+			// 買えるﾌﾟﾗﾝは 2 つ (読者ｱﾝｹｰﾄ、巻頭ｶﾗｰ)。行動 → 買い物 → ﾌﾟﾗﾝを買う (一覧の 5 番目)
 			Assert.Equal(2, ap.player.shopPlanList_.Size());
 			game.Menu(2, 1);
 			game.SelectUntil(() => game.TopType() == 17, 20);
@@ -78,7 +78,7 @@ namespace Game.Tests
 				game.Key(SELECT, 5);
 				Assert.True(game.Shows("どのﾌﾟﾗﾝを手に入れ"));
 				game.SelectUntil(() => ap.player.haveMoney == 1000 - 200 * bought, 5);
-				Assert.Equal(0, ap.player.openPlan_[bought - 1]);
+				Assert.Equal(0, ap.player.openPlan_[bought]);
 				Assert.Equal(2 - bought, ap.player.shopPlanList_.Size());
 				Assert.Equal(2 - bought, ap.player.problemList[8][0]);
 			}
