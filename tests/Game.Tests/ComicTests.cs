@@ -498,6 +498,16 @@ namespace Game.Tests
 			ap.subEvent.AddElement(EventWindow.CreateRanking(-1));
 			game.Frames(2);
 			Assert.True(game.Shows("大先生") && game.Shows("7位") && game.Shows("4,000万"));
+			// 10 人を 9 人ずつ: スクロールバーの下の端 (表示中より下) をタップすると 2 位から 10 位
+			Assert.False(game.Shows("10位"));
+			string bar = Array.Find(bririlin.unity.surface.TouchManager.GetAreas(), a => a.EndsWith(" 262144"));
+			int[] r = Array.ConvertAll(bar.Split(' '), int.Parse);
+			game.Tap(r[1] + 1, r[2] + r[4] - 2);
+			Assert.True(game.Shows("10位"));
+			Assert.False(game.Shows("大先生"));
+			// 上の端 (表示中より上) で前のページへ
+			game.Tap(r[1] + 1, r[2] + 1);
+			Assert.True(game.Shows("大先生"));
 		}
 
 		[Fact]

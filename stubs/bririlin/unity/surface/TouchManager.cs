@@ -215,9 +215,9 @@ namespace bririlin.unity.surface
 				int max = System.Math.Max(1, scroll[0]);
 				int last = System.Math.Max(0, scroll[0] - scroll[1]);
 				int value;
-				if (scroll.Length > 2 || opt.GetValueType() != 0)
+				if (opt.GetValueType() != 0)
 				{
-					value = scroll.Length > 2 ? scroll[2] : owner.GetTouchValue(opt.GetValueType(), 0);
+					value = owner.GetTouchValue(opt.GetValueType(), 0);
 					if (pos < value * len / max)
 					{
 						value -= scroll[1];

@@ -5,7 +5,7 @@ namespace bririlin.unity.surface
 	{
 		private int flags_;
 		private int[] margin_ = new int[4];	// left, right, top, bottom
-		private int[] scroll_;				// { maximum, largeChange[, value] }
+		private int[] scroll_;				// { maximum, largeChange }
 		private int valueType_;				// 値を GetTouchValue で読む種類 (0 なら無し)
 		private int[] drag_;				// { x, y, w, h, stepsX, stepsY } または { dx, dy }
 		private int[] extendValues_ = new int[0];
@@ -23,13 +23,18 @@ namespace bririlin.unity.surface
 		}
 
 		/// <summary>
-		/// A scroll bar: { maximum, largeChange[, value] }: maximum items, largeChange of them shown
-		/// from item value; a tap before or after the shown part moves it by a page.
+		/// A scroll bar: { maximum, largeChange[, valueType] }: maximum items, largeChange of them
+		/// shown from the value the owner gives for valueType (GetTouchValue(valueType, 0)); a tap
+		/// before or after the shown part moves it by a page.
 		/// </summary>
 		public static TouchOption Create(int[] scroll)
 		{
 			TouchOption opt = new TouchOption();
-			opt.scroll_ = scroll;
+			opt.scroll_ = new int[] { scroll[0], scroll[1] };
+			if (scroll.Length > 2)
+			{
+				opt.valueType_ = scroll[2];
+			}
 			return opt;
 		}
 
@@ -45,7 +50,7 @@ namespace bririlin.unity.surface
 		}
 
 		/// <summary>
-		/// A scroll bar ({ maximum, largeChange[, value] }) with flags.
+		/// A scroll bar ({ maximum, largeChange[, valueType] }) with flags.
 		/// </summary>
 		public static TouchOption Create(int[] scroll, int flags)
 		{
