@@ -53,14 +53,21 @@ namespace kfw.panel
 		}
 
 		/// <summary>
-		/// Host/test: closes the panel with text (cut to the maximum length); the callback runs
-		/// at the start of the next frame.
+		/// Host/test: closes the panel with text (cut to the maximum length, counted in half-width
+		/// units: a full-width character takes two); the callback runs at the start of the next frame.
 		/// </summary>
 		public void Complete(string text)
 		{
-			if (text != null && text.Length > maxLength_)
+			if (text != null)
 			{
-				text = text.Substring(0, maxLength_);
+				int len = 0;
+				int n = 0;
+				while (n < text.Length && len + bririlin.unity.ui.Font.CharWidth(text[n], 2) <= maxLength_)
+				{
+					len += bririlin.unity.ui.Font.CharWidth(text[n], 2);
+					n++;
+				}
+				text = text.Substring(0, n);
 			}
 			Close(text);
 		}
