@@ -62,10 +62,13 @@ namespace kfw.panel
 			{
 				int len = 0;
 				int n = 0;
-				while (n < text.Length && len + bririlin.unity.ui.Font.CharWidth(text[n], 2) <= maxLength_)
+				for (; n < text.Length; n++)
 				{
 					len += bririlin.unity.ui.Font.CharWidth(text[n], 2);
-					n++;
+					if (maxLength_ < len)
+					{
+						break;
+					}
 				}
 				text = text.Substring(0, n);
 			}

@@ -29,13 +29,7 @@ namespace bririlin.unity.surface
 		/// </summary>
 		public static TouchOption Create(int[] scroll)
 		{
-			TouchOption opt = new TouchOption();
-			opt.scroll_ = new int[] { scroll[0], scroll[1] };
-			if (scroll.Length > 2)
-			{
-				opt.valueType_ = scroll[2];
-			}
-			return opt;
+			return Create(scroll[0], scroll[1], scroll.Length > 2 ? scroll[2] : 0);
 		}
 
 		/// <summary>
