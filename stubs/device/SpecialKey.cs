@@ -10,7 +10,7 @@ namespace device
 		public const int DOWN_SK = 1 << 19;
 		public const int LEFT_SK = 1 << 16;
 		public const int RIGHT_SK = 1 << 18;
-		public const int L_SK = 1 << 10;		// *
-		public const int R_SK = 1 << 11;		// #
+		public const int L_SK = 1 << 26;		// L (画面の左ボタンも 26 を押す)
+		public const int R_SK = 1 << 25;		// R (右ボタンは 25)
 	}
 }

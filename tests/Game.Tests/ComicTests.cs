@@ -128,6 +128,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheKnowledgeButtonsUseAllOrNoKnowledge()
+		{
+			GameDriver game = GameDriver.InGame();
+			int[] state = game.Data.player.stateList;
+			OpenCreate(game);
+			EventWindow create = (EventWindow)game.Data.subEvent.LastElement();
+			// 右 (25) は持っている分 (上限まで) 全部、左 (26) は 0
+			game.TapArea(25);
+			Assert.Equal(Math.Min(state[AppData.STATE_KNOW_POINT], state[AppData.STATE_KNOW_POINT_MAX]), create.createComic.setting_[3]);
+			game.TapArea(26);
+			Assert.Equal(0, create.createComic.setting_[3]);
+		}
+
+		[Fact]
 		public void TheRatingsRiseWhileThePlayerDrawsUntilTheComicIsDone()
 		{
 			GameDriver game = GameDriver.InGame();
