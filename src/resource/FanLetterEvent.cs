@@ -60,7 +60,7 @@ namespace resource
                 this.args_[8] = ap.comStage_[comic2.setting_[2]].name;
                 this.args_[9] = ap.comSetting_[comic2.setting_[0]].name;
 
-                this.args_[10] = publisher2.name; 
+                this.args_[10] = publisher2.magazineName; 
             }
             this.args_[4] = player.firstComicName_;
             // Argument 5 is a randomly chosen listed comic. It is left empty when the list is

@@ -384,7 +384,7 @@ namespace Game.Tests
 			Assert.Equal(1, ap.player.fanLetterCount_[0]);
 			game.Frames(2);
 			Assert.Contains(seen, t => t.Contains("ﾌｧﾝﾚﾀｰが"));
-			Assert.Contains(seen, t => t.Contains("「連載の星」の続きが楽しみです。"));
+			Assert.Contains(seen, t => t.Contains(pub.magazineName + "で「連載の星」の続きが"));
 			Assert.Equal(money + 100 + 10, ap.player.haveMoney);
 		}
 	}
