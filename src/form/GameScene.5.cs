@@ -508,9 +508,9 @@ namespace form {
                     if (humanDataMem.actionState == 6 && humanDataMem.balloonLife_ <= -60 && humanDataMem.commonStep_ == 3) {
                         objects.RoomObject seeObj = ap_.GetRoomObj(humanDataMem.watchObjRoomPos_.x, humanDataMem.watchObjRoomPos_.y, humanDataMem.watchObjIndex_);
                         int lookAloneTime = humanDataMem.watchItemTime_[seeObj.defType][seeObj.objType_];
-                        int overLookTime = 600;
-                        // The fill is scaled to 45 pixels over 600 ticks: 300 ticks gives 50%,
-                        // which is 22 pixels. Times above 600 overflow the bar.
+                        int overLookTime = 640;
+                        // The fill is scaled to 45 pixels over 640 ticks: 320 ticks gives 50%,
+                        // which is 22 pixels.
                         int drawX = lookAloneTime * 100 / overLookTime;
                         drawX = drawX * 45 / 100;
                         mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(93), humanDataMem.pos_.x / 4096 - 10, humanDataMem.pos_.y / 4096 - 20 - 13, 0, 22, 50, 22);

@@ -436,7 +436,6 @@ namespace form {
 					}
 					
 					// キャラ
-					charas_[i][CHARA_FRAME] = 0;
 					Human.UWOON_MarudeOrewaNingenKaryokuHatsudenzyoDa(
 						g,
 						charas_[i][CHARA_X],

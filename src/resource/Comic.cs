@@ -307,9 +307,9 @@ namespace resource {
 					
 					int skInt = col[ aa ] + ran2;
 					int sk2 = col[ aa ] + ran2;
-					// Skill above 200 is damped: 280 becomes 200 + 280/4 = 270.
+					// Skill above 200 is damped: 280 becomes 200 + 80/4 = 220.
 					if( 200 < skInt ) {
-						skInt = 200 + sk2 / 4;
+						skInt = 200 + ( sk2 - 200 ) / 4;
 					}
 					// Example: skill 100 with ran1 700 gives skRet 2000, sk3 2000 + 140 + 120 =
 					// 2260 before the random multiplier.

@@ -471,7 +471,7 @@ namespace resource
             {
                 totalPage++;
             }
-            AddTouchListEx( 12, 224, 51, 3, 154, 262144, TouchOption.Create( 2, 1, 196608 ) );
+            AddTouchListEx( 12, 224, 51, 3, 154, 262144, TouchOption.Create( totalPage + 1, 1, 196608 ) );
 
             // Page 0 is the profile card. Pages 1 and up list the plans.
             if( winFocus_[0] == 0 )

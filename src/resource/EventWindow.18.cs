@@ -44,7 +44,7 @@ namespace resource{
 					return false;
 				} /*if*/
 
-				int selNum = 4;
+				int selNum = 3;
 
 				// カーソル操作
 				bool upKey = mySystem.ui.CanvasEx.GetKeyDtoA( gc_, 131072 );
