@@ -270,12 +270,12 @@ namespace main
 		}
 
 		/// <summary>
-		/// 画面全体を塗る（クリップを外す）。alpha 0-255
+		/// 画面全体を塗る（クリップを外す）。alpha は下の絵の残る明るさ 0-255（255 で塗らない、0 で塗りつぶし）
 		/// </summary>
 		public void FillScreen(Graphics g, int color, int alpha)
 		{
 			GraphicsEx.ClearClipEx(g);
-			FillScreen2(g, color, alpha);
+			FillScreen2(g, color, 255 - alpha);
 		}
 
 		/// <summary>

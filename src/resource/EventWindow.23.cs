@@ -635,7 +635,7 @@ namespace resource
 			{
 				this.gc_.SetSoftLabel(String.Empty, String.Empty, null, null);
 				// The fade starts at 255 and drops by 25 per frame. The value is clamped to 0 when
-				// drawn, so the screen stays black-free for a while until the value passes -150
+				// drawn, so the screen stays black for a while until the value passes -150
 				// after 17 frames. Only then do the BGM and the opening text start.
 				this.winningBlackCount_ -= 25;
 				if (this.winningBlackCount_ < -150)

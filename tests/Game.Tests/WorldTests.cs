@@ -37,6 +37,15 @@ namespace Game.Tests
 			game.Key(Canvas.KEY_DOWN);
 			game.Key(Canvas.KEY_DOWN);
 			game.Key(Canvas.KEY_SELECT, 5);
+			// 引っ越し屋の話のあと、暗くなりきってから次の間取りに替わる
+			game.FramesClosing(() => game.TopType() == 40 && ((resource.EventWindow)ap.subEvent.ElementAt(0)).moveBlackCount_ < 255, 400);
+			bool black = false;
+			for (int i = 0; i < 40 && ap.player.stateList[11] == 0; i++)
+			{
+				black = Graphics.GetLastFrame().GetTrace().Exists(t => t.kind == "fill" && t.w >= 240 && (uint)t.color == 0xff000000);
+				game.Frames(1);
+			}
+			Assert.True(black);
 			game.FramesClosing(() => ap.player.stateList[11] == 1 && ap.subEvent.Size() == 0, 400);
 			Assert.Equal(200, ap.player.haveMoney);
 			game.Frames(10);
