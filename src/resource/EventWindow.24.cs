@@ -31,10 +31,10 @@ namespace resource {
                 if (i < rankingList_.Size()) {
                     if (winFocus_[0] == i) {
                         g.SetColor(Graphics.GetColorOfRGB(255, 174, 123));
-                        // Each row is 47 px tall, and its box starts 13 px above the text
-                        // baseline. For example, the third visible row has baseline 36 + 2 * 47 =
-                        // 130 and box top 117.
-                        GraphicsEx.FillRectEx(g, 12, 36 + dispElemCount * 47 - 13, 184, 47);
+                        // Each row is 17 px tall, and its box starts 13 px above the text
+                        // baseline. For example, the third visible row has baseline 36 + 2 * 17 =
+                        // 70 and box top 57.
+                        GraphicsEx.FillRectEx(g, 12, 36 + dispElemCount * 17 - 13, 184, 17);
                     }
                     object[] elem = (object[])rankingList_.ElementAt(i);
                     // A third element equal to int.MinValue marks the entry that gets the red
@@ -48,8 +48,8 @@ namespace resource {
                         // An icon is drawn only beside the first-ranked entry.
                         GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), winExeNum + posX1, 38, 72, 112, 9, 9);
                     }
-                    GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>位", i + 1), winExeNum + 30, 36 + dispElemCount * 47, 4);
-                    GraphicsEx.SetClipEx(g, winExeNum + 48, 36 + dispElemCount * 47 - 13, 94, 45);
+                    GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>位", i + 1), winExeNum + 30, 36 + dispElemCount * 17, 4);
+                    GraphicsEx.SetClipEx(g, winExeNum + 48, 36 + dispElemCount * 17 - 13, 94, 45);
                     string name = (string)elem[0];
                     // In English, the name is only shortened when it equals the player's full
                     // name; other names rely on the clip rectangle set above.
@@ -57,12 +57,12 @@ namespace resource {
                         name = ap_.player.GetFullNameShortening(12);
                     }
 
-                    GraphicsEx.DrawStringEx(g, name, winExeNum + 48, 36 + dispElemCount * 47, 1);
+                    GraphicsEx.DrawStringEx(g, name, winExeNum + 48, 36 + dispElemCount * 17, 1);
                     GraphicsEx.ClearClipEx(g);
-                    GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万", CanvasEx.CommaSeparate(((java.lang.JLong)elem[1]).LongValue())), winExeNum + 204, 36 + dispElemCount * 47, 4);
+                    GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万", CanvasEx.CommaSeparate(((java.lang.JLong)elem[1]).LongValue())), winExeNum + 204, 36 + dispElemCount * 17, 4);
                     // The row index is carried in the low bits of the touch ID, so the handler can
                     // recover it by masking off 196608.
-                    AddTouchListEx(11, winExeNum + 12, 36 + dispElemCount * 47 - 13, 184 - winExeNum, 47, 196608 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+                    AddTouchListEx(11, winExeNum + 12, 36 + dispElemCount * 17 - 13, 184 - winExeNum, 17, 196608 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
                     ++dispElemCount;
                 }
             g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);

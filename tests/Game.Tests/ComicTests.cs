@@ -512,6 +512,9 @@ namespace Game.Tests
 			ap.subEvent.AddElement(EventWindow.CreateRanking(-1));
 			game.Frames(2);
 			Assert.True(game.Shows("大先生") && game.Shows("7位") && game.Shows("4,000万"));
+			// 9 行が枠 (高さ 151) の中に並ぶ
+			System.Collections.Generic.List<Graphics.Trace> trace = Graphics.GetLastFrame().GetTrace();
+			Assert.Equal(8 * 17, trace.Find(t => t.text == "9位").y - trace.Find(t => t.text == "1位").y);
 			// 10 人を 9 人ずつ: スクロールバーの下の端 (表示中より下) をタップすると 2 位から 10 位
 			Assert.False(game.Shows("10位"));
 			string bar = Array.Find(bririlin.unity.surface.TouchManager.GetAreas(), a => a.EndsWith(" 262144"));
