@@ -386,6 +386,12 @@ namespace Game.Tests
 			Assert.Contains(seen, t => t.Contains("ﾌｧﾝﾚﾀｰが"));
 			Assert.Contains(seen, t => t.Contains(pub.magazineName + "で「連載の星」の続きが"));
 			Assert.Equal(money + 100 + 10, ap.player.haveMoney);
+			// 作品詳細の 3 ページ目に、連載で起きたイベントが並ぶ
+			ap.subEvent.AddElement(EventWindow.CreateDetails(-1, comic));
+			game.Frames(2);
+			game.Key(Canvas.KEY_DOWN);
+			game.Key(Canvas.KEY_DOWN);
+			Assert.True(game.Shows("人気上昇"));
 		}
 	}
 }
