@@ -65,23 +65,20 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.haveMoney = 1000;
-			// 買えるﾌﾟﾗﾝは 2 つ (読者ｱﾝｹｰﾄ、巻頭ｶﾗｰ)。行動 → 買い物 → ﾌﾟﾗﾝを買う (一覧の 5 番目)
-			Assert.Equal(2, ap.player.shopPlanList_.Size());
+			// 買えるﾌﾟﾗﾝは 読者ｱﾝｹｰﾄ だけ (巻頭ｶﾗｰ は編集部が決めるﾌﾟﾗﾝ)。行動 → 買い物 → ﾌﾟﾗﾝを買う (一覧の 5 番目)
+			Assert.Equal(1, ap.player.shopPlanList_.Size());
 			game.Menu(2, 1);
 			game.SelectUntil(() => game.TopType() == 17, 20);
 			for (int i = 0; i < 4; i++)
 			{
 				game.Key(DOWN);
 			}
-			for (int bought = 1; bought <= 2; bought++)
-			{
-				game.Key(SELECT, 5);
-				Assert.True(game.Shows("どのﾌﾟﾗﾝを手に入れ"));
-				game.SelectUntil(() => ap.player.haveMoney == 1000 - 200 * bought, 5);
-				Assert.Equal(0, ap.player.openPlan_[bought]);
-				Assert.Equal(2 - bought, ap.player.shopPlanList_.Size());
-				Assert.Equal(2 - bought, ap.player.problemList[8][0]);
-			}
+			game.Key(SELECT, 5);
+			Assert.True(game.Shows("どのﾌﾟﾗﾝを手に入れ"));
+			game.SelectUntil(() => ap.player.haveMoney == 800, 5);
+			Assert.Equal(0, ap.player.openPlan_[1]);
+			Assert.Equal(0, ap.player.shopPlanList_.Size());
+			Assert.Equal(0, ap.player.problemList[8][0]);
 		}
 
 		[Fact]
