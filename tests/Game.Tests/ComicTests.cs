@@ -319,6 +319,11 @@ namespace Game.Tests
 			game.SelectUntil(() => ap.subEvent.Size() == 0);
 			game.FramesUntil(() => 0 < comic.comicSaleAllNum_, 600);
 			Assert.True(game.Shows(mySystem.ui.CanvasEx.CommaSeparate(comic.comicSaleAllNum_) + "部"));
+			// 賞レース: 発表の月まで、まだ候補作品はない
+			ap.subEvent.AddElement(EventWindow.CreateAwardRace(-1, pub, comic));
+			game.Frames(2);
+			Assert.True(game.Shows("次の大賞発表"));
+			Assert.False(game.Shows("候補作品"));
 		}
 
 		[Fact]
