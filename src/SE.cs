@@ -5,6 +5,6 @@ using System;
 /// </summary>
 public static class SE
 {
-	public const int UP = 6;	// 上昇
-	public const int DOWN = 7;	// 下降
+	public const int UP = 7;	// 上昇 (よい知らせ)
+	public const int DOWN = 8;	// 下降 (悪い知らせ)
 }
