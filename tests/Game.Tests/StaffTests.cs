@@ -215,10 +215,11 @@ namespace Game.Tests
 			ap.player.stateList[11] = 2;
 			((form.GameScene)game.TopForm).MoveInit(2);
 			ap.player.haveMoney = 5000;
-			// 増築は初めは買えず、ﾗﾝｸ3 の買い物ﾘｽﾄで入る
+			// 増築は初めは買えず、この間取りで連載したときの固定イベント (24 + 増築の回数) で見つかる
 			Assert.Equal(0, ap.player.problemList[6][0]);
-			ap.player.comicRank_ = 3;
-			ap.UpDataShopList();
+			ap.ExeFixedEvent(24);
+			game.FramesClosing(() => ap.subEvent.Size() == 0, 50);
+			Assert.Equal(1, ap.player.problemList[6][0]);
 			// 行動 → 買い物 → 増築 (一覧の 4 番目)
 			game.Menu(2, 1);
 			game.SelectUntil(() => game.TopType() == 17, 20);
