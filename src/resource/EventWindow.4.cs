@@ -329,8 +329,8 @@ namespace resource
 				while (i < end) {
 					GraphicsEx.DrawStringEx(g, optionNameArray[i], 20, ty + i * space, 1);
 					// 196608 | i tags each row so a touch selects that option row for the help
-					// text at the bottom. 行の上の矢印が先に当たるよう、行は先に登録する
-					GameView.AddTouch(g, 3, 20, ty + i * space - 20, 220, 32, 196608 | i, TouchOption.Create(9).Margin(0, 0, 0, 0));
+					// text at the bottom.
+					AddTouchListEx(3, 20, ty + i * space - 20, 220, 32, 196608 | i, TouchOption.Create(9).Margin(0, 0, 0, 0));
 					i++;
 				}
 			}

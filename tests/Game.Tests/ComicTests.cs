@@ -128,6 +128,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TappingTheDecideButtonStartsTheComicWhereverTheFocusIs()
+		{
+			GameDriver game = GameDriver.InGame();
+			OpenCreate(game);
+			int count = game.Data.comicList_.Size();
+			// 下のボタン (決定キーの値 65556) は、その行にフォーカスしてから決定する
+			game.TapArea(65556);
+			game.Frames(3);
+			if (game.Shows("創作しますか"))
+			{
+				game.Key(SELECT, 5);
+			}
+			Assert.Equal(count + 1, game.Data.comicList_.Size());
+		}
+
+		[Fact]
 		public void TheKnowledgeButtonsUseAllOrNoKnowledge()
 		{
 			GameDriver game = GameDriver.InGame();

@@ -139,8 +139,12 @@ namespace bririlin.unity.surface
 			}
 		}
 
-		private static Area Find(int x, int y)
+		/// <summary>
+		/// The areas under (x, y), the last added first.
+		/// </summary>
+		private static List<Area> Under(int x, int y)
 		{
+			List<Area> under = new List<Area>();
 			lock (touches_)
 			{
 				for (int i = last_.Count - 1; i >= 0; i--)
@@ -148,16 +152,38 @@ namespace bririlin.unity.surface
 					Area a = last_[i];
 					if (a.w > 0 && a.h > 0 && a.x <= x && x < a.x + a.w && a.y <= y && y < a.y + a.h)
 					{
-						return a;
+						under.Add(a);
 					}
 				}
 			}
-			return null;
+			return under;
+		}
+
+		private static bool PassesOn(Area a)
+		{
+			return a.opt != null && (a.opt.GetFlags() & 8) != 0;
 		}
 
 		private static void Act(int[] t, TouchValueAccessor top)
 		{
-			Area a = Find(t[0], t[1]);
+			// 上の (後から足した) 領域が取る。フラグ 8 の領域は下の領域に譲り、値があればその値だけ受ける
+			List<Area> under = Under(t[0], t[1]);
+			Area a = under.Find(u => !PassesOn(u));
+			if (a == null && under.Count > 0)
+			{
+				a = under[0];
+			}
+			if (t.Length == 4)
+			{
+				for (int i = under.Count - 1; i >= 0; i--)
+				{
+					Area p = under[i];
+					if (p != a && PassesOn(p) && (p.value & ~0xFFFF) != 0 && p.owner != null)
+					{
+						p.owner.SetTouchValue(p.value, (short)(p.value & 0xFFFF));
+					}
+				}
+			}
 			TouchEvent.Component c = a != null ? new TouchEvent.Component(a.id, a.value) : new TouchEvent.Component(-1, 0);
 			TouchValueAccessor owner = a != null && a.owner != null ? a.owner : top;
 			bool drag = t[0] != t[2] || t[1] != t[3];
