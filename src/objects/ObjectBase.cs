@@ -217,7 +217,7 @@ namespace objects
 					if (wait_ <= 0)
 					{
 						GraphicsEx.DrawImageEx(g, ap.commonImg.GetImg(5), x, y, (mode_ - 2) * 16, 0, 16, 16);
-						AppData.DrawNumImage(g, ap.commonImg.GetImg(1), "" + (mode_ == 2 ? value_ : value_ / 100), x + 17, y + 4, 1, 137, 7, 9, 0, 4);
+						AppData.DrawNumImage(g, ap.commonImg.GetImg(1), "" + (mode_ == 2 ? value_ : value_ / 100), x + 17, y + 4, 1, 137, 7, 9, 0, 1);
 					}
 					break;
 				case KIND_GROW_STAR:
@@ -242,7 +242,7 @@ namespace objects
 			int ox = g.GetOriginX();
 			int oy = g.GetOriginY();
 			g.SetOrigin(0, 0);
-			g.DrawImage(AppData.GetInstance().commonImg.GetImg(6), x, y - s.h, s.u, s.v, s.w, s.h);
+			g.DrawImage(AppData.GetInstance().commonImg.GetImg(8), x, y - s.h, s.u, s.v, s.w, s.h);
 			g.SetOrigin(ox, oy);
 		}
 
