@@ -950,10 +950,10 @@ namespace resource
 			}
 			var keyDtoA = CanvasEx.GetKeyDtoA(this.gc_, 131072);
 			var keyDtoA2 = CanvasEx.GetKeyDtoA(this.gc_, 524288);
-			// Focus wraps over Size() - 7 positions, so scroll rows are offsets of a view about
-			// seven entries high. This needs more than seven entries, because the modulo fails
-			// when num is 0 or below.
-			var num = this.rankingList_.Size() - 7;
+			// Focus wraps over Size() - 8 positions, so scroll rows are offsets of the nine-row
+			// view. This needs more than eight entries, because the modulo fails when num is 0
+			// or below.
+			var num = this.rankingList_.Size() - 8;
 			if (keyDtoA)
 			{
 				this.winFocus_[0] = (this.winFocus_[0] - 1 + num) % num;

@@ -546,6 +546,11 @@ namespace Game.Tests
 			// 上の端 (表示中より上) で前のページへ
 			game.Tap(r[1] + 1, r[2] + 1);
 			Assert.True(game.Shows("大先生"));
+			// 下キーは 1 行ずつ送り、10 位が見えたら先頭へ戻る
+			game.Key(DOWN);
+			Assert.True(game.Shows("10位"));
+			game.Key(DOWN);
+			Assert.True(game.Shows("大先生"));
 		}
 
 		[Fact]
