@@ -208,6 +208,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheMoveIsOfferedOnceMoreAfterTheFirstMoveAndNotAfterTheLastHouse()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			ap.player.haveMoney = 1000;
+			// 行動 → 買い物 → 引っ越し (一覧の 3 番目)。最初の引っ越しのあとにもう一度だけ出る
+			for (int house = 1; house <= 2; house++)
+			{
+				game.Menu(2, 1);
+				game.SelectUntil(() => game.TopType() == 17, 20);
+				game.Key(DOWN);
+				game.Key(DOWN);
+				game.Key(SELECT, 5);
+				game.FramesClosing(() => ap.player.stateList[11] == house && ap.subEvent.Size() == 0, 400);
+				Assert.Equal(2 - house, ap.player.problemList[5][0]);
+			}
+			// 最後の家では、買い物ﾘｽﾄが更新されても出ない
+			ap.player.comicRank_ = 10;
+			ap.UpDataShopList();
+			Assert.Equal(0, ap.player.problemList[5][0]);
+		}
+
+		[Fact]
 		public void ARoomIsAddedWhereChosenAndTheMoneyDropsByItsPrice()
 		{
 			GameDriver game = GameDriver.InGame();
