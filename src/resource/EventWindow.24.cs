@@ -114,7 +114,7 @@ namespace resource {
             eve.getStateType_ = type;
             string[] typeStr = new string[]{BririlinText.LT("ﾌﾟﾗﾝ"), BririlinText.LT("ﾃｰﾏ"), BririlinText.LT("舞台")};
             string t = BririlinText.LT("どの<0>を手に入れましょう\n一つ選んでください。", typeStr[type]);
-            eve.getStateWord_ = new mySystem.lib.graphics.MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(t, "\n"), 2, 14), 160, 2, 0);
+            eve.getStateWord_ = new mySystem.lib.graphics.MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(t, "\n"), 2, 14), 16, 2, 0);
             eve.textLays_ = new TextLayout[1];
             eve.textLays_[0] = new TextLayout();
             eve.textLays_[0].SetSize(160f, 32f);

@@ -75,6 +75,9 @@ namespace Game.Tests
 			}
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("どのﾌﾟﾗﾝを手に入れ"));
+			// 案内の 2 行目も画面の中
+			game.Frames(20);
+			Assert.InRange(Graphics.GetLastFrame().GetTrace().Find(t => t.text == "一つ選んでください。").y, 0, 399);
 			game.SelectUntil(() => ap.player.haveMoney == 800, 5);
 			Assert.Equal(0, ap.player.openPlan_[1]);
 			Assert.Equal(0, ap.player.shopPlanList_.Size());
