@@ -224,6 +224,20 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>
+		/// Opens list sub of the action menu (main menu row 2: 0 training, 1 shop; window 17, after
+		/// the first-time talk) and moves down row entries.
+		/// </summary>
+		public void Action(int sub, int row = 0)
+		{
+			Menu(2, sub);
+			SelectUntil(() => TopType() == 17, 20);
+			for (int i = 0; i < row; i++)
+			{
+				Key(Canvas.KEY_DOWN);
+			}
+		}
+
 		/// <summary>Taps the middle of the last drawn frame's touch area of that value.</summary>
 		public void TapArea(int value)
 		{

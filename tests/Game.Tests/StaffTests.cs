@@ -47,8 +47,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// 行動 → 買い物 (初めての説明の会話のあと、行動のウィンドウ 17) → 資料を買う (10 万円、知識 +3)
-			game.Menu(2, 1);
-			game.SelectUntil(() => game.TopType() == 17, 20);
+			game.Action(1);
 			Assert.True(game.Shows("資料を買う"));
 			game.Key(SELECT, 3);
 			Assert.Equal(290, ap.player.haveMoney);
@@ -67,12 +66,7 @@ namespace Game.Tests
 			ap.player.haveMoney = 1000;
 			// 買えるﾌﾟﾗﾝは 読者ｱﾝｹｰﾄ だけ (巻頭ｶﾗｰ は編集部が決めるﾌﾟﾗﾝ)。行動 → 買い物 → ﾌﾟﾗﾝを買う (一覧の 5 番目)
 			Assert.Equal(1, ap.player.shopPlanList_.Size());
-			game.Menu(2, 1);
-			game.SelectUntil(() => game.TopType() == 17, 20);
-			for (int i = 0; i < 4; i++)
-			{
-				game.Key(DOWN);
-			}
+			game.Action(1, 4);
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("どのﾌﾟﾗﾝを手に入れ"));
 			// 案内の 2 行目も画面の中
@@ -90,8 +84,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.haveMoney = 9;
-			game.Menu(2, 1);
-			game.SelectUntil(() => game.TopType() == 17, 20);
+			game.Action(1);
 			game.Key(SELECT, 3);
 			Assert.True(game.Shows("お金がたりません"));
 			Assert.Equal(9, ap.player.haveMoney);
@@ -105,8 +98,7 @@ namespace Game.Tests
 			AppData ap = game.Data;
 			ap.player.stateList[13] = 10;
 			// 行動 → 修行する → デッサン修行 (経験値 2、ﾃﾞｯｻﾝ +3)
-			game.Menu(2, 0);
-			game.SelectUntil(() => game.TopType() == 17, 20);
+			game.Action(0);
 			Assert.True(game.Shows("デッサン修行"));
 			game.Key(SELECT, 20);
 			Assert.Equal(24, game.TopType());
@@ -136,8 +128,7 @@ namespace Game.Tests
 			ap.human_.AddElement(assistant);
 			ap.player.stateList[13] = 10;
 			// 行動 → 修行する → ｱｼｽﾀﾝﾄ指導 (アシスタントがいるときだけ並ぶ) → ｱｼ00
-			game.Menu(2, 0);
-			game.SelectUntil(() => game.TopType() == 17, 20);
+			game.Action(0);
 			Assert.True(game.Shows("ｱｼｽﾀﾝﾄ指導"));
 			game.Key(DOWN);
 			game.Key(DOWN);
@@ -219,10 +210,7 @@ namespace Game.Tests
 			// 行動 → 買い物 → 引っ越し (一覧の 3 番目)。最初の引っ越しのあとにもう一度だけ出る
 			for (int house = 1; house <= 2; house++)
 			{
-				game.Menu(2, 1);
-				game.SelectUntil(() => game.TopType() == 17, 20);
-				game.Key(DOWN);
-				game.Key(DOWN);
+				game.Action(1, 2);
 				game.Key(SELECT, 5);
 				game.FramesClosing(() => ap.player.stateList[11] == house && ap.subEvent.Size() == 0, 400);
 				Assert.Equal(2 - house, ap.player.problemList[5][0]);
@@ -247,11 +235,7 @@ namespace Game.Tests
 			game.FramesClosing(() => ap.subEvent.Size() == 0, 50);
 			Assert.Equal(1, ap.player.problemList[6][0]);
 			// 行動 → 買い物 → 増築 (一覧の 4 番目)
-			game.Menu(2, 1);
-			game.SelectUntil(() => game.TopType() == 17, 20);
-			game.Key(DOWN);
-			game.Key(DOWN);
-			game.Key(DOWN);
+			game.Action(1, 3);
 			game.Key(SELECT, 5);
 			// 最初の空き地 (2 行目 2 列目) の候補: アシスタント部屋 3,000 万円
 			Assert.True(game.Shows("アシスタント部屋"));

@@ -32,10 +32,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			main.AppData ap = game.Data;
 			// 一部屋目はカメラが動かないので、行動 → 買い物 → 引っ越し (一覧の 3 番目) で次の間取りへ
-			game.Menu(2, 1);
-			game.SelectUntil(() => game.TopType() == 17, 20);
-			game.Key(Canvas.KEY_DOWN);
-			game.Key(Canvas.KEY_DOWN);
+			game.Action(1, 2);
 			game.Key(Canvas.KEY_SELECT, 5);
 			// 引っ越し屋の話のあと、暗くなりきってから次の間取りに替わる
 			game.FramesClosing(() => game.TopType() == 40 && ((resource.EventWindow)ap.subEvent.ElementAt(0)).moveBlackCount_ < 255, 400);
