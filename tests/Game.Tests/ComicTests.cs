@@ -560,19 +560,21 @@ namespace Game.Tests
 			KnowEffect[] know = game.Data.knowEffect_;
 			Comic comic = new Comic();
 			comic.setting_ = new int[] { 0, 0, 0, 0 };
-			Assert.False(know[0].CheckUseKnowCheck(comic, 0));
-			Assert.True(know[0].CheckUseKnowCheck(comic, 1));
-			Assert.False(know[1].CheckUseKnowCheck(comic, 1));
+			// 知識なしは 0 番 (なし)、使えば 王道
+			Assert.True(know[0].CheckUseKnowCheck(comic, 0));
+			Assert.False(know[1].CheckUseKnowCheck(comic, 0));
+			Assert.True(know[1].CheckUseKnowCheck(comic, 1));
+			Assert.False(know[2].CheckUseKnowCheck(comic, 1));
 			// 王道が 3 回続くと ﾏﾝﾈﾘ
-			Assert.False(know[1].CheckExEffect(comic));
+			Assert.False(know[2].CheckExEffect(comic));
 			for (int i = 0; i < 3; i++)
 			{
-				AppData.IntArrayEndSetData(comic.knowEffectHistory_, 0);
+				AppData.IntArrayEndSetData(comic.knowEffectHistory_, 1);
 			}
-			Assert.True(know[1].CheckExEffect(comic));
-			Assert.False(know[0].CheckExEffect(comic));
+			Assert.True(know[2].CheckExEffect(comic));
+			Assert.False(know[1].CheckExEffect(comic));
 			AppData.IntArrayStartSetData(comic.knowEffectHistory_, 1);
-			Assert.Equal(new int[] { 1, int.MinValue, int.MinValue, int.MinValue, int.MinValue, 0, 0 }, comic.knowEffectHistory_);
+			Assert.Equal(new int[] { 1, int.MinValue, int.MinValue, int.MinValue, int.MinValue, 1, 1 }, comic.knowEffectHistory_);
 		}
 	}
 }
