@@ -62,7 +62,7 @@ namespace script
 		public int[][] winnigTerm_;
 		public string winnigTermStr_;
 
-		// 判定ごとの賞金・原稿料 (原稿料の基本 × [判定]): [0] 新人賞 (判定の種類 0)、[1] それ以外
+		// 判定ごとの賞金・原稿料 (原稿料の基本 × [判定]): [0] 新人賞の選考 (新人大賞の前の投稿・持ち込み)、[1] それ以外
 		private static readonly int[][] PAY_RATE = new int[][] { new int[] { 0, 0, 10, 20, 50 }, new int[] { 0, 0, 1, 2, 3 } };
 		// 評価の表示 (gradePoint_[1..4]) に並ぶ評価の番号: 画力, ｽﾄｰﾘｰ, ｷｬﾗｸﾀｰ, 個性
 		private static readonly int[] GRADE_PARAM = new int[] { 0, 2, 1, 3 };
@@ -126,7 +126,7 @@ namespace script
 				// 釣り合った作品なら 採点 = 評価 × 5/3 なので、同じ段階になるよう 10/3 を掛ける
 				com.gradePoint_[i + 1] = (sbyte)Math.Min(5, com.param_[GRADE_PARAM[i]] / 100 * 10 / (line * 3));
 			}
-			return new int[] { judge, payDef_ * PAY_RATE[type == 0 ? 0 : 1][judge] };
+			return new int[] { judge, payDef_ * PAY_RATE[type <= 1 && exeSerialNum_ == 0 && getTrophyFlag_[0] == 1 ? 0 : 1][judge] };
 		}
 
 		/// <summary>

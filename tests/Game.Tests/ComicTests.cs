@@ -410,10 +410,13 @@ namespace Game.Tests
 			comic.serialAveParam_ = new int[] { 27000, 9000, 18000, 4500, 360 };
 			Assert.Equal(30 + 10 + 20 + 5 + 60, pub.ColComicPoint(comic, true));
 
-			// 合格点 50: 50 から 2、100 から 3、150 から 4
+			// 合格点 50: 50 から 2、100 から 3、150 から 4。新人大賞の前は投稿も持ち込みも賞金、その後は原稿料
 			Assert.Equal(new int[] { 1, 0 }, pub.GetPointJudgment(1, 49, comic));
-			Assert.Equal(new int[] { 2, 5 }, pub.GetPointJudgment(1, 50, comic));
+			Assert.Equal(new int[] { 2, 50 }, pub.GetPointJudgment(1, 50, comic));
+			Assert.Equal(new int[] { 3, 10 }, pub.GetPointJudgment(3, 110, comic));
+			pub.getTrophyFlag_[0] = 0;
 			Assert.Equal(new int[] { 3, 10 }, pub.GetPointJudgment(1, 100, comic));
+			pub.getTrophyFlag_[0] = 1;
 			Assert.Equal(new int[] { 4, 250 }, pub.GetPointJudgment(0, 150, comic));
 			Assert.Equal(new sbyte[] { 5, 5, 4, 2, 1 }, comic.gradePoint_);
 			// 読切の依頼は親密度ごとに 1 割きびしい (親密度 3 で 60)
