@@ -428,6 +428,48 @@ namespace Game.Tests
 			Assert.Equal(40, pub.GetPayDefault());
 		}
 
+		// 奇数月 15 日に候補が決まり、偶数月 15 日に選考 (その前の日の夜から時を進める)
+		private static System.Collections.Generic.List<string> ToDay15(GameDriver game, int month)
+		{
+			AppData ap = game.Data;
+			ap.player.stateList[3] = month;
+			ap.player.stateList[4] = 14;
+			ap.player.stateList[5] = 22;
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			game.FramesClosing(() => ap.player.stateList[4] == 15 && 13 <= ap.player.stateList[5], 3000, seen);
+			return seen;
+		}
+
+		[Fact]
+		public void ASerialRankedFirstTwiceWinsTheMagazinesPrizeAndOtherNomineesLose()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			Publisher pub;
+			Comic comic = game.SerialRequest(out pub);
+			comic.comicState_ = Comic.STATE_SERIAL_NOW;
+			ap.player.serialIndex_ = 1;
+			ap.player.createType_ = 2;
+			pub.deadLine_ = 30;
+			// 5 位以内が一度でもあれば候補、1 位が 2 回で大賞
+			comic.rankHistory.AddElement(new int[] { 1 });
+			comic.rankHistory.AddElement(new int[] { 4 });
+			ToDay15(game, 5);
+			Assert.Equal(0, comic.nominationFlag_);
+			System.Collections.Generic.List<string> seen = ToDay15(game, 6);
+			Assert.Contains(seen, t => t.Contains("今回の受賞者は"));
+			Assert.DoesNotContain(seen, t => t.Contains(ap.player.GetFullName() + "さんです"));
+			Assert.Equal(1, pub.getTrophyFlag_[2]);
+
+			comic.rankHistory.AddElement(new int[] { 1 });
+			ToDay15(game, 7);
+			seen = ToDay15(game, 8);
+			Assert.Contains(seen, t => t.Contains(ap.player.GetFullName() + "さんです"));
+			Assert.Equal(0, pub.getTrophyFlag_[2]);
+			Assert.Equal(0, ap.player.openTrophy_[pub.ID * 3 + 2]);
+			Assert.Equal(pub.GetPayDefault(), pub.payDef_ * 8);
+		}
+
 		[Fact]
 		public void AMissedDeadlineIsPutOffOnceThenTheSerialRestsOrEnds()
 		{

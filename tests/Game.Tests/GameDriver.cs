@@ -280,7 +280,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Runs frames until the condition holds, closing every window the game queues (subEvent)
-		/// with the select key; the strings of each window before it closes go to seen (if given).
+		/// with the select key (the trophy list with soft key 2); the strings of each window before it
+		/// closes go to seen (if given).
 		/// </summary>
 		public void FramesClosing(Func<bool> done, int max = 3000, List<string> seen = null)
 		{
@@ -293,7 +294,7 @@ namespace Game.Tests
 					{
 						seen.AddRange(Strings());
 					}
-					Key(Canvas.KEY_SELECT);
+					Key(TopType() == resource.EventWindow.TYPE_TROPHY ? Canvas.KEY_SOFT2 : Canvas.KEY_SELECT);
 				}
 				else
 				{
