@@ -7,8 +7,8 @@ namespace script
 	/// </summary>
 	public class PlanData
 	{
-		// 使うもの (GetUsePoint()[0]) の名前。0 は費用 (万円)
-		public static string[] useTypeStr = new string[] { "費用", "体力", "作業量", "ﾃﾞｯｻﾝ", "魅力", "ｼﾅﾘｵ", "個性" };
+		// 使うもの (GetUsePoint()[0]) の名前。0 は費用 (万円)、1 体力、2 知識 (窓のアイコンと同じ順)
+		public static string[] useTypeStr = new string[] { "費用", "体力", "知識" };
 
 		public int attribute_;
 		public int[] defEquip_;
