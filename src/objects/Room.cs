@@ -89,8 +89,9 @@ namespace objects
 		public int floorType_;
 		public RoomObject[] obj_;
 		public int attribute_;
-		public int wallLeft_;
-		public int wallTop_;
+		// 壁 (0 なし、1 壁、2 隣への戸口)。家の部屋は UpdataWall が決め、増築の下見の部屋は壁のまま
+		public int wallLeft_ = 1;
+		public int wallTop_ = 1;
 		public Vector2D pos_;
 		public int roomNameIndex_;
 		public int roomType_;
