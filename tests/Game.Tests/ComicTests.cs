@@ -454,7 +454,7 @@ namespace Game.Tests
 			// 5 位以内が一度でもあれば候補、1 位が 2 回で大賞
 			comic.rankHistory.AddElement(new int[] { 1 });
 			comic.rankHistory.AddElement(new int[] { 4 });
-			ToDay15(game, 5);
+			Assert.Contains(ToDay15(game, 5), t => t.Contains("連載の星が賞の候補になりました"));
 			Assert.Equal(0, comic.nominationFlag_);
 			System.Collections.Generic.List<string> seen = ToDay15(game, 6);
 			Assert.Contains(seen, t => t.Contains("今回の受賞者は"));
