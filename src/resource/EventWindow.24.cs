@@ -471,11 +471,11 @@ namespace resource {
                 gc_.SetSoftLabel("", BririlinText.LT("戻る"), null, null);
                 if (CanvasEx.GetKeyD(gc_, 1048576) || CanvasEx.GetKeyD(gc_, 4194304))
                 {
-                    // Closing this dialog may trigger fixed event 3 before this window reports
+                    // Closing this dialog may trigger fixed event 15 before this window reports
                     // that it is finished.
-                    if (ap_.CheckExeEvent(3))
+                    if (ap_.CheckExeEvent(15))
                     {
-                        ap_.ExeFixedEvent(3);
+                        ap_.ExeFixedEvent(15);
                     }
                     return true;
                 }

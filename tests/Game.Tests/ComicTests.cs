@@ -467,6 +467,9 @@ namespace Game.Tests
 			Assert.Contains(seen, t => t.Contains(ap.player.GetFullName() + "さんです"));
 			Assert.Equal(0, pub.getTrophyFlag_[2]);
 			Assert.Equal(0, ap.player.openTrophy_[pub.ID * 3 + 2]);
+			// 初めての経験値の後は経験値の案内 (企画の評価ではない)
+			Assert.Contains(seen, t => t.Contains("経験値を手に入れました"));
+			Assert.DoesNotContain(seen, t => t.Contains("企画が"));
 			Assert.Equal(pub.GetPayDefault(), pub.payDef_ * 8);
 		}
 
