@@ -536,6 +536,10 @@ namespace Game.Tests
 			game.FramesClosing(() => game.TopType() == EventWindow.TYPE_REQUEST, 20000);
 			Assert.Equal(pub.releaseDate_[0], ap.player.stateList[10]);
 			Assert.Equal(13, ap.player.stateList[5]);
+			// 編集者の話は依頼の〆切を伝える
+			game.Frames(3);
+			int days = ((EventWindow)ap.subEvent.ElementAt(0)).deadLineDay_;
+			Assert.True(game.Shows("〆切は" + days + "日後です。"));
 		}
 
 		[Fact]
