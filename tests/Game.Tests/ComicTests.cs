@@ -548,7 +548,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			PlanData color = ap.planData_[2];
-			Comic comic = new Comic();
+			Comic comic = game.SerialRequest(out Publisher pub);
 			// 企画は時間の進む作業の窓で実行され、送ると閉じる (ノーマルの製作は企画なしを実行する)
 			game.CloseWindows();
 			ap.planData_[0].ExeScript(comic);
@@ -558,11 +558,18 @@ namespace Game.Tests
 				game.Key(Canvas.KEY_SELECT, 10);
 			}
 			Assert.Null(ap.workWindow_);
+			ap.player.serialIndex_ = comic.createID_;
+			ap.player.createType_ = 2;
 			color.ExeScript(comic);
 			Assert.Equal(EventWindow.TYPE_EXE_PLAN, ap.workWindow_.GetWindowType());
+			// 連載では巻頭ｶﾗｰはﾒﾃﾞｨｱの注目を、読者ｱﾝｹｰﾄはｷｬﾗｸﾀｰの評価を上げる
+			game.SelectUntil(() => ap.workWindow_ == null);
+			Assert.InRange(ap.player.serialEventUp_[Comic.SERIAL_EVENT_EVENT], 5, 10);
+			ap.planData_[1].ExeScript(comic);
+			game.SelectUntil(() => ap.workWindow_ == null);
+			Assert.InRange(comic.param_[1], 3100, 3300);
 			// 3 回使うとレベルが上がる。レベルの無い企画は上がらない
 			Assert.Equal("2", color.level_);
-			Assert.False(color.addUseNum(1));
 			Assert.False(color.addUseNum(1));
 			Assert.True(color.addUseNum(1));
 			Assert.Equal("3", color.level_);
