@@ -393,15 +393,15 @@ namespace resource
                     ew.dialog_ = CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.name, str, "");
                 } else {
                     // Reprint bonus, rounded down to whole 10000 copies with a floor of 50000.
-                    // Each unset serialEventFlag_ scales it by (i/3+11)/12, e.g. at i=0,
-                    // 60000*11/12 = 55000. Half is added to sales, and the fee is that half
-                    // divided by 220.
+                    // Each serial event that happened (serialEventFlag_ 0) raises it by (i/3+1)*10%,
+                    // e.g. at i=0, 60000*11/10 = 66000. Half is added to sales, and the fee is that
+                    // half divided by 220.
                     long cs = comic.comicSaleAllNum_ / 3 / 10000 * 10000;
                     if (cs <= 50000) cs = 50000;
                     for (int i = 0; i < comic.serialEventFlag_.Length; i++) {
                         if (comic.serialEventFlag_[i] == 0) {
                             int serialSet = i / 3 + 1 + 10;
-                            cs = (cs * serialSet / 12);
+                            cs = (cs * serialSet / 10);
                         }
                     }
                     comic.comicSaleAllNum_ += cs / 2;

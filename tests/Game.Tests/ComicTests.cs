@@ -474,6 +474,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AFullSerialEndsWithAReprintRaisedByTheEventsThatHappened()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			Publisher pub;
+			Comic comic = game.SerialRequest(out pub);
+			ap.player.serialIndex_ = comic.createID_;
+			ap.player.createType_ = 3;
+			comic.serialState_ = 2;
+			comic.serialNum_ = pub.maxSerialNum_;
+			comic.comicSaleAllNum_ = 3000000;
+			comic.serialEventFlag_[0] = 0;
+			long money = ap.player.haveMoney;
+			// 売上の 3 分の 1 (100 万冊) が、起きた人気上昇で 1 割増え、その半分が増刷される
+			ap.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
+			Assert.Equal(3000000 + 550000, comic.comicSaleAllNum_);
+			Assert.Equal(money + 550000 / 220, ap.player.haveMoney);
+		}
+
+		[Fact]
 		public void AMissedDeadlineIsPutOffOnceThenTheSerialRestsOrEnds()
 		{
 			GameDriver game = GameDriver.InGame();
