@@ -437,6 +437,7 @@ namespace resource
                     if (ap_.player.stateList[9] == 0)
                     {
                         mes2 = selectCommandStrList[0];
+                        createPower = 19;
                     }
                     if (ap_.player.stateList[9] == 1)
                     {
@@ -445,6 +446,7 @@ namespace resource
                     if (ap_.player.stateList[9] == 2)
                     {
                         mes2 = selectCommandStrList[2];
+                        createPower = 12;
                     }
                     //日あたりのCPと1日の作業時間
                     //人CPで出来る値段

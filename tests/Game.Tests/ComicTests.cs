@@ -90,10 +90,14 @@ namespace Game.Tests
 			Assert.True(game.Shows("ｼﾘｱｽ") && game.Shows("友情") && game.Shows("宇宙"));
 
 			int know = ap.player.stateList[8];
+			ap.player.stateList[9] = 0;
 			game.Key(UP);
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("作業量が多いですが"));
 			game.Key(SELECT, 5);
+			// 見込みは過酷ﾘｽﾞﾑの 1 日 19 時間で数える (ふつうの 15 時間なら 30 日)
+			game.FramesClosing(() => game.Shows("日くらいで"), 600);
+			Assert.True(game.Shows("過酷ﾘｽﾞﾑで 20日くらいで"));
 
 			Comic comic = (Comic)ap.comicList_.LastElement();
 			Assert.Equal("星の歌", comic.name_);
