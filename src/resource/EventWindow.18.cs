@@ -308,7 +308,7 @@ namespace resource{
 				} /*if*/
 				else {
 					// 自主的に帰宅するルート
-					if( CanvasEx.GetKeyD( gc_, 1048576 ) ){
+					if( !highSpeed && CanvasEx.GetKeyD( gc_, 1048576 ) ){
                     	dialog_ =
                             CreateDialogWindow( -1 , BririlinText.LT("途中ですが帰宅しますか?") , 1 );
 						ap_.player.forwardClockFlag = false;

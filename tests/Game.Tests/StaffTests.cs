@@ -202,6 +202,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AtHighSpeedTheKeyThatStartsAnOutingDoesNotAskToComeHome()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			// 高速は 1 ﾌﾚｰﾑに 2 歩進む。出かけた決定キーを 2 歩目が帰宅の合図と取らない
+			ap.systemSettingInfo_[0] = 1;
+			game.Menu(1);
+			game.CloseWindows();
+			game.Key(SELECT, 3);
+			Assert.False(game.Shows("途中ですが帰宅しますか"));
+			game.FramesClosing(() => ap.player.stateList[8] != 15, 600);
+			Assert.Equal(17, ap.player.stateList[8]);
+			Assert.Equal(11, ap.player.stateList[5]);
+		}
+
+		[Fact]
 		public void TheMoveIsOfferedOnceMoreAfterTheFirstMoveAndNotAfterTheLastHouse()
 		{
 			GameDriver game = GameDriver.InGame();
