@@ -41,6 +41,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TappingTheOtherNameCellFocusesItAndASecondTapEditsIt()
+		{
+			GameDriver game = new GameDriver();
+			game.ToTitle();
+			game.Key(SELECT, 3);
+			game.Key(SELECT);
+			game.Key(DOWN);
+			game.Key(DOWN);
+			// 名前の欄にいるとき、苗字の欄のタップはまずそこを選び、もう一度で苗字を入れる
+			Graphics.Trace family = Graphics.GetLastFrame().GetTrace().Find(t => t.text == "藤山");
+			game.Tap(family.x + 4, family.y - 4);
+			Assert.Null(kfw.panel.MainPanel.GetOpenPanel());
+			game.Tap(family.x + 4, family.y - 4);
+			game.Text("佐藤");
+			Assert.True(game.Shows("佐藤") && game.Shows("ふじお"));
+		}
+
+		[Fact]
 		public void ContinueWithoutASaveSaysSoAndStaysOnTheTitle()
 		{
 			GameDriver game = new GameDriver();

@@ -164,11 +164,22 @@ namespace bririlin.unity.surface
 			return a.opt != null && (a.opt.GetFlags() & 8) != 0;
 		}
 
+		/// <summary>
+		/// An item not selected yet: a plain packed value (not a key) that differs from the owner's.
+		/// </summary>
+		private static bool Unselected(Area a)
+		{
+			int type = a.value & ~0xFFFF;
+			bool plain = a.opt == null || (a.opt.GetDrag() == null && a.opt.GetScroll() == null && a.opt.GetExtendValues().Length == 0);
+			return type != 0 && type != 0x10000 && plain && a.owner != null && a.owner.GetTouchValue(a.value, 0) != (short)(a.value & 0xFFFF);
+		}
+
 		private static void Act(int[] t, TouchValueAccessor top)
 		{
-			// 上の (後から足した) 領域が取る。フラグ 8 の領域は下の領域に譲り、値があればその値だけ受ける
+			// 上の (後から足した) 領域が取る。ただしまだ選ばれていない項目はその上の領域より先に取る
+			// (まず選び、もう一度で決める)。フラグ 8 の領域は下の領域に譲り、値があればその値だけ受ける
 			List<Area> under = Under(t[0], t[1]);
-			Area a = under.Find(u => !PassesOn(u));
+			Area a = under.Find(u => !PassesOn(u) && Unselected(u)) ?? under.Find(u => !PassesOn(u));
 			if (a == null && under.Count > 0)
 			{
 				a = under[0];
