@@ -393,5 +393,28 @@ namespace Game.Tests
 			game.Key(Canvas.KEY_DOWN);
 			Assert.True(game.Shows("人気上昇"));
 		}
+
+		[Fact]
+		public void AMediaEventInASerialSoldPastTheMarkStartsTheMovieAndRecordsItsAudience()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			Comic comic = game.SerialRequest(out Publisher pub);
+			pub.deadLine_ = 30;
+			game.CloseWindows();
+			ap.player.serialIndex_ = comic.createID_;
+			ap.player.createType_ = 2;
+			// 10 万部を超えた連載は、ﾒﾃﾞｨｱの注目 (巻頭ｶﾗｰ) しだいで映画になり、観客動員数が記録に残る
+			comic.comicSaleAllNum_ = 150000;
+			comic.serialNum_ = 10;
+			ap.player.serialEventUp_[Comic.SERIAL_EVENT_EVENT] = 100;
+			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+			game.FramesClosing(() => 0 < comic.movieGuestNum_, 3000, seen);
+			Assert.Contains("映画化", seen);
+			Assert.Equal(1, comic.serialEventCount_[14]);
+			Assert.Equal(0, ap.player.serialEventUp_[Comic.SERIAL_EVENT_EVENT]);
+			Assert.InRange(comic.movieGuestNum_, 18000L, 23000L);
+			Assert.Equal(comic.movieGuestNum_, ap.player.netRank_.movieGuest_);
+		}
 	}
 }
