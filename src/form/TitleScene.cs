@@ -781,10 +781,10 @@ namespace form {
 			// An open dialog takes touch input first, then the title window, and only then this
 			// form.
 			if(dialog_ != null) {
-				return dialog_.GetTouchValue(type, index);
+				return (dialog_.dialog_ != null ? dialog_.dialog_ : dialog_).GetTouchValue(type, index);
 			}
 			if(titleWindow_ != null) {
-				return titleWindow_.GetTouchValue(type, index);
+				return (titleWindow_.dialog_ != null ? titleWindow_.dialog_ : titleWindow_).GetTouchValue(type, index);
 			}
 			// The touch type is held in the high 16 bits; the low bits are dropped before
 			// matching.

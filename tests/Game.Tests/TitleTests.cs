@@ -95,6 +95,13 @@ namespace Game.Tests
 			Assert.Equal(GameDefines.webName, Canvas.GetInstance().GetSoftLabel(0));
 			game.Key(Canvas.KEY_SOFT1);
 			Assert.True(game.Shows("ゲームを終了して"));
+			// いいえ はタップで選び、もう一度で決まる
+			Graphics.Trace no = Graphics.GetLastFrame().GetTrace().Find(t => t.text == "いいえ");
+			game.Tap(no.x, no.y - 4);
+			game.Tap(no.x, no.y - 4);
+			Assert.False(game.Shows("ゲームを終了して"));
+			Assert.DoesNotContain(GameDefines.URL_SITE, Canvas.GetOpenedUrls());
+			game.Key(Canvas.KEY_SOFT1);
 			game.Key(SELECT);
 			Assert.Contains(GameDefines.URL_SITE, Canvas.GetOpenedUrls());
 		}
