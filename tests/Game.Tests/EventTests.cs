@@ -395,6 +395,47 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheBirthdayOfTheSixthYearClearsTheRoadAndTheNextGameStartsAsTheCharacterMadeThen()
+		{
+			GameDriver game = GameDriver.InGame("花子", true, 4, 1);
+			AppData ap = game.Data;
+			// 明日で 25 歳、6 年目の誕生日の 9 時にクリア: 記録、キャラの作成 (顔を選ぶ)
+			ap.player.stateList[15] = 24;
+			ap.player.stateList[17] = ap.player.stateList[4] + 1;
+			for (int i = 0; i < 20000 && game.TopType() != EventWindow.TYPE_TITLE; i++)
+			{
+				game.Frames(1);
+				if (0 < ap.subEvent.Size() && game.TopType() != EventWindow.TYPE_TITLE)
+				{
+					// 今回のﾌﾟﾚｲの記録は戻るで閉じる
+					game.Key(game.TopType() == EventWindow.TYPE_PLAY_POINT ? Canvas.KEY_SOFT2 : SELECT, 5);
+				}
+			}
+			Assert.True(game.Shows("キャラの作成"));
+			Assert.Equal(0, ap.systemGameModeClearFlag_[ap.player.myRoad_]);
+			game.Key(Canvas.KEY_RIGHT);
+			for (int i = 0; i < 6; i++)
+			{
+				game.Key(Canvas.KEY_DOWN);
+			}
+			game.Key(SELECT, 5);
+			Assert.NotEqual(EventWindow.TYPE_TITLE, game.TopType());
+			Assert.Equal(1, ap.nextGamePlayerHeadID_);
+			// 次の起動で「はじめから」は、作ったキャラで始めるかを聞く
+			GameDriver next = new GameDriver(game.SaveDir);
+			next.ToTitle();
+			next.Key(Canvas.KEY_UP);
+			next.Key(SELECT, 3);
+			Assert.True(next.Shows("既存の漫画家を使用"));
+			next.Key(Canvas.KEY_DOWN);
+			next.Key(SELECT);
+			next.SelectUntil(() => next.TopForm is form.GameScene, 10);
+			Assert.Equal("花子", next.Data.player.name_);
+			Assert.Equal(objects.Human.exHeadImgID[1][1], next.Data.player.headID_);
+			Assert.Equal(1, next.Data.player.stateList[2]);
+		}
+
+		[Fact]
 		public void AMediaEventInASerialSoldPastTheMarkStartsTheMovieAndRecordsItsAudience()
 		{
 			GameDriver game = GameDriver.InGame();
