@@ -269,9 +269,9 @@ namespace resource
 			int[] offSetPos = GraphicsEx.GetOffSetPos();
 			if (type == 1)
 			{
-				DrawGeneralBottom(g, 20, num2 - 17, BririlinText.LT("はい"), false);
+				DrawGeneralBottom(g, 20, num2 - 17, BririlinText.LT("はい"), focus == 0);
 				EventWindow.AddTouchListEx(3, 20, num2 - 34, num / 2 - 20, 18, 196608, TouchOption.Create().Margin(10, 0, 20, 20));
-				DrawGeneralBottom(g, num / 2 + 10, num2 - 17, BririlinText.LT("いいえ"), false);
+				DrawGeneralBottom(g, num / 2 + 10, num2 - 17, BririlinText.LT("いいえ"), focus == 1);
 				EventWindow.AddTouchListEx(3, num / 2, num2 - 34, num / 2 - 20, 18, 196609, TouchOption.Create().Margin(0, 10, 20, 20));
 			}
 			else
@@ -487,7 +487,7 @@ namespace resource
 			{
 				color2 = GraphicsEx.DEFAULT_COLOR_RED;
 			}
-			DrawWindowBottom(g, width_, height_ - 14, text2, true, -1, -1, -1);
+			DrawWindowBottom(g, width_, height_ - 14, text2, true, -1, color2, -1);
 		}
 	}
 }

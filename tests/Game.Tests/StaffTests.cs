@@ -333,6 +333,7 @@ namespace Game.Tests
 			// アシスタント → 解雇する
 			game.Menu(3, 1);
 			Assert.True(game.Shows("ｱｼ00"));
+			Assert.Equal(mySystem.ui.GraphicsEx.DEFAULT_COLOR_RED, Graphics.GetLastFrame().GetTrace().Find(t => t.text == "解雇する").color);
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("解雇しますか"));
 			game.Key(SELECT, 5);
