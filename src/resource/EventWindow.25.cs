@@ -161,7 +161,7 @@ namespace resource {
 					g.SetColor(200, 100, TYPE_AUTO_DENIAL);
 					GraphicsEx.DrawAnchorString(g, Language.LT("<0>P", CanvasEx.CommaSeparate(rankReward[isc])), 110, 74 + (i * lHight) - 2 - 1, 92, 0, 4);
 					//タッチの登録
-					AddTouchListEx(11, 10, TYPE_BRINGING + (i * lHight) - CALL_MENU_PRIZE, 215, lHight / 2 - 1, 196608 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+					AddTouchListEx(11, 10, TYPE_BRINGING + (i * lHight) - CALL_MENU_PRIZE, 215, lHight / 2 - 1, 196608 | isc, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
 					i++;
 				}
 			}

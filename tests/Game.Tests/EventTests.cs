@@ -405,10 +405,21 @@ namespace Game.Tests
 			for (int i = 0; i < 20000 && game.TopType() != EventWindow.TYPE_TITLE; i++)
 			{
 				game.Frames(1);
-				if (0 < ap.subEvent.Size() && game.TopType() != EventWindow.TYPE_TITLE)
+				if (game.TopType() == EventWindow.TYPE_PLAY_POINT)
 				{
-					// 今回のﾌﾟﾚｲの記録は戻るで閉じる
-					game.Key(game.TopType() == EventWindow.TYPE_PLAY_POINT ? Canvas.KEY_SOFT2 : SELECT, 5);
+					// 今回のﾌﾟﾚｲの記録: 下までスクロールしても、タップした行がその項目を選ぶ。戻るで閉じる
+					for (int j = 0; j < 7; j++)
+					{
+						game.Key(Canvas.KEY_DOWN);
+					}
+					Graphics.Trace rank = Graphics.GetLastFrame().GetTrace().Find(t => t.text == "漫画家ランク");
+					game.Tap(rank.x, rank.y + 4);
+					Assert.Equal(4, ((EventWindow)ap.subEvent.ElementAt(0)).GetTouchValue(196608, 0));
+					game.Key(Canvas.KEY_SOFT2, 5);
+				}
+				else if (0 < ap.subEvent.Size() && game.TopType() != EventWindow.TYPE_TITLE)
+				{
+					game.Key(SELECT, 5);
 				}
 			}
 			Assert.True(game.Shows("キャラの作成"));
