@@ -523,7 +523,7 @@ public partial class EventWindow
 
 		g.SetColor(strColor);
 
-		GraphicsEx.DrawStringEx(g, str, arealeftpos[0], arealeftpos[1] + 2, 1);
+		GraphicsEx.FillString(g, str, arealeftpos[0], arealeftpos[1] + 2, strColor, focus, fillColor);
 		
 		// The touch margins depend on whether this is the only entry: a lone button gets the
 		// TYPE_AUTO_DENIAL margin on every side, otherwise smaller fixed margins.

@@ -91,7 +91,9 @@ namespace Game.Tests
 
 			int know = ap.player.stateList[8];
 			ap.player.stateList[9] = 0;
+			Assert.False(game.Marked("決定"));
 			game.Key(UP);
+			Assert.True(game.Marked("決定"));
 			game.Key(SELECT, 5);
 			Assert.True(game.Shows("作業量が多いですが"));
 			game.Key(SELECT, 5);

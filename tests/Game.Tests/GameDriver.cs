@@ -350,5 +350,13 @@ namespace Game.Tests
 		{
 			return Strings().Exists(s => s.Contains(text));
 		}
+
+		/// <summary>Whether the cursor colour is filled under the drawn text (the focused button or row).</summary>
+		public bool Marked(string text)
+		{
+			List<Graphics.Trace> frame = Graphics.GetLastFrame().GetTrace();
+			Graphics.Trace s = frame.Find(t => t.text == text);
+			return frame.Exists(t => t.kind == "fill" && t.color == mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR && t.x <= s.x && s.x < t.x + t.w);
+		}
 	}
 }

@@ -98,7 +98,7 @@ namespace Game.Tests
 			// いいえ はタップで選び、もう一度で決まる
 			Graphics.Trace no = Graphics.GetLastFrame().GetTrace().Find(t => t.text == "いいえ");
 			game.Tap(no.x, no.y - 4);
-			Assert.Contains(Graphics.GetLastFrame().GetTrace(), t => t.kind == "fill" && t.color == mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR && t.x <= no.x && no.x < t.x + t.w);
+			Assert.True(game.Marked("いいえ"));
 			game.Tap(no.x, no.y - 4);
 			Assert.False(game.Shows("ゲームを終了して"));
 			Assert.DoesNotContain(GameDefines.URL_SITE, Canvas.GetOpenedUrls());
