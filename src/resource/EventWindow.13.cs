@@ -248,6 +248,7 @@ namespace resource
 			}
 
 			if(bigEventWindowType_ == 1) {
+				gc_.SetSoftLabel("", "", null, null);
 				long tmp = bigEventMovieSubRate_ / mySystem.ui.CanvasEx.GetRand(gc_, 45, 50);
 				bigEventMovieColWait_++;
 				if(0 < bigEventMovieCount_ && bigEventMovieColWait_ % 5 == 0) {

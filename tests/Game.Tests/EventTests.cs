@@ -460,9 +460,11 @@ namespace Game.Tests
 			comic.comicSaleAllNum_ = 150000;
 			comic.serialNum_ = 10;
 			ap.player.serialEventUp_[Comic.SERIAL_EVENT_EVENT] = 100;
-			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
-			game.FramesClosing(() => 0 < comic.movieGuestNum_, 3000, seen);
-			Assert.Contains("映画化", seen);
+			game.FramesClosing(() => game.TopType() == EventWindow.TYPE_BIG_EVENT);
+			game.Frames(2);
+			Assert.True(game.Shows("映画化"));
+			Assert.Equal("", Canvas.GetInstance().GetSoftLabel(1));
+			game.FramesClosing(() => 0 < comic.movieGuestNum_);
 			Assert.Equal(1, comic.serialEventCount_[14]);
 			Assert.Equal(0, ap.player.serialEventUp_[Comic.SERIAL_EVENT_EVENT]);
 			Assert.InRange(comic.movieGuestNum_, 18000L, 23000L);
