@@ -15,6 +15,7 @@ public static class Program
 	private static readonly object lock_ = new object();
 	private static Dialog waiting_;			// 別スレッドから出て答えを待っているダイアログ
 	private static int answer_;
+	private static form.SubForm subForm_;	// subform で開いたダイアログ
 
 	public static int Main(string[] args)
 	{
@@ -117,6 +118,28 @@ public static class Program
 			case "print":
 				Print();
 				break;
+			// README の「呼び出し側に出す部品」の例を、ゲームの上で動かす
+			case "lineup":
+				form.FormManager.GetInstance().ChangeCurrentForm(new system.form.LineupForm(system.form.LineupForm.TYPE_MAIN), true);
+				break;
+			case "subform":
+				subForm_ = form.SubForm.MakeDialog(n[0], string.Join("\t", n, 1, n.Length - 1));
+				form.FormManager.GetInstance().ChangeCurrentForm(subForm_, true);
+				break;
+			case "plugin":
+				int before = UnityEngine.AndroidJavaClass.GetCalls().Length;
+				native.AppPlugin.Init(0, false, "key");
+				native.AppPlugin.TrackPageView(false, "id", "http://apps.localhost/");
+				native.AppPlugin.DispatchPageView();
+				Console.WriteLine("purchase " + native.AppPlugin.ShowPurchaseLog("title", 1, "text", false));
+				native.AppPlugin.LaunchMailer("subject", "text");
+				native.AppPlugin.Finish();
+				UnityEngine.AndroidJavaClass.Call[] calls = UnityEngine.AndroidJavaClass.GetCalls();
+				for (int i = before; i < calls.Length; i++)
+				{
+					Console.WriteLine("java " + calls[i].className + "." + calls[i].methodName);
+				}
+				break;
 			case "quit":
 				return false;
 			default:
@@ -212,6 +235,10 @@ public static class Program
 		foreach (string url in UnityEngine.Application.GetOpenedURLs())
 		{
 			Console.WriteLine("url " + url);
+		}
+		if (subForm_ != null)
+		{
+			Console.WriteLine("subform result " + subForm_.result_);
 		}
 	}
 }
