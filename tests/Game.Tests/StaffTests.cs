@@ -323,6 +323,11 @@ namespace Game.Tests
 					assistant = (Human)ap.human_.ElementAt(i);
 				}
 			}
+			int ax = assistant.pos_.x;
+			int ay = assistant.pos_.y;
+			// 雇われた人も画面の上を歩く
+			game.FramesClosing(() => assistant.pos_.x != ax || assistant.pos_.y != ay, 1500);
+			Assert.True(assistant.pos_.x != ax || assistant.pos_.y != ay);
 			game.FramesUntil(() => assistant.moveWait_ <= 0 && ap.GetPlayerHuman().moveWait_ <= 0, 200);
 			game.TapHuman(assistant);
 			Assert.Equal(8, game.TopType());

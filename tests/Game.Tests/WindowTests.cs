@@ -18,30 +18,6 @@ namespace Game.Tests
 		// ウィンドウは (0, 92) から 240x240 の中
 		private const int WINDOW_Y = 92;
 
-		private static string Date(AppData ap)
-		{
-			return ap.player.stateList[2] + "年目" + ap.player.stateList[3] + "月" + ap.player.stateList[4] + "日";
-		}
-
-		[Fact]
-		public void TheInfoBarShowsTheDateTheHourAndTheMoney()
-		{
-			GameDriver game = GameDriver.InGame(female: false, month: 5);
-			AppData ap = game.Data;
-
-			Assert.Equal("1年目5月1日", Date(ap));
-			Assert.True(game.Shows(Date(ap)));
-			Assert.True(game.Shows("9時"));
-			Assert.True(game.Shows("300万円"));
-
-			ap.player.haveMoney = 12345;
-			game.FramesUntil(() => ap.player.stateList[5] == 10);
-			game.Frames(1);
-			Assert.True(game.Shows("10時"));
-			Assert.True(game.Shows("12,345万円"));
-			Assert.False(game.Shows("9時"));
-		}
-
 		[Fact]
 		public void WindowsQueuedInSubEventShowInTurnAndCloseOnSelect()
 		{

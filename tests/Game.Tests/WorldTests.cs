@@ -16,9 +16,12 @@ namespace Game.Tests
 			int y = human.pos_.y;
 			Assert.True(game.Shows("1年目4月1日"));
 			Assert.True(game.Shows("9時"));
+			Assert.True(game.Shows("300万円"));
 
+			player.haveMoney = 12345;
 			game.FramesUntil(() => player.stateList[5] == 10, 200);
 			Assert.True(game.Shows("10時"));
+			Assert.True(game.Shows("12,345万円"));
 			Assert.True(human.pos_.x != x || human.pos_.y != y);
 
 			game.FramesClosing(() => player.stateList[4] == 2, 600);
