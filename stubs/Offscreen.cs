@@ -49,11 +49,6 @@ public class Offscreen
 		clearColor_ = color;
 	}
 
-	public int GetClearColor()
-	{
-		return clearColor_;
-	}
-
 	private void Relayout()
 	{
 		int w, h;

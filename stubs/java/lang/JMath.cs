@@ -16,16 +16,6 @@ namespace java.lang
 			return a < 0 ? -a : a;
 		}
 
-		public static float Abs(float a)
-		{
-			return Math.Abs(a);
-		}
-
-		public static double Abs(double a)
-		{
-			return Math.Abs(a);
-		}
-
 		public static double Sin(double a)
 		{
 			return Math.Sin(a);

@@ -42,16 +42,6 @@ namespace kfw.panel
 			return open_;
 		}
 
-		public string GetTitle()
-		{
-			return title_;
-		}
-
-		public string GetText()
-		{
-			return text_;
-		}
-
 		/// <summary>
 		/// Host/test: closes the panel with text (cut to the maximum length, counted in half-width
 		/// units: a full-width character takes two); the callback runs at the start of the next frame.

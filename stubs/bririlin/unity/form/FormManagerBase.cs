@@ -36,11 +36,6 @@ namespace bririlin.unity.form
 			targetFps_ = fps;
 		}
 
-		public int GetTargetFps()
-		{
-			return targetFps_;
-		}
-
 		/// <summary>
 		/// True once RemoveAllForms was called or the termination was confirmed.
 		/// </summary>

@@ -22,11 +22,6 @@ namespace bririlin.unity.ui
 			localize_ = localize;
 		}
 
-		public static bool GetLocalizeSetting()
-		{
-			return localize_;
-		}
-
 		/// <summary>
 		/// Sets the size; adjust (fit the glyph height to the size) is how every font is
 		/// measured here.

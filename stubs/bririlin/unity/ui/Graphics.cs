@@ -158,11 +158,6 @@ namespace bririlin.unity.ui
 			autoTextLayout_ = auto;
 		}
 
-		public static bool GetAutoTextLayout()
-		{
-			return autoTextLayout_;
-		}
-
 		/// <summary>
 		/// Blending of what is drawn next: operator, source and destination weights.
 		/// </summary>
@@ -174,11 +169,6 @@ namespace bririlin.unity.ui
 		public void SetRenderMode()
 		{
 			renderMode_ = new int[] { 0, 255, 0 };
-		}
-
-		public int[] GetRenderMode()
-		{
-			return renderMode_;
 		}
 
 		// ---- origin, matrix, clip ----

@@ -51,19 +51,6 @@ namespace bririlin.unity.ui
 			}
 		}
 
-		/// <summary>
-		/// Unity tells the app whether it has the focus.
-		/// </summary>
-		public virtual void OnApplicationFocus(bool focus)
-		{
-			focus_ = focus;
-			FormManagerBase manager = FormManagerBase.GetManager();
-			if (focus && manager != null)
-			{
-				manager.Resume();
-			}
-		}
-
 		public bool Focus()
 		{
 			return focus_;

@@ -81,17 +81,6 @@ namespace bririlin.unity.ui
 		}
 
 		/// <summary>
-		/// Every sound played so far, oldest first.
-		/// </summary>
-		public SoundBase[] GetPlayed()
-		{
-			lock (played_)
-			{
-				return played_.ToArray();
-			}
-		}
-
-		/// <summary>
 		/// The sounds playing now.
 		/// </summary>
 		public List<SoundBase> GetPlaying()
