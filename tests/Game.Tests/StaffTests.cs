@@ -176,7 +176,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PastTheDeadlineWithNoKnowledgeTheBookshelfsFindIsOffered()
+		public void PastTheDeadlineWithNoKnowledgeTheCamerasFindIsOffered()
 		{
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
@@ -186,22 +186,22 @@ namespace Game.Tests
 			ap.player.createType_ = 2;
 			pub.deadLine_ = 0;
 			ap.player.stateList[8] = 0;
-			// 機材の場所に本棚 (機材 3 番) を置き、本棚で見つかるアイテム (データのとおり) が出ている
+			// 機材の場所にお店で買えるﾋﾞﾃﾞｵｶﾒﾗ (機材 1 番) を置き、それで見つかるアイテム (データのとおり) が出ている
 			java.util.Vector all = ap.GetRoomAllObj();
-			RoomObject shelf = null;
+			RoomObject camera = null;
 			for (int i = 0; i < all.Size(); i++)
 			{
 				if (((RoomObject)all.ElementAt(i)).defType == 2)
 				{
-					shelf = (RoomObject)all.ElementAt(i);
+					camera = (RoomObject)all.ElementAt(i);
 				}
 			}
-			shelf.Init(2, 3, shelf.angle_);
-			Assert.Equal("本棚", ap.objData_[2][3].name);
-			shelf.item_ = ObjectBase.CreateItem(ap.objData_[shelf.defType][shelf.objType_].eventScript[0][2], 10, 10);
+			camera.Init(2, 1, camera.angle_);
+			Assert.Equal("ﾋﾞﾃﾞｵｶﾒﾗ", ap.objData_[2][1].name);
+			camera.item_ = ObjectBase.CreateItem(ap.objData_[camera.defType][camera.objType_].eventScript[0][2], 10, 10);
 			// 18 時に印刷所の話、そのアイテムを使うと知識が入る
 			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
-			game.FramesClosing(() => shelf.item_ == null, 3000, seen);
+			game.FramesClosing(() => camera.item_ == null, 3000, seen);
 			Assert.Equal(18, ap.player.stateList[5]);
 			Assert.Contains("印刷所に頼んで", seen);
 			Assert.Contains("参考資料", seen);
