@@ -59,6 +59,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheShopSellsTheExtraRoomObjectsOnce()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			ap.player.haveMoney = 2000;
+			// 行動 → 買い物: 温泉 (1000 万円) は特別な部屋の物 4 番目として持ち物に入り、一覧から消える
+			game.Action(1);
+			java.util.Vector shop = ((EventWindow)ap.subEvent.ElementAt(0)).problemList_[1];
+			int row = 0;
+			while (((ProblemData)shop.ElementAt(row)).name != "温泉")
+			{
+				row++;
+			}
+			for (int i = 0; i < row; i++)
+			{
+				game.Key(DOWN);
+			}
+			game.Key(SELECT, 5);
+			Assert.Equal(1000, ap.player.haveMoney);
+			Assert.Equal(1, ap.player.itemList[4][3][0]);
+			Assert.Equal("温泉", ap.objData_[4][3].name);
+			for (int i = 0; i < shop.Size(); i++)
+			{
+				Assert.NotEqual("温泉", ((ProblemData)shop.ElementAt(i)).name);
+			}
+		}
+
+		[Fact]
 		public void ABoughtPlanOpensAndItsEntryStaysUntilNoPlanIsLeftToBuy()
 		{
 			GameDriver game = GameDriver.InGame();
