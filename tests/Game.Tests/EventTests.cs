@@ -362,9 +362,14 @@ namespace Game.Tests
 			System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
 			long money = ap.player.haveMoney;
 			long atEvent = -1;
+			int requested = -1;
 			for (int i = 0; i < 20000 && (ap.player.fanLetterCount_[0] == 0 || 0 < ap.subEvent.Size()); i++)
 			{
 				game.Frames(1);
+				if (0 < ap.player.requestPlanList_.Size())
+				{
+					requested = ((int[])ap.player.requestPlanList_.ElementAt(0))[0];
+				}
 				if (0 < ap.subEvent.Size())
 				{
 					game.Frames(20);
@@ -381,6 +386,8 @@ namespace Game.Tests
 			Assert.Contains(seen, t => t.Contains("連載の星の人気が上がっています!"));
 			Assert.Contains(seen, t => t.Contains("ご祝儀 100万円"));
 			Assert.Equal(money, atEvent);
+			// 編集部は次回を巻頭ｶﾗｰ (ﾌﾟﾗﾝ 2) にする
+			Assert.Equal(2, requested);
 			Assert.Equal(1, ap.player.fanLetterCount_[0]);
 			game.Frames(2);
 			Assert.Contains(seen, t => t.Contains("ﾌｧﾝﾚﾀｰが"));
