@@ -30,6 +30,21 @@ namespace Game.Tests
 			return n;
 		}
 
+		// 一部屋目の機材の場所
+		private static RoomObject EquipmentPlace(AppData ap)
+		{
+			RoomObject place = null;
+			java.util.Vector all = ap.GetRoomAllObj();
+			for (int i = 0; i < all.Size(); i++)
+			{
+				if (((RoomObject)all.ElementAt(i)).defType == 2)
+				{
+					place = (RoomObject)all.ElementAt(i);
+				}
+			}
+			return place;
+		}
+
 		// 増築できる間取り (2) に引っ越して、2 行目 2 列目にアシスタント部屋を置く
 		private static void AssistantRoom(GameDriver game)
 		{
@@ -180,15 +195,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			// 機材に見つかった差し入れ (ﾃﾞｯｻﾝ +3): 機材のコマンドの先頭が「使う」
-			RoomObject obj = null;
-			java.util.Vector all = ap.GetRoomAllObj();
-			for (int i = 0; i < all.Size(); i++)
-			{
-				if (((RoomObject)all.ElementAt(i)).defType == 2)
-				{
-					obj = (RoomObject)all.ElementAt(i);
-				}
-			}
+			RoomObject obj = EquipmentPlace(ap);
 			obj.item_ = ObjectBase.CreateItem(1, 10, 10);
 			ap.subEvent.AddElement(EventWindow.CreateSelectCommand(-1, 1, null, obj));
 			game.Frames(2);
@@ -215,15 +222,7 @@ namespace Game.Tests
 			pub.deadLine_ = 0;
 			ap.player.stateList[8] = 0;
 			// 機材の場所にお店で買えるﾋﾞﾃﾞｵｶﾒﾗ (機材 1 番) を置き、それで見つかるアイテム (データのとおり) が出ている
-			java.util.Vector all = ap.GetRoomAllObj();
-			RoomObject camera = null;
-			for (int i = 0; i < all.Size(); i++)
-			{
-				if (((RoomObject)all.ElementAt(i)).defType == 2)
-				{
-					camera = (RoomObject)all.ElementAt(i);
-				}
-			}
+			RoomObject camera = EquipmentPlace(ap);
 			camera.Init(2, 1, camera.angle_);
 			Assert.Equal("ﾋﾞﾃﾞｵｶﾒﾗ", ap.objData_[2][1].name);
 			camera.item_ = ObjectBase.CreateItem(ap.objData_[camera.defType][camera.objType_].eventScript[0][2], 10, 10);
