@@ -669,7 +669,7 @@ namespace form
 					for (int i = 0; i < ap_.publishData_[ap_.player.myRoad_].Length; i++) {
 						Publisher pub = ap_.publishData_[ap_.player.myRoad_][i];
 						// Only publishers whose release day matches today, who have some
-						// confidence and who are in no-request mode can visit.
+						// confidence and who are not in no-request mode (flag 1) can visit.
 						if (pub.releaseDate_[0] == ap_.player.stateList[10] && 0 < pub.confidence_ && pub.noRequestModeFlag_ == 1) {
 							// Confidence above 3 counts as a serial offer, anything lower as a
 							// one-shot offer. The matching auto-denial flag at 0 blocks the visit.

@@ -217,6 +217,8 @@ namespace script
 			// 読切と連載の依頼は手動で判断 (1。0 は常に断る)
 			readOneAutoDenial_ = 1;
 			serialAutoDenial_ = 1;
+			// 依頼が来る (1。0 は断り続けて親密度が 1 に落ちた、依頼の来ない状態)
+			noRequestModeFlag_ = 1;
 			// 漫画賞の候補にはまだなっていない (1。0 が候補)
 			nominatFlag_ = 1;
 			fanAddCount_ = new int[fanLayer_.Length][];

@@ -20,7 +20,7 @@ public static class Http
 		Register("http://rank.localhost/", RankServer.Answer);
 	}
 
-	public static void Register(string urlPrefix, Func<string, byte[], byte[]> server)
+	private static void Register(string urlPrefix, Func<string, byte[], byte[]> server)
 	{
 		lock (servers_)
 		{

@@ -555,10 +555,15 @@ namespace Game.Tests
 		{
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
-			// 持ち込みの評価のあと (信頼度 1、依頼の無い状態)、発売日の 13 時に編集者が読切を頼みに来る
+			// 最初の作品を持ち込み、新人賞で賞を取ると (親密度 1 以上)、後の発売日の 13 時に編集者が読切を頼みに来る
+			Comic comic = StartComic(game);
+			DrawToEnd(game, comic);
+			game.SelectUntil(() => game.Shows("持ち込み") && game.Shows("賞に応募"));
+			game.Key(DOWN);
+			game.Key(SELECT);
+			game.Key(SELECT);
 			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
-			pub.confidence_ = 1;
-			pub.noRequestModeFlag_ = 1;
+			game.FramesClosing(() => 0 < pub.confidence_, 3000);
 			game.FramesClosing(() => game.TopType() == EventWindow.TYPE_REQUEST, 20000);
 			Assert.Equal(pub.releaseDate_[0], ap.player.stateList[10]);
 			Assert.Equal(13, ap.player.stateList[5]);
