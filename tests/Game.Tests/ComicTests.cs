@@ -198,6 +198,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheLightestComicOfANewGameIsDoneWithinAnEpisodesDeadline()
+		{
+			GameDriver game = GameDriver.InGame();
+			int[] state = game.Data.player.stateList;
+			// 最初に選ばれている一番軽い組み合わせ (恋愛 × 学校) を、始めの速さで描く
+			Assert.Equal(6, game.Data.player.GetCreateSpeed());
+			Comic comic = StartComic(game);
+			int days = 0;
+			int day = state[4];
+			DrawToEnd(game, comic, c =>
+			{
+				if (state[4] != day)
+				{
+					day = state[4];
+					days++;
+				}
+			});
+			// 連載の 1 話に与えられる 7 日のうちに描き終わる
+			Assert.InRange(days, 1, 6);
+		}
+
+		[Fact]
 		public void TheFinishedComicIsTakenToAPublisherAndJudged()
 		{
 			GameDriver game = GameDriver.InGame();
@@ -327,7 +349,7 @@ namespace Game.Tests
 			for (int i = 0; i < 3000 && comic.comicSaleRate_ == 0; i++)
 			{
 				game.Frames(1);
-				if (ap.subEvent.Size() > 0 && game.TopType() != EventWindow.TYPE_SALE_COMIC)
+				if ((ap.subEvent.Size() > 0 || ap.workWindow_ != null) && game.TopType() != EventWindow.TYPE_SALE_COMIC)
 				{
 					game.Advance();
 				}
@@ -355,13 +377,13 @@ namespace Game.Tests
 			AppData ap = game.Data;
 			Comic comic = new Comic();
 			comic.setting_ = new int[] { 0, 0, 0, 5 };
-			// 恋愛 30 + 学校 30、ｷﾞｬｸﾞ とはどちらも相性が良い (+10% ずつ)、知識 5
-			Assert.Equal(30, ap.comTheme_[0].GetPopular(0));
-			Assert.Equal(60 * 120 / 100 + 5, ap.GetColPopular(comic));
+			// 恋愛 10 + 学校 10、ｷﾞｬｸﾞ とはどちらも相性が良い (+10% ずつ)、知識 5
+			Assert.Equal(10, ap.comTheme_[0].GetPopular(0));
+			Assert.Equal(20 * 120 / 100 + 5, ap.GetColPopular(comic));
 			ap.comTheme_[0].Lv = 2;
 			ap.comSetting_[ap.player.myRoad_].settingLv[0] = 1;
-			Assert.Equal(50, ap.comTheme_[0].GetPopular(0));
-			Assert.Equal(80 * 130 / 100 + 5, ap.GetColPopular(comic));
+			Assert.Equal(30, ap.comTheme_[0].GetPopular(0));
+			Assert.Equal(40 * 130 / 100 + 5, ap.GetColPopular(comic));
 			// 冒険 60 + 宇宙 60、ｼﾘｱｽ とは相性なし
 			comic.setting_ = new int[] { 1, 2, 1, 20 };
 			Assert.Equal(120 + 20, ap.GetColPopular(comic));

@@ -140,7 +140,7 @@ namespace Game.Tests
 			GameDriver game = GameDriver.InGame();
 			AppData ap = game.Data;
 			ap.player.stateList[13] = 10;
-			// 行動 → 修行する → デッサン修行 (経験値 2、ﾃﾞｯｻﾝ +3)
+			// 行動 → 修行する → デッサン修行 (経験値 2、作業量と ﾃﾞｯｻﾝ +3)
 			game.Action(0);
 			Assert.True(game.Shows("デッサン修行"));
 			game.Key(SELECT, 20);
@@ -152,7 +152,7 @@ namespace Game.Tests
 			}
 			Assert.Equal(8, ap.player.skillState[2]);
 			Assert.Equal(8, ap.player.stateList[13]);
-			Assert.Equal(new int[] { 25, 5, 8, 5, 5, 5 }, ap.player.skillState);
+			Assert.Equal(new int[] { 25, 8, 8, 5, 5, 5 }, ap.player.skillState);
 
 			// 経験値が足りなければ断る
 			ap.player.stateList[13] = 1;
