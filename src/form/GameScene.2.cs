@@ -288,6 +288,8 @@ namespace form {
 									}
 									if (this.ap_.curLockHumanIndex_ != int.MinValue && this.ap_.cameraMode_ == 0) {
 										this.ap_.cameraMode_ = 1;
+									} else if (this.ap_.curLockHumanIndex_ == int.MinValue) {
+										this.ap_.cameraMode_ = 0;
 									}
 								}
 								if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 268435456)) {
