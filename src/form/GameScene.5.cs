@@ -314,7 +314,7 @@ namespace form {
             // 主人公周辺表示
             objects.Human humanData2 = ap_.GetPlayerHuman();
             // The sleep overlay needs a bed of defType 1 in room 2. If there is more than one, the
-            // last one found is used. That bed's objType_ is used without a null check.
+            // last one found is used. Without such a bed, the sleep animation is skipped.
             if (ap_.player.actionState[2] == 1 && ap_.player.actionState[3] == 1) {
                 if (humanData2.actionState == 2 || humanData2.animState_ == 12) {
                     objects.Room room = ap_.GetRoom(2);
@@ -328,9 +328,11 @@ namespace form {
                     int objY = humanData2.drawPos_.y;
                     // Advances the sleep animation and loops it within the frame count of this bed
                     // type.
-                    humanData2.sleepAnimCount.CountTypePassCountLoop(false, objects.RoomObject.bedAnimeList[bedObject.objType_].Length - 1);
-                    mySystem.lib.graphics.MySprite spr = objects.RoomObject.bedAnimeList[bedObject.objType_][humanData2.sleepAnimCount.GetPassCount()];
-                    mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(spr.imageID), spr, objX, objY);
+                    if (bedObject != null) {
+                        humanData2.sleepAnimCount.CountTypePassCountLoop(false, objects.RoomObject.bedAnimeList[bedObject.objType_].Length - 1);
+                        mySystem.lib.graphics.MySprite spr = objects.RoomObject.bedAnimeList[bedObject.objType_][humanData2.sleepAnimCount.GetPassCount()];
+                        mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(spr.imageID), spr, objX, objY);
+                    }
                     int hpX = objX - 5 + 20 + 10;
                     int hpY = objY - 30 - 30 + 10 + 10;
                     mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), hpX, hpY, 25, 129, 80, 30);
