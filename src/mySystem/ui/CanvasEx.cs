@@ -78,14 +78,14 @@ namespace mySystem.ui
 		/// <returns> 乱数が返されます。</returns>
 		public static int GetRand(this Canvas c, int range1, int range2)
 		{
-			// If both bounds are negative, range1 is returned without drawing. Otherwise the loop
-			// draws from -|max|..|max| and retries until the value is within [min, max]. For 3..7
-			// it draws in -7..7 until it gets 3..7.
+			// If both bounds are negative, the draw is made on the negated bounds and negated back.
+			// Otherwise the loop draws from -m..m, where m is the larger magnitude of the bounds, and
+			// retries until the value is within [min, max]. For 3..7 it draws in -7..7 until it gets 3..7.
 			if (range1 == range2) {
 				return range1;
 			}
 			if (range1 < 0 && range2 < 0) {
-				return range1;
+				return -GetRand(c, -range1, -range2);
 			}
 
 			int		rand	=	0;
@@ -102,7 +102,7 @@ namespace mySystem.ui
 			}
 
 			while(true) {
-				rand = GetRand(c, JMath.Abs(rangel1)+1);
+				rand = GetRand(c, (JMath.Abs(rangel1) > JMath.Abs(rangel2) ? JMath.Abs(rangel1) : JMath.Abs(rangel2))+1);
 					
 				if(rangel2<=rand&&rand<=rangel1) {
 					break;
@@ -140,7 +140,7 @@ namespace mySystem.ui
 			// values 2..5.
 			int arraySize = plus_range1 + plus_range2;
 
-			if(0 < range1 && 0 < range2) {
+			if((0 < range1 && 0 < range2) || (range1 < 0 && range2 < 0)) {
 				if(plus_range1 < plus_range2) {
 					arraySize = plus_range2 - plus_range1;
 				}
@@ -514,6 +514,12 @@ namespace mySystem.ui
 
 				if(sItem == null) {
 						buf.AddElement(string.Empty);
+						if(buf.Size() >= row) {
+							string[] page = new string[row];
+							buf.CopyInto(page);
+							newBuf.AddElement(page);
+							buf.RemoveAllElements();
+						}
 				}
 				else {
 					string pageBrake = sItem.IndexOf("<page>", 0) == -1 ? "<page>" : "<page>";
