@@ -440,10 +440,10 @@ namespace resource
             {
                 return true;
             }
-            // This is the ceiling of the plan count over 14. For example, 15 plans give 2 pages.
+            // This is the ceiling of the plan count over 18. For example, 19 plans give 2 pages.
             // One more page is added because page 0 is the profile card itself.
-            int totalPage = profilePlanList_.Size() / 14;
-            if( profilePlanList_.Size() % 14 != 0 )
+            int totalPage = profilePlanList_.Size() / 18;
+            if( profilePlanList_.Size() % 18 != 0 )
             {
                 totalPage++;
             }
@@ -466,8 +466,8 @@ namespace resource
             // プロフィール書式
             AppData.DrawBox( g, 8, 43, 218, 160 );
 
-            int totalPage = profilePlanList_.Size() / 14;
-            if( profilePlanList_.Size() % 14 != 0 )
+            int totalPage = profilePlanList_.Size() / 18;
+            if( profilePlanList_.Size() % 18 != 0 )
             {
                 totalPage++;
             }
@@ -556,7 +556,7 @@ namespace resource
 
                 // スキル
                 int[] xy = GraphicsEx.GetOffSetPos();
-                // Everything drawn after this point is shifted up 18 px.
+                // The skill panel below is shifted up 18 px.
                 GraphicsEx.AddOffSet( 0, -18 );
                 g.SetColor( 101, 188, 255 );
                 GraphicsEx.DrawRectEx( g, 16, 164, 189, 52 );
@@ -595,6 +595,7 @@ namespace resource
                 {
                     GraphicsEx.SetFontSize( g, GraphicsEx.DEFUALT_FONT_SIZE );
                 }
+                GraphicsEx.SetOffsetPos( xy[0], xy[1] );
             }
 
             // 所有プランリストの場合
@@ -611,7 +612,7 @@ namespace resource
                         GraphicsEx.DrawRectEx( g, 13 + ( y * 106 ), 51 + ( x * 16 ), 98, 16 );
 
                         // 文字
-                        int page = ( ( y * 9 ) + x ) + ( ( this.winFocus_[0] - 1 ) * 14 );
+                        int page = ( ( y * 9 ) + x ) + ( ( this.winFocus_[0] - 1 ) * 18 );
                         if( page < profilePlanList_.Size() )
                         {
                             PlanData plan = (PlanData)profilePlanList_.ElementAt( page );
