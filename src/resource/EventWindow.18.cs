@@ -176,8 +176,10 @@ namespace resource{
 							goOutAnimCount_.Reset();
 							ap_.player.forwardClockFlag = false;
 							winFocus_[1] = 0;
+							goOutExePoint_ = 0;
 							winExeNum_ = 2;
-							return true;
+							dialog_ = null;
+							return false;
 						} /*if*/
 						dialog_ = null;
 					} /*if*/

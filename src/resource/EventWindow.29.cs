@@ -86,10 +86,11 @@ namespace resource
                             goOutAnimCount_.Reset();
                             ap_.player.forwardClockFlag = false;
                             winFocus_[1] = 0;
+                            goOutExePoint_ = 0;
                             //
                             winExeNum_ = 2;
-
-                            return true;
+                            dialog_ = null;
+                            return false;
                         }
                         else {
                             dialog_ = null;
