@@ -689,6 +689,13 @@ public partial class EventWindow
 				GameDefines.canclickbutton = true;
 				break;
 			case 1900544:
+				// The first click stores the key and reports isclick=0; any later click finds the key
+				// and reports 1.
+				siteClickFlag_ = UnityEngine.PlayerPrefs.HasKey("isclick") ? 1 : 0;
+				if (siteClickFlag_ == 0)
+				{
+					UnityEngine.PlayerPrefs.SetInt("isclick", 1);
+				}
 				// The click is logged on a separate thread so the HTTP call does not hold up
 				// opening the page on the next line.
 				java.lang.JThread _jthread = new java.lang.JThread(OnClick);
@@ -726,21 +733,12 @@ public partial class EventWindow
 				break;
 		}
 	} //setTouchValue
+	private int siteClickFlag_;
 	private void OnClick()
     {
         try
         {
-            int isclick = 0;
-            // The first click stores the key and reports isclick=0; any later click finds the key
-            // and reports 1.
-            if (UnityEngine.PlayerPrefs.HasKey("isclick"))
-            {
-                isclick = 1;
-            }
-            else
-            {
-                UnityEngine.PlayerPrefs.SetInt("isclick", 1);
-            }
+            int isclick = siteClickFlag_;
             string channel = "&channel=" + ThirdPartyPlatform.ChannelId;
             string pid = "&pid=" + GameDefines.GAME_ID;
             string roleid = "&roleid=" + Singleton<Globals>.Instance.MGameDataManager.MActorData.PlayerID;
