@@ -466,9 +466,9 @@ namespace resource
 				}
 				// The && makes dialog_.Process run only for the matching menu type. Push state 0
 				// means the first choice was confirmed.
-				if (this.systemMenuType_ == 4 && this.dialog_.Process())
+				if (this.systemMenuType_ == 4 && (this.dialog_ == null || this.dialog_.Process()))
 				{
-					if (this.dialog_.dialogPushState == 0)
+					if (this.dialog_ != null && this.dialog_.dialogPushState == 0)
 					{
 						form.FormManager.GetInstance().RemoveAllForms();
 					}
