@@ -262,6 +262,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ComingHomeEarlyEndsTheOutingWithItsResultAndBackAtTheList()
+		{
+			GameDriver game = GameDriver.InGame();
+			AppData ap = game.Data;
+			game.CloseWindows();
+			game.Menu(1);
+			game.CloseWindows();
+			game.Key(SELECT, 3);
+			// 1 時間たったところで途中帰宅 (まだ何も起きていない)
+			game.FramesClosing(() => ap.player.stateList[5] == 10 && ap.subEvent.Size() == 0, 600);
+			game.Key(SELECT);
+			Assert.True(game.Shows("途中ですが帰宅しますか?"));
+			game.Key(SELECT);
+			game.FramesUntil(() => game.Shows("了解"), 100);
+			Assert.Equal(15, ap.player.stateList[8]);
+			Assert.Equal(300, ap.player.haveMoney);
+			game.Key(SELECT, 3);
+			Assert.True(game.Shows("公園"));
+			game.Key(MENU, 3);
+			Assert.Null(ap.workWindow_);
+		}
+
+		[Fact]
 		public void AtHighSpeedTheKeyThatStartsAnOutingDoesNotAskToComeHome()
 		{
 			GameDriver game = GameDriver.InGame();
