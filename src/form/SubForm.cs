@@ -88,7 +88,7 @@ namespace form
 		/// </summary>
 		public static SubForm MakeDialog(string text, string buttons) {
 			SubForm f = new SubForm(0);
-			f.type_ = TYPE_DIALOG;
+			f.type_ = 1;
 			f.InitDialog(text, buttons);
 			return f;
 		}

@@ -184,7 +184,7 @@ namespace resource
 							assiData.param_[i] += growUpPoint_[i];
 						}
 						assiData.Lv_++;
-						int addPay = (assiData.pay_ * TYPE_GET_STATE) / 100;
+						int addPay = (assiData.pay_ * 50) / 100;
 						assiData.pay_ += addPay;
 						ap_.player.UpdateEquip();
 					}
@@ -204,10 +204,10 @@ namespace resource
 			int h = 218;
 			AppData.DrawWindow( g, 0, BririlinText.LT("成長課題に挑戦"), w, h, 1, null, true, true);
 			var NextProPartMS1 = 11;
-			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(127), 9, TYPE_WINNING );
+			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(127), 9, 48 );
 
 			// 編集者
-			GraphicsEx.SetClipEx( g, 13, TYPE_FIND_COMPANY, TYPE_EVALUATION, TYPE_AWARD_RACE );
+			GraphicsEx.SetClipEx( g, 13, 55, 59, 67 );
 
 			// 机も動く
 			int [] oldOff = GraphicsEx.GetOffSetPos();
@@ -215,7 +215,7 @@ namespace resource
 			{
 				GraphicsEx.SetOffsetPos(oldOff[0] - 86, oldOff[1] + 8+4+10);
 			}
-			if ( growUpRoom_.roomType_ == CALL_MENU_PRIZE ) // 出版社
+			if ( growUpRoom_.roomType_ == 15 ) // 出版社
 			{
 				GraphicsEx.SetOffsetPos(oldOff[0] - 65, oldOff[1] + 41+10);
 			}
@@ -238,9 +238,9 @@ namespace resource
 				bodyID = ap_.assiData_[growUpAssiIndex_].bodyID;
 			}
 			if( winExeNum_ < 5 )
-				Human.DrawHuman( g, 20, growUpCount_.GetPassCount(), headID, bodyID, 88, TYPE_EVALUATION );
+				Human.DrawHuman( g, 20, growUpCount_.GetPassCount(), headID, bodyID, 88, 59 );
 			else
-				Human.DrawHuman( g, 8, 0, headID, bodyID, 88, TYPE_EVALUATION );
+				Human.DrawHuman( g, 8, 0, headID, bodyID, 88, 59 );
 			GraphicsEx.ClearClipEx( g );
 			GraphicsEx.SetOffsetPos(oldOff[0], oldOff[1]);
 			//プロパート基礎ステータス実行時コメント
@@ -264,12 +264,12 @@ namespace resource
 			
 			if( growUpBalloonType_ != ObjectBase.BALLOON.MAX )
 			{
-				int x = 4, y = TYPE_TROPHY;
-				ObjectBase.DrawFukidashi( g, x+TYPE_GROW_ASSI, y+TYPE_GROW_ASSI, growUpBalloonType_ );
+				int x = 4, y = 36;
+				ObjectBase.DrawFukidashi( g, x+32, y+32, growUpBalloonType_ );
 			}
 
 			// 成長課題の進捗
-			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), 122, 104, 120, 166, TYPE_PROBLEM_TRANS, 10 );
+			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), 122, 104, 120, 166, 68, 10 );
 			int anim = growUpStepCount_*100 / GROW_UP_COUNT_MAX;
 			if ( 100 < anim ) anim = 100;
 			if ( anim < 0 ) anim = 0;
@@ -323,7 +323,7 @@ namespace resource
 											{
 												int numX = AppData.DrawNumImage( g, ap_.commonImg.GetImg(1),
 													""+(-val),
-													 startX[i], (144+j*19)+4+yOff, 1, TYPE_AWARD_RACE, 8, 12, 0, 4 );
+													 startX[i], (144+j*19)+4+yOff, 1, 67, 8, 12, 0, 4 );
 												if ( isBlink )
 												{
 													GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(1),
@@ -363,7 +363,7 @@ namespace resource
 									{
 										int numX = AppData.DrawNumImage( g, ap_.commonImg.GetImg(1),
 											""+(-val),
-											 startX[i], (144+j*19)+4+yOff, 1, TYPE_AWARD_RACE, 8, 12, 0, 4 );
+											 startX[i], (144+j*19)+4+yOff, 1, 67, 8, 12, 0, 4 );
 										if ( isBlink )
 										{
 											GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(1),
@@ -390,15 +390,15 @@ namespace resource
 
 				if( winExeNum_ == 8 )
 				{
-					GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), TYPE_GO_OUT_HOME, 128, 1, TYPE_DELIVERY, 182, TYPE_SELIAL_BALLOON );
-					GraphicsEx.SetClipEx( g, 183, 157, TYPE_BIG_EVENT, 24 );
+					GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), 31, 128, 1, 66, 182, 42 );
+					GraphicsEx.SetClipEx( g, 183, 157, 27, 24 );
 					Human.DrawHuman( g, 2 ,0, ap_.player.headID_, ap_.player.bodyID_, 187, 174 );
 					GraphicsEx.ClearClipEx( g );
 
 					g.SetColor( GraphicsEx.DEFAULT_COLOR_BLACK );
 					int w2 = growSubScriptFrame_*2;
-					if( w2 > TYPE_MOVE )
-						w2 = TYPE_MOVE;
+					if( w2 > 40 )
+						w2 = 40;
 					GraphicsEx.SetClipEx( g, 23, 128, 178, w2 );
 					GraphicsEx.DrawAnchorString( g, BririlinText.LT("さらに…"), 118, 143, 2 );
 					string nameStr2 = string.Empty;
@@ -413,8 +413,8 @@ namespace resource
 				    if( winExeNum_ == 9 || winExeNum_ == 10 || ( winExeNum_ == NextProPartMS1 && growSubScriptData_ != null ) )
 				    {
 					    //作品増加
-					    GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), TYPE_GO_OUT_HOME, 128, 1, TYPE_DELIVERY, 182, TYPE_SELIAL_BALLOON );
-					    GraphicsEx.SetClipEx( g, 183, 157, TYPE_BIG_EVENT, 24 );
+					    GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), 31, 128, 1, 66, 182, 42 );
+					    GraphicsEx.SetClipEx( g, 183, 157, 27, 24 );
 					    Human.DrawHuman( g, 2 ,0, ap_.player.headID_, ap_.player.bodyID_, 187, 174 );
 					    GraphicsEx.ClearClipEx( g );
 
@@ -425,8 +425,8 @@ namespace resource
 							    d = ap_.comTheme_[growSubScriptData_[4]];
 						    else
 							    d = ap_.comStage_[growSubScriptData_[4]];
-						    GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( TYPE_DETAILS ), TYPE_PARAM_UP, 135, 120, 0, 24, 24 );
-						    GraphicsEx.DrawStringEx( g, d.name, TYPE_RECIEVE_SERIAL, 151, 1 );
+						    GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 28 ), 34, 135, 120, 0, 24, 24 );
+						    GraphicsEx.DrawStringEx( g, d.name, 62, 151, 1 );
 						    float percent = (float)d.createNum / (float)ComicData.LvUpTable[d.Lv];
 						    int amariLv = d.Lv;
 						    if ( winExeNum_ == 9 )
@@ -445,10 +445,10 @@ namespace resource
 
 						    DrawMark(g, 161, 138, 0);
 						    AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), "" + d.Lv, 185, 136, 1,
-							    TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4 );
+							    54, 10, 12, 0, 4 );
 						    g.SetColor( GraphicsEx.DEFAULT_COLOR_GRAY );
-						    GraphicsEx.DrawRectEx( g, 121, 150, TYPE_GENERAL_REPORT, 6 );
-						    g.SetColor( 255, 214 ,TYPE_GENERAL_REPORT );
+						    GraphicsEx.DrawRectEx( g, 121, 150, 64, 6 );
+						    g.SetColor( 255, 214 ,64 );
 						    GraphicsEx.FillRectEx( g, 122, 151, len, 5 );
 						    if ( winExeNum_ == 9 && ( growSubScriptFrame_ <= 40 && growSubScriptFrame_%20 > 10 ) )
 						    {
@@ -466,8 +466,8 @@ namespace resource
 				int[][] pPos = new int[][]{ new int[]{44,158}, new int[]{!Language.English() ? 141 : 130,158} };
 				int[][] pPos2 = new int[][]{ new int[]{109,147}, new int[]{194,147} };
 				int[][] clip = new int[][]{
-					new int[]{81, 146, TYPE_GO_OUT_HOME, 13,},
-					new int[]{166, 145, TYPE_GO_OUT_HOME, CALL_MENU_PRIZE} };
+					new int[]{81, 146, 31, 13,},
+					new int[]{166, 145, 31, 15} };
 				g.SetColor( 59, 112, 112 );
 				for( int i = 0 ; i < pPos.Length ; i++ )
 				{
@@ -506,7 +506,7 @@ namespace resource
 						{
 							int numX = AppData.DrawNumImage( g, ap_.commonImg.GetImg(1),
 								""+(-val),
-									pPos2[i][0], pPos2[i][1]+yOff, 1, TYPE_AWARD_RACE, 8, 12, 0, 4 );
+									pPos2[i][0], pPos2[i][1]+yOff, 1, 67, 8, 12, 0, 4 );
 							if ( isBlink )
 							{
 								GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(1),

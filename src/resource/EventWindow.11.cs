@@ -208,7 +208,7 @@ namespace resource
                             //制作に掛かる総額 2 = 縦横
                             int baseMoney = (themeVol + stageVol) * 2;
                             //日あたりのCPと1日の作業時間
-                            int createPower = CALL_MENU_PRIZE;
+                            int createPower = 15;
                             //人CPで出来る値段
                             int createMoney = ap_.player.GetCreateSpeed() * createPower;
                             //漫画制作にかかる日数
@@ -433,7 +433,7 @@ namespace resource
 
                     //制作に掛かる総額 2 = 縦横
                     baseMoney = (themeVol + stageVol) * 2;
-                    int createPower = CALL_MENU_PRIZE;
+                    int createPower = 15;
                     if (ap_.player.stateList[9] == 0)
                     {
                         mes2 = selectCommandStrList[0];
@@ -529,8 +529,8 @@ namespace resource
                     {
 
 						winExeNum_ = 5;
-                        if (ap_.CheckExeEvent(TYPE_READ_ONE_RESULT)) {
-                            ap_.ExeFixedEvent(TYPE_READ_ONE_RESULT);
+                        if (ap_.CheckExeEvent(39)) {
+                            ap_.ExeFixedEvent(39);
                         }
                     }
                     else

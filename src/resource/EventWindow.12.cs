@@ -34,34 +34,34 @@ namespace resource
 				if (createMode_ != 1)
 				{
 					// 作品名 //
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, TYPE_DETAILS, 0, 0, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT);
-					g.SetColor(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + createComic.createID_, TYPE_DEAD_LINE, TYPE_SERIAL_EVENT, 4);
-					g.SetColor(TYPE_PARAM_UP, 108, 215);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("作目"), TYPE_MOVE, TYPE_SERIAL_EVENT, 1);
-					g.SetColor(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, 28, 0, 0, DISP_DLG_BOX_SIZE, 27);
+					g.SetColor(15, 55, 4);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + createComic.createID_, 38, 46, 4);
+					g.SetColor(34, 108, 215);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("作目"), 40, 46, 1);
+					g.SetColor(15, 55, 4);
 					string showTitle = (editComicName_ ? createComic.name_ : system.BririlinText.LT("作品名をつける"));
-					mySystem.ui.GraphicsEx.FillString(g, showTitle, 212, TYPE_SERIAL_EVENT, bririlin.unity.ui.Graphics.GetColorOfRGB(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4), winFocus_[0] == 0, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 4, 0, 0);
+					mySystem.ui.GraphicsEx.FillString(g, showTitle, 212, 46, bririlin.unity.ui.Graphics.GetColorOfRGB(15, 55, 4), winFocus_[0] == 0, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 4, 0, 0);
 					main.AppData.DrawRectFinger(g, (winFocus_[0] == 0), mySystem.ui.GraphicsEx.GetFillStrArea(g), 2);
 
 					// 作品名タッチ //
 					int[] rect = mySystem.ui.GraphicsEx.GetFillStrArea(g);
 					if (effectFlag)
 					{
-						AddTouchListEx(3, 2, TYPE_DETAILS, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT, (3 << 16) | 0, TouchOption.Create().Margin(0, 0, 0, 0));
+						AddTouchListEx(3, 2, 28, DISP_DLG_BOX_SIZE, 27, (3 << 16) | 0, TouchOption.Create().Margin(0, 0, 0, 0));
 					}
 
 					// ジャンル //
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, TYPE_FIND_COMPANY, 0, 0, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT);
-					g.SetColor(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4);
-					mySystem.ui.GraphicsEx.FillString(g, ap_.comSetting_[ap_.player.myRoad_].settingName[createComic.setting_[0]], 78, 73, bririlin.unity.ui.Graphics.GetColorOfRGB(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4), winFocus_[0] == 1, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 1, 0, 0);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, 55, 0, 0, DISP_DLG_BOX_SIZE, 27);
+					g.SetColor(15, 55, 4);
+					mySystem.ui.GraphicsEx.FillString(g, ap_.comSetting_[ap_.player.myRoad_].settingName[createComic.setting_[0]], 78, 73, bririlin.unity.ui.Graphics.GetColorOfRGB(15, 55, 4), winFocus_[0] == 1, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 1, 0, 0);
 					main.AppData.DrawRectFinger(g, (winFocus_[0] == 1), mySystem.ui.GraphicsEx.GetFillStrArea(g), 3);
 
 					// ジャンルタッチ //
 					rect = mySystem.ui.GraphicsEx.GetFillStrArea(g);
 					if (effectFlag)
 					{
-						AddTouchListEx(3, 2, TYPE_FIND_COMPANY, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT, (3 << 16) | 1, TouchOption.Create().Margin(0, 0, 0, 0));
+						AddTouchListEx(3, 2, 55, DISP_DLG_BOX_SIZE, 27, (3 << 16) | 1, TouchOption.Create().Margin(0, 0, 0, 0));
 					}
 
 					//左メニュー右アンカー位置検出//
@@ -70,12 +70,12 @@ namespace resource
 					int newOffsetY = (!bririlin.unity.util.Language.English() ? 0 : 17);
 					if (ap_.player.settingFirstFlag_[createComic.setting_[0]] == 0)
 					{
-						DrawMark(g, 163 + newOffsetY, TYPE_FIRST_STAGE_THEME, 1);
+						DrawMark(g, 163 + newOffsetY, 63, 1);
 					}
 					else
 					{
-						DrawMark(g, 158 + newOffsetY, TYPE_FIRST_STAGE_THEME, 0);
-						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createComic.setting_[0]] + 1), 174 + newOffsetY, TYPE_CONFIDENCE_CHANGE, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+						DrawMark(g, 158 + newOffsetY, 63, 0);
+						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createComic.setting_[0]] + 1), 174 + newOffsetY, 61, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
 					}
 
 					mySystem.ui.GraphicsEx.AddOffSet(0, -4);
@@ -84,20 +84,20 @@ namespace resource
 					// ----- 表示のスタート ----// 
 
 					//ジャンル記号//
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, 86, 0, 0, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT);
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), CALL_MENU_NETRANK, 90, CALL_MENU_NETRANK, 0, CALL_MENU_NETRANK, CALL_MENU_NETRANK);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, 86, 0, 0, DISP_DLG_BOX_SIZE, 27);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), 16, 90, 16, 0, 16, 16);
 
 					//テーマ//
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, 122, 0, 0, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT);
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), CALL_MENU_NETRANK, 126, 0, 0, CALL_MENU_NETRANK, CALL_MENU_NETRANK);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 12, 122, 0, 0, DISP_DLG_BOX_SIZE, 27);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), 16, 126, 0, 0, 16, 16);
 
 					// 左メニュー文字 //
-					g.SetColor(TYPE_PLAY_POINT, 123, 224);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("テーマ"), TYPE_PARAM_UP, 104, 1);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("舞台"), TYPE_READ_ONE_RESULT, 140, 1);
+					g.SetColor(53, 123, 224);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("テーマ"), 34, 104, 1);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("舞台"), 39, 140, 1);
 
 					// ------ テーマ ---------- //
-					mySystem.ui.GraphicsEx.FillString(g, ap_.comTheme_[createComic.setting_[1]].name, 78, 104, bririlin.unity.ui.Graphics.GetColorOfRGB(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4), winFocus_[0] == 2, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 1, 0, 0);
+					mySystem.ui.GraphicsEx.FillString(g, ap_.comTheme_[createComic.setting_[1]].name, 78, 104, bririlin.unity.ui.Graphics.GetColorOfRGB(15, 55, 4), winFocus_[0] == 2, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 1, 0, 0);
 					main.AppData.DrawRectFinger(g, (winFocus_[0] == 2), mySystem.ui.GraphicsEx.GetFillStrArea(g), 3);
 
 					//テーマのメモリ表示//
@@ -116,7 +116,7 @@ namespace resource
 					int[] themeRect = mySystem.ui.GraphicsEx.GetFillStrArea(g);
 					if (effectFlag)
 					{
-						AddTouchListEx(3, 2, 86, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT, (3 << 16) | 2, TouchOption.Create().Margin(0, 0, 0, 0));
+						AddTouchListEx(3, 2, 86, DISP_DLG_BOX_SIZE, 27, (3 << 16) | 2, TouchOption.Create().Margin(0, 0, 0, 0));
 					}
 
 					//舞台//
@@ -140,7 +140,7 @@ namespace resource
 						switch (comboFlag + 2 + 1)
 						{
 							case 1:
-								randerColor = bririlin.unity.ui.Graphics.GetColorOfRGB(TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, 160);
+								randerColor = bririlin.unity.ui.Graphics.GetColorOfRGB(64, 64, 160);
 								break;
 							case 2:
 								randerColor = bririlin.unity.ui.Graphics.GetColorOfRGB(128, 128, 160);
@@ -155,13 +155,13 @@ namespace resource
 								randerColor = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, 128);
 								break;
 						}
-						mySystem.ui.GraphicsEx.DrawStringBoldEx(g, comboRuleStr[comboFlag + 2 + 1], TYPE_FIND_COMPANY, 122, randerColor, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+						mySystem.ui.GraphicsEx.DrawStringBoldEx(g, comboRuleStr[comboFlag + 2 + 1], 55, 122, randerColor, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 					}
 					else
 					{
-						mySystem.ui.GraphicsEx.DrawStringBoldEx(g, comboRuleStr[0], TYPE_FIND_COMPANY, 122, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+						mySystem.ui.GraphicsEx.DrawStringBoldEx(g, comboRuleStr[0], 55, 122, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 					}
-					mySystem.ui.GraphicsEx.FillString(g, ap_.comStage_[createComic.setting_[2]].name, 78, 140, bririlin.unity.ui.Graphics.GetColorOfRGB(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4), winFocus_[0] == 3, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 1, 0, 0);
+					mySystem.ui.GraphicsEx.FillString(g, ap_.comStage_[createComic.setting_[2]].name, 78, 140, bririlin.unity.ui.Graphics.GetColorOfRGB(15, 55, 4), winFocus_[0] == 3, mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR, 1, 0, 0);
 					main.AppData.DrawRectFinger(g, (winFocus_[0] == 3), mySystem.ui.GraphicsEx.GetFillStrArea(g), 3);
 
 					if (ap_.comStage_[createComic.setting_[2]].Lv == 0)
@@ -179,7 +179,7 @@ namespace resource
 					int[] middleStageRect = mySystem.ui.GraphicsEx.GetFillStrArea(g);
 					if (effectFlag)
 					{
-						AddTouchListEx(3, 2, 122, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT, (3 << 16) | 3, TouchOption.Create().Margin(0, 0, 0, 0));
+						AddTouchListEx(3, 2, 122, DISP_DLG_BOX_SIZE, 27, (3 << 16) | 3, TouchOption.Create().Margin(0, 0, 0, 0));
 					}
 					mySystem.ui.GraphicsEx.SetOffsetPos(offset[0], offset[1]);
 				}
@@ -188,21 +188,21 @@ namespace resource
 					string titleInfo = system.BririlinText.LT("<co=3d64c8><0></co> × <co=3d64c8><1></co>  × <co=3d64c8><2></co>", ap_.comSetting_[ap_.player.myRoad_].settingName[createComic.setting_[0]] + "\t" + ap_.comTheme_[createComic.setting_[1]].name + "\t" + ap_.comStage_[createComic.setting_[2]].name);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE - 1);
-					g.DrawString2(titleInfo, 120f, TYPE_MOVE + mySystem.ui.GraphicsEx.GetOffSetPosY() + mySystem.ui.GraphicsEx.GetFontOffset(g), 2);
+					g.DrawString2(titleInfo, 120f, 40 + mySystem.ui.GraphicsEx.GetOffSetPosY() + mySystem.ui.GraphicsEx.GetFontOffset(g), 2);
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), CALL_MENU_PRIZE, TYPE_SERIAL_EVENT);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), 15, 46);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("<0>話", createComic.serialNum_), TYPE_DETAILS, TYPE_RECIEVE_SERIAL, 1);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("<0>話", createComic.serialNum_), 28, 62, 1);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, createComic.name_, 20, TYPE_RECIEVE_SERIAL, wx, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, createComic.name_, 20, 62, wx, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 					int boxY = 86;
 					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(146), 19, boxY);
 
 
-					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(212, DISP_DIALOG_WITDH, 255));
-					mySystem.ui.GraphicsEx.DrawRectEx(g, 19, TYPE_GO_OUT_HOME_DEBUG, 197, CALL_MENU_PRIZE);
+					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(212, 220, 255));
+					mySystem.ui.GraphicsEx.DrawRectEx(g, 19, 69, 197, 15);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE);
-					mySystem.ui.GraphicsEx.FillRectEx(g, 20, TYPE_KNOW_EVENT_DEBUG, 195, 13);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 20, 70, 195, 13);
 
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
 					mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("前回の数値"), 118, 82, 2);
@@ -212,12 +212,12 @@ namespace resource
 					for (int i = 0; i < createComic.param_.Length - 1; i++)
 					{
 						int x = 114 + ((i % 2) * 99);
-						int y = boxY + 6 + ((i / 2) * TYPE_TITLE);
+						int y = boxY + 6 + ((i / 2) * 29);
 
 						// 変化数値 //
 						if (oldSerialParam_ != null)
 						{
-							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (oldSerialParam_[i] / 100), x, y + 10, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (oldSerialParam_[i] / 100), x, y + 10, 1, 54, 10, 12, 0, 4);
 						}
 					}
 				}
@@ -229,8 +229,8 @@ namespace resource
 				if (createMode_ == 2)
 				{
 					// ボーナス知識 //
-					g.SetColor(255, 123, TYPE_PLAY_POINT);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("現在の知識"), CALL_MENU_NETRANK, 178, 1);
+					g.SetColor(255, 123, 53);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("現在の知識"), 16, 178, 1);
 					// 現在持っている知識
 					main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (createComic.setting_[3] + addKnowPoint_), 102, 167, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
 					addKnow = addKnowPoint_;
@@ -239,8 +239,8 @@ namespace resource
 				}
 				else
 				{
-					g.SetColor(TYPE_PLAY_POINT, 123, 224);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("使う知識"), CALL_MENU_NETRANK, 178, 1);
+					g.SetColor(53, 123, 224);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("使う知識"), 16, 178, 1);
 					// コスト内訳 //
 					addKnow = createComic.setting_[3];
 				}
@@ -249,7 +249,7 @@ namespace resource
 				if (winFocus_[0] == 4)
 				{
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
-					mySystem.ui.GraphicsEx.FillRectEx(g, 146, 166, TYPE_RECIEVE_SERIAL, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 146, 166, 62, 14);
 				}
 				// 更新矢印
 				main.AppData.DrawMoveArrow(g, 1, 2, 130, 168, GROW_UP_COUNT_MAX);
@@ -269,8 +269,8 @@ namespace resource
 				{
 					AddTouchListEx(3, 106, 161, 128, 24, (3 << 16) | 4, null);
 				}
-				AddTouchListEx(1, 106, 161, TYPE_WINNING, 24, (1 << 16) | 16, TouchOption.Create(5).Margin(5, 5, 2, 6));
-				AddTouchListEx(1, 190, 161, TYPE_WINNING, 24, (1 << 16) | 18, TouchOption.Create(5).Margin(5, 5, 2, 6));
+				AddTouchListEx(1, 106, 161, 48, 24, (1 << 16) | 16, TouchOption.Create(5).Margin(5, 5, 2, 6));
+				AddTouchListEx(1, 190, 161, 48, 24, (1 << 16) | 18, TouchOption.Create(5).Margin(5, 5, 2, 6));
 
 				// 戻る //
 				mySystem.ui.GraphicsEx.SetOffsetPos(offset[0], offset[1]);
@@ -335,7 +335,7 @@ namespace resource
 					}
 
 					// 表示 //
-					g.SetColor(TYPE_PARAM_UP, 108, 215);
+					g.SetColor(34, 108, 215);
 					// 中央位置決め
 					int[] anchorPos = GraphicsEx.GetAnchorPos(g.GetFont(null).StringWidth(system.BririlinText.LT("", newKnowName)), 0, 0, 179, wx, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, newKnowName, anchorPos[0], 179, 1);
@@ -345,28 +345,28 @@ namespace resource
 				}
 				else
 				{
-					g.SetColor(TYPE_PARAM_UP, 108, 215);
+					g.SetColor(34, 108, 215);
 					int volumeVal = ap_.comTheme_[createComic.setting_[1]].volume * 10;
 					int volume_ = ap_.comStage_[createComic.setting_[2]].volume * 10;
 					int impression = (createComic.setting_[3] + 1) / 5;
 
 					// 描く量計算 //
 					he1 = (volumeVal + volume_) * 2;
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("ﾎﾞﾘｭｰﾑ <0>", he1 / 100 / 2), TYPE_FAN_LIST, 179, 1);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("ﾎﾞﾘｭｰﾑ <0>", he1 / 100 / 2), 35, 179, 1);
 					if (createMode_ == 2)
 					{
 						he1 = createComic.createEndPeriod_ - createComic.createNowPeriod_;
 					}
 
 					int createSpeed = ap_.player.GetCreateSpeed();
-					int halfDayTime = createSpeed * CALL_MENU_PRIZE;
+					int halfDayTime = createSpeed * 15;
 
 					int day = he1 / halfDayTime;
 					int hour = (he1 % halfDayTime) / createSpeed;
 					hour += 9 * (day - 1);
 					day += hour / 24;
 					hour %= 24;
-					if (0 < hour - CALL_MENU_PRIZE)
+					if (0 < hour - 15)
 					{
 						day++;
 					}
@@ -397,11 +397,11 @@ namespace resource
 
 				// ボトム表示 //
 				mySystem.ui.GraphicsEx.SetOffsetPos(0, 0);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(144), 10, wy - 22, 0, 0, TYPE_PARAM_UP, 24);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(144), 198, wy - 22, TYPE_PARAM_UP, 0, TYPE_PARAM_UP, 24);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(144), 10, wy - 22, 0, 0, 34, 24);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(144), 198, wy - 22, 34, 0, 34, 24);
 
-				AddTouchListEx(4, 11, wy - 22, TYPE_PARAM_UP, 24, TYPE_DEBUG_HUMAN_ANIME, TouchOption.Create().Margin(5, 5, 5, 5));
-				AddTouchListEx(4, 198, wy - 22, TYPE_PARAM_UP, 24, 25, TouchOption.Create().Margin(5, 5, 5, 5));
+				AddTouchListEx(4, 11, wy - 22, 34, 24, 26, TouchOption.Create().Margin(5, 5, 5, 5));
+				AddTouchListEx(4, 198, wy - 22, 34, 24, 25, TouchOption.Create().Margin(5, 5, 5, 5));
 
 				//デバッグ：計算式の表示//
 				if (main.AppData.DEBUG_INFO && main.AppData.GetDebugFlag(21))
@@ -419,7 +419,7 @@ namespace resource
 					int mat = 0;
 					if (com == 2)
 					{
-						mat = TYPE_MOVE;
+						mat = 40;
 					}
 					if (com == 1)
 					{
@@ -448,60 +448,60 @@ namespace resource
 				main.AppData.DrawWindow(g, -1, system.BririlinText.LT("まんがの設定"), wx, wy, 1, null, true, false);
 
 				// 箱リスト表示 //
-				main.AppData.DrawBox(g, 8, TYPE_DETAILS, 218, DISP_DIALOG_HEIGHT);
+				main.AppData.DrawBox(g, 8, 28, 218, DISP_DIALOG_HEIGHT);
 				int nowBox = 0;
 				for (int i = 0; i < createSettingList_.Length; i++)
 				{
-					int boxX = 14 + (i % 3) * TYPE_KNOW_EVENT_DEBUG;
-					int boxY = TYPE_TROPHY + (i / 3) * TYPE_AUTO_DENIAL;
+					int boxX = 14 + (i % 3) * 70;
+					int boxY = 36 + (i / 3) * 60;
 
 					// 存在しない枠 //
 					if (createSettingList_[i] != int.MinValue)
 					{
-						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(143), boxX, boxY, 0, 0, TYPE_KNOW_EVENT_DEBUG, TYPE_AUTO_DENIAL);
-						g.SetColor(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4);
+						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(143), boxX, boxY, 0, 0, 70, 60);
+						g.SetColor(15, 55, 4);
 						if (bririlin.unity.util.Language.English())
 						{
 							mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE - 3);
 						}
-						mySystem.ui.GraphicsEx.DrawAnchorString(g, ap_.comSetting_[ap_.player.myRoad_].settingName[createSettingList_[i]], boxX + TYPE_PARAM_UP, boxY + 20, 2);
+						mySystem.ui.GraphicsEx.DrawAnchorString(g, ap_.comSetting_[ap_.player.myRoad_].settingName[createSettingList_[i]], boxX + 34, boxY + 20, 2);
 						if (bririlin.unity.util.Language.English())
 						{
 							mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
 						}
 						if (ap_.player.settingFirstFlag_[createSettingList_[i]] == 1)
 						{
-							DrawMark(g, boxX + 25, boxY + TYPE_PLAN, 0);
-							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createSettingList_[i]] + 1), boxX + TYPE_MOVE, boxY + TYPE_DETAILS, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+							DrawMark(g, boxX + 25, boxY + 30, 0);
+							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createSettingList_[i]] + 1), boxX + 40, boxY + 28, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
 						}
 						else
 						{
-							DrawMark(g, boxX + TYPE_PLAN, boxY + TYPE_PLAN, 1);
+							DrawMark(g, boxX + 30, boxY + 30, 1);
 						}
 						// フォーカス対象 //
-						AddTouchListEx(3, boxX, boxY, TYPE_KNOW_EVENT_DEBUG, TYPE_AUTO_DENIAL, (16 << 16) | i, TouchOption.Create(CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						AddTouchListEx(3, boxX, boxY, 70, 60, (16 << 16) | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
 						nowBox++;
 					}
 					else
 					{
-						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(143), boxX, boxY, TYPE_KNOW_EVENT_DEBUG, 0, TYPE_KNOW_EVENT_DEBUG, TYPE_AUTO_DENIAL);
+						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(143), boxX, boxY, 70, 0, 70, 60);
 					}
 
 					// フォーカス表示 //
 					if (winFocus_[1] == i)
 					{
-						g.SetColor(200, 168, CALL_MENU_PRIZE);
-						mySystem.ui.GraphicsEx.DrawRectEx(g, boxX, boxY, TYPE_GO_OUT_HOME_DEBUG, TYPE_EVALUATION);
+						g.SetColor(200, 168, 15);
+						mySystem.ui.GraphicsEx.DrawRectEx(g, boxX, boxY, 69, 59);
 					}
 				}
 				// 解説部分 //
-				main.AppData.DrawBox(g, 8, 163, 218, TYPE_EXE_PLAN);
+				main.AppData.DrawBox(g, 8, 163, 218, 44);
 				string[] explain = mySystem.ui.CanvasEx.Split(ap_.comSetting_[ap_.player.myRoad_].explain[createSettingList_[winFocus_[1]]], "\n");
 				int[] anchorPos = mySystem.ui.GraphicsEx.GetAnchorPos(g.GetFont(null).StringWidth(explain[0]), 0, 0, 0, wx, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				for (int i = 0; i < explain.Length; i++)
 				{
-					mySystem.ui.GraphicsEx.DrawStringEx(g, explain[i], anchorPos[0], 182 + i * CALL_MENU_NETRANK, 1);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, explain[i], anchorPos[0], 182 + i * 16, 1);
 				}
 			}
 
@@ -541,73 +541,73 @@ namespace resource
 
 				main.AppData.DrawWindow(g, -1, windowTitle, wx, wy, 1, null, true, false);
 				// 右矢印 //
-				main.AppData.DrawMoveArrow(g, 1, 2, 20, lineMax, wx - TYPE_MOVE);
+				main.AppData.DrawMoveArrow(g, 1, 2, 20, lineMax, wx - 40);
 				// 上下スワイプ //
-				AddTouchListEx(1, 0, 0, 120, TYPE_WINNING, (1 << 16) | 16, TouchOption.Create(4).Margin(0, 0, 0, 0));
-				AddTouchListEx(1, 120, 0, 120, TYPE_WINNING, (1 << 16) | 18, TouchOption.Create(4).Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 0, 0, 120, 48, (1 << 16) | 16, TouchOption.Create(4).Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 120, 0, 120, 48, (1 << 16) | 18, TouchOption.Create(4).Margin(0, 0, 0, 0));
 
 				// テーマ //
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				if (winExeNum_ == 2)
 				{
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), 14, 25, CALL_MENU_NETRANK, 0, CALL_MENU_NETRANK, CALL_MENU_NETRANK);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("テーマ"), TYPE_PARAM_UP, TYPE_DEAD_LINE, 1);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), 14, 25, 16, 0, 16, 16);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("テーマ"), 34, 38, 1);
 				}
 				// 舞台 //
 				if (winExeNum_ == 3)
 				{
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), 14, 25, 0, 0, CALL_MENU_NETRANK, CALL_MENU_NETRANK);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("舞台"), TYPE_PARAM_UP, TYPE_DEAD_LINE, 1);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(22), 14, 25, 0, 0, 16, 16);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("舞台"), 34, 38, 1);
 				}
-				int langMagni = (!bririlin.unity.util.Language.English() ? TYPE_GROW_ASSI : TYPE_TROPHY);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(90), 92, TYPE_BIG_EVENT, 0, 0, langMagni, 14);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(90), 143, TYPE_BIG_EVENT, 0, 14, langMagni, 14);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(90), 188, TYPE_BIG_EVENT, 0, TYPE_DETAILS, langMagni, 14);
-				main.AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 148);
+				int langMagni = (!bririlin.unity.util.Language.English() ? 32 : 36);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(90), 92, 27, 0, 0, langMagni, 14);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(90), 143, 27, 0, 14, langMagni, 14);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(90), 188, 27, 0, 28, langMagni, 14);
+				main.AppData.DrawBox(g, 8, 43, 218, 148);
 				int boxNum = 0;
-				int boxSet = TYPE_BIG_EVENT;
+				int boxSet = 27;
 
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				// 色選択
-				g.SetColor(CALL_MENU_PRIZE, TYPE_FIND_COMPANY, 4);
+				g.SetColor(15, 55, 4);
 				for (int i = createStartTmpFocus_.x * lineMax; i < createStartTmpFocus_.x * lineMax + lineMax; i++)
 				{
 					if (i < itemList.Size())
 					{
 						script.ComicData item = (script.ComicData)itemList.ElementAt(i);
 
-						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 13, TYPE_PROBLEM_TRANS + boxNum * boxSet - 18, 0, TYPE_BIG_EVENT, DISP_DLG_BOX_SIZE, TYPE_BIG_EVENT);
+						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(142), 13, 68 + boxNum * boxSet - 18, 0, 27, DISP_DLG_BOX_SIZE, 27);
 
-						mySystem.ui.GraphicsEx.DrawStringEx(g, item.name, 23, TYPE_PROBLEM_TRANS + boxNum * boxSet, 1);
+						mySystem.ui.GraphicsEx.DrawStringEx(g, item.name, 23, 68 + boxNum * boxSet, 1);
 
 						// 人気度 //
 						if (item.Lv == 0)
 						{
-							DrawMark(g, 104, TYPE_CHANGE_RHYTHM + boxNum * boxSet, 1);
+							DrawMark(g, 104, 57 + boxNum * boxSet, 1);
 						}
 						else
 						{
-							DrawMark(g, 99, TYPE_EVALUATION + boxNum * boxSet, 0);
-							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + item.Lv, 115, TYPE_EVALUATION + boxNum * boxSet - 2, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+							DrawMark(g, 99, 59 + boxNum * boxSet, 0);
+							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + item.Lv, 115, 59 + boxNum * boxSet - 2, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
 							// 俺オススメ表示 //
 							if ((createStartTmpFocus_.y == i - createStartTmpFocus_.x * lineMax))
 							{
-								mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(172), 17, TYPE_PROBLEM_TRANS + boxNum * boxSet - 18 - 9, 0, 18 * item.goodFan_, TYPE_DELIVERY, 18);
+								mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(172), 17, 68 + boxNum * boxSet - 18 - 9, 0, 18 * item.goodFan_, 66, 18);
 							}
 						}
 
 						// それぞれのボリュームの数値参照 //
 						for (int j = 0; j < item.volume / 10; j++)
 						{
-							mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 133 + j * 6, TYPE_FIND_COMPANY + boxNum * boxSet + 2, TYPE_CIRCULATION, TYPE_DEAD_LINE, 6, 13);
+							mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 133 + j * 6, 55 + boxNum * boxSet + 2, 65, 38, 6, 13);
 						}
 
 						int tmpPopular = (item.GetPopular(0) / 12);
 						tmpPopular = main.AppData.Clamp(tmpPopular, 0, 9);
-						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), 200, TYPE_FANLETTER_EVENT + boxNum * boxSet + 1, tmpPopular * 14, 0, 14, 14);
+						mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), 200, 56 + boxNum * boxSet + 1, tmpPopular * 14, 0, 14, 14);
 
 						// フォーカス対象 //
-						AddTouchListEx(10, 13, TYPE_PROBLEM_TRANS + boxNum * boxSet - 18 + 1, DISP_DLG_BOX_SIZE, 23, (18 << 16) | i % lineMax, TouchOption.Create(CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						AddTouchListEx(10, 13, 68 + boxNum * boxSet - 18 + 1, DISP_DLG_BOX_SIZE, 23, (18 << 16) | i % lineMax, TouchOption.Create(16).Margin(0, 0, 0, 0));
 
 						boxNum++;
 					}
@@ -650,7 +650,7 @@ namespace resource
 				string[] comboRuleStr = { system.BririlinText.LT("初挑戦"), system.BririlinText.LT("最悪"), system.BririlinText.LT("微妙"), system.BririlinText.LT("普通"), system.BririlinText.LT("良作"), system.BririlinText.LT("傑作") };
 				if (0 < java.lang.StringEx.Length(focusTheme))
 				{
-					mySystem.ui.GraphicsEx.DrawStringBoldEx(g, focusTheme, TYPE_RANKING - g.GetFont(null).StringWidth(focusTheme) / 2, 208, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+					mySystem.ui.GraphicsEx.DrawStringBoldEx(g, focusTheme, 49 - g.GetFont(null).StringWidth(focusTheme) / 2, 208, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("との相性"), 91, 208, 1);
 
@@ -660,7 +660,7 @@ namespace resource
 						switch (combinationScore + 2 + 1)
 						{
 							case 1:
-								randerCol = bririlin.unity.ui.Graphics.GetColorOfRGB(TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, 160);
+								randerCol = bririlin.unity.ui.Graphics.GetColorOfRGB(64, 64, 160);
 								break;
 							case 2:
 								randerCol = bririlin.unity.ui.Graphics.GetColorOfRGB(128, 128, 160);

@@ -231,7 +231,7 @@ namespace resource
 						}
 					} else if(bigEventHumans_.Size() <= 0) {
 						if(mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576)) {
-							ap_.ExeFixedEvent(ap_.subEvent, TYPE_TROPHY, true, "", winCom_, winPub_);
+							ap_.ExeFixedEvent(ap_.subEvent, 36, true, "", winCom_, winPub_);
 							return true;
 						}
 					}
@@ -307,9 +307,9 @@ namespace resource
 							ap_.player.netRank_.movieGuest_ = bigEventMovieHumanNum_;
 							// 観客動員数 を更新したときに賞金を追加
 							ap_.eventAfterAddMoney_ += 20000L;
-							ap_.ExeFixedEvent(TYPE_AUTO_DENIAL);
+							ap_.ExeFixedEvent(60);
 						} else {
-							ap_.ExeFixedEvent(TYPE_CONFIDENCE_CHANGE);
+							ap_.ExeFixedEvent(61);
 						}
 						return true;
 					}
@@ -333,7 +333,7 @@ namespace resource
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("<0>冊", mySystem.ui.CanvasEx.CommaSeparate(winCom_.comicSaleAllNum_)), 183, 202, 4);
 
 				if(main.AppData.DEBUG_INFO) {
-					if(main.AppData.GetDebugFlag(TYPE_READ_ONE_RESULT)) {
+					if(main.AppData.GetDebugFlag(39)) {
 						mySystem.ui.GraphicsEx.DrawStringEx(g, "rate=" + winCom_.comicSaleRate_ + "sub=" + bigEventSubRate_, 56, 218, 1);
 						mySystem.ui.GraphicsEx.DrawStringEx(g, "human num=" + bigEventHumans_.Size(), 56, 234, 1);
 					}
@@ -347,7 +347,7 @@ namespace resource
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("<0>人", mySystem.ui.CanvasEx.CommaSeparate(bigEventMovieHumanNum_)), 203, 202, 4);
 
 				if(main.AppData.DEBUG_INFO) {
-					if(main.AppData.GetDebugFlag(TYPE_READ_ONE_RESULT)) {
+					if(main.AppData.GetDebugFlag(39)) {
 						mySystem.ui.GraphicsEx.DrawStringEx(g, "org=" + mySystem.ui.CanvasEx.CommaSeparate(winCom_.comicSaleAllNum_) + "rate=" + bigEventMovieCount_ + "sub=" + bigEventSubRate_, 6, 218, 1);
 						mySystem.ui.GraphicsEx.DrawStringEx(g, "human num=" + bigEventHumans_.Size(), 56, 234, 1);
 					}

@@ -330,18 +330,18 @@ namespace resource
 				int num = 218;
 				main.AppData.DrawWindow(g, 0, system.BririlinText.LT("はじめから"), dISP_WINDOW_WITDH, num, 1, null, true, false);
 				int num2 = (this.nextGameSelect_ != 0) ? 0 : 1;
-				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), dISP_WINDOW_WITDH / 2 - 90, EventWindow.TYPE_FANLETTER_EVENT, 0, EventWindow.TYPE_MOVE * num2, 180, EventWindow.TYPE_MOVE);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), dISP_WINDOW_WITDH / 2 - 90, 56, 0, 40 * num2, 180, 40);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("新しい漫画家を作成"), dISP_WINDOW_WITDH / 2, EventWindow.GROW_UP_COUNT_MAX, 2);
 				if (this.nextGameSelect_ == 0)
 				{
-					main.AppData.DrawFingerSelectArrow(g, 2, true, 184, EventWindow.TYPE_KNOW_EVENT_DEBUG);
+					main.AppData.DrawFingerSelectArrow(g, 2, true, 184, 70);
 				}
-				AddTouchListEx(3, dISP_WINDOW_WITDH / 2 - 90, EventWindow.TYPE_FANLETTER_EVENT, 180, EventWindow.TYPE_MOVE, 786432, null);
+				AddTouchListEx(3, dISP_WINDOW_WITDH / 2 - 90, 56, 180, 40, 786432, null);
 				g.SetColor(156, 224, 169);
-				mySystem.ui.GraphicsEx.DrawRectEx(g, EventWindow.TYPE_TITLE, 125, 182, 77);
+				mySystem.ui.GraphicsEx.DrawRectEx(g, 29, 125, 182, 77);
 				g.SetColor(255, 255, 255);
-				mySystem.ui.GraphicsEx.FillRectEx(g, EventWindow.TYPE_PLAN, 126, 180, 75);
+				mySystem.ui.GraphicsEx.FillRectEx(g, 30, 126, 180, 75);
 				bool flag = false;
 				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
 				{
@@ -359,24 +359,24 @@ namespace resource
 				{
 					if (this.nextGameSelect_ == 1)
 					{
-						main.AppData.DrawCurSor(g, EventWindow.TYPE_PARAM_UP, 128, 177, 71, true, 2);
+						main.AppData.DrawCurSor(g, 34, 128, 177, 71, true, 2);
 					}
-					AddTouchListEx(3, EventWindow.TYPE_TITLE, 126, 180, 75, 786433, null);
+					AddTouchListEx(3, 29, 126, 180, 75, 786433, null);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("既存の漫画家を使用"), EventWindow.TYPE_BRINGING, 142, 1);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("既存の漫画家を使用"), 58, 142, 1);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 					if (bririlin.unity.util.Language.English())
 					{
-						mySystem.ui.GraphicsEx.DrawAnchorString(g, this.ap_.nextGamePlayerName_ + " " + this.ap_.nextGamePlayerFamilyName_, EventWindow.TYPE_TROPHY, 170, 120, 12, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+						mySystem.ui.GraphicsEx.DrawAnchorString(g, this.ap_.nextGamePlayerName_ + " " + this.ap_.nextGamePlayerFamilyName_, 36, 170, 120, 12, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 					}
 					else
 					{
-						mySystem.ui.GraphicsEx.DrawAnchorString(g, this.ap_.nextGamePlayerFamilyName_ + this.ap_.nextGamePlayerName_, EventWindow.TYPE_TROPHY, 170, 120, 12, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+						mySystem.ui.GraphicsEx.DrawAnchorString(g, this.ap_.nextGamePlayerFamilyName_ + this.ap_.nextGamePlayerName_, 36, 170, 120, 12, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 					}
 					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("<0>性  20歳", new string[]
 					{
 						Player.genderStr[(int)this.ap_.nextGamePlayerGender_]
-					}), EventWindow.TYPE_CIRCULATION, EventWindow.DISP_PAGE_ARRORW_SPACE, 1);
+					}), 65, EventWindow.DISP_PAGE_ARRORW_SPACE, 1);
 					objects.Human.DrawHuman(g, 2, objects.Human.exHeadImgID[(int)this.ap_.nextGamePlayerGender_][(int)this.ap_.nextGamePlayerHeadID_], objects.Human.exBodyImgID[(int)this.ap_.nextGamePlayerGender_][(int)this.ap_.nextGamePlayerBodyID_], 153, 166);
 				}
 			}
@@ -411,71 +411,71 @@ namespace resource
 				for (int i = 0; i < array.Length; i++)
 				{
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(134, 164, 255));
-					mySystem.ui.GraphicsEx.FillRectEx(g, 6, 76 + i * EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.TYPE_FANLETTER_EVENT, EventWindow.TYPE_DEBUG_HUMAN_ANIME);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 6, 76 + i * 26, 56, 26);
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(128, 128, 128));
-					mySystem.ui.GraphicsEx.DrawRectEx(g, 6, 76 + i * EventWindow.TYPE_DEBUG_HUMAN_ANIME, 205, EventWindow.TYPE_DEBUG_HUMAN_ANIME);
+					mySystem.ui.GraphicsEx.DrawRectEx(g, 6, 76 + i * 26, 205, 26);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, array[i], EventWindow.TYPE_PARAM_UP, 94 + i * EventWindow.TYPE_DEBUG_HUMAN_ANIME, 2);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, array[i], 34, 94 + i * 26, 2);
 				}
 				int num4 = 144;
-				int num5 = EventWindow.TYPE_GENERAL_REPORT;
+				int num5 = 64;
 				if (bririlin.unity.util.Language.English())
 				{
-					num4 = EventWindow.TYPE_GENERAL_REPORT;
+					num4 = 64;
 					num5 = 144;
 				}
 				if (this.winFocus_[0] != 0)
 				{
-					AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 76, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196608, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 64, 76, 160, 26, 196608, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 1)
 				{
-					AddTouchListEx(3, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, num5, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 2)
 				{
-					AddTouchListEx(3, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, num4, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 3)
 				{
-					AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 64, 128, EventWindow.GROW_UP_COUNT_MAX, 26, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 4)
 				{
-					AddTouchListEx(3, 144, 128, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 144, 128, EventWindow.GROW_UP_COUNT_MAX, 26, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 5)
 				{
-					AddTouchListEx(3, EventWindow.TYPE_GENERAL_REPORT, 154, 160, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 196613, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 64, 154, 160, 26, 196613, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				main.AppData.DrawMoveArrow(g, 1, 2, 84, 86, 86);
-				AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-				AddTouchListEx(18, 144, 76, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				AddTouchListEx(18, 64, 76, EventWindow.GROW_UP_COUNT_MAX, 26, 16, null);
+				AddTouchListEx(18, 144, 76, EventWindow.GROW_UP_COUNT_MAX, 26, 18, null);
 				if (this.titleMode_ != 1)
 				{
-					AddTouchListEx(4, num5, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
+					AddTouchListEx(4, num5, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 65556, null);
 				}
-				AddTouchListEx(4, num4, 102, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 65556, null);
+				AddTouchListEx(4, num4, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 65556, null);
 				if (this.titleMode_ != 1)
 				{
-					main.AppData.DrawMoveArrow(g, 1, 2, EventWindow.TYPE_GO_OUT_HOME_DEBUG, 138, EventWindow.TYPE_GET_STATE);
-					AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-					AddTouchListEx(18, 104, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+					main.AppData.DrawMoveArrow(g, 1, 2, 69, 138, 50);
+					AddTouchListEx(18, 64, 128, 40, 26, 16, null);
+					AddTouchListEx(18, 104, 128, 40, 26, 18, null);
 				}
 				if (this.titleMode_ != 1)
 				{
-					main.AppData.DrawMoveArrow(g, 1, 2, 140, 138, EventWindow.TYPE_GET_STATE);
-					AddTouchListEx(18, 144, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-					AddTouchListEx(18, 184, 128, EventWindow.TYPE_MOVE, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+					main.AppData.DrawMoveArrow(g, 1, 2, 140, 138, 50);
+					AddTouchListEx(18, 144, 128, 40, 26, 16, null);
+					AddTouchListEx(18, 184, 128, 40, 26, 18, null);
 				}
 				main.AppData.DrawMoveArrow(g, 1, 2, 84, 164, 86);
-				AddTouchListEx(18, EventWindow.TYPE_GENERAL_REPORT, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, EventWindow.CALL_MENU_NETRANK, null);
-				AddTouchListEx(18, 144, 154, EventWindow.GROW_UP_COUNT_MAX, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 18, null);
+				AddTouchListEx(18, 64, 154, EventWindow.GROW_UP_COUNT_MAX, 26, 16, null);
+				AddTouchListEx(18, 144, 154, EventWindow.GROW_UP_COUNT_MAX, 26, 18, null);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 0)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, 99, 82, EventWindow.TYPE_AUTO_DENIAL, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 99, 82, 60, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				if (this.titleMode_ == 0)
@@ -492,25 +492,25 @@ namespace resource
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 1)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, num5 + EventWindow.TYPE_FAN_LIST - EventWindow.TYPE_PLAN, 108, EventWindow.TYPE_AUTO_DENIAL, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, num5 + 35 - 30, 108, 60, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				if (this.titleMode_ != 0)
 				{
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
 				}
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameFamilyName_, num5 + EventWindow.TYPE_FAN_LIST, 120, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameFamilyName_, num5 + 35, 120, 2);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 2)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, num4 + EventWindow.TYPE_FAN_LIST - EventWindow.TYPE_PLAN, 108, EventWindow.TYPE_AUTO_DENIAL, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, num4 + 35 - 30, 108, 60, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameName_, num4 + EventWindow.TYPE_FAN_LIST, 120, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameName_, num4 + 35, 120, 2);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 3)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, 79, 134, EventWindow.TYPE_MOVE, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 79, 134, 40, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				if (this.titleMode_ != 0)
@@ -521,7 +521,7 @@ namespace resource
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 4)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, 150, 134, EventWindow.TYPE_MOVE, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 150, 134, 40, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				if (this.titleMode_ != 0)
@@ -532,7 +532,7 @@ namespace resource
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 5)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, 99, 160, EventWindow.TYPE_AUTO_DENIAL, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 99, 160, 60, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + (this.newGameImgType_ + 1), 129, 172, 2);
@@ -557,8 +557,8 @@ namespace resource
 					int[] array3 = objects.Human.exBodyImgID[this.newGameGender_];
 					num7 = array3[this.newGameImgType_];
 				}
-				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(EventWindow.DISP_DIALOG_HEIGHT), 6, EventWindow.TYPE_DEBUG_HUMAN_ANIME);
-				objects.Human.DrawHuman(g, 2, num6, num7, 97, EventWindow.TYPE_SELIAL_BALLOON);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(EventWindow.DISP_DIALOG_HEIGHT), 6, 26);
+				objects.Human.DrawHuman(g, 2, num6, num7, 97, 42);
 				mySystem.ui.GraphicsEx.SetOffsetPos(offsetPos[0], offsetPos[1]);
 				if (bririlin.unity.util.Language.English())
 				{
@@ -571,7 +571,7 @@ namespace resource
 				int dISP_WINDOW_WITDH3 = EventWindow.DISP_WINDOW_WITDH;
 				int num8 = 218;
 				main.AppData.DrawWindow(g, -1, system.BririlinText.LT("はじめから"), dISP_WINDOW_WITDH3, num8, 1, null, true, false);
-				main.AppData.DrawBox(g, 8, EventWindow.TYPE_SELIAL_BALLOON, 218, 164);
+				main.AppData.DrawBox(g, 8, 42, 218, 164);
 				string[] array4 = new string[]
 				{
 					system.BririlinText.LT("ｽﾄｰﾘｰﾏﾝｶﾞ家の道"),
@@ -579,7 +579,7 @@ namespace resource
 					system.BririlinText.LT("ｷﾞｬｸﾞﾏﾝｶﾞ家の道")
 				};
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("目指す道の選択"), 119, EventWindow.TYPE_DEAD_LINE, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("目指す道の選択"), 119, 38, 2);
 				int num9 = 0;
 				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
 				{
@@ -595,31 +595,31 @@ namespace resource
 				for (int i = 0; i < array4.Length; i++)
 				{
 					int num10 = (this.newGameRoadSelectFocus_ != i) ? 0 : 1;
-					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), EventWindow.TYPE_DETAILS, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE, 0, EventWindow.TYPE_MOVE * num10, 180, EventWindow.TYPE_MOVE);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 28, 55 + i * 40, 0, 40 * num10, 180, 40);
 					if (num9 == 0 && i == 2)
 					{
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
-						mySystem.ui.GraphicsEx.DrawStringEx(g, "?   ?   ?   ?   ? ", 72, EventWindow.TYPE_RECIEVE_SERIAL + i * EventWindow.TYPE_MOVE + 18, 1);
+						mySystem.ui.GraphicsEx.DrawStringEx(g, "?   ?   ?   ?   ? ", 72, 62 + i * 40 + 18, 1);
 					}
 					else
 					{
-						mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(133), EventWindow.TYPE_USE_ITEM, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + 5, EventWindow.TYPE_PLAN * i, 0, EventWindow.TYPE_PLAN, EventWindow.TYPE_PLAN);
+						mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(133), 33, 55 + i * 40 + 5, 30 * i, 0, 30, 30);
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-						mySystem.ui.GraphicsEx.DrawStringEx(g, array4[i], 72, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + 18, 1);
+						mySystem.ui.GraphicsEx.DrawStringEx(g, array4[i], 72, 55 + i * 40 + 18, 1);
 						if (this.ap_.systemGameModeClearFlag_[i] == 1)
 						{
 							g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_RED);
-							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("未ｸﾘｱ"), 169, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + EventWindow.TYPE_PARAM_UP, 1);
+							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("未ｸﾘｱ"), 169, 55 + i * 40 + 34, 1);
 						}
 						else
 						{
 							g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
-							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("ｸﾘｱ済"), 169, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE + EventWindow.TYPE_PARAM_UP, 1);
+							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("ｸﾘｱ済"), 169, 55 + i * 40 + 34, 1);
 						}
 					}
 					if (i != 2 || (i == 2 && num9 > 0))
 					{
-						AddTouchListEx(10, EventWindow.TYPE_DETAILS, EventWindow.TYPE_FIND_COMPANY + i * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 851968 | i, bririlin.unity.surface.TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						AddTouchListEx(10, 28, 55 + i * 40, 180, 40, 851968 | i, bririlin.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
 					}
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
@@ -651,7 +651,7 @@ namespace resource
 			{
 				eventWindow.planSetSize_ = 3;
 			}
-			else if (EventWindow.TYPE_GET_STATE <= num)
+			else if (50 <= num)
 			{
 				eventWindow.planSetSize_ = 2;
 			}

@@ -58,10 +58,10 @@ namespace resource{
 				};
 			}
 			if(winExeNum_ == 0){
-				int[] iconPos = GraphicsEx.DrawAnchorString(g, useItemObj_.item_.name_, 0, TYPE_SELIAL_BALLOON, winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(20), iconPos[0] - CALL_MENU_NETRANK, iconPos[1] - 12 - 2, useItemObj_.item_.u_, useItemObj_.item_.v_, CALL_MENU_NETRANK, CALL_MENU_NETRANK);
+				int[] iconPos = GraphicsEx.DrawAnchorString(g, useItemObj_.item_.name_, 0, 42, winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(20), iconPos[0] - 16, iconPos[1] - 12 - 2, useItemObj_.item_.u_, useItemObj_.item_.v_, 16, 16);
 				g.SetColor(192, 192, 192);
-				GraphicsEx.DrawRectEx(g, 13, TYPE_KNOW_EVENT, 204, 40); // 外枠１
+				GraphicsEx.DrawRectEx(g, 13, 52, 204, 40); // 外枠１
 				// アイテムのパラメータ変動情報
 				int[][] itemEffect = ap_.dataList_[useItemObj_.item_.effectNum_];
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
@@ -72,9 +72,9 @@ namespace resource{
 
 			}else if(winExeNum_ == 1){
 				for(int i = 0; i < nStr.Length; i++){
-					int[] iconPos = GraphicsEx.DrawAnchorString(g, nStr[i], 0, TYPE_BRINGING + i * 19, winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+					int[] iconPos = GraphicsEx.DrawAnchorString(g, nStr[i], 0, 58 + i * 19, winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					if(i == 0){
-						GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(20), iconPos[0] - CALL_MENU_NETRANK, iconPos[1] - 12 - 2, useItemObj_.item_.u_, useItemObj_.item_.v_, CALL_MENU_NETRANK, CALL_MENU_NETRANK);
+						GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(20), iconPos[0] - 16, iconPos[1] - 12 - 2, useItemObj_.item_.u_, useItemObj_.item_.v_, 16, 16);
 					}
 				}
 			}
@@ -199,11 +199,11 @@ namespace resource{
 			if((winExeNum_ == 0) || (winExeNum_ == 1)){
 				// 拡張分表示
 				int expHei = 0;
-				if((paramUpExpWord_ != null) && (0 < StringEx.Length(paramUpExpWord_))){ expHei = TYPE_MOVE; }
+				if((paramUpExpWord_ != null) && (0 < StringEx.Length(paramUpExpWord_))){ expHei = 40; }
 				int winWidth = DISP_DIALOG_WITDH;
 				int winHeight = DISP_DIALOG_HEIGHT;
 				AppData.DrawWindow(g, 0, paramUpTitle_, winWidth, winHeight, 0, null, true, true);
-				g.SetColor(TYPE_EVALUATION, 112, 112);
+				g.SetColor(59, 112, 112);
 				int [] totalParam = ap_.player.GetTotalParam();
 				// Without animation, the dialog shows the passed values themselves as totals
 				// instead of the player's stored totals.
@@ -216,8 +216,8 @@ namespace resource{
 				if((paramUpDef_ != -1) && (paramUpType_ != -1)){
 					// ----------------------------------------- アイテム使用ではない。
 					g.SetColor(Graphics.GetColorOfRGB(172, 218, 255));
-					GraphicsEx.FillRectEx(g, 12, 23, 60, TYPE_KNOW_EVENT_DEBUG);
-					GraphicsEx.SetClipEx(g, 13, TYPE_DEBUG_HUMAN_ANIME, 59, TYPE_KNOW_EVENT);
+					GraphicsEx.FillRectEx(g, 12, 23, 60, 70);
+					GraphicsEx.SetClipEx(g, 13, 26, 59, 52);
 					// Def 2 draws through the item sprite table, keyed by the object's image ID.
 					// Every other def indexes the room sprite table directly by type.
 					if(paramUpDef_ != 2){
@@ -256,11 +256,11 @@ namespace resource{
 							if(Language.English()){
 								GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 1);
 							}
-							GraphicsEx.DrawStringEx(g, Player.skillStrList[skillNum], drawX[col] - 74 + paramAdj, TYPE_SERIAL_EVENT + (row * 17), 1);
+							GraphicsEx.DrawStringEx(g, Player.skillStrList[skillNum], drawX[col] - 74 + paramAdj, 46 + (row * 17), 1);
 							if(Language.English()){
 								GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
 							}
-							GraphicsEx.SetClipEx(g, drawX[col] - 74 + paramAdj, TYPE_USE_ITEM + (row * 17), 85, CALL_MENU_PRIZE);
+							GraphicsEx.SetClipEx(g, drawX[col] - 74 + paramAdj, 33 + (row * 17), 85, 15);
 							int english = -2;
 							if(Language.English()){
 								english = 1; // 英語の場合は、表記を１つ分右にずらす
@@ -268,18 +268,18 @@ namespace resource{
 							if((winExeNum_ == 0) && (winBlinkCount_.GetFlag()) && (paramUpList_[skillNum] != 0)){
 								if(paramUpList_[skillNum] < 0){
 									//残り使い回数
-									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (-paramUpList_[skillNum]), drawX[col] + english, TYPE_FAN_LIST + (row * 17), 1, 67, 8, 12, 0, 4);
-									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), TYPE_READ_ONE_RESULT + (row * 17), 81, 71, 8, 4);
+									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (-paramUpList_[skillNum]), drawX[col] + english, 35 + (row * 17), 1, 67, 8, 12, 0, 4);
+									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), 39 + (row * 17), 81, 71, 8, 4);
 								}else{
-									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + paramUpList_[skillNum], drawX[col] + english, TYPE_FAN_LIST + (row * 17), 1, 80, 8, 12, 0, 4);
-									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), TYPE_REQUEST + (row * 17), 82, 82, 8, 8);
+									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + paramUpList_[skillNum], drawX[col] + english, 35 + (row * 17), 1, 80, 8, 12, 0, 4);
+									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), 37 + (row * 17), 82, 82, 8, 8);
 								}
 							}
 							if(winExeNum_ == 1){
 								// paramUpPos_ / 4096 turns the fixed-point offset into pixels, so
 								// the number starts 16 pixels away and slides into its row. The
 								// clip set above hides it while it is outside the row.
-								AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + totalParam[skillNum], drawX[col] + english, TYPE_FAN_LIST + (row * 17) + paramUpPos_[skillNum] / 4096, 1, 80, 8, 12, 0, 4);
+								AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + totalParam[skillNum], drawX[col] + english, 35 + (row * 17) + paramUpPos_[skillNum] / 4096, 1, 80, 8, 12, 0, 4);
 							}
 							GraphicsEx.ClearClipEx(g);
 						}
@@ -291,7 +291,7 @@ namespace resource{
 						for(int row = 0; row < 2; row++){
 							int skillNum = col * 2 + row;
 							int diffX = 82;
-							if(col == 2){ diffX = TYPE_GO_OUT_HOME_DEBUG; }
+							if(col == 2){ diffX = 69; }
 							int nameDiff = diffX;
 							int nameAdjX = 0;
 							if(col == 0){ nameAdjX = 5; }
@@ -300,23 +300,23 @@ namespace resource{
 							if(Language.English()){
 								GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 1);
 							}
-							GraphicsEx.DrawStringEx(g, Player.skillStrList[skillNum], 8 + col * nameDiff + nameAdjX, TYPE_GET_EXP + (row * TYPE_BIG_EVENT), 1);
+							GraphicsEx.DrawStringEx(g, Player.skillStrList[skillNum], 8 + col * nameDiff + nameAdjX, 51 + (row * 27), 1);
 							if(Language.English()){
 								GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
 							}
-							GraphicsEx.SetClipEx(g, 44 + col * diffX - 6, TYPE_DEAD_LINE + (row * TYPE_BIG_EVENT), 50, CALL_MENU_PRIZE);
+							GraphicsEx.SetClipEx(g, 44 + col * diffX - 6, 38 + (row * 27), 50, 15);
 							if((winExeNum_ == 0) && (winBlinkCount_.GetFlag()) && (paramUpList_[skillNum] != 0)){
 								if(paramUpList_[skillNum] < 0){
 									//残り使い回数
-									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (-paramUpList_[skillNum]), drawX[col] - 2, TYPE_MOVE + (row * TYPE_BIG_EVENT), 1, 67, 8, 12, 0, 4);
-									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), TYPE_EXE_PLAN + (row * TYPE_BIG_EVENT), 81, 71, 8, 4);
+									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (-paramUpList_[skillNum]), drawX[col] - 2, 40 + (row * 27), 1, 67, 8, 12, 0, 4);
+									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), 44 + (row * 27), 81, 71, 8, 4);
 								}else{
-									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + paramUpList_[skillNum], drawX[col] - 2, TYPE_MOVE + (row * TYPE_BIG_EVENT), 1, 80, 8, 12, 0, 4);
-									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), TYPE_SELIAL_BALLOON + (row * TYPE_BIG_EVENT), 82, 82, 8, 8);
+									int numWid = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + paramUpList_[skillNum], drawX[col] - 2, 40 + (row * 27), 1, 80, 8, 12, 0, 4);
+									GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), (drawX[col] - numWid - 8 - 3), 42 + (row * 27), 82, 82, 8, 8);
 								}
 							}
 							if(winExeNum_ == 1){
-								AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + totalParam[skillNum], drawX[col] - 2, TYPE_MOVE + (row * TYPE_BIG_EVENT) + paramUpPos_[skillNum] / 4096, 1, 80, 8, 12, 0, 4);
+								AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + totalParam[skillNum], drawX[col] - 2, 40 + (row * 27) + paramUpPos_[skillNum] / 4096, 1, 80, 8, 12, 0, 4);
 							}
 							GraphicsEx.ClearClipEx(g);
 						}
@@ -531,7 +531,7 @@ namespace resource{
 			int maxPage   = ap_.player.openTrophy_.Length / 6;
 			AppData.DrawWindow(g, -1, BririlinText.LT("漫画賞一覧　<0>/<1>", "" + (trophyPageFocus_ + 1) + "\t" + maxPage), winWidth, winHeight, 0, null, true, false);
 
-			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(150), 10, TYPE_EXE_PLAN); // チェックボックス部分
+			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(150), 10, 44); // チェックボックス部分
 
 			for(int row = 0; row < 2; row++){
 				for(int col = 0; col < 3; col++){
@@ -582,9 +582,9 @@ namespace resource{
 				}
 			}
 			AppData.DrawMoveArrow(g, 1, 2, 10, 116, 208);
-			AppData.DrawFingerSelectArrow(g, 2, true, 64 + trophyFocus_.x * TYPE_FIRST_STAGE_THEME, TYPE_KNOW_EVENT_DEBUG + (int)trophyFocus_.y * TYPE_CIRCULATION);
-			AddTouchListEx(4, 0, TYPE_FANLETTER_EVENT, TYPE_GROW_ASSI, 120, 0x00180000 | ((trophyPageFocus_ - 1 + maxPage) % maxPage), TouchOption.Create(4).Margin(CALL_MENU_PRIZE, 0, 0, 0)); // 左矢印
-			AddTouchListEx(4, (winWidth - CALL_MENU_NETRANK) - 10, TYPE_FANLETTER_EVENT, TYPE_GROW_ASSI, 120, 0x00180000 | ((trophyPageFocus_ + 1) % maxPage), TouchOption.Create(4).Margin(0, CALL_MENU_PRIZE, 0, 0)); // 右矢印
+			AppData.DrawFingerSelectArrow(g, 2, true, 64 + trophyFocus_.x * 63, 70 + (int)trophyFocus_.y * 65);
+			AddTouchListEx(4, 0, 56, 32, 120, 0x00180000 | ((trophyPageFocus_ - 1 + maxPage) % maxPage), TouchOption.Create(4).Margin(15, 0, 0, 0)); // 左矢印
+			AddTouchListEx(4, (winWidth - 16) - 10, 56, 32, 120, 0x00180000 | ((trophyPageFocus_ + 1) % maxPage), TouchOption.Create(4).Margin(0, 15, 0, 0)); // 右矢印
 		}
 
 		// -------------- 依頼 (TYPE_REQUEST) ---------------

@@ -44,16 +44,16 @@ public partial class EventWindow
 
 		int[][]	iconPos	= new int[][] {
 			new int[] { 0, 0 },					// なし
-			new int[] { TYPE_DEAD_LINE, 0 },	// 締め切り課題
+			new int[] { 38, 0 },	// 締め切り課題
 			new int[] { 19, 0 },				// 指導課題
 			new int[] { 76, 0 },				// ロビー
 			new int[] { 95, 0 }					// システム
 		};
 		int[][] iconPosDebug = new int[][] {
 			new int[] { 0, 0 },                 // なし
-            new int[] { TYPE_DEAD_LINE, 0 },    // 締め切り課題
+            new int[] { 38, 0 },    // 締め切り課題
 			new int[] { 19, 0 },                // 指導課題
-			new int[] { TYPE_CHANGE_RHYTHM, 0 },// レート
+			new int[] { 57, 0 },// レート
 			new int[] { 76, 0 },                // ロビー
 			new int[] { 95, 0 } ,               // システム
 		};
@@ -61,7 +61,7 @@ public partial class EventWindow
 		int		MENU_ICON_W				= 24;
 		int[]	STRING_POS_MENU			= { 23, 15 };
 
-		int		MENU_ITEM_SIZE			= TYPE_MOVE;
+		int		MENU_ITEM_SIZE			= 40;
 
 		// The baseline moves down 11; frames, touch areas and the cursor subtract 11 again, so
 		// their top stays at the passed ty.
@@ -84,12 +84,12 @@ public partial class EventWindow
 				GraphicsEx.DrawImageEx(
 				g,
 				ap_.commonImg.GetImg( 18 ), tx + 1, ty + 2 + i * MENU_ITEM_SIZE,
-				iconPosDebug[i][0], iconPosDebug[i][1], 19, CALL_MENU_NETRANK);
+				iconPosDebug[i][0], iconPosDebug[i][1], 19, 16);
 			} else {
 				GraphicsEx.DrawImageEx(
 				g,
 				ap_.commonImg.GetImg( 18 ), tx + 1, ty + 2 + i * MENU_ITEM_SIZE,
-				iconPos[i][0], iconPos[i][1], 19, CALL_MENU_NETRANK);
+				iconPos[i][0], iconPos[i][1], 19, 16);
 			}
 
 			// タッチ処理
@@ -108,12 +108,12 @@ public partial class EventWindow
 			GraphicsEx.DrawImageEx(
 			g,
 			ap_.commonImg.GetImg( 18 ), tx + 1, ty + 2 + curPos * MENU_ITEM_SIZE,
-			iconPosDebug[curPos][0], iconPosDebug[curPos][1], 19, CALL_MENU_NETRANK);
+			iconPosDebug[curPos][0], iconPosDebug[curPos][1], 19, 16);
 		} else {
 			GraphicsEx.DrawImageEx(
 			g,
 			ap_.commonImg.GetImg( 18 ), tx + 1, ty + 2 + curPos * MENU_ITEM_SIZE,
-			iconPos[curPos][0], iconPos[curPos][1], 19, CALL_MENU_NETRANK);
+			iconPos[curPos][0], iconPos[curPos][1], 19, 16);
 		}
 		
 		// 文字
@@ -123,7 +123,7 @@ public partial class EventWindow
 		for (i = 0; i < T_Menu.Length; ++i) {
 			GraphicsEx.DrawAnchorString(
 				g, T_Menu[i], tx + STRING_POS_MENU[0] + adjust, ty + STRING_POS_MENU[1] + i * MENU_ITEM_SIZE,
-				TYPE_KNOW_EVENT, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				52, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 		}
 
 
@@ -142,7 +142,7 @@ public partial class EventWindow
 			}
 			if (first)
 			{
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_MOVE), tx, ty + 1 * MENU_ITEM_SIZE);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(40), tx, ty + 1 * MENU_ITEM_SIZE);
 			}
 
 
@@ -160,7 +160,7 @@ public partial class EventWindow
 				}
 			}
 			if (first) {
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_MOVE), tx, ty + 2 * MENU_ITEM_SIZE);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(40), tx, ty + 2 * MENU_ITEM_SIZE);
 			}
 		}
 
@@ -172,9 +172,9 @@ public partial class EventWindow
 			KeyAnimeT_ = (KeyAnimeT_ + 1) % 100000;
 
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1),
-									tx + 1 + TYPE_MOVE + KeyAnimeT_ / 6 % 2 + 13 + CALL_MENU_PRIZE,
+									tx + 1 + 40 + KeyAnimeT_ / 6 % 2 + 13 + 15,
 									ty + 7 + MENU_ITEM_SIZE * curPos,
-									TYPE_GET_EXP, 21 /*RLE_Key*/, CALL_MENU_NETRANK, 10);
+									51, 21 /*RLE_Key*/, 16, 10);
 		}
 	}
 
@@ -192,7 +192,7 @@ public partial class EventWindow
 		}
 
 		int		MENU_ICON_W				= 24;
-		int		MENU_ITEM_SIZE			= TYPE_MOVE;
+		int		MENU_ITEM_SIZE			= 40;
 		int[]	STRING_POS_MENU			= { 11, 15 };
 
 		ty	+= 11;
@@ -203,7 +203,7 @@ public partial class EventWindow
 			GraphicsEx.DrawImageEx(
 				g,
 				ap_.commonImg.GetImg(2), tx, ty + i * MENU_ITEM_SIZE - 11,
-				MENU_ICON_W, TYPE_AUTO_DENIAL,
+				MENU_ICON_W, 60,
 				GROW_UP_COUNT_MAX * openTime / 3, 20 * openTime / 3);
 
 			// タッチ処理
@@ -214,7 +214,7 @@ public partial class EventWindow
 		GraphicsEx.DrawImageEx(
 			g,
 			ap_.commonImg.GetImg(2), tx, ty + curPos * MENU_ITEM_SIZE - 11,
-			MENU_ICON_W, TYPE_MOVE,
+			MENU_ICON_W, 40,
 			GROW_UP_COUNT_MAX, 20);
 
 		// 文字
@@ -243,7 +243,7 @@ public partial class EventWindow
 			}
 			for (i = 0; i < first.Length; ++i) {
 				if (first[i]) {
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_MOVE), tx, ty + i * MENU_ITEM_SIZE);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(40), tx, ty + i * MENU_ITEM_SIZE);
 				}
 			}
 		}
@@ -252,9 +252,9 @@ public partial class EventWindow
 
 		// 選択してる時、カーソル的なものを表示させる
 		GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1),
-								tx + 6 - TYPE_KNOW_EVENT + 120 + KeyAnimeT_ / 6 % 2
+								tx + 6 - 52 + 120 + KeyAnimeT_ / 6 % 2
 								+ (-5 - 2 - 2), ty + 20 - 19 + curPos * MENU_ITEM_SIZE + 4,
-								TYPE_GET_EXP, 21 /*RLE_Key*/, CALL_MENU_NETRANK, 10);
+								51, 21 /*RLE_Key*/, 16, 10);
 
 	}
 
@@ -273,16 +273,16 @@ public partial class EventWindow
 			{
 				// The fixed event runs before the window is created, and only when CheckExeEvent
 				// reports it as due.
-				if (AppData.GetInstance().CheckExeEvent(TYPE_GROW_ASSI)) {
-					AppData.GetInstance().ExeFixedEvent(TYPE_GROW_ASSI);
+				if (AppData.GetInstance().CheckExeEvent(32)) {
+					AppData.GetInstance().ExeFixedEvent(32);
 				}
 				dst	= EventWindow.CreateProblemWindow(-1, 0);
 			}
 			break;
 		case 23:
 			{
-				if (AppData.GetInstance().CheckExeEvent(TYPE_GO_OUT_HOME)) {
-					AppData.GetInstance().ExeFixedEvent(TYPE_GO_OUT_HOME);
+				if (AppData.GetInstance().CheckExeEvent(31)) {
+					AppData.GetInstance().ExeFixedEvent(31);
 				}
 				dst = EventWindow.CreateProblemWindow(-1, 1);
 			}
@@ -296,13 +296,13 @@ public partial class EventWindow
 					AppData.GetInstance().player.createType_ != 2 &&
 					AppData.GetInstance().player.createType_ != 3)
 				{
-					if (AppData.GetInstance().CheckExeEvent(TYPE_TITLE)) {
-						AppData.GetInstance().ExeFixedEvent(TYPE_TITLE);
+					if (AppData.GetInstance().CheckExeEvent(29)) {
+						AppData.GetInstance().ExeFixedEvent(29);
 					}
 					// This extra event is checked only while stateList[8] is zero or below.
 					if ( AppData.GetInstance().player.stateList[8] <= 0 ) {
-						if (AppData.GetInstance().CheckExeEvent(TYPE_COMIC_PARAM_INFO)) {
-							AppData.GetInstance().ExeFixedEvent(TYPE_COMIC_PARAM_INFO);
+						if (AppData.GetInstance().CheckExeEvent(54)) {
+							AppData.GetInstance().ExeFixedEvent(54);
 						}
 					}
 					dst = EventWindow.CreateCreateStart(-1, null, -1);

@@ -135,8 +135,8 @@ namespace resource
             // frame step 2 sets it.
             if (winExeNum_ == 3) {
                 if (dialog_.Process()) {
-                    if (ap_.CheckExeEvent(TYPE_GENERAL_REPORT)) {
-                        ap_.ExeFixedEvent(TYPE_GENERAL_REPORT);
+                    if (ap_.CheckExeEvent(64)) {
+                        ap_.ExeFixedEvent(64);
                     }
                     dialog_ = null;
                     return true;
@@ -219,7 +219,7 @@ namespace resource
                 }
                 Log.Info("\n");
             }
-            if (AppData.DEBUG_INFO && AppData.GetDebugFlag(TYPE_MOVE)) {
+            if (AppData.DEBUG_INFO && AppData.GetDebugFlag(40)) {
                 CanvasEx.ShowDialog("", AppData.debugComicStr_);
                 AppData.debugComicStr_ = "";
             }
@@ -533,7 +533,7 @@ namespace resource
                         ap_.player.createType_ = 2;
                         // The deadline event fires three chapters before the maximum.
                         if (comic.serialNum_ == publisher.maxSerialNum_ - 3) {
-                            ap_.ExeFixedEvent(TYPE_DEAD_LINE);
+                            ap_.ExeFixedEvent(38);
                         }
 
                         int lastRank = ((int[])comic.rankHistory.LastElement())[0];
@@ -542,8 +542,8 @@ namespace resource
                             // move event fires the first time the comic reaches rank 1 after a
                             // start below 1st.
                             int beforeRank = ((int[])comic.rankHistory.FirstElement())[0];
-                            if (beforeRank != 1 && ap_.CheckExeEvent(TYPE_MOVE)) {
-                                ap_.ExeFixedEvent(ap_.subEvent, TYPE_MOVE, true, "", comic, publisher);
+                            if (beforeRank != 1 && ap_.CheckExeEvent(40)) {
+                                ap_.ExeFixedEvent(ap_.subEvent, 40, true, "", comic, publisher);
                             }
                         }
                         if (ap_.CheckExeEvent(83)) {
@@ -568,12 +568,12 @@ namespace resource
                         int lastRank = ((int[])comic.rankHistory.LastElement())[0];
                         if (lastRank == 1 && 1 < comic.rankHistory.Size()) {
                             int beforeRank = ((int[])comic.rankHistory.FirstElement())[0];
-                            if (beforeRank != 1 && ap_.CheckExeEvent(TYPE_MOVE)) {
-                                ap_.ExeFixedEvent(ap_.subEvent, TYPE_MOVE, true, "", comic, publisher);
+                            if (beforeRank != 1 && ap_.CheckExeEvent(40)) {
+                                ap_.ExeFixedEvent(ap_.subEvent, 40, true, "", comic, publisher);
                             }
                         }
-                        if (nextRankDownFlag_ && ap_.CheckExeEvent(TYPE_NEXT_SERIAL)) {
-                            ap_.ExeFixedEvent(TYPE_NEXT_SERIAL);
+                        if (nextRankDownFlag_ && ap_.CheckExeEvent(41)) {
+                            ap_.ExeFixedEvent(41);
                         }
                         return true;
                     } else {

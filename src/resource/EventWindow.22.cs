@@ -31,12 +31,12 @@ namespace resource
                 int windowHeight = 218;
                 Comic com = ap_.GetComic(ap_.player.serialIndex_);
                 AppData.DrawWindow(g, -1, com.name_, windowWidth, windowHeight, 0, null, true, false);
-                AppData.DrawBox(g, 8, EventWindow.TYPE_SALE_COMIC, 218, 146);
+                AppData.DrawBox(g, 8, 43, 218, 146);
 
 
                 //中身の描画--------------------------
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawStringEx(g, BririlinText.LT("連載"), 71, EventWindow.TYPE_DEAD_LINE, 1);
+                GraphicsEx.DrawStringEx(g, BririlinText.LT("連載"), 71, 38, 1);
 
                 Publisher pub = ap_.publishData_[ap_.player.myRoad_][com.publisherIndex_];
 
@@ -48,11 +48,11 @@ namespace resource
 
                 if (com.serialState_ == 1)
                 {
-                    GraphicsEx.DrawAnchorString(g, serialStr, 129, EventWindow.TYPE_DEAD_LINE, 1);
+                    GraphicsEx.DrawAnchorString(g, serialStr, 129, 38, 1);
                 }
                 else
                 {
-                    GraphicsEx.DrawAnchorString(g, serialStr, 119, EventWindow.TYPE_DEAD_LINE, 1);
+                    GraphicsEx.DrawAnchorString(g, serialStr, 119, 38, 1);
                 }
 
                 if (Language.English ())
@@ -60,12 +60,12 @@ namespace resource
                     GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 1);
                 }
 
-                GraphicsEx.DrawAnchorString(g, pub.magazineName, 23, EventWindow.TYPE_RECIEVE_SERIAL, 1);
+                GraphicsEx.DrawAnchorString(g, pub.magazineName, 23, 62, 1);
 
-                g.SetColor(EventWindow.TYPE_NEXT_SERIAL, EventWindow.TYPE_BRINGING, 252);
+                g.SetColor(41, 58, 252);
                 int toHakuPos = !Language.English () ? 128 : 116;
-                GraphicsEx.DrawStringEx(g, BririlinText.LT("発行"), toHakuPos, EventWindow.TYPE_RECIEVE_SERIAL, 1);
-                GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万部", CanvasEx.CommaSeparate((pub.GetFanAllNum() + ap_.player.GetPlayerFan() / 10) / 2)), EventWindow.DISP_DLG_BOX_SIZE, EventWindow.TYPE_RECIEVE_SERIAL, 4);
+                GraphicsEx.DrawStringEx(g, BririlinText.LT("発行"), toHakuPos, 62, 1);
+                GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万部", CanvasEx.CommaSeparate((pub.GetFanAllNum() + ap_.player.GetPlayerFan() / 10) / 2)), 216, 62, 4);
 
 
                 if (Language.English ())
@@ -76,7 +76,7 @@ namespace resource
                 GraphicsEx.AddOffSet(6, -6);
 
                 //プチ式ランキング表示
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), 23, 76, EventWindow.TYPE_AUTO_DENIAL, EventWindow.TYPE_GET_EXP, 178, 41);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), 23, 76, 60, 51, 178, 41);
 
                 if (1 < com.rankHistory.Size())
                 {
@@ -125,7 +125,7 @@ namespace resource
                     {
                         GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 2);
                     }
-                    g.SetColor(EventWindow.TYPE_NEXT_SERIAL, EventWindow.TYPE_BRINGING, 252);
+                    g.SetColor(41, 58, 252);
                     GraphicsEx.DrawStringEx(g, BririlinText.LT("人気"), 28, 95, 1);
                     GraphicsEx.DrawStringEx(g, BririlinText.LT("(前回　　 )"), 33, 112, 1);
 
@@ -283,9 +283,9 @@ namespace resource
             GraphicsEx.UseCamera();
 
 
-            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(EventWindow.TYPE_PLAN), x, y);
+            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(30), x, y);
             g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-            GraphicsEx.DrawStringEx(g, BririlinText.LT("完成!!"), x + EventWindow.TYPE_READ_ONE_RESULT, y + 114 - 83 - 10 - 5 + 2, 2);
+            GraphicsEx.DrawStringEx(g, BririlinText.LT("完成!!"), x + 39, y + 114 - 83 - 10 - 5 + 2, 2);
             AppData.DrawMoveArrow(g, 1, 4, x + 107 - 38 - 10, y + 110 - 83 - 10 - 5 + 5, 0);
             AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 
@@ -634,7 +634,7 @@ namespace resource
                     exePlanWord_ = new mySystem.lib.graphics.MyString[exePlanStr_.Length];
                     for (int i = 0; i < exePlanWord_.Length; i++)
                     {
-                        exePlanWord_[i] = new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(exePlanStr_[i], "\n"), 4, 12), CALL_MENU_NETRANK, 4, 0);
+                        exePlanWord_[i] = new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(exePlanStr_[i], "\n"), 4, 12), 16, 4, 0);
                     }
 
                     //--英語レイアウト部分--------------
@@ -756,7 +756,7 @@ namespace resource
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(152), 0, 0);
                     g.SetOrigin(bufx, bufy);
 
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), 111, 122, 130, 114, CALL_MENU_PRIZE, 17);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), 111, 122, 130, 114, 15, 17);
 
 
                     g.SetColor(218, 218, 218);

@@ -574,7 +574,7 @@ namespace resource
 			eventWindow.winningList_.AddElement(new Object[]
 			{
 				JString.New(eventWindow.ap_.player.GetFullName()),
-				new JInteger(eventWindow.ap_.player.stateList[EventWindow.CALL_MENU_PRIZE])
+				new JInteger(eventWindow.ap_.player.stateList[15])
 			});
 			eventWindow.winBlinkCount_.SetInterval(4);
 			eventWindow.winningStr_ = BririlinText.LT("今回の受賞者は……………");
@@ -588,7 +588,7 @@ namespace resource
 				if (slowly)
 				{
 					eventWindow.slowFlag_ = slowly;
-					eventWindow.winBlinkCount_.SetInterval(EventWindow.TYPE_MOVE);
+					eventWindow.winBlinkCount_.SetInterval(40);
 				}
 			}
 

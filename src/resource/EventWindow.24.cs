@@ -605,7 +605,7 @@ namespace resource {
             int posX = DISP_DIALOG_WITDH;
             int posY = DISP_DIALOG_HEIGHT;
             main.AppData.DrawWindow(g, 0, BririlinText.LT("イベント"), posX, posY, 1, null, true, false);
-            GraphicsEx.SetClipEx(g, 12, DISP_DETAILS, 169, knowEventAnim_);
+            GraphicsEx.SetClipEx(g, 12, 44, 169, knowEventAnim_);
             int num4 = -1;
             if (winExeNum_ == 0)
             {

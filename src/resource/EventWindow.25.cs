@@ -63,15 +63,15 @@ namespace resource {
 			int titleWidth = DISP_WINDOW_WITDH;
 			int height = 218;
 			AppData.DrawWindow(g, -1, rankTitle_, titleWidth, height, 1, null, true, false);
-			AppData.DrawBox(g, 8, TYPE_SELIAL_BALLOON, 218, 164);
+			AppData.DrawBox(g, 8, 42, 218, 164);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-			GraphicsEx.DrawStringEx(g, rankPoint_.name_, 17, TYPE_DEAD_LINE, 1);
-			g.SetColor(200, 100, TYPE_AUTO_DENIAL);
+			GraphicsEx.DrawStringEx(g, rankPoint_.name_, 17, 38, 1);
+			g.SetColor(200, 100, 60);
 			long hightScore_ = rankPoint_.hightScore;
 			// A stored high score of zero or less is treated as unset, so the value is recomputed
 			// from the breakdown instead.
 			if (hightScore_ <= 0) { hightScore_ = rankPoint_.ColHightScore(); }
-			GraphicsEx.DrawAnchorString(g, Language.LT("<0>P", CanvasEx.CommaSeparate(hightScore_)), 148, TYPE_DEAD_LINE, TYPE_CIRCULATION, 0, 4);
+			GraphicsEx.DrawAnchorString(g, Language.LT("<0>P", CanvasEx.CommaSeparate(hightScore_)), 148, 38, 65, 0, 4);
 
 			int angmn = 10000;
 			string[] pointItemList = new string[] {
@@ -98,7 +98,7 @@ namespace resource {
 			}
 
 			int[] oPos = GraphicsEx.GetOffSetPos();
-			DrawVerticalScroll(g, DISP_SCROLL_BAR_X, TYPE_SELIAL_BALLOON, 3, 165, 196608, scrollContentMax, scrollItemNum);
+			DrawVerticalScroll(g, DISP_SCROLL_BAR_X, 42, 3, 165, 196608, scrollContentMax, scrollItemNum);
 
 			long pnMoneyRank = rankPoint_.moneyRank_;
 			// A rank of zero or less, or one past the ranking table, counts as out of the ranking.
@@ -143,30 +143,30 @@ namespace resource {
 			if (scrollFocus_ + 2 == winFocus_[0]) { pFocus = 2; }
 			if (scrollFocus_ + 3 == winFocus_[0]) { pFocus = 3; }
 			if (scrollFocus_ + 4 == winFocus_[0]) { pFocus = 4; }
-			int lHight = TYPE_GROW_ASSI;
+			int lHight = 32;
 			g.SetColor(182, 233, 255);
 			int i = 0;
 			// Only five rows are drawn, starting from scrollFocus_. The length check keeps the
 			// last page from indexing past the arrays.
 			for (int isc = scrollFocus_; isc < scrollFocus_ + 5; isc++) {
 				if (isc < rankReward.Length) {
-					g.SetColor(DISP_DIALOG_WITDH, DISP_DIALOG_WITDH, 255);
-					GraphicsEx.FillRectEx(g, 10, TYPE_BRINGING + (i * lHight) - CALL_MENU_PRIZE, 216, lHight / 2);
+					g.SetColor(220, 220, 255);
+					GraphicsEx.FillRectEx(g, 10, 58 + (i * lHight) - 15, 216, lHight / 2);
 					g.SetColor(255, 255, 255);
-					GraphicsEx.FillRectEx(g, 10, TYPE_BRINGING + (i * lHight) - CALL_MENU_PRIZE + lHight / 2, 216, lHight / 2);
+					GraphicsEx.FillRectEx(g, 10, 58 + (i * lHight) - 15 + lHight / 2, 216, lHight / 2);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-					GraphicsEx.DrawStringEx(g, pointItemList[isc], 17, TYPE_BRINGING + (i * lHight) - 1, 1);
-					GraphicsEx.DrawAnchorString(g, rankRewardText[isc], 110, TYPE_BRINGING + (i * lHight) - 1, 92, 0, 4);
-					GraphicsEx.DrawStringEx(g, BririlinText.LT("→"), TYPE_FIRST_STAGE_THEME, 73 + (i * lHight) - 1, 1);
-					g.SetColor(200, 100, TYPE_AUTO_DENIAL);
+					GraphicsEx.DrawStringEx(g, pointItemList[isc], 17, 58 + (i * lHight) - 1, 1);
+					GraphicsEx.DrawAnchorString(g, rankRewardText[isc], 110, 58 + (i * lHight) - 1, 92, 0, 4);
+					GraphicsEx.DrawStringEx(g, BririlinText.LT("→"), 63, 73 + (i * lHight) - 1, 1);
+					g.SetColor(200, 100, 60);
 					GraphicsEx.DrawAnchorString(g, Language.LT("<0>P", CanvasEx.CommaSeparate(rankReward[isc])), 110, 74 + (i * lHight) - 2 - 1, 92, 0, 4);
 					//タッチの登録
-					AddTouchListEx(11, 10, TYPE_BRINGING + (i * lHight) - CALL_MENU_PRIZE, 215, lHight / 2 - 1, 196608 | isc, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
+					AddTouchListEx(11, 10, 58 + (i * lHight) - 15, 215, lHight / 2 - 1, 196608 | isc, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0));
 					i++;
 				}
 			}
 			g.SetColor(GraphicsEx.DEFAULT_CURSOR_COLOR);
-			GraphicsEx.DrawRectEx(g, 10, TYPE_BRINGING + (pFocus * lHight) - CALL_MENU_PRIZE, 215, lHight / 2 - 1);
+			GraphicsEx.DrawRectEx(g, 10, 58 + (pFocus * lHight) - 15, 215, lHight / 2 - 1);
 		}
 
 		//コミックパラメータ表示  2017/03/01
@@ -197,8 +197,8 @@ namespace resource {
 			};
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			for (int i = 0; i < pItems.Length; i++) {
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT), 25, TYPE_REQUEST + (i * 18), 0, i * CALL_MENU_PRIZE, CALL_MENU_PRIZE, CALL_MENU_PRIZE);
-				GraphicsEx.DrawStringEx(g, pItems[i], TYPE_SERIAL_EVENT, TYPE_RANKING + (i * 18), 1);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), 25, 37 + (i * 18), 0, i * 15, 15, 15);
+				GraphicsEx.DrawStringEx(g, pItems[i], 46, 49 + (i * 18), 1);
 			}
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
@@ -241,33 +241,33 @@ namespace resource {
 			int height = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g, 0, BririlinText.LT("新発見"), titleWidth, height, 1, null, true, false);
 			blinkCount_.BlinkCount();
-			GraphicsEx.SetClipEx(g, 0, TYPE_TITLE, 206, newFindAnimCount_);
+			GraphicsEx.SetClipEx(g, 0, 29, 206, newFindAnimCount_);
 			// Each queued element is an int[] whose first value indexes the publisher table for
 			// the player's current road.
 			int index = (int)((int[])findCompanyList_.ElementAt(0))[0];
 			string name_ = ap_.publishData_[ap_.player.myRoad_][index].name;
-			ap_.publishData_[ap_.player.myRoad_][index].Draw(g, 25, TYPE_PARAM_UP);
+			ap_.publishData_[ap_.player.myRoad_][index].Draw(g, 25, 34);
 
-			g.SetColor(TYPE_DEBUG_HUMAN_ANIME, 121, DISP_WINDOW_WITDH);
-			GraphicsEx.DrawAnchorString(g, BririlinText.LT("出版社"), 83, TYPE_RANKING, 113, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+			g.SetColor(26, 121, DISP_WINDOW_WITDH);
+			GraphicsEx.DrawAnchorString(g, BririlinText.LT("出版社"), 83, 49, 113, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 			int wid1 = g.GetFont().StringWidth(BririlinText.LT("｢<0>｣", name_));
-			int[] xy = GraphicsEx.GetAnchorPos(wid1, 0, 83, TYPE_GO_OUT_HOME_DEBUG, 113, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-			g.SetColor(TYPE_DEBUG_HUMAN_ANIME, 121, DISP_WINDOW_WITDH);
-			GraphicsEx.DrawStringEx(g, BririlinText.LT("｢"), xy[0] - 3, TYPE_GO_OUT_HOME_DEBUG, 1);
+			int[] xy = GraphicsEx.GetAnchorPos(wid1, 0, 83, 69, 113, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+			g.SetColor(26, 121, DISP_WINDOW_WITDH);
+			GraphicsEx.DrawStringEx(g, BririlinText.LT("｢"), xy[0] - 3, 69, 1);
 			int wid2 = g.GetFont().StringWidth(BririlinText.LT("｢"));
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx(g, name_, xy[0] + wid2 + 5 - 3, TYPE_GO_OUT_HOME_DEBUG, 1);
+			GraphicsEx.DrawStringEx(g, name_, xy[0] + wid2 + 5 - 3, 69, 1);
 			int wid3 = g.GetFont().StringWidth(name_);
-			g.SetColor(TYPE_DEBUG_HUMAN_ANIME, 121, DISP_WINDOW_WITDH); 
-			GraphicsEx.DrawStringEx(g, BririlinText.LT("｣"), xy[0] + wid2 + wid3 + 5 + 5 - 3, TYPE_GO_OUT_HOME_DEBUG, 1);
+			g.SetColor(26, 121, DISP_WINDOW_WITDH); 
+			GraphicsEx.DrawStringEx(g, BririlinText.LT("｣"), xy[0] + wid2 + wid3 + 5 + 5 - 3, 69, 1);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx(g, BririlinText.LT("を新しく発見しました"), TYPE_FIND_COMPANY, 110, 1);
+			GraphicsEx.DrawStringEx(g, BririlinText.LT("を新しく発見しました"), 55, 110, 1);
 			if (blinkCount_.GetFlag()) {
 				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), DISP_PAGE_ARRORW_SPACE, 109, 86, 21, 7, 5);
 			}
 			GraphicsEx.ClearClipEx(g);
 
-			GraphicsEx.SetClipEx(g, 12, 86, TYPE_DEBUG_HUMAN_ANIME, TYPE_TITLE);
+			GraphicsEx.SetClipEx(g, 12, 86, 26, 29);
 			Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, 12, 104);
 			GraphicsEx.ClearClipEx(g);
 
@@ -301,9 +301,9 @@ namespace resource {
 			if (CanvasEx.GetKeyD(gc_, 4194304)) {
 				// Leaving the window may trigger a one-off fixed event tied to the chosen working
 				// rhythm.
-				if (ap_.player.stateList[9] == 0 && ap_.CheckExeEvent(TYPE_PARAM_UP)) { ap_.ExeFixedEvent(TYPE_PARAM_UP); }
-				if (ap_.player.stateList[9] == 1 && ap_.CheckExeEvent(TYPE_USE_ITEM)) { ap_.ExeFixedEvent(TYPE_USE_ITEM); }
-				if (ap_.player.stateList[9] == 2 && ap_.CheckExeEvent(TYPE_FAN_LIST)) { ap_.ExeFixedEvent(TYPE_FAN_LIST); }
+				if (ap_.player.stateList[9] == 0 && ap_.CheckExeEvent(34)) { ap_.ExeFixedEvent(34); }
+				if (ap_.player.stateList[9] == 1 && ap_.CheckExeEvent(33)) { ap_.ExeFixedEvent(33); }
+				if (ap_.player.stateList[9] == 2 && ap_.CheckExeEvent(35)) { ap_.ExeFixedEvent(35); }
 				if (changeRhythmOldState_ != ap_.player.stateList[9] && ap_.player.actionState[1] == 0) {
 					Comic com = null;
 					// For creation types 2 and 3 the comic in progress is the serial one;
@@ -320,11 +320,11 @@ namespace resource {
 					};
 
 					//リズムに寄る作業時間の変化
-					int createWorkTime = CALL_MENU_PRIZE;
+					int createWorkTime = 15;
 					// These are the working hours per day for each rhythm, indexed the same way as
 					// lText.
 					if (ap_.player.stateList[9] == 0) { createWorkTime = 19; }
-					if (ap_.player.stateList[9] == 1) { createWorkTime = CALL_MENU_PRIZE; }
+					if (ap_.player.stateList[9] == 1) { createWorkTime = 15; }
 					if (ap_.player.stateList[9] == 2) { createWorkTime = 12; }
 					//リズムに寄る残りの作業時間と今のスピードでかかる日数の表示
 					int nowRestTime = com.createEndPeriod_ - com.createNowPeriod_;
@@ -378,20 +378,20 @@ namespace resource {
 
 			for (int j = 0; j < 2; j++) {
 				g.SetColor(96, 128, 160);
-				GraphicsEx.FillRectEx(g, 12, TYPE_DEBUG_HUMAN_ANIME + (TYPE_FIND_ASSI * j), 205, TYPE_EXE_PLAN);
+				GraphicsEx.FillRectEx(g, 12, 26 + (47 * j), 205, 44);
 				g.SetColor(160, 160, 160);
 				if (winFocus_[0] == j) { g.SetColor(223, 160, 160); }
-				GraphicsEx.DrawRectEx(g, 12, TYPE_DEBUG_HUMAN_ANIME + (TYPE_FIND_ASSI * j), 205, TYPE_EXE_PLAN);
-				AddTouchListEx(3, 12, TYPE_DETAILS + (TYPE_FIND_ASSI * j), 206, TYPE_SELIAL_BALLOON, 196608 | j, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 0, 0));
+				GraphicsEx.DrawRectEx(g, 12, 26 + (47 * j), 205, 44);
+				AddTouchListEx(3, 12, 28 + (47 * j), 206, 42, 196608 | j, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 0, 0));
 
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
 				if (j == 0) {
-					GraphicsEx.DrawStringEx(g, BririlinText.LT("作業中"), TYPE_PARAM_UP, TYPE_NEXT_SERIAL, 1);
+					GraphicsEx.DrawStringEx(g, BririlinText.LT("作業中"), 34, 41, 1);
 					// Both rhythm indexes pick from these three-entry tables, so they must stay
 					// between 0 and 2.
-					GraphicsEx.DrawStringBoldEx(g, rhythm_hard[ap_.player.stateList[9]], 100, TYPE_NEXT_SERIAL, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+					GraphicsEx.DrawStringBoldEx(g, rhythm_hard[ap_.player.stateList[9]], 100, 41, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 				} else if (j == 1) {
-					GraphicsEx.DrawStringEx(g, BririlinText.LT("創作なし"), TYPE_PARAM_UP, 88, 1);
+					GraphicsEx.DrawStringEx(g, BririlinText.LT("創作なし"), 34, 88, 1);
 					GraphicsEx.DrawStringBoldEx(g, rhythm_hard[ap_.lifeRyhthm_], 100, 88, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 				}
 				for (int i = 0; i < rhythm_Item.Length; i++) {
@@ -401,16 +401,16 @@ namespace resource {
 
 					//座標X位置の微調整
 					int adChangePixelX_PxData = 0;
-					if (i == 1) { adChangePixelX_PxData = TYPE_FANLETTER_EVENT; }
+					if (i == 1) { adChangePixelX_PxData = 56; }
 					if (i == 2) { adChangePixelX_PxData = 112; }
 					int itemNum = (nowFocusSelectItem ? 1 : 0);
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(140), TYPE_PARAM_UP + adChangePixelX_PxData, TYPE_CONFIDENCE_CHANGE + (j * TYPE_FIND_ASSI) - CALL_MENU_NETRANK, TYPE_FIND_COMPANY * itemNum, 0, TYPE_FIND_COMPANY, 24);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(140), 34 + adChangePixelX_PxData, 61 + (j * 47) - 16, 55 * itemNum, 0, 55, 24);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawStringBoldEx(g, rhythm_Item[i], TYPE_MOVE + adChangePixelX_PxData + 22 - (g.GetFont().StringWidth(rhythm_Item[i]) / 2), TYPE_CONFIDENCE_CHANGE + (j * TYPE_FIND_ASSI), GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+					GraphicsEx.DrawStringBoldEx(g, rhythm_Item[i], 40 + adChangePixelX_PxData + 22 - (g.GetFont().StringWidth(rhythm_Item[i]) / 2), 61 + (j * 47), GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 					// Rows use different touch bases (1638400 and 1703936) so a tap tells both the
 					// row and the option.
-					if (j == 0) { AddTouchListEx(3, TYPE_PARAM_UP + adChangePixelX_PxData, TYPE_CONFIDENCE_CHANGE + (j * TYPE_FIND_ASSI) - CALL_MENU_NETRANK, TYPE_FIND_COMPANY, 24, 1638400 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0)); }
-					if (j == 1) { AddTouchListEx(3, TYPE_PARAM_UP + adChangePixelX_PxData, TYPE_CONFIDENCE_CHANGE + (j * TYPE_FIND_ASSI) - CALL_MENU_NETRANK, TYPE_FIND_COMPANY, 24, 1703936 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0)); }
+					if (j == 0) { AddTouchListEx(3, 34 + adChangePixelX_PxData, 61 + (j * 47) - 16, 55, 24, 1638400 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0)); }
+					if (j == 1) { AddTouchListEx(3, 34 + adChangePixelX_PxData, 61 + (j * 47) - 16, 55, 24, 1703936 | i, bririlin.unity.surface.TouchOption.Create().Margin(0, 0, 0, 0)); }
 				}
 			}
 		}
@@ -445,7 +445,7 @@ namespace resource {
 			bringingCount_++;
 			// These are frame lengths for each animation step. The last step never advances, so
 			// its counter keeps growing.
-			int[] adBinningTime = new int[] { TYPE_AUTO_DENIAL, TYPE_MOVE, 10, 20, TYPE_PLAN };
+			int[] adBinningTime = new int[] { 60, 40, 10, 20, 30 };
 			if (bringingCount_ >= adBinningTime[bringingStep_]) {
 				if (bringingStep_ < (adBinningTime.Length - 1)) {
 					bringingStep_++;
@@ -467,26 +467,26 @@ namespace resource {
 			int height = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g, 0, BririlinText.LT("持ち込み"), titleWidth, height, 1, null, true, false);
 			//全体
-			int craddle1PosX = TYPE_PLAN;
-			int y = TYPE_DETAILS;
+			int craddle1PosX = 30;
+			int y = 28;
 			if (bringingStep_ == 0) {
 				// The player walks right 2 pixels per frame during the first step.
 				int ofsx = (bringingCount_ * 2) + craddle1PosX;
 				GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(162), craddle1PosX, y);
-				GraphicsEx.SetClipEx(g, craddle1PosX + 1, y + 1, 166, TYPE_PROBLEM_TRANS);
-				if (bringingCount_ < TYPE_PLAN) { DrawFukidashi(g, ofsx, y + TYPE_COMIC_PARAM_INFO, bringingComment_[0]); }
+				GraphicsEx.SetClipEx(g, craddle1PosX + 1, y + 1, 166, 68);
+				if (bringingCount_ < 30) { DrawFukidashi(g, ofsx, y + 54, bringingComment_[0]); }
 				//本人
-				Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + TYPE_GET_STATE);
+				Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50);
 				//封筒
-				int[] envPos = GetEnvelopePos(1, Human.counter_.GetPassCount(), ofsx, y + TYPE_GET_STATE);
+				int[] envPos = GetEnvelopePos(1, Human.counter_.GetPassCount(), ofsx, y + 50);
 				if (envPos != null) {
 					GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), envPos[0], envPos[1]);
 				}
 				//暗幕	
-				if (bringingCount_ > TYPE_MOVE) {
+				if (bringingCount_ > 40) {
 					// The fade to black deepens by 12 alpha per frame once the walk passes
 					// TYPE_MOVE, clamped to 255.
-					int alpha_ = ((bringingCount_ - TYPE_MOVE) * 12);
+					int alpha_ = ((bringingCount_ - 40) * 12);
 					alpha_ = AppData.Clamp(alpha_, 0, 255);
 					ap_.FillScreen2(g, GraphicsEx.DEFAULT_COLOR_BLACK, alpha_);
 				}
@@ -494,13 +494,13 @@ namespace resource {
 				GraphicsEx.ClearClipEx(g);
 			}
 			if (bringingStep_ >= 1) {
-				GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(161), TYPE_PLAN, y);
-				GraphicsEx.SetClipEx(g, craddle1PosX + 1, y + 1, 166, TYPE_PROBLEM_TRANS);
+				GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(161), 30, y);
+				GraphicsEx.SetClipEx(g, craddle1PosX + 1, y + 1, 166, 68);
 				int ofsx = (bringingCount_ * 2) + craddle1PosX;
 				if (bringingStep_ == 1) {
-					Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + TYPE_GET_STATE);
+					Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50);
 					//封筒
-					int[] envPos = GetEnvelopePos(1, Human.counter_.GetPassCount(), ofsx, y + TYPE_GET_STATE);
+					int[] envPos = GetEnvelopePos(1, Human.counter_.GetPassCount(), ofsx, y + 50);
 					if (envPos != null) {
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), envPos[0], envPos[1]);
 					}
@@ -508,9 +508,9 @@ namespace resource {
 				if (bringingStep_ == 2) {
 					ofsx = GROW_UP_COUNT_MAX + craddle1PosX;
 					//本人
-					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + TYPE_GET_STATE);
+					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50);
 					//封筒
-					int[] envPos = GetEnvelopePos(0, Human.counter_.GetPassCount(), ofsx, y + TYPE_GET_STATE);
+					int[] envPos = GetEnvelopePos(0, Human.counter_.GetPassCount(), ofsx, y + 50);
 					if (envPos != null) {
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), envPos[0], envPos[1]);
 					}
@@ -518,28 +518,28 @@ namespace resource {
 				if (bringingStep_ == 3) {
 					ofsx = GROW_UP_COUNT_MAX + craddle1PosX + 2;
 					//本人
-					if (bringingCount_ < TYPE_PLAN) { DrawFukidashi(g, ofsx, y + TYPE_GET_STATE, bringingComment_[1]); }
-					Human.DrawHuman(g, CALL_MENU_PRIZE, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + TYPE_GET_STATE + 8);
+					if (bringingCount_ < 30) { DrawFukidashi(g, ofsx, y + 50, bringingComment_[1]); }
+					Human.DrawHuman(g, 15, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50 + 8);
 					//封筒
-					int[] envPos = GetEnvelopePos(CALL_MENU_PRIZE, Human.counter_.GetPassCount(), ofsx, y + TYPE_GET_STATE);
+					int[] envPos = GetEnvelopePos(15, Human.counter_.GetPassCount(), ofsx, y + 50);
 					if (envPos != null) {
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), envPos[0], envPos[1]);
 					}
 				}
 				if (bringingStep_ == 4) {
 					ofsx = GROW_UP_COUNT_MAX + craddle1PosX;
-					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + TYPE_GET_STATE);
+					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50);
 				}
 
 				if (bringingStep_ == 4) {
 					ofsx = (bringingCount_ * 2) + craddle1PosX;
-					if (bringingCount_ < TYPE_PLAN) { DrawFukidashi(g, 148, y + TYPE_GET_STATE, bringingComment_[2]); }
+					if (bringingCount_ < 30) { DrawFukidashi(g, 148, y + 50, bringingComment_[2]); }
 				}
 
 				// The publisher's idle frame advances every 6 frames and wraps to the length of
 				// animation list 2.
 				int animCount = bringingCount_ / 6 % Human.animList[2].Length;
-				Human.DrawHuman(g, 2, animCount, winPub_.headID_, winPub_.bodyID_, 146, y + TYPE_GET_STATE);
+				Human.DrawHuman(g, 2, animCount, winPub_.headID_, winPub_.bodyID_, 146, y + 50);
 
 				if (bringingStep_ == 1 && bringingCount_ < 20) {
 					// This fades back in from black at the start of step 1, reaching alpha 27 at
@@ -590,7 +590,7 @@ namespace resource {
 				int[][] mpc;
 				if (state == 0) {
 					mpc = new int[][]{new int[]{-3, 10}, new int[]{-3, 10}};
-				} else if (state == CALL_MENU_PRIZE) {
+				} else if (state == 15) {
 					mpc = new int[][]{new int[]{21, 0}, new int[]{21, 0}};
 				} else {
 					mpc = new int[][]{new int[]{-3, 10}, new int[]{4, 9}, new int[]{-3, 10}, new int[]{-6, 8}};

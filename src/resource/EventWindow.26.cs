@@ -34,23 +34,23 @@ namespace resource {
       if (winExeNum_ == 3) serfBalloon = BririlinText.LT("なかなか読み応えのある作品\nでした");
       if (winExeNum_ == 4) serfBalloon = BririlinText.LT("素晴らしい内容でした!!");
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-      GraphicsEx.DrawStringEx(g, serfBalloon, 20, TYPE_READ_ONE_RESULT, 1);
+      GraphicsEx.DrawStringEx(g, serfBalloon, 20, 39, 1);
 
 
       int addY = 0;
       if (winPub_.headID_ == winPub_.bodyID_) {
-        if (winPub_.headID_ == TYPE_REQUEST || winPub_.headID_ == 
-                                               TYPE_DEAD_LINE || winPub_.headID_ == TYPE_READ_ONE_RESULT) addY = -15;
+        if (winPub_.headID_ == 37 || winPub_.headID_ == 
+                                               38 || winPub_.headID_ == 39) addY = -15;
       }
 
       // キャラクター
-      GraphicsEx.SetClipEx(g, 196, 24, TYPE_PLAN, TYPE_PARAM_UP);
-      Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, TYPE_SERIAL_EVENT + addY);
+      GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
+      Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, 46 + addY);
       GraphicsEx.ClearClipEx(g);
 
       // 項目名
-      int bx = TYPE_TITLE;
-      int by = TYPE_CONFIDENCE_CHANGE;
+      int bx = 29;
+      int by = 61;
       int addX = (bririlin.unity.util.Language.English()) ? -5: 0;
       GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(148), bx - 15, by);
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -59,12 +59,12 @@ namespace resource {
       GraphicsEx.DrawStringEx(g, BririlinText.LT("ｽﾄｰﾘｰ"), (bx + 5 + 16 + addX), (by + 15) + 16 + 16 + 2 + 1, 1);
       GraphicsEx.DrawStringEx(g, BririlinText.LT("ｷｬﾗｸﾀｰ"), bx + 104 + 16 - 4 - 4 + addX, (by + 15) + 16 + 1, 1);
       GraphicsEx.DrawStringEx(g, BririlinText.LT("個性"), bx + 92 + 16 - 4 - 1 + 10 + addX, (by + 15) + 16 + 16 + 2 + 1, 1);
-      int[][] points = { new int[] {bx + 118, by + 4 - 1}, new int[]{bx + TYPE_CHANGE_RHYTHM + 8, by + 20}, 
-                         new int[]{bx + TYPE_CHANGE_RHYTHM + 8, by + 38},  new int[]{bx + 165, by + 20}, new int[]{bx + 165, by + 38}};
-      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT), bx + 0 * 94 + 4 - 2 - 3 + addX, by + 19 + 0 * 18, 0, 0, 15, 15);
-      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT), bx + 1 * 94 + 4 - 2 - 3 + addX, by + 19 + 0 * 18, 0, 15, 15, 15);
-      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT), bx + 0 * 94 + 4 - 2 - 3 + addX, by + 19 + 1 * 18, 0, TYPE_PLAN, 15, 15);
-      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT), bx + 1 * 94 + 4 - 2 - 3 + addX, by + 19 + 1 * 18, 0, TYPE_NEW_FIND, 15, 15);
+      int[][] points = { new int[] {bx + 118, by + 4 - 1}, new int[]{bx + 57 + 8, by + 20}, 
+                         new int[]{bx + 57 + 8, by + 38},  new int[]{bx + 165, by + 20}, new int[]{bx + 165, by + 38}};
+      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), bx + 0 * 94 + 4 - 2 - 3 + addX, by + 19 + 0 * 18, 0, 0, 15, 15);
+      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), bx + 1 * 94 + 4 - 2 - 3 + addX, by + 19 + 0 * 18, 0, 15, 15, 15);
+      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), bx + 0 * 94 + 4 - 2 - 3 + addX, by + 19 + 1 * 18, 0, 30, 15, 15);
+      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), bx + 1 * 94 + 4 - 2 - 3 + addX, by + 19 + 1 * 18, 0, 45, 15, 15);
       // 評価表示(ダメ０、D２、C３、A４、S５)
       for (int i = 0; i < winCom_.gradePoint_.Length; i++) {
         if (winCom_.gradePoint_[i] < 0)
@@ -128,8 +128,8 @@ namespace resource {
       string choise1 = BririlinText.LT("手動で判断");
       string choise3 = BririlinText.LT("常に断る");
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-      GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>の", winPub_.name), 120, TYPE_FIND_ASSI, 2);
-      GraphicsEx.DrawAnchorString(g, BririlinText.LT("", str), 120, TYPE_FIRST_STAGE_THEME, 2);
+      GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>の", winPub_.name), 120, 47, 2);
+      GraphicsEx.DrawAnchorString(g, BririlinText.LT("", str), 120, 63, 2);
 
 
 
@@ -156,12 +156,12 @@ namespace resource {
 
       ObjectBase[] obj = new ObjectBase[6];
       int dist = 1;
-      obj[0] = ObjectBase.CreateGrowStar(TYPE_DETAILS, TYPE_SALE_COMIC, -dist, -dist, 3);
-      obj[1] = ObjectBase.CreateGrowStar(TYPE_KNOW_EVENT, TYPE_EXE_PLAN, dist, -dist, 3);
-      obj[2] = ObjectBase.CreateGrowStar(TYPE_BRINGING, TYPE_COMIC_PARAM_INFO, dist, 0, 3);
-      obj[3] = ObjectBase.CreateGrowStar(TYPE_PLAY_POINT, 71, dist, dist, 3);
-      obj[4] = ObjectBase.CreateGrowStar(TYPE_USE_ITEM, 76, -dist, dist, 3);
-      obj[5] = ObjectBase.CreateGrowStar(25, TYPE_CHANGE_RHYTHM, -dist, 0, 3);
+      obj[0] = ObjectBase.CreateGrowStar(28, 43, -dist, -dist, 3);
+      obj[1] = ObjectBase.CreateGrowStar(52, 44, dist, -dist, 3);
+      obj[2] = ObjectBase.CreateGrowStar(58, 54, dist, 0, 3);
+      obj[3] = ObjectBase.CreateGrowStar(53, 71, dist, dist, 3);
+      obj[4] = ObjectBase.CreateGrowStar(33, 76, -dist, dist, 3);
+      obj[5] = ObjectBase.CreateGrowStar(25, 57, -dist, 0, 3);
       
       win.growUpStar_ = new java.util.Vector();
       for (int i = 0; i < obj.Length; i++) win.growUpStar_.AddElement(obj[i]);
@@ -206,25 +206,25 @@ namespace resource {
 
       string str = BririlinText.LT("親密度<0>", (confidenceChangeType != 1) ? BririlinText.LT("ダウン") : BririlinText.LT("アップ"));
       AppData.DrawWindow(g, 0, str, dw, dh, 1, null, true, false);
-      GraphicsEx.DrawStringBoldEx(g, winPub_.name, 140, TYPE_SALE_COMIC, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
+      GraphicsEx.DrawStringBoldEx(g, winPub_.name, 140, 43, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
       int h = confidenceChangeCount_ * 2;
-      if (h > TYPE_GET_STATE) h = TYPE_GET_STATE;
-      GraphicsEx.SetClipEx(g, 74, TYPE_EXE_PLAN, 144, h);
+      if (h > 50) h = 50;
+      GraphicsEx.SetClipEx(g, 74, 44, 144, h);
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
       string str2 = (confidenceChangeType != 1) ? BririlinText.LT("気まずくなった…") : BririlinText.LT("関係が深まった!");
-      GraphicsEx.DrawAnchorString(g, str2, 140, TYPE_CONFIDENCE_CHANGE, 2);
+      GraphicsEx.DrawAnchorString(g, str2, 140, 61, 2);
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
       GraphicsEx.DrawAnchorString(g, BririlinText.LT("親密度"), 92, 79, 1);
 
       int i;
       if (winPub_.confidence_ != 0) {
         for (i = 0; i < 5; i++) {
-          GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, TYPE_FIRST_STAGE_THEME, 18, 15 * 10, 13, 13);
+          GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, 63, 18, 15 * 10, 13, 13);
         }
 
          if (winPub_.noRequestModeFlag_ == 1) {
           for (i = 0; i < winPub_.confidence_; i++) {
-            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, TYPE_FIRST_STAGE_THEME, 4, 150, 13, 13);
+            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, 63, 4, 150, 13, 13);
           }
         } 
       } else {
@@ -232,7 +232,7 @@ namespace resource {
         GraphicsEx.DrawStringEx(g, BririlinText.LT("なし"), 150, 79, 1);
       }
       GraphicsEx.ClearClipEx(g);
-      winPub_.Draw(g, 14, TYPE_DETAILS);
+      winPub_.Draw(g, 14, 28);
 
       if (confidenceChangeType == 1) {
         for (i = growUpStar_.Size() - 1; 0 <= i; i--) {
@@ -244,14 +244,14 @@ namespace resource {
         if (alpha > 96) alpha = 96;
         g.SetRenderMode(1, alpha, 255 - alpha);
         g.SetColor(0, 0, 0);
-        GraphicsEx.FillRectEx(g, 14, TYPE_DETAILS, TYPE_BRINGING, TYPE_BRINGING);
+        GraphicsEx.FillRectEx(g, 14, 28, 58, 58);
         g.SetRenderMode();
       }
 
       // ボトムのドローとコマンドの衝突判定
       g.SetColor(222, 222, 222);
       GraphicsEx.FillRectEx(g, 12, dh - 40, 206, 24);
-      GraphicsEx.SetClipEx(g, 10, dh - 40, TYPE_PARAM_UP, 24);
+      GraphicsEx.SetClipEx(g, 10, dh - 40, 34, 24);
 
       string endMes = BririlinText.LT("今後ともよろしくお願いします");
       if (winPub_.confidence_ == 0) endMes = BririlinText.LT("もう依頼したくありません");
@@ -262,14 +262,14 @@ namespace resource {
 
       int addY = 0;
       if (winPub_.headID_ == winPub_.bodyID_) {
-        if (winPub_.headID_ == TYPE_REQUEST || winPub_.headID_ == 
-                                               TYPE_DEAD_LINE || winPub_.headID_ == TYPE_READ_ONE_RESULT) addY = -10;
+        if (winPub_.headID_ == 37 || winPub_.headID_ == 
+                                               38 || winPub_.headID_ == 39) addY = -10;
       }
 
       Human.DrawHuman(g, 0 , winPub_.headID_, winPub_.bodyID_, 15, dh - 48 + 25 + addY);
       GraphicsEx.ClearClipEx(g);
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-      GraphicsEx.DrawAnchorString(g, endMes, TYPE_DEAD_LINE, dh - 40 + 11 + 6, 1);
+      GraphicsEx.DrawAnchorString(g, endMes, 38, dh - 40 + 11 + 6, 1);
       AddTouchListEx(BUTTON.BASE_DEFAULT,0,0,0,0,0,null);
     }
 
@@ -322,15 +322,15 @@ namespace resource {
       }
       AppData.DrawWindow(g, 0, str, dw, dh, 1, null, true, false);
 
-      int by = TYPE_EVALUATION;
+      int by = 59;
       GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(146), 17, by);
       for (int i = 0; i < winCom_.param_.Length - 1; i++) {
         int x = 112 + (i % 2) * 99;
-        int y = by + 6 + ((i / 2) * TYPE_TITLE);
+        int y = by + 6 + ((i / 2) * 29);
         if (oldSerialParam_ != null) {
-          AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (oldSerialParam_[i] / 100), x, y + 10, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+          AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (oldSerialParam_[i] / 100), x, y + 10, 1, 54, 10, 12, 0, 4);
         } else if (winCom_.param_ != null) {
-          AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (winCom_.param_[i] / 100), x, y + 10, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+          AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (winCom_.param_[i] / 100), x, y + 10, 1, 54, 10, 12, 0, 4);
         }
         if (winCom_.createID_ != 1 && 
             ap_.player.comicMaxParam_[i] < oldSerialParam_[i] && winBlinkCount_.GetFlag()) {
@@ -344,20 +344,20 @@ namespace resource {
       if (winExeNum_ == 2) serfBalloon2 = BririlinText.LT("良い展開ですね。");
       if (winCom_.serialState_ == 2) serfBalloon2 = BririlinText.LT("連載お疲れ様でした!!");
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-      GraphicsEx.DrawStringEx(g, serfBalloon, 22, TYPE_DEAD_LINE, 1);
+      GraphicsEx.DrawStringEx(g, serfBalloon, 22, 38, 1);
       if (0 < serfBalloon2.Length) {
-        GraphicsEx.DrawStringEx(g, serfBalloon2, 22, TYPE_COMIC_PARAM_INFO, 1);
+        GraphicsEx.DrawStringEx(g, serfBalloon2, 22, 54, 1);
       }
 
       int addY = 0;
       if (winPub_.headID_ == winPub_.bodyID_) {
-        if (winPub_.headID_ == TYPE_REQUEST || winPub_.headID_ == 
-                                               TYPE_DEAD_LINE || winPub_.headID_ == TYPE_READ_ONE_RESULT) addY = -10;
+        if (winPub_.headID_ == 37 || winPub_.headID_ == 
+                                               38 || winPub_.headID_ == 39) addY = -10;
       }
 
       // キャラクター
-      GraphicsEx.SetClipEx(g, 196, 24, TYPE_PLAN, TYPE_PARAM_UP);
-      Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, TYPE_SERIAL_EVENT + addY);
+      GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
+      Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, 46 + addY);
       GraphicsEx.ClearClipEx(g);
 
       AddTouchListEx(BUTTON.BASE_DEFAULT,0,0,0,0,0,null);
@@ -402,7 +402,7 @@ namespace resource {
       
       gc_.SetSoftLabel(string.Empty, string.Empty);
 
-      if (stageThemeCount_ > TYPE_PLAN) {
+      if (stageThemeCount_ > 30) {
         gc_.SetSoftLabel(string.Empty, BririlinText.LT("戻る"));
         if (CanvasEx.GetKeyD(gc_, Formula.BUTTON_PUSH) || CanvasEx.GetKeyD(gc_,  Formula.BUTTON_CANCEL)) {
           AppData.GetInstance().player.stateList[13] += stageThemePoint;
@@ -428,23 +428,23 @@ namespace resource {
       }
 
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-      g.DrawString2(str, (22 + GraphicsEx.getDrawOffsetPosX()), (TYPE_SELIAL_BALLOON + GraphicsEx.getDrawOffsetPosY() + GraphicsEx.GetFontOffset(g)));
+      g.DrawString2(str, (22 + GraphicsEx.getDrawOffsetPosX()), (42 + GraphicsEx.getDrawOffsetPosY() + GraphicsEx.GetFontOffset(g)));
 
-      GraphicsEx.SetClipEx(g, 196, 24, TYPE_PLAN, TYPE_PARAM_UP);
-      Human.DrawHuman(g, 2, ap_.player.headID_, ap_.player.bodyID_, 196, TYPE_SERIAL_EVENT);
+      GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
+      Human.DrawHuman(g, 2, ap_.player.headID_, ap_.player.bodyID_, 196, 46);
       GraphicsEx.ClearClipEx(g);
       AddTouchListEx(BUTTON.BASE_DEFAULT,0,0,0,0,0,null);
 
 
       int h = stageThemeCount_ * 2;
-      if (h > TYPE_AUTO_DENIAL) h = TYPE_AUTO_DENIAL;
-      GraphicsEx.SetClipEx(g, 20, TYPE_AUTO_DENIAL, 200, h);
-      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_PROBLEM_TRANS), 37, 76, 0, 0, 19, 20);
-      AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + stageThemePoint, 67, 79, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 2);
+      if (h > 60) h = 60;
+      GraphicsEx.SetClipEx(g, 20, 60, 200, h);
+      GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(68), 37, 76, 0, 0, 19, 20);
+      AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + stageThemePoint, 67, 79, 1, 54, 10, 12, 0, 2);
       g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
       GraphicsEx.DrawStringEx(g, BririlinText.LT("を手に入れました"), 83, 15 * 6 + 1, 1);
       GraphicsEx.ClearClipEx(g);
-      if (stageThemeCount_ > TYPE_PLAN) {
+      if (stageThemeCount_ > 30) {
         if (blinkCount_.BlinkCount()) {
           GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 185 + 0, 110, 86, 21, 7, 5);
         }
@@ -466,7 +466,7 @@ namespace resource {
         ap_.sndMana_.PlaySe(SE.UP);
       }
 
-      if (CanvasEx.GetKeyD(gc_, Formula.BUTTON_PUSH) && generalReportCount_ > TYPE_PLAN) {
+      if (CanvasEx.GetKeyD(gc_, Formula.BUTTON_PUSH) && generalReportCount_ > 30) {
         return true;
       }
       return false;
@@ -479,7 +479,7 @@ namespace resource {
 
       //2倍速で表示
       int drawLen = generalReportCount_ * 2;
-      if (drawLen > TYPE_AUTO_DENIAL) drawLen = TYPE_AUTO_DENIAL;
+      if (drawLen > 60) drawLen = 60;
       string[] str = null;
       if (generalReportType == 1) {
         str = new string[]{ BririlinText.LT("所持知識の最大量"),
@@ -497,20 +497,20 @@ namespace resource {
                           BririlinText.LT("効果が上がりそうだ!")};
       }
 
-      GraphicsEx.SetClipEx(g, 20, TYPE_PLAN, 190, drawLen);
+      GraphicsEx.SetClipEx(g, 20, 30, 190, drawLen);
       if (str != null) {
         for (int i = 0; i < str.Length; i++) {
-          int y = TYPE_WINNING - str.Length * 6;
+          int y = 48 - str.Length * 6;
           g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
           g.DrawString2(str[i], (118 + GraphicsEx.getDrawOffsetPosX()), (y + 15 + 3 + GraphicsEx.getDrawOffsetPosY() + GraphicsEx.GetFontOffset(g) + (16 * i)), 2);     
         }
       }
       GraphicsEx.ClearClipEx(g);
 
-      GraphicsEx.SetClipEx(g, 12,TYPE_DELIVERY , 24, TYPE_BIG_EVENT);
+      GraphicsEx.SetClipEx(g, 12,66 , 24, 27);
       Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, 16, 83);
       GraphicsEx.ClearClipEx(g);
-      if (generalReportCount_ > TYPE_PLAN) {
+      if (generalReportCount_ > 30) {
         if (blinkCount_.BlinkCount()) {
           GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 185 + 20, 85, 86, 21, 7, 5);
         }
@@ -529,12 +529,12 @@ namespace resource {
 
       ObjectBase[] obj = new ObjectBase[6];
       int dist = 1;
-      obj[0] = ObjectBase.CreateGrowStar(TYPE_DETAILS, TYPE_SALE_COMIC, -dist, -dist, 3);
-      obj[1] = ObjectBase.CreateGrowStar(TYPE_KNOW_EVENT, TYPE_EXE_PLAN, dist, -dist, 3);
-      obj[2] = ObjectBase.CreateGrowStar(TYPE_BRINGING, TYPE_COMIC_PARAM_INFO, dist, 0, 3);
-      obj[3] = ObjectBase.CreateGrowStar(TYPE_PLAY_POINT, 71, dist, dist, 3);
-      obj[4] = ObjectBase.CreateGrowStar(TYPE_USE_ITEM, 76, -dist, dist, 3);
-      obj[5] = ObjectBase.CreateGrowStar(25, TYPE_CHANGE_RHYTHM, -dist, 0, 3);
+      obj[0] = ObjectBase.CreateGrowStar(28, 43, -dist, -dist, 3);
+      obj[1] = ObjectBase.CreateGrowStar(52, 44, dist, -dist, 3);
+      obj[2] = ObjectBase.CreateGrowStar(58, 54, dist, 0, 3);
+      obj[3] = ObjectBase.CreateGrowStar(53, 71, dist, dist, 3);
+      obj[4] = ObjectBase.CreateGrowStar(33, 76, -dist, dist, 3);
+      obj[5] = ObjectBase.CreateGrowStar(25, 57, -dist, 0, 3);
       
       win.growUpStar_ = new java.util.Vector();
       for (int i = 0; i < obj.Length; i++) win.growUpStar_.AddElement(obj[i]);
@@ -552,7 +552,7 @@ namespace resource {
         if (obj.Process()) growUpStar_.RemoveElementAt(i);
       }
 
-      if (CanvasEx.GetKeyD(gc_, Formula.BUTTON_PUSH) && circulationCount_ > TYPE_MOVE) {
+      if (CanvasEx.GetKeyD(gc_, Formula.BUTTON_PUSH) && circulationCount_ > 40) {
         return true;
       }
       return false;

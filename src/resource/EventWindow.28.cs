@@ -34,7 +34,7 @@ public partial class EventWindow
 			
 			// The values are laid out two per row: i=3 goes to x=213, in the second row.
 			x = 114 + i % 2 * 99;
-			y = 77 + i / 2 * TYPE_TITLE;
+			y = 77 + i / 2 * 29;
 			
 			// In states 12 and 13 the stored total is shown as an average over the number of
 			// ranking entries plus restCount_; both being zero would divide by zero.
@@ -44,18 +44,18 @@ public partial class EventWindow
 				//整数化
 				int get = (com.serialAveParam_[i]/100)/(com.rankHistory.Size()+com.restCount_);
 				
-				AppData.DrawNumImage( g, ap_.commonImg.GetImg(1) , ""+get,x,y+10, 1, TYPE_COMIC_PARAM_INFO, 10, 12 , 0 , 4 );
+				AppData.DrawNumImage( g, ap_.commonImg.GetImg(1) , ""+get,x,y+10, 1, 54, 10, 12 , 0 , 4 );
 			}
 			else
 			{
-				AppData.DrawNumImage( g, ap_.commonImg.GetImg(1) , ""+com.param_[i]/100,x,y+10, 1, TYPE_COMIC_PARAM_INFO, 10, 12 , 0 , 4 );
+				AppData.DrawNumImage( g, ap_.commonImg.GetImg(1) , ""+com.param_[i]/100,x,y+10, 1, 54, 10, 12 , 0 , 4 );
 			}
 			
 			if ( com.createID_ != 1 ){
 				// A value above the player's best so far gets a blinking marker, except for works
 				// with createID_ 1.
 				if ( ap_.player.comicMaxParam_[i] < com.param_[i] && winBlinkCount_.GetFlag() ){
-					GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(14), x-TYPE_DEAD_LINE, y-5, 111, 147, TYPE_DEAD_LINE, 14 );
+					GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(14), x-38, y-5, 111, 147, 38, 14 );
 				}
 			}
 			
@@ -70,7 +70,7 @@ public partial class EventWindow
 			}
 			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(DISP_DIALOG_HEIGHT), 14, 139 );
 			
-			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), TYPE_DEBUG_HUMAN_ANIME, 133, 1, TYPE_DELIVERY, 182, TYPE_SELIAL_BALLOON );
+			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(7), 26, 133, 1, 66, 182, 42 );
 			
 			//人間の描画
 			Human h = ap_.GetPlayerHuman();
@@ -78,10 +78,10 @@ public partial class EventWindow
 			Human.DrawHuman( g , 2 , h.headID_ , h.bodyID_ , 173 , 174);
 			GraphicsEx.ClearClipEx( g );
 			
-			AppData.DrawNumImage( g, ap_.commonImg.GetImg(1) , ""+com.setting_[3],99,137, 1, TYPE_COMIC_PARAM_INFO, 10, 12 , 0 , 2 );
+			AppData.DrawNumImage( g, ap_.commonImg.GetImg(1) , ""+com.setting_[3],99,137, 1, 54, 10, 12 , 0 , 2 );
 		
 			
-			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(2), TYPE_NEXT_SERIAL, 135, 194, 179, TYPE_REQUEST, CALL_MENU_NETRANK );
+			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(2), 41, 135, 194, 179, 37, 16 );
 			GraphicsEx.DrawAnchorString( g, BririlinText.LT("を使った"), 140, 149, 2 );
 			
 			//-------コンビ表示
@@ -106,7 +106,7 @@ public partial class EventWindow
 				switch(combiNum+3)
 				{
 					case 1:
-						color_font = Graphics.GetColorOfRGB(TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, 160);
+						color_font = Graphics.GetColorOfRGB(64, 64, 160);
 						break;
 					case 2:
 						color_font = Graphics.GetColorOfRGB(128, 128, 160);
@@ -121,9 +121,9 @@ public partial class EventWindow
 						color_font = Graphics.GetColorOfRGB(255, 255, 128);
 						break;
 				}
-				GraphicsEx.DrawStringBoldEx( g, stmode[combiNum+3] , TYPE_DELIVERY, 166 , color_font , GraphicsEx.DEFAULT_COLOR_BLACK, 4 );
+				GraphicsEx.DrawStringBoldEx( g, stmode[combiNum+3] , 66, 166 , color_font , GraphicsEx.DEFAULT_COLOR_BLACK, 4 );
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawAnchorString( g, BririlinText.LT("な組合せ"), TYPE_GO_OUT_HOME_DEBUG, 166, 1 );
+				GraphicsEx.DrawAnchorString( g, BririlinText.LT("な組合せ"), 69, 166, 1 );
 			}
 			if ( space ){
 				GraphicsEx.AddOffSet(0,-5);
@@ -132,11 +132,11 @@ public partial class EventWindow
 		else
 		{	//掲載禁止
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			DrawGeneralBottom(g, win_w/2-TYPE_MOVE,168,BririlinText.LT("作品を送る"),false);
+			DrawGeneralBottom(g, win_w/2-40,168,BririlinText.LT("作品を送る"),false);
 			
 			// The touch area for the send button is registered beside the image drawn above; 65556
 			// is the same value the bottom buttons use.
-			AddTouchListEx( 4, TYPE_AUTO_DENIAL, 144, 100, TYPE_GROW_ASSI, 65556 );
+			AddTouchListEx( 4, 60, 144, 100, 32, 65556 );
 		}
 		
 		if ( type != 1 ){
@@ -163,20 +163,20 @@ public partial class EventWindow
 		int tmpH = 218;
 		if ( drawWindow ){
 			AppData.DrawWindow( g, -1, BririlinText.LT("ファンの数"), tmpW, tmpH, 1, null, true );
-			AppData.DrawBox( g, 8 , TYPE_SALE_COMIC, 218, 139);
+			AppData.DrawBox( g, 8 , 43, 218, 139);
 			GraphicsEx.AddOffSet( 4, 0 );
 		}
 		
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 		
-		GraphicsEx.DrawAnchorString(g, pub.name , 0, TYPE_DEAD_LINE, tmpW , 0 , GraphicsEx.ANCHOR_WIDTH_CENTER );
+		GraphicsEx.DrawAnchorString(g, pub.name , 0, 38, tmpW , 0 , GraphicsEx.ANCHOR_WIDTH_CENTER );
 		
 		//mytowerの描画
-		GraphicsEx.SetClipEx(g, 14 , TYPE_NEW_FIND , 23 , 20 );
-		Human.DrawHuman( g, 0 , 0 , ap_.player.headID_ , ap_.player.bodyID_ , 17 , TYPE_AUTO_DENIAL);
+		GraphicsEx.SetClipEx(g, 14 , 45 , 23 , 20 );
+		Human.DrawHuman( g, 0 , 0 , ap_.player.headID_ , ap_.player.bodyID_ , 17 , 60);
 		GraphicsEx.ClearClipEx( g );
 		//mytower値
-		GraphicsEx.DrawStringEx( g , BririlinText.LT("固有ﾌｧﾝ層"),TYPE_NEXT_SERIAL,TYPE_CONFIDENCE_CHANGE,1);
+		GraphicsEx.DrawStringEx( g , BririlinText.LT("固有ﾌｧﾝ層"),41,61,1);
 		
 		int sum = 0;
 		
@@ -210,39 +210,39 @@ public partial class EventWindow
 			g.FillRect( 106, 61, 101, 12);
 			
 			//ゲージの描画
-			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 14 ) , 104 , TYPE_GET_EXP, 91, TYPE_READ_ONE_RESULT, xClip, 10 );
+			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 14 ) , 104 , 51, 91, 39, xClip, 10 );
 			
-			g.SetColor(TYPE_BIG_EVENT, 99, 0);
-			GraphicsEx.DrawLineEx( g , 104 + xClip, TYPE_GET_EXP , 104 + xClip, TYPE_AUTO_DENIAL);
+			g.SetColor(27, 99, 0);
+			GraphicsEx.DrawLineEx( g , 104 + xClip, 51 , 104 + xClip, 60);
 			
 			//FAN Effect Start
 			if ( addList != null && posList != null ){
-				GraphicsEx.SetClipEx(g,113,TYPE_GET_EXP,TYPE_GENERAL_REPORT,9);
+				GraphicsEx.SetClipEx(g,113,51,64,9);
 				//PLUS
 				if ( step == 0 && winBlinkCount_.GetFlag() && addList[0] != 0 ){
 					if ( 0 > addList[0] ){
 						// Negative deltas draw their magnitude with the minus image row (119);
 						// positive ones use row 128. The sign is placed left of the digits using
 						// the width that DrawNumImage returns.
-						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+(-addList[0]) , 160,TYPE_GET_EXP, 1, 119, 7, 9 , 0 , 4 );
-						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, TYPE_GET_EXP, 72, 119, 7, 9 );
+						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+(-addList[0]) , 160,51, 1, 119, 7, 9 , 0 , 4 );
+						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, 51, 72, 119, 7, 9 );
 					}
 					else {
-						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+addList[0] , 160,TYPE_GET_EXP, 1, 128, 7, 9 , 0 , 4 );
-						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, TYPE_GET_EXP, 72, 128, 7, 9 );
+						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+addList[0] , 160,51, 1, 128, 7, 9 , 0 , 4 );
+						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, 51, 72, 128, 7, 9 );
 					}
 				}
 				//fan_
 				if ( step == 1 ){
 					// posList values are fixed point with 4096 per pixel, so the number slides
 					// vertically as they change.
-					AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ""+(ap_.player.playerFan_+addList[0]) , 160,TYPE_GET_EXP+posList[0]/4096, 1, 137, 7, 9 , 0 , 4 );
+					AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ""+(ap_.player.playerFan_+addList[0]) , 160,51+posList[0]/4096, 1, 137, 7, 9 , 0 , 4 );
 				}
 				
 				GraphicsEx.ClearClipEx(g);
 			}
 			else {
-				AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+ap_.player.playerFan_ , 160,TYPE_GET_EXP, 1, 137, 7, 9 , 0 , 4 );
+				AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+ap_.player.playerFan_ , 160,51, 1, 137, 7, 9 , 0 , 4 );
 			}
 			
 			//FAN Effect End
@@ -250,13 +250,13 @@ public partial class EventWindow
 		
 		//掲載
 		g.SetColor(244,244,244);
-		GraphicsEx.FillRectEx( g, 13 , TYPE_KNOW_EVENT_DEBUG,202,106 );
+		GraphicsEx.FillRectEx( g, 13 , 70,202,106 );
 
 		g.SetColor(107, 173, 214); 
 
-		GraphicsEx.DrawRectEx(g, 12, TYPE_KNOW_EVENT_DEBUG, 204, 108);
+		GraphicsEx.DrawRectEx(g, 12, 70, 204, 108);
 
-		g.SetColor(TYPE_REQUEST, 83, 255);
+		g.SetColor(37, 83, 255);
 		GraphicsEx.DrawAnchorString( g, BririlinText.LT("<0>　ﾌｧﾝ層", pub.magazineName), 0, 85, tmpW, 0, GraphicsEx.ANCHOR_WIDTH_CENTER );
 		
 		int allPoint=0;
@@ -265,7 +265,7 @@ public partial class EventWindow
 		for(int j = 0 ; j < pub.fanLayer_.Length ; j ++)
 		{
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx( g , Publisher.fanLisrStr[pub.fanLayer_[j][0]] ,20,103+j*CALL_MENU_NETRANK,1);
+			GraphicsEx.DrawStringEx( g , Publisher.fanLisrStr[pub.fanLayer_[j][0]] ,20,103+j*16,1);
 			
 			int xClip2;
 			if ( addList != null && posList != null ){
@@ -289,35 +289,35 @@ public partial class EventWindow
 			}
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_GRAY);
-			g.FillRect( 106 , 92+j*CALL_MENU_NETRANK - 2 + 12, 101, 12);
+			g.FillRect( 106 , 92+j*16 - 2 + 12, 101, 12);
 			
-			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 14 ) , 104 , 92+j*CALL_MENU_NETRANK, 91, TYPE_READ_ONE_RESULT, xClip2, 10 );
-			g.SetColor(TYPE_BIG_EVENT, 99, 0);
-			GraphicsEx.DrawLineEx( g , 104 + xClip2, 92+j*CALL_MENU_NETRANK , 104 + xClip2, 92+j*CALL_MENU_NETRANK + 10-1);
+			GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 14 ) , 104 , 92+j*16, 91, 39, xClip2, 10 );
+			g.SetColor(27, 99, 0);
+			GraphicsEx.DrawLineEx( g , 104 + xClip2, 92+j*16 , 104 + xClip2, 92+j*16 + 10-1);
 			
 			//FAN Effect Start
 			if ( addList != null && posList != null ){
-				GraphicsEx.SetClipEx( g, 113, 92+j*CALL_MENU_NETRANK,TYPE_GENERAL_REPORT,9);
+				GraphicsEx.SetClipEx( g, 113, 92+j*16,64,9);
 				//PLUS
 				if ( step == 0 && winBlinkCount_.GetFlag() && addList[j+1] != 0 ){
 					if ( 0 > addList[j+1] ){
-						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+(-addList[j+1]) , 160,92+j*CALL_MENU_NETRANK, 1, 119, 7, 9 , 0 , 4 );
-						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, 92+j*CALL_MENU_NETRANK, 72, 119, 7, 9 );
+						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+(-addList[j+1]) , 160,92+j*16, 1, 119, 7, 9 , 0 , 4 );
+						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, 92+j*16, 72, 119, 7, 9 );
 					}
 					else {
-						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+addList[j+1] , 160,92+j*CALL_MENU_NETRANK, 1, 128, 7, 9 , 0 , 4 );
-						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, 92+j*CALL_MENU_NETRANK, 72, 128, 7, 9 );
+						sum = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ) , ""+addList[j+1] , 160,92+j*16, 1, 128, 7, 9 , 0 , 4 );
+						GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 1 ), 150 - sum - 8 - 3, 92+j*16, 72, 128, 7, 9 );
 					}
 				}
 				//fan_
 				if ( step == 1 ){
-					AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ""+(pub.fanLayer_[j][1]+addList[j+1]) , 160,92+j*CALL_MENU_NETRANK+posList[j+1]/4096, 1, 137, 7, 9 , 0 , 4 );
+					AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ""+(pub.fanLayer_[j][1]+addList[j+1]) , 160,92+j*16+posList[j+1]/4096, 1, 137, 7, 9 , 0 , 4 );
 				}
 				
 				GraphicsEx.ClearClipEx(g);
 			}
 			else {
-				AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ""+pub.fanLayer_[j][1] , 160,92+j*CALL_MENU_NETRANK, 1, 137, 7, 9 , 0 , 4 );
+				AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ""+pub.fanLayer_[j][1] , 160,92+j*16, 1, 137, 7, 9 , 0 , 4 );
 			}
 			
 			//FAN Effect End
@@ -439,8 +439,8 @@ public partial class EventWindow
 				if ( ap_.player.actionState[3] == 1 ){
 					// A pending TYPE_PLAN event fires before the go-out window replaces
 					// workWindow_.
-					if ( ap_.CheckExeEvent(TYPE_PLAN) ){
-						ap_.ExeFixedEvent(TYPE_PLAN);
+					if ( ap_.CheckExeEvent(30) ){
+						ap_.ExeFixedEvent(30);
 					}
 					ap_.workWindow_ = CreateGoOutHome(-1);
 				}
@@ -530,21 +530,21 @@ public partial class EventWindow
 		if(evTouchList_.Size() == 0)
 		{
 			if (select_touch != -1)	// select_touch が -1（ダミー）なら渡さない
-				AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, select_touch, TouchOption.Create(9).Margin(TYPE_AUTO_DENIAL, TYPE_AUTO_DENIAL, TYPE_AUTO_DENIAL, TYPE_AUTO_DENIAL));
-			AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, 65556, TouchOption.Create(2).Margin(TYPE_AUTO_DENIAL, TYPE_AUTO_DENIAL, TYPE_AUTO_DENIAL, TYPE_AUTO_DENIAL));
+				AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, select_touch, TouchOption.Create(9).Margin(60, 60, 60, 60));
+			AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, 65556, TouchOption.Create(2).Margin(60, 60, 60, 60));
 		}
 		else
 		{
 			if (select_touch != -1)	// select_touch が -1（ダミー）なら渡さない
-				AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, select_touch, TouchOption.Create(9).Margin(20, 20, CALL_MENU_PRIZE, CALL_MENU_PRIZE));
-			AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, 65556, TouchOption.Create(2).Margin(20, 20, CALL_MENU_PRIZE, CALL_MENU_PRIZE));
+				AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, select_touch, TouchOption.Create(9).Margin(20, 20, 15, 15));
+			AddTouchListEx(4, arealeftpos[0] - 12, arealeftpos[1] - strHeight, strWidth + 24, strHeight + 2, 65556, TouchOption.Create(2).Margin(20, 20, 15, 15));
 		}
 	}
 	
 	public static void DrawGeneralBottom( Graphics g , int x , int y , string str , bool focus=false )
 	{
 		GraphicsEx.DrawImageEx( g, AppData.GetInstance().commonImg.GetImg( 110 ), x , y-(24 - GraphicsEx.GetFontOffset(g)) / 2 );
-		GraphicsEx.FillString(g, str, x + TYPE_MOVE, y, GraphicsEx.DEFAULT_COLOR_BLACK, focus, GraphicsEx.DEFAULT_CURSOR_COLOR, 2, 4, 0);
+		GraphicsEx.FillString(g, str, x + 40, y, GraphicsEx.DEFAULT_COLOR_BLACK, focus, GraphicsEx.DEFAULT_CURSOR_COLOR, 2, 4, 0);
 		if ( focus ){
 			AppData.DrawRectFinger(g, focus, GraphicsEx.GetFillStrArea(g), 2);
 		}

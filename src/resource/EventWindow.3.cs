@@ -35,17 +35,17 @@ namespace resource
 					return true;
 				}
 				if ( CanvasEx.GetKeyD(gc_, 2097152) ) {
-					int debugPageMax = debugStr_.Length/CALL_MENU_PRIZE;
-					if ( debugPageMax % CALL_MENU_PRIZE != 0 ) debugPageMax++;
+					int debugPageMax = debugStr_.Length/15;
+					if ( debugPageMax % 15 != 0 ) debugPageMax++;
 					debugPageFocus_ = (debugPageFocus_+1)%debugPageMax;
 				}
 				if ( CanvasEx.GetKeyDtoA(gc_, 131072) ) {
-					debugFocus_ = (debugFocus_-1+CALL_MENU_PRIZE)%CALL_MENU_PRIZE;
+					debugFocus_ = (debugFocus_-1+15)%15;
 				}
 				if ( CanvasEx.GetKeyDtoA(gc_, 524288) ) {
-					debugFocus_ = (debugFocus_+1)%CALL_MENU_PRIZE;
+					debugFocus_ = (debugFocus_+1)%15;
 				}
-				int debugFocus = debugPageFocus_*CALL_MENU_PRIZE+debugFocus_;
+				int debugFocus = debugPageFocus_*15+debugFocus_;
 				if( debugFocus == 0 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					if( AppData.debugFlag[0] == 0 ){
 						AppData.debugFlag[0] = 1;
@@ -88,7 +88,7 @@ namespace resource
 						}
 					}
 					else if ( CanvasEx.GetKeyDtoA(gc_, 262144) ) {
-						if( ap_.player.stateList[4] < TYPE_PLAN ){
+						if( ap_.player.stateList[4] < 30 ){
 							ap_.player.stateList[4]++;
 						}
 					}
@@ -97,7 +97,7 @@ namespace resource
 					//---お金
 					if ( CanvasEx.GetKeyDtoA(gc_, 1048576) ) {
 						int waitTime = CanvasEx.GetKeyWaitTime(gc_, 1048576);
-						if( waitTime < TYPE_GET_STATE ){
+						if( waitTime < 50 ){
 							ap_.player.haveMoney += 1000;
 						}else if( waitTime < 100 ){
 							ap_.player.haveMoney += 5000;
@@ -107,7 +107,7 @@ namespace resource
 					}
 					else if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
 						int waitTime = CanvasEx.GetKeyWaitTime(gc_, 65536);
-						if( waitTime < TYPE_GET_STATE ){
+						if( waitTime < 50 ){
 							ap_.player.haveMoney += 1000;
 						}else if( waitTime < 100 ){
 							ap_.player.haveMoney += 5000;
@@ -117,7 +117,7 @@ namespace resource
 					}
 					else if ( CanvasEx.GetKeyDtoA(gc_, 262144) ) {
 						int waitTime = CanvasEx.GetKeyWaitTime(gc_, 262144);
-						if( waitTime < TYPE_GET_STATE ){
+						if( waitTime < 50 ){
 							ap_.player.haveMoney -= 1000;
 						}else if( waitTime < 100 ){
 							ap_.player.haveMoney -= 5000;
@@ -129,11 +129,11 @@ namespace resource
 				if( debugFocus == 7 ) {
 					//---画力
 					if ( CanvasEx.GetKeyDtoA(gc_, 1048576) || CanvasEx.GetKeyDtoA(gc_, 65536) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < TYPE_GET_STATE
-						   || CanvasEx.GetKeyWaitTime(gc_, 65536) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < 50
+						   || CanvasEx.GetKeyWaitTime(gc_, 65536) < 50 ){
 							ap_.player.stateList[8] += 10;
 						}else{
-							ap_.player.stateList[8] += TYPE_GET_STATE;
+							ap_.player.stateList[8] += 50;
 						}
 						int personMaxRate = 999;
 						if( personMaxRate < ap_.player.stateList[8] ){
@@ -141,10 +141,10 @@ namespace resource
 						}
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 262144) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 262144) < 50 ){
 							ap_.player.stateList[8] -= 10;
 						}else{
-							ap_.player.stateList[8] -= TYPE_GET_STATE;
+							ap_.player.stateList[8] -= 50;
 						}
 						if( ap_.player.stateList[8] < 0 ){
 							ap_.player.stateList[8] = 0;
@@ -154,10 +154,10 @@ namespace resource
 				if( debugFocus == 10 ) {
 					//---画力介入
 					if ( CanvasEx.GetKeyDtoA(gc_, 1048576) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < 50 ){
 							ap_.player.stateList[13] += 10;
 						}else{
-							ap_.player.stateList[13] += TYPE_GET_STATE;
+							ap_.player.stateList[13] += 50;
 						}
 						int personMaxRate = 999;
 						if( personMaxRate < ap_.player.stateList[13] ){
@@ -168,8 +168,8 @@ namespace resource
 				if( debugFocus == 8 ) {
 					//---体力
 					if ( CanvasEx.GetKeyDtoA(gc_, 1048576) || CanvasEx.GetKeyDtoA(gc_, 65536) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < TYPE_GET_STATE
-						   || CanvasEx.GetKeyWaitTime(gc_, 65536) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < 50
+						   || CanvasEx.GetKeyWaitTime(gc_, 65536) < 50 ){
 							ap_.player.stateList[19]++;
 						}else{
 							ap_.player.stateList[19] += 5;
@@ -180,7 +180,7 @@ namespace resource
 						}
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 262144) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 262144) < 50 ){
 							ap_.player.stateList[19]--;
 						}else{
 							ap_.player.stateList[19]-=5;
@@ -193,8 +193,8 @@ namespace resource
 				if( debugFocus == 9 ) {
 					//---奮闘
 					if ( CanvasEx.GetKeyDtoA(gc_, 1048576) || CanvasEx.GetKeyDtoA(gc_, 65536) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < TYPE_GET_STATE
-						   || CanvasEx.GetKeyWaitTime(gc_, 65536) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 1048576) < 50
+						   || CanvasEx.GetKeyWaitTime(gc_, 65536) < 50 ){
 							ap_.player.stateList[20]++;
 						}else{
 							ap_.player.stateList[20] += 5;
@@ -205,7 +205,7 @@ namespace resource
 						}
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ) {
-						if( CanvasEx.GetKeyWaitTime(gc_, 262144) < TYPE_GET_STATE ){
+						if( CanvasEx.GetKeyWaitTime(gc_, 262144) < 50 ){
 							ap_.player.stateList[20]--;
 						}else{
 							ap_.player.stateList[20]-=5;
@@ -239,14 +239,14 @@ namespace resource
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("テーマが全て解放されました"));
 				}
-				if( debugFocus == CALL_MENU_PRIZE && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 15 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					//---舞台統一解放
 					for( int i_=0; i_<ap_.player.comicStage_.Length; i_++ ){
 						ap_.player.comicStage_[i_] = 0;
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("舞台が全て解放されました"));
 				}
-				if( debugFocus == CALL_MENU_NETRANK ) {
+				if( debugFocus == 16 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
 						winFocus_[0] -= 5;
 						if( winFocus_[0] <= 0 ) winFocus_[0] = 800;
@@ -345,36 +345,36 @@ namespace resource
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("全ての外出先が解放されました"));
 				}
-				if( debugFocus == TYPE_DEBUG_HUMAN_ANIME && CanvasEx.GetKeyD(gc_, 1048576) ) {
-					if( AppData.debugFlag[TYPE_DEBUG_HUMAN_ANIME] == 0 ){
-						AppData.debugFlag[TYPE_DEBUG_HUMAN_ANIME] = 1;
+				if( debugFocus == 26 && CanvasEx.GetKeyD(gc_, 1048576) ) {
+					if( AppData.debugFlag[26] == 0 ){
+						AppData.debugFlag[26] = 1;
 					}else{
-						AppData.debugFlag[TYPE_DEBUG_HUMAN_ANIME] = 0;
+						AppData.debugFlag[26] = 0;
 					}
 				}
-				if( debugFocus == TYPE_BIG_EVENT && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 27 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					//---読切ｵｰﾌﾟﾝ
 					for( int i_=0; i_<ap_.player.openPlan_.Length; i_++ ){
 						ap_.player.openPlan_[i_] = 0;
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("全てのプランが解放されました"));
 				}
-				if( debugFocus == TYPE_DETAILS && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 28 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 0, BririlinText.LT("やったー"), "\n", 0, -1), 0);
 				}
-				if( debugFocus == TYPE_TITLE && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 29 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 1, BririlinText.LT("かなしい"), "\n", 2, -1), 0);
 				}
-				if( debugFocus == TYPE_PLAN && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 30 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 3, BririlinText.LT("とてもうれしい"), "\n", 4, ap_.trophyList_[AppData.Random(24)].imgID_), 0);
 				}
-				if( debugFocus == TYPE_GO_OUT_HOME && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 31 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					for( int i_=0; i_<ap_.player.problemList.Length; i_++ ){
 						ap_.player.problemList[i_][0]++;
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("全ての課題が解放されました"));
 				}
-				if( debugFocus == TYPE_GROW_ASSI ) {
+				if( debugFocus == 32 ) {
 					winFocus_[5] = FocusPro( winFocus_[5], 6, 1);
 					if( CanvasEx.GetKeyD(gc_, 1048576) ){
 						for( int j_=0; j_<ap_.publishData_[ap_.player.myRoad_].Length; j_++ ){
@@ -383,42 +383,42 @@ namespace resource
 						CanvasEx.ShowDialog("", BririlinText.LT("全社の親密度が<0>になりました", winFocus_[5]));
 					}
 				}
-				if( debugFocus == TYPE_USE_ITEM && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 33 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					//---原ｵｰﾌﾟﾝ
 					for( int i_=0; i_<ap_.player.openAssi_.Length; i_++ ){
 						ap_.player.openAssi_[i_] = 0;
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("全てのアシスタントが解放されました"));
 				}
-				if( debugFocus == TYPE_PARAM_UP && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 34 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					ap_.systemSettingInfo_[23] = 0;
 					CanvasEx.ShowDialog("", BririlinText.LT("高速化が解放されました"));
 				}
-				if( debugFocus == TYPE_FAN_LIST && CanvasEx.GetKeyD(gc_, 1048576) ) {
-					if( AppData.debugFlag[TYPE_FAN_LIST] == 0 ){
-						AppData.debugFlag[TYPE_FAN_LIST] = 1;
+				if( debugFocus == 35 && CanvasEx.GetKeyD(gc_, 1048576) ) {
+					if( AppData.debugFlag[35] == 0 ){
+						AppData.debugFlag[35] = 1;
 					}else{
-						AppData.debugFlag[TYPE_FAN_LIST] = 0;
+						AppData.debugFlag[35] = 0;
 					}
 				}
-				if( debugFocus == TYPE_TROPHY ) {
+				if( debugFocus == 36 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
-						if( AppData.debugFlag[TYPE_TROPHY] > 0 ){
-							AppData.debugFlag[TYPE_TROPHY]--;
+						if( AppData.debugFlag[36] > 0 ){
+							AppData.debugFlag[36]--;
 						}
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ) {
-						if( AppData.debugFlag[TYPE_TROPHY] < 2 ){
-							AppData.debugFlag[TYPE_TROPHY]++;
+						if( AppData.debugFlag[36] < 2 ){
+							AppData.debugFlag[36]++;
 						}
 					}
 					if( CanvasEx.GetKeyD(gc_, 1048576) ){
-						bool isGetNew = AppData.debugFlag[TYPE_TROPHY]==1?true:false;
-						bool isBigAward = AppData.debugFlag[TYPE_TROPHY]==2?true:false;
+						bool isGetNew = AppData.debugFlag[36]==1?true:false;
+						bool isBigAward = AppData.debugFlag[36]==2?true:false;
 						ap_.subEvent.InsertElementAt(CreateWinning(-1,isGetNew,null,ap_.publishData_[ap_.player.myRoad_][0], isBigAward), 0);
 					}
 				}
-				if( debugFocus == TYPE_REQUEST && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 37 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					ap_.player.stateList[11] = (ap_.player.stateList[11]+1)%AppData.roomSet.Length;
 					GameScene gameScene = (GameScene)CanvasEx.GetExeProcess(gc_);
 					gameScene.MoveInit(ap_.player.stateList[11]);
@@ -429,26 +429,26 @@ namespace resource
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("<0>部屋目に引越しました", ap_.player.stateList[11]));
 				}
-				if( debugFocus == TYPE_DEAD_LINE && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 38 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					int[] totalParam = ap_.player.GetTotalParam();
 					ap_.player.physicalPoint_ = totalParam[0]*10;
 					CanvasEx.ShowDialog("", BririlinText.LT("体力が回復しました"));
 				}
-				if( debugFocus == TYPE_READ_ONE_RESULT && CanvasEx.GetKeyD(gc_, 1048576) ) {
-					if( AppData.debugFlag[TYPE_READ_ONE_RESULT] == 0 ){
-						AppData.debugFlag[TYPE_READ_ONE_RESULT] = 1;
+				if( debugFocus == 39 && CanvasEx.GetKeyD(gc_, 1048576) ) {
+					if( AppData.debugFlag[39] == 0 ){
+						AppData.debugFlag[39] = 1;
 					}else{
-						AppData.debugFlag[TYPE_READ_ONE_RESULT] = 0;
+						AppData.debugFlag[39] = 0;
 					}
 				}
-				if( debugFocus == TYPE_MOVE && CanvasEx.GetKeyD(gc_, 1048576) ) {
-					if( AppData.debugFlag[TYPE_MOVE] == 0 ){
-						AppData.debugFlag[TYPE_MOVE] = 1;
+				if( debugFocus == 40 && CanvasEx.GetKeyD(gc_, 1048576) ) {
+					if( AppData.debugFlag[40] == 0 ){
+						AppData.debugFlag[40] = 1;
 					}else{
-						AppData.debugFlag[TYPE_MOVE] = 0;
+						AppData.debugFlag[40] = 0;
 					}
 				}
-				if( debugFocus == TYPE_NEXT_SERIAL ) {
+				if( debugFocus == 41 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
 						ap_.player.playerFan_++;
 						if( 9999 < ap_.player.playerFan_ ) ap_.player.playerFan_ = 9999;
@@ -458,7 +458,7 @@ namespace resource
 						if( ap_.player.playerFan_ < 0 ) ap_.player.playerFan_ = 0;
 					}
 				}
-				if( debugFocus == TYPE_SELIAL_BALLOON && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 42 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					for( int cId_=0; cId_<ap_.publishData_[ap_.player.myRoad_].Length; cId_++ ){
 						Publisher man = ap_.publishData_[ap_.player.myRoad_][cId_];
 						for( int i_=0; i_<man.fanLayer_.Length; i_++ ){
@@ -467,7 +467,7 @@ namespace resource
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("ファン層が最大になりました"));
 				}
-				if( debugFocus == TYPE_SALE_COMIC && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 43 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					for( int i_=0; i_<ap_.assiData_.Length; i_++ ){
 						AssistantData assiData = ap_.assiData_[i_];
 						for( int j_=0; j_<assiData.param_.Length; j_++ ){
@@ -476,7 +476,7 @@ namespace resource
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("アシの能力が最大になりました"));
 				}
-				if( debugFocus == TYPE_EXE_PLAN && CanvasEx.GetKeyD(gc_, 1048576) ) {
+				if( debugFocus == 44 && CanvasEx.GetKeyD(gc_, 1048576) ) {
 					for( int i_=0; i_<ap_.objData_[2].Length; i_++ ){
 						ObjectData objData = ap_.objData_[2][i_];
 						for( int j_=0; j_<objData.param.Length; j_++ ){
@@ -488,11 +488,11 @@ namespace resource
 					}
 					CanvasEx.ShowDialog("", BririlinText.LT("機材の能力が最大になりました"));
 				}
-				if( debugFocus == TYPE_NEW_FIND && CanvasEx.GetKeyD(gc_, 1048576) ) {
-					AppData.debugFlag[TYPE_NEW_FIND] = 0;
+				if( debugFocus == 45 && CanvasEx.GetKeyD(gc_, 1048576) ) {
+					AppData.debugFlag[45] = 0;
 					CanvasEx.ShowDialog("", BririlinText.LT("9時になるとエンディングを迎えます"));
 				}
-				if( debugFocus == TYPE_SERIAL_EVENT ) {//連載以外の設定
+				if( debugFocus == 46 ) {//連載以外の設定
 					winFocus_[6] = FocusPro( winFocus_[6], ap_.player.comicSetting_.Length, 1);
 					if( CanvasEx.GetKeyD(gc_, 1048576) ){
 						string settingName = ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[6]];
@@ -505,7 +505,7 @@ namespace resource
 						}
 					}
 				}
-				if( debugFocus == TYPE_FIND_ASSI ) {
+				if( debugFocus == 47 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
 						winFocus_[7] = winFocus_[7] <= 0 ? winFocus_[7] : winFocus_[7] - 1;
 					}
@@ -566,7 +566,7 @@ namespace resource
 						ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, headID, bodyID, charName, talkData.talkList,sendData), 0);
 					}
 				}
-				if( debugFocus == TYPE_WINNING ) {
+				if( debugFocus == 48 ) {
 					string sendData = JString.New(ap_.player.GetFullName()+"\t"+ap_.player.GetFamilyName(true)+"\tｻﾝﾌﾟﾙ本\tｻﾝﾌﾟﾙ会社\t");
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
 						winFocus_[8] = winFocus_[8] <= 0 ? winFocus_[8] : winFocus_[8] - 1;
@@ -578,7 +578,7 @@ namespace resource
 						ap_.subEvent.InsertElementAt(CreateNewsWindow(-1,ap_.newsAttribute_[winFocus_[8]],ap_.newsHeadLine_[winFocus_[8]],ap_.newsTxt_[winFocus_[8]],sendData), 0);
 					}
 				}
-				if( debugFocus == TYPE_RANKING ) {
+				if( debugFocus == 49 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
 						winFocus_[9] = winFocus_[9] <= 0 ? winFocus_[9] : winFocus_[9] - 1;
 					}
@@ -633,7 +633,7 @@ namespace resource
 						}
 					}
 				}
-				if( debugFocus == TYPE_GET_STATE ) {
+				if( debugFocus == 50 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ) {
 						winFocus_[10] = winFocus_[10] <= 0 ? winFocus_[10] : winFocus_[10] - 1;
 					}
@@ -644,12 +644,12 @@ namespace resource
 						ap_.subEvent.InsertElementAt(CreateDebugGoOutHome(-1, winFocus_[10]), 0);
 					}
 				}
-				if( debugFocus == TYPE_GET_EXP ) {
+				if( debugFocus == 51 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
 						winFocus_[11] = winFocus_[11] <= 25 ? 25 : winFocus_[11] - 1;
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ){
-						winFocus_[11] = winFocus_[11] >= TYPE_FANLETTER_EVENT ? TYPE_FANLETTER_EVENT : winFocus_[11]+1;
+						winFocus_[11] = winFocus_[11] >= 56 ? 56 : winFocus_[11]+1;
 					}
 					if( CanvasEx.GetKeyDtoA(gc_, 1048576) ){
 						Comic comic = new Comic();
@@ -662,7 +662,7 @@ namespace resource
 						ap_.subEvent.InsertElementAt(CreateKnowEvent(-1,comic),0);
 					}
 				}
-				if( debugFocus == TYPE_KNOW_EVENT ) {
+				if( debugFocus == 52 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
 						winFocus_[12] = winFocus_[12] <= 0 ? winFocus_[12] : winFocus_[12] - 1;
 					}
@@ -671,7 +671,7 @@ namespace resource
 						winFocus_[12] = winFocus_[12] >= ObjectBase.balloonList.Length ? winFocus_[12] : (winFocus_[12]+1) % ObjectBase.balloonList.Length;
 					}
 				}
-				if( debugFocus == TYPE_PLAY_POINT ) {
+				if( debugFocus == 53 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
 						winFocus_[13] = winFocus_[13] <= 100 ? winFocus_[13] : winFocus_[13] - 1;
 					}
@@ -680,7 +680,7 @@ namespace resource
 						winFocus_[13] = winFocus_[13] >= 160 ? winFocus_[13] : (winFocus_[13]+1) % 160;
 					}
 				}
-				if( debugFocus == TYPE_COMIC_PARAM_INFO ) {
+				if( debugFocus == 54 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
 						winFocus_[14] = winFocus_[14] <= 0 ? 0 : winFocus_[14] - 1;
 					}
@@ -694,34 +694,34 @@ namespace resource
 						ap_.subEvent.InsertElementAt(CreateEventWindow(-1, winFocus_[14], sendData, ap_.publishData_[0][0]), 0);
 					}
 				}
-				if( debugFocus == TYPE_FIND_COMPANY ) {
+				if( debugFocus == 55 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
-						winFocus_[CALL_MENU_PRIZE] = winFocus_[CALL_MENU_PRIZE] <= 0 ? 0 : winFocus_[CALL_MENU_PRIZE] - 1;
+						winFocus_[15] = winFocus_[15] <= 0 ? 0 : winFocus_[15] - 1;
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ){
-						winFocus_[CALL_MENU_PRIZE] = winFocus_[CALL_MENU_PRIZE] >= ap_.dialogType_.Length-1 ? ap_.dialogType_.Length-1 : winFocus_[CALL_MENU_PRIZE] + 1;
+						winFocus_[15] = winFocus_[15] >= ap_.dialogType_.Length-1 ? ap_.dialogType_.Length-1 : winFocus_[15] + 1;
 					}
 					if( CanvasEx.GetKeyDtoA(gc_, 1048576) ){
 						string sendData = JString.New(ap_.player.GetFullName()+"\t"+ap_.player.GetFamilyName(true)+"\tｻﾝﾌﾟﾙ本\tｻﾝﾌﾟﾙ会社\t");
 						int awardFlag = -1;
-						if( ap_.dialogType_[winFocus_[CALL_MENU_PRIZE]] == 0 ){
+						if( ap_.dialogType_[winFocus_[15]] == 0 ){
 							awardFlag = 0;
 						}
-						if( ap_.dialogType_[winFocus_[CALL_MENU_PRIZE]] == 1 ){
+						if( ap_.dialogType_[winFocus_[15]] == 1 ){
 							awardFlag = 1;
 						}
-						if( ap_.dialogType_[winFocus_[CALL_MENU_PRIZE]] == 2 ){
+						if( ap_.dialogType_[winFocus_[15]] == 2 ){
 							awardFlag = 2;
 						}
-						ap_.subEvent.InsertElementAt(CreateDialogWindow(-1, ap_.dialogStr_[winFocus_[CALL_MENU_PRIZE]], sendData, awardFlag, 0, winFocus_[CALL_MENU_PRIZE]), 0);
+						ap_.subEvent.InsertElementAt(CreateDialogWindow(-1, ap_.dialogStr_[winFocus_[15]], sendData, awardFlag, 0, winFocus_[15]), 0);
 					}
 				}
-				if( debugFocus == TYPE_FANLETTER_EVENT ) {
+				if( debugFocus == 56 ) {
 					if ( CanvasEx.GetKeyDtoA(gc_, 65536) ){
-						winFocus_[CALL_MENU_NETRANK] = winFocus_[CALL_MENU_NETRANK] <= 0 ? 0 : winFocus_[CALL_MENU_NETRANK] - 1;
+						winFocus_[16] = winFocus_[16] <= 0 ? 0 : winFocus_[16] - 1;
 					}
 					if ( CanvasEx.GetKeyDtoA(gc_, 262144) ){
-						winFocus_[CALL_MENU_NETRANK] = winFocus_[CALL_MENU_NETRANK] >= ap_.seEvent_.Length-1 ? ap_.seEvent_.Length-1 : winFocus_[CALL_MENU_NETRANK] + 1;
+						winFocus_[16] = winFocus_[16] >= ap_.seEvent_.Length-1 ? ap_.seEvent_.Length-1 : winFocus_[16] + 1;
 					}
 					if( CanvasEx.GetKeyDtoA(gc_, 1048576) ){
 						Publisher publisher = ap_.publishData_[ap_.player.myRoad_][0];
@@ -729,7 +729,7 @@ namespace resource
 						if(comic == null || publisher == null){
 							CanvasEx.ShowDialog("", BririlinText.LT("1コミック以上作成してから実行してください"));
 						}else{
-							SerialEvent serialEvent = ap_.seEvent_[winFocus_[CALL_MENU_NETRANK]];
+							SerialEvent serialEvent = ap_.seEvent_[winFocus_[16]];
 							if( serialEvent.exeRatio_[0] == 0 ){
 								ap_.subEvent.InsertElementAt(CreateSerialEvent(-1, serialEvent, comic, publisher), 0);
 							}else if( serialEvent.exeRatio_[0] == 1 ){

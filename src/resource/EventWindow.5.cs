@@ -204,7 +204,7 @@ namespace resource
                 w.winFocus_[0] = w.ap_.player.stateList[9];
                 // Human positions are fixed point with 4096 units per pixel, so they are divided
                 // down. Object positions below are already in pixels.
-                w.selectCommandPos_ = new Vector2D(h.pos_.x / 4096 + TYPE_PLAN, h.pos_.y / 4096);
+                w.selectCommandPos_ = new Vector2D(h.pos_.x / 4096 + 30, h.pos_.y / 4096);
             }
 
             if (mode == 1)
@@ -339,13 +339,13 @@ namespace resource
                     system.BririlinText.LT("遊び方　<0>/<1>", (helpFocus_.x + 1) + "\t" + maxX),
                     x, width, 0, null, true, false);
                 AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
-                AddTouchListEx(1, 0, -10, 120, TYPE_GROW_ASSI, 0x10010, TouchOption.Create(4).Margin(0, 0, 0, 0));
-                AddTouchListEx(1, 120, -10, 120, TYPE_GROW_ASSI, 0x10012, TouchOption.Create(4).Margin(0, 0, 0, 0));
+                AddTouchListEx(1, 0, -10, 120, 32, 0x10010, TouchOption.Create(4).Margin(0, 0, 0, 0));
+                AddTouchListEx(1, 120, -10, 120, 32, 0x10012, TouchOption.Create(4).Margin(0, 0, 0, 0));
 
 
                 //---ヘルプメニュー---
-                AppData.DrawBox(g, 8, TYPE_DETAILS, 218, 176);
-                AppData.DrawCurSor(g, TYPE_GET_STATE, TYPE_TROPHY + helpFocus_.y * 24,
+                AppData.DrawBox(g, 8, 28, 218, 176);
+                AppData.DrawCurSor(g, 50, 36 + helpFocus_.y * 24,
                     141, 14, true, 2);
                 int cnt = 0;
 
@@ -359,15 +359,15 @@ namespace resource
                         }
                         else
                         {
-                            g.SetColor(9, TYPE_EXE_PLAN, 254);
+                            g.SetColor(9, 44, 254);
                         }
                         int[] pos = GraphicsEx.DrawAnchorString(g, ap_.helpData_[i].tag,
-                            0, TYPE_WINNING + cnt * 24, x, width, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                            0, 48 + cnt * 24, x, width, GraphicsEx.ANCHOR_WIDTH_CENTER);
                         int w = g.GetFont(null).StringWidth(ap_.helpData_[i].tag);
                         GraphicsEx.DrawLineEx(g, pos[0], pos[1], pos[0] + w, pos[1]);
                         // The touch id carries the row within the page (i % 7), not the topic
                         // index.
-                        AddTouchListEx(3, TYPE_MOVE, pos[1] - 14, 140, CALL_MENU_NETRANK, 0xf0000 | (i % 7),
+                        AddTouchListEx(3, 40, pos[1] - 14, 140, 16, 0xf0000 | (i % 7),
                             TouchOption.Create().Margin(0, 0, 0, 0));
                         cnt++;
                     }
@@ -383,13 +383,13 @@ namespace resource
                 AppData.DrawWindow(g, -1, ap_.helpData_[n].tag + " " + (n + 1) +
                     "/" + (ap_.helpData_.Length), x, width, 0, null, true, false);
                 AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
-                AddTouchListEx(1, 0, -10, TYPE_AUTO_DENIAL, TYPE_GROW_ASSI, 0x10010, TouchOption.Create(4).Margin(0, 0, 0, 0));
-                AddTouchListEx(1, 180, -10, TYPE_AUTO_DENIAL, TYPE_GROW_ASSI, 0x10012, TouchOption.Create(4).Margin(0, 0, 0, 0));
+                AddTouchListEx(1, 0, -10, 60, 32, 0x10010, TouchOption.Create(4).Margin(0, 0, 0, 0));
+                AddTouchListEx(1, 180, -10, 60, 32, 0x10012, TouchOption.Create(4).Margin(0, 0, 0, 0));
                 // The last help entry is the about page and is drawn by hand instead of from its
                 // text.
                 if (n + 1 == ap_.helpData_.Length)
                 { //最後の画面は特殊画面
-                    AppData.DrawBox(g, 8, TYPE_DEBUG_HUMAN_ANIME, 218, 179);
+                    AppData.DrawBox(g, 8, 26, 218, 179);
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 
                     // The frame counter wraps to 0 rather than overflowing to a negative value,
@@ -397,7 +397,7 @@ namespace resource
                     aboutFrame_ = (aboutFrame_ + 1) % System.Int32.MaxValue;
 
                     GraphicsEx.DrawStringEx(g, system.BririlinText.LT("このゲームについて"),
-                        TYPE_DELIVERY, TYPE_FANLETTER_EVENT, 1);
+                        66, 56, 1);
 
                     int a1x = 80;
                     int a1y = 100;
@@ -434,19 +434,19 @@ namespace resource
                 }
                 else
                 {
-                    AppData.DrawBox(g, 8, TYPE_DEBUG_HUMAN_ANIME, 218, 179);
+                    AppData.DrawBox(g, 8, 26, 218, 179);
 
                     if (Language.English())
                     {//英語表示対応
                         TextLayout.Draw(null, g, ap_.helpData_[n].text,
                             8 + GraphicsEx.getDrawOffsetPosX() + 4,
-                            TYPE_DEBUG_HUMAN_ANIME + GraphicsEx.getDrawOffsetPosY() + 4,
+                            26 + GraphicsEx.getDrawOffsetPosY() + 4,
                             210, 171, GraphicsEx.DEFAULT_COLOR_BLACK, 4, 0);
                     }
                     else
                     {
                         //ここでスクロールさせる
-                        DrawVerticalScroll(g, DISP_SCROLL_BAR_X, TYPE_DEBUG_HUMAN_ANIME, 3, 180, 0x30000,
+                        DrawVerticalScroll(g, DISP_SCROLL_BAR_X, 26, 3, 180, 0x30000,
                             helpTxt_.Length, 10);
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                         int cnt = 0;
@@ -456,8 +456,8 @@ namespace resource
                         {
                             if (i < helpTxt_.Length)
                             {
-                                GraphicsEx.DrawStringEx(g, helpTxt_[i][0], 23, TYPE_COMIC_PARAM_INFO + cnt * CALL_MENU_NETRANK, 1);
-                                AddTouchListEx(11, 23, TYPE_COMIC_PARAM_INFO + cnt * CALL_MENU_NETRANK - 13, 205, CALL_MENU_NETRANK, 0x30000 | i,
+                                GraphicsEx.DrawStringEx(g, helpTxt_[i][0], 23, 54 + cnt * 16, 1);
+                                AddTouchListEx(11, 23, 54 + cnt * 16 - 13, 205, 16, 0x30000 | i,
                                     TouchOption.Create().Margin(0, 0, 0, 0));
                                 cnt++;
                             }
@@ -505,27 +505,27 @@ namespace resource
                 string rhythmName = "";
                 if (command == 0)
                 { //努力する
-                    if (ap_.CheckExeEvent(TYPE_PARAM_UP))
+                    if (ap_.CheckExeEvent(34))
                     {
-                        ap_.ExeFixedEvent(TYPE_PARAM_UP);
+                        ap_.ExeFixedEvent(34);
                     }
                     ap_.player.stateList[9] = 0;
                     rhythmName = selectCommandStrList[0];
                 }
                 if (command == 1)
                 { //アイテムを使う
-                    if (ap_.CheckExeEvent(TYPE_USE_ITEM))
+                    if (ap_.CheckExeEvent(33))
                     {
-                        ap_.ExeFixedEvent(TYPE_USE_ITEM);
+                        ap_.ExeFixedEvent(33);
                     }
                     ap_.player.stateList[9] = 1;
                     rhythmName = selectCommandStrList[1];
                 }
                 if (command == 2)
                 { //うちわ
-                    if (ap_.CheckExeEvent(TYPE_FAN_LIST))
+                    if (ap_.CheckExeEvent(35))
                     {
-                        ap_.ExeFixedEvent(TYPE_FAN_LIST);
+                        ap_.ExeFixedEvent(35);
                     }
                     ap_.player.stateList[9] = 2;
                     rhythmName = selectCommandStrList[2];
@@ -628,9 +628,9 @@ namespace resource
                     }
                     if (command == 5)
                     {
-                        if (ap_.CheckExeEvent(TYPE_NEW_FIND))
+                        if (ap_.CheckExeEvent(45))
                         {
-                            ap_.ExeFixedEvent(TYPE_NEW_FIND);
+                            ap_.ExeFixedEvent(45);
                         }
                         selectObj_.watchPlayerFlag_ = 0;
                     }
@@ -683,9 +683,9 @@ namespace resource
                                 system.BririlinText.LT("<0>の能力が上がりました", od.name), true, od.effectWord_,
                                 selectObj_.defType, selectObj_.objType_, true));
                         }
-                        if (ap_.CheckExeEvent(TYPE_SERIAL_EVENT))
+                        if (ap_.CheckExeEvent(46))
                         {
-                            ap_.ExeFixedEvent(TYPE_SERIAL_EVENT);
+                            ap_.ExeFixedEvent(46);
                         }
                     }
                     else
@@ -720,24 +720,24 @@ namespace resource
             if (selectObj_ == null)
             {
                 // The tail of the speech balloon is drawn only for a person menu.
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), x - CALL_MENU_PRIZE, y, 128, 108, CALL_MENU_PRIZE, 13);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), x - 15, y, 128, 108, 15, 13);
             }
             for (int i = 0; i < selectCommandList_.Length; i++)
             {
                 //吹き出し表示
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + i * TYPE_PLAN,
-                    0, TYPE_PLAN, GROW_UP_COUNT_MAX * selectWindowOpenCount_ / 3, TYPE_PLAN * selectWindowOpenCount_ / 3);
-                AddTouchListEx(3, x, y + i * TYPE_PLAN + 4, GROW_UP_COUNT_MAX, 19, 0x30000 | i, null);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + i * 30,
+                    0, 30, GROW_UP_COUNT_MAX * selectWindowOpenCount_ / 3, 30 * selectWindowOpenCount_ / 3);
+                AddTouchListEx(3, x, y + i * 30 + 4, GROW_UP_COUNT_MAX, 19, 0x30000 | i, null);
             }
             // The cursor frame is drawn at full size on top of the growing balloons.
-            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + winFocus_[0] * TYPE_PLAN, 0, 0, GROW_UP_COUNT_MAX, TYPE_PLAN);
+            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + winFocus_[0] * 30, 0, 0, GROW_UP_COUNT_MAX, 30);
             for (int i = 0; i < selectCommandList_.Length; i++)
             {
                 string str = selectCommandStrList[selectCommandList_[i]];
                 int[] pos = GraphicsEx.GetAnchorPos(g.GetFont(null).StringWidth(str), 0,
-                    x, y + i * TYPE_PLAN + CALL_MENU_NETRANK + 2, GROW_UP_COUNT_MAX, 19, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                    x, y + i * 30 + 16 + 2, GROW_UP_COUNT_MAX, 19, GraphicsEx.ANCHOR_WIDTH_CENTER);
                 GraphicsEx.DrawStringBoldEx(g, str, pos[0], pos[1],
-                    Graphics.GetColorOfRGB(TYPE_FIRST_STAGE_THEME, 131, 84), Graphics.GetColorOfRGB(235, 240, 235), 1);
+                    Graphics.GetColorOfRGB(63, 131, 84), Graphics.GetColorOfRGB(235, 240, 235), 1);
             }
 
             if (selectObj_ != null)
@@ -749,7 +749,7 @@ namespace resource
                         od.LvUpScr_[od.Lv][0] <= od.materMaxExpCount_)
                     { //--レベルアップ表示--
                         int reqExp = od.LvUpScr_[od.Lv][0] / 4 + 5;
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(176), x + 6, y - TYPE_WINNING);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(176), x + 6, y - 48);
                         int col = 0;
                         // The cost is drawn in one colour when it is affordable and in another
                         // when it is not.
@@ -761,7 +761,7 @@ namespace resource
                         {
                             col = 119;
                         }
-                        AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + reqExp, x + 6 + TYPE_SERIAL_EVENT, y - TYPE_WINNING + 20, 1, col, 7, 9, 0, 4);
+                        AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + reqExp, x + 6 + 46, y - 48 + 20, 1, col, 7, 9, 0, 4);
                     }
                 }
             }
@@ -784,7 +784,7 @@ namespace resource
             EventWindow w = new EventWindow(14, after, 0);
             // Text is split on line breaks for the non-English path. The English path uses
             // textLays_ instead.
-            w.messageStr_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(str, "\n"), 2, 14), CALL_MENU_NETRANK, 2, 0);
+            w.messageStr_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(str, "\n"), 2, 14), 16, 2, 0);
             w.popupHeadID_ = headID;
             w.popupBodyID_ = bodyID;
             w.popupType_ = type;
@@ -795,7 +795,7 @@ namespace resource
             w.textLays_[0].SetSpeed(2000);
             w.textLays_[0].SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
             w.textLays_[0].SetLineSpace(6);
-            w.textLays_[0].SetAnchor(TYPE_USE_ITEM);
+            w.textLays_[0].SetAnchor(33);
             w.textLays_[0].SetText(GraphicsEx.convEngStr(str));
             w.popupPos_ = new Vector2D(240 * 4096, 132 * 4096);
             return w;
@@ -894,9 +894,9 @@ namespace resource
             // the clip.
             if (popupHeadID_ == popupBodyID_)
             {
-                if (popupHeadID_ == TYPE_REQUEST ||
-                    popupHeadID_ == TYPE_DEAD_LINE ||
-                    popupHeadID_ == TYPE_READ_ONE_RESULT)
+                if (popupHeadID_ == 37 ||
+                    popupHeadID_ == 38 ||
+                    popupHeadID_ == 39)
                 {
                     sub = -15;
                 }
@@ -909,18 +909,18 @@ namespace resource
             if (winExeNum_ == 1)
             {
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7),
-                    popupPos_.x / 4096 - 152, popupPos_.y / 4096 - TYPE_FAN_LIST,
-                    1, TYPE_DELIVERY, 182, TYPE_SELIAL_BALLOON);
+                    popupPos_.x / 4096 - 152, popupPos_.y / 4096 - 35,
+                    1, 66, 182, 42);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 
                 if (Language.English())
                 {
-                    textLays_[0].Draw(g, popupPos_.x / 4096 - 152 + 10, popupPos_.y / 4096 - TYPE_FAN_LIST + 4);
+                    textLays_[0].Draw(g, popupPos_.x / 4096 - 152 + 10, popupPos_.y / 4096 - 35 + 4);
                 }
                 else
                 {
                     messageStr_.DrawString(g, popupPos_.x / 4096 - 152 + 10,
-                        popupPos_.y / 4096 - TYPE_FAN_LIST + 15, 1);
+                        popupPos_.y / 4096 - 35 + 15, 1);
                 }
             }
         }

@@ -519,22 +519,22 @@ private bool ProProblem() {
 					ap_.subEvent.InsertElementAt( CreateGrowUpWindow(-1,tempProblemData,int.MinValue,newFlag) ,0);
 					
 					Vector tempWindow=new Vector();
-					if( tempProblemData.ID==TYPE_GET_STATE && ap_.CheckExeEvent(TYPE_PROBLEM_TRANS) ) {
-						ap_.ExeFixedEvent( tempWindow,TYPE_PROBLEM_TRANS );
+					if( tempProblemData.ID==50 && ap_.CheckExeEvent(68) ) {
+						ap_.ExeFixedEvent( tempWindow,68 );
 					}
-					if( tempProblemData.ID==TYPE_GET_EXP && ap_.CheckExeEvent(TYPE_GO_OUT_HOME_DEBUG) ) {
-						ap_.ExeFixedEvent( tempWindow,TYPE_GO_OUT_HOME_DEBUG );
+					if( tempProblemData.ID==51 && ap_.CheckExeEvent(69) ) {
+						ap_.ExeFixedEvent( tempWindow,69 );
 					}
-					if( tempProblemData.ID==TYPE_KNOW_EVENT && ap_.CheckExeEvent(TYPE_KNOW_EVENT_DEBUG) ) {
-						ap_.ExeFixedEvent( tempWindow,TYPE_KNOW_EVENT_DEBUG );
+					if( tempProblemData.ID==52 && ap_.CheckExeEvent(70) ) {
+						ap_.ExeFixedEvent( tempWindow,70 );
 					}
-					if( tempProblemData.ID==TYPE_PLAY_POINT && ap_.CheckExeEvent(71) ) {
+					if( tempProblemData.ID==53 && ap_.CheckExeEvent(71) ) {
 						ap_.ExeFixedEvent( tempWindow,71 );
 					}
-					if( tempProblemData.ID==TYPE_COMIC_PARAM_INFO && ap_.CheckExeEvent(72) ) {
+					if( tempProblemData.ID==54 && ap_.CheckExeEvent(72) ) {
 						ap_.ExeFixedEvent( tempWindow,72 );
 					}
-					if( tempProblemData.ID==TYPE_FANLETTER_EVENT && ap_.CheckExeEvent(73) ) {
+					if( tempProblemData.ID==56 && ap_.CheckExeEvent(73) ) {
 						ap_.ExeFixedEvent( tempWindow,73 );
 					}
 					

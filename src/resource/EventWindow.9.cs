@@ -39,15 +39,15 @@ namespace resource
                         ap_.comTheme_[writingComic.setting_[1]].name + "\t" + ap_.comStage_[writingComic.setting_[2]].name);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 1);
-                g.DrawString2(setCom, 120f, TYPE_MOVE + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g), 2);
+                g.DrawString2(setCom, 120f, 40 + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g), 2);
                 GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
 
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), CALL_MENU_PRIZE, TYPE_SERIAL_EVENT);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), 15, 46);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-                GraphicsEx.DrawStringEx(g, BririlinText.LT("作品名"), 22, TYPE_RECIEVE_SERIAL, 1);
+                GraphicsEx.DrawStringEx(g, BririlinText.LT("作品名"), 22, 62, 1);
 
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawAnchorString(g, writingComic.name_, TYPE_KNOW_EVENT_DEBUG, TYPE_RECIEVE_SERIAL, 150, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                GraphicsEx.DrawAnchorString(g, writingComic.name_, 70, 62, 150, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(146), 19, 71);
                 String[] paramStr = Comic.paramNameStr;
@@ -58,29 +58,29 @@ namespace resource
                 for (int i = 0; i < writingComic.param_.Length - 1; i++)
                 {
                     int x = 114 + ((i % 2) * 99);
-                    int y = 77 + ((i / 2) * TYPE_TITLE);
+                    int y = 77 + ((i / 2) * 29);
                     main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (int)(writingComic.param_[i] / 100f), x, y + 10
-                                        , 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+                                        , 1, 54, 10, 12, 0, 4);
                     if ((writingComic.createID_ != 1) && (ap_.player.comicMaxParam_[i] < writingComic.param_[i]))
                     {
                         if (winBlinkCount_.GetFlag())
                         {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), x - TYPE_DEAD_LINE, y-5,111,147,TYPE_DEAD_LINE,14);
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), x - 38, y-5,111,147,38,14);
                         }
                     }
                 }
 
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(DISP_DIALOG_HEIGHT), 14, 138);
                 //書き文字んとゆび
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), TYPE_DEBUG_HUMAN_ANIME, DISP_DIALOG_HEIGHT, 1, TYPE_DELIVERY, 182, TYPE_SELIAL_BALLOON);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 26, DISP_DIALOG_HEIGHT, 1, 66, 182, 42);
                 //書き文字
                 if (bririlin.unity.util.Language.English())
                 {
-                    textLays_[0].Draw(g, TYPE_PARAM_UP + GraphicsEx.getDrawOffsetPosX(), 136 + GraphicsEx.getDrawOffsetPosY());
+                    textLays_[0].Draw(g, 34 + GraphicsEx.getDrawOffsetPosX(), 136 + GraphicsEx.getDrawOffsetPosY());
                 }
                 else
                 {
-                    writingCompWord_.DrawString(g, TYPE_NEXT_SERIAL, 147, 1);
+                    writingCompWord_.DrawString(g, 41, 147, 1);
                 }
 
                 //書いた人
@@ -97,9 +97,9 @@ namespace resource
                 String[] btnStr = new String[] { BririlinText.LT("作品名変更"), BririlinText.LT("次へ") };
                 for (int i = 0; i < btnStr.Length; i++)
                 {
-                    DrawGeneralBottom(g, TYPE_PLAN + (95 * i), WIN_HEIGHT - 17
+                    DrawGeneralBottom(g, 30 + (95 * i), WIN_HEIGHT - 17
                             , btnStr[i], false);
-                    AddTouchListEx(TouchType.DECIDE, TYPE_PLAN + (130 * i) - (GROW_UP_COUNT_MAX - g.GetFont(null).StringWidth(btnStr[i])) / 2, WIN_HEIGHT - 17 - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3, GROW_UP_COUNT_MAX, CALL_MENU_NETRANK,
+                    AddTouchListEx(TouchType.DECIDE, 30 + (130 * i) - (GROW_UP_COUNT_MAX - g.GetFont(null).StringWidth(btnStr[i])) / 2, WIN_HEIGHT - 17 - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3, GROW_UP_COUNT_MAX, 16,
                         TouchID.MSG + i, null);
                 }
             }
@@ -133,16 +133,16 @@ namespace resource
 
                     if (request)
                     {
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(188), 20, CALL_MENU_NETRANK + (requestIcon_.GetPassCount() % 2));
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(188), 20, 16 + (requestIcon_.GetPassCount() % 2));
                     }
 
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), CALL_MENU_PRIZE + TYPE_GO_OUT_HOME_DEBUG * j, TYPE_TITLE, TYPE_GENERAL_REPORT * num3, 0, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT);
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(128), CALL_MENU_PRIZE + TYPE_GO_OUT_HOME_DEBUG * j + 14, TYPE_FAN_LIST, 0 + TYPE_GROW_ASSI * j, 0, TYPE_GROW_ASSI, TYPE_GROW_ASSI);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 15 + 69 * j, 29, 64 * num3, 0, 64, 64);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(128), 15 + 69 * j + 14, 35, 0 + 32 * j, 0, 32, 32);
                         
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                        GraphicsEx.DrawAnchorString(g, btnStr[j], CALL_MENU_PRIZE + TYPE_GO_OUT_HOME_DEBUG * j, 87, TYPE_GENERAL_REPORT, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                        GraphicsEx.DrawAnchorString(g, btnStr[j], 15 + 69 * j, 87, 64, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                         TouchOption sTOP=TouchOption.Create().Margin(0, 0, 0, 0);
-                        AddTouchListEx(TouchType.EVENT, CALL_MENU_PRIZE + TYPE_GO_OUT_HOME_DEBUG * j, TYPE_TITLE, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, TouchID.MESSAGE_CHANGE_TITLE + j,
+                        AddTouchListEx(TouchType.EVENT, 15 + 69 * j, 29, 64, 64, TouchID.MESSAGE_CHANGE_TITLE + j,
                                 sTOP);
                 }
 
@@ -169,13 +169,13 @@ namespace resource
                     {
                         script.Publisher pub = ap_.publishData_[ap_.player.myRoad_][ap_.player.requestIndex_];
                         g.SetColor(255, 0, 0);
-                        GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>依頼のｽﾄｯｸ作品がありません", pub.name), WIN_WIDTH / 2, WIN_HEIGHT - CALL_MENU_NETRANK, 2);
+                        GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>依頼のｽﾄｯｸ作品がありません", pub.name), WIN_WIDTH / 2, WIN_HEIGHT - 16, 2);
                         return;
                     }
                 }
 
                 g.SetColor(22, 110, 255);
-                GraphicsEx.DrawStringEx(g, BririlinText.LT("ｽﾄｯｸ原稿数"), TYPE_AUTO_DENIAL, 116, 1);
+                GraphicsEx.DrawStringEx(g, BririlinText.LT("ｽﾄｯｸ原稿数"), 60, 116, 1);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 GraphicsEx.DrawAnchorString(g, BririlinText.LT("", size), 161, 116, 4);
             }
@@ -196,17 +196,17 @@ namespace resource
                     main.AppData.DrawWindow(g, 0, BririlinText.LT("原稿を投稿"), WIN_WIDTH, WIN_HEIGHT, 1,
                             null, true, false);
 
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(25), 18, TYPE_USE_ITEM, 0, 0, TYPE_BRINGING, TYPE_BRINGING);
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(118), TYPE_MOVE, TYPE_KNOW_EVENT_DEBUG);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(25), 18, 33, 0, 0, 58, 58);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(118), 40, 70);
 
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                    GraphicsEx.DrawStringEx(g, "" + ap_.player.name_, TYPE_FIND_ASSI, 105, 2);
-                    ap_.publishData_[ap_.player.myRoad_][writingCompPublishIndex_].Draw(g, 148, TYPE_USE_ITEM);
+                    GraphicsEx.DrawStringEx(g, "" + ap_.player.name_, 47, 105, 2);
+                    ap_.publishData_[ap_.player.myRoad_][writingCompPublishIndex_].Draw(g, 148, 33);
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawStringEx(g, "" + ap_.publishData_[ap_.player.myRoad_][writingCompPublishIndex_].name, 177, 105, 2);
 
-                    GraphicsEx.SetClipEx(g, TYPE_DEBUG_HUMAN_ANIME, TYPE_GROW_ASSI, 151, TYPE_RECIEVE_SERIAL);
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(13), writingCompFlyingPos_, TYPE_EVALUATION);
+                    GraphicsEx.SetClipEx(g, 26, 32, 151, 62);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(13), writingCompFlyingPos_, 59);
                     GraphicsEx.ClearClipEx(g);
                     if (((writingCompFlyingPos_ - 200) < 4)
                             && ((writingCompFlyingPos_ - 200) >= 0))
@@ -218,7 +218,7 @@ namespace resource
                         int index = (writingCompFlyingPos_ - 200) / 10;
                         if (index < 4)
                         {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(119), 154, TYPE_RANKING, TYPE_WINNING * index, 0, TYPE_WINNING, TYPE_WINNING);
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(119), 154, 49, 48 * index, 0, 48, 48);
                         }
                     }
                 }
@@ -308,19 +308,19 @@ namespace resource
             main.AppData.DrawWindow(g, -1, title + "　" + (winFocus_[0] + 1) + "/" + openPublisherList_.Size(), WIN_WIDTH, WIN_HEIGHT, 1, null, true, false);
             main.AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
 
-            AddTouchListEx(TouchType.MOVE, 0, 0, 120, TYPE_WINNING, TouchID.PAGE_UP, TouchOption.Create(4).Margin(0, 0, 0, 0));
-            AddTouchListEx(TouchType.MOVE, 120, 0, 120, TYPE_WINNING, TouchID.PAGE_DOWN, TouchOption.Create(4).Margin(0, 0, 0, 0));
+            AddTouchListEx(TouchType.MOVE, 0, 0, 120, 48, TouchID.PAGE_UP, TouchOption.Create(4).Margin(0, 0, 0, 0));
+            AddTouchListEx(TouchType.MOVE, 120, 0, 120, 48, TouchID.PAGE_DOWN, TouchOption.Create(4).Margin(0, 0, 0, 0));
 
-            main.AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 139);
-            DrawVerticalScroll(g, DISP_SCROLL_BAR_X, TYPE_SALE_COMIC, 3, 140, TouchID.DOWN, 2, 1);
+            main.AppData.DrawBox(g, 8, 43, 218, 139);
+            DrawVerticalScroll(g, DISP_SCROLL_BAR_X, 43, 3, 140, TouchID.DOWN, 2, 1);
 
             if (winFocus_[1] == 0)
             {
                 //背景        
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(135), 8, TYPE_EXE_PLAN);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(135), 8, 44);
                 script.Publisher setPub_ = (script.Publisher)openPublisherList_.ElementAt(winFocus_[0]);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawAnchorString(g, setPub_.name, 0, TYPE_DEAD_LINE, WIN_WIDTH, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                GraphicsEx.DrawAnchorString(g, setPub_.name, 0, 38, WIN_WIDTH, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                 bool isNoTrophy = true;
                 for (int i = 0; i < setPub_.getTrophyFlag_.Length; i++)
                 {
@@ -330,13 +330,13 @@ namespace resource
                     }
                 }
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-                GraphicsEx.DrawStringEx(g, BririlinText.LT("親密度"), TYPE_AUTO_DENIAL, TYPE_FIRST_STAGE_THEME, 1);
+                GraphicsEx.DrawStringEx(g, BririlinText.LT("親密度"), 60, 63, 1);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 if (setPub_.confidence_ != 0)
                 {
                     for (int i = 0; i < 5; i++)
                     {
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + i * 14, TYPE_RANKING, 18, 150
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + i * 14, 49, 18, 150
                                 , 13, 13);
                     }
 
@@ -344,7 +344,7 @@ namespace resource
                     {
                         for (int i = 0; i < setPub_.confidence_; i++)
                         {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + i * 14, TYPE_RANKING, 4, 150
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + i * 14, 49, 4, 150
                                     , 13, 13);
                         }
                     }
@@ -352,19 +352,19 @@ namespace resource
                 else
                 {
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                    GraphicsEx.DrawStringEx(g, BririlinText.LT("なし"), 113, TYPE_FIRST_STAGE_THEME, 1);
+                    GraphicsEx.DrawStringEx(g, BririlinText.LT("なし"), 113, 63, 1);
                 }
 
                 if (isNoTrophy)
                 {
                     if (Language.English())
                     {
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 83, 73, TYPE_USE_ITEM, 151
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 83, 73, 33, 151
                                 , 13, 11);
                     }
                     else
                     {
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 112, 86, TYPE_USE_ITEM, 151
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 112, 86, 33, 151
                                 , 13, 11);
                     }
                 }
@@ -397,7 +397,7 @@ namespace resource
                     int startPointX = 120 - g.GetFont(null).StringWidth(exStr[0]) / 2 - 2;
                     for (int j = 0; j < exStr.Length; j++)
                     {
-                        GraphicsEx.DrawStringEx(g, exStr[j], startPointX, 152 + j * CALL_MENU_NETRANK, 1);
+                        GraphicsEx.DrawStringEx(g, exStr[j], startPointX, 152 + j * 16, 1);
                     }
                 }
                 if (selectPubMode_ == 0)
@@ -409,49 +409,49 @@ namespace resource
                     int startX = 0;
 
                     g.SetColor(Graphics.GetColorOfRGB(72, 128, DISP_PAGE_ARRORW_SPACE));
-                    GraphicsEx.DrawRectEx(g, startX + 8, WIN_HEIGHT - TYPE_GROW_ASSI, 104, 24);
+                    GraphicsEx.DrawRectEx(g, startX + 8, WIN_HEIGHT - 32, 104, 24);
                     g.SetColor(Graphics.GetColorOfRGB(160, 192, 255));
-                    GraphicsEx.FillRectEx(g, startX + 8 + 1, WIN_HEIGHT - TYPE_GROW_ASSI + 1, 103, 23);
+                    GraphicsEx.FillRectEx(g, startX + 8 + 1, WIN_HEIGHT - 32 + 1, 103, 23);
                     g.SetColor(Graphics.GetColorOfRGB(192, 212, 255));
-                    GraphicsEx.FillRectEx(g, startX + 8 + 1 + TYPE_GET_STATE, WIN_HEIGHT - TYPE_GROW_ASSI + 2, TYPE_GET_EXP, 21);
-                    GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("読切"), startX + 8 + 10, WIN_HEIGHT - TYPE_GROW_ASSI + 2 + CALL_MENU_NETRANK,
+                    GraphicsEx.FillRectEx(g, startX + 8 + 1 + 50, WIN_HEIGHT - 32 + 2, 51, 21);
+                    GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("読切"), startX + 8 + 10, WIN_HEIGHT - 32 + 2 + 16,
                         GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
                     if (setPub_.readOneAutoDenial_ != 0)
                     {
-                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("手動"), startX + 8 + 10 + TYPE_AWARD_RACE, WIN_HEIGHT - TYPE_GROW_ASSI + 2 + CALL_MENU_NETRANK,
+                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("手動"), startX + 8 + 10 + 67, WIN_HEIGHT - 32 + 2 + 16,
                             GraphicsEx.DEFAULT_COLOR_BLACK ,
                             GraphicsEx.DEFAULT_COLOR_WHITE, 2);
                     }
                     else
                     {
-                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("拒否"), startX + 8 + 10 + TYPE_AWARD_RACE, WIN_HEIGHT - TYPE_GROW_ASSI + 2 + CALL_MENU_NETRANK,
+                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("拒否"), startX + 8 + 10 + 67, WIN_HEIGHT - 32 + 2 + 16,
                             GraphicsEx.DEFAULT_COLOR_RED ,
                             GraphicsEx.DEFAULT_COLOR_WHITE, 2);
                     }
-                    AddTouchListEx(TouchType.HOLD, startX + 8, WIN_HEIGHT - TYPE_GROW_ASSI, 104, 24, TouchID.SET_PUB_READONE,
+                    AddTouchListEx(TouchType.HOLD, startX + 8, WIN_HEIGHT - 32, 104, 24, TouchID.SET_PUB_READONE,
                         TouchOption.Create().Margin(5, 5, 5, 5));
                     startX += 115;
                     g.SetColor(Graphics.GetColorOfRGB(72, 128, DISP_PAGE_ARRORW_SPACE));
-                    GraphicsEx.DrawRectEx(g, startX + 8, WIN_HEIGHT - TYPE_GROW_ASSI, 104, 24);
+                    GraphicsEx.DrawRectEx(g, startX + 8, WIN_HEIGHT - 32, 104, 24);
                     g.SetColor(Graphics.GetColorOfRGB(160, 192, 255));
-                    GraphicsEx.FillRectEx(g, startX + 8 + 1, WIN_HEIGHT - TYPE_GROW_ASSI + 1, 103, 23);
+                    GraphicsEx.FillRectEx(g, startX + 8 + 1, WIN_HEIGHT - 32 + 1, 103, 23);
                     g.SetColor(Graphics.GetColorOfRGB(192, 212, 255));
-                    GraphicsEx.FillRectEx(g, startX + 8 + 1 + TYPE_GET_STATE, WIN_HEIGHT - TYPE_GROW_ASSI + 2, TYPE_GET_EXP, 21);
-                    GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("連載"), startX + 8 + 10, WIN_HEIGHT - TYPE_GROW_ASSI + 2 + CALL_MENU_NETRANK,
+                    GraphicsEx.FillRectEx(g, startX + 8 + 1 + 50, WIN_HEIGHT - 32 + 2, 51, 21);
+                    GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("連載"), startX + 8 + 10, WIN_HEIGHT - 32 + 2 + 16,
                         GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
                     if (setPub_.serialAutoDenial_ != 0)
                     {
-                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("手動"), startX + 8 + 10 + TYPE_AWARD_RACE, WIN_HEIGHT - TYPE_GROW_ASSI + 2 + CALL_MENU_NETRANK,
+                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("手動"), startX + 8 + 10 + 67, WIN_HEIGHT - 32 + 2 + 16,
                             GraphicsEx.DEFAULT_COLOR_BLACK ,
                             GraphicsEx.DEFAULT_COLOR_WHITE, 2);
                     }
                     else
                     {
-                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("拒否"), startX + 8 + 10 + TYPE_AWARD_RACE, WIN_HEIGHT - TYPE_GROW_ASSI + 2 + CALL_MENU_NETRANK,
+                        GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("拒否"), startX + 8 + 10 + 67, WIN_HEIGHT - 32 + 2 + 16,
                             GraphicsEx.DEFAULT_COLOR_RED,
                             GraphicsEx.DEFAULT_COLOR_WHITE, 2);
                     }
-                    AddTouchListEx(TouchType.HOLD, startX + 8, WIN_HEIGHT - TYPE_GROW_ASSI, 104, 24, TouchID.SET_PUB_SERIAL,
+                    AddTouchListEx(TouchType.HOLD, startX + 8, WIN_HEIGHT - 32, 104, 24, TouchID.SET_PUB_SERIAL,
                         TouchOption.Create().Margin(5, 5, 5, 5));
                 }
             }
@@ -471,7 +471,7 @@ namespace resource
             }
             else
             {
-                eventWin.growUpRoom_ = new objects.Room(CALL_MENU_PRIZE, 0, 0);
+                eventWin.growUpRoom_ = new objects.Room(15, 0, 0);
             }
 
             //親密度が高い時に超になるか 親密度に応じてなっていく
@@ -614,12 +614,12 @@ namespace resource
 
             objects.ObjectBase[] growUpStarObjArray = new objects.ObjectBase[6];
             int scale = 1;
-            growUpStarObjArray[0] = objects.ObjectBase.CreateGrowStar(TYPE_DEAD_LINE, TYPE_PLAY_POINT, -scale, -scale, 3);
-            growUpStarObjArray[1] = objects.ObjectBase.CreateGrowStar(TYPE_RECIEVE_SERIAL, TYPE_COMIC_PARAM_INFO, scale, -scale, 3);
-            growUpStarObjArray[2] = objects.ObjectBase.CreateGrowStar(TYPE_PROBLEM_TRANS, TYPE_GENERAL_REPORT, scale, 0, 3);
-            growUpStarObjArray[3] = objects.ObjectBase.CreateGrowStar(TYPE_FIRST_STAGE_THEME, 81, scale, scale, 3);
-            growUpStarObjArray[4] = objects.ObjectBase.CreateGrowStar(TYPE_SALE_COMIC, 86, -scale, scale, 3);
-            growUpStarObjArray[5] = objects.ObjectBase.CreateGrowStar(TYPE_FAN_LIST, TYPE_AWARD_RACE, -scale, 0, 3);
+            growUpStarObjArray[0] = objects.ObjectBase.CreateGrowStar(38, 53, -scale, -scale, 3);
+            growUpStarObjArray[1] = objects.ObjectBase.CreateGrowStar(62, 54, scale, -scale, 3);
+            growUpStarObjArray[2] = objects.ObjectBase.CreateGrowStar(68, 64, scale, 0, 3);
+            growUpStarObjArray[3] = objects.ObjectBase.CreateGrowStar(63, 81, scale, scale, 3);
+            growUpStarObjArray[4] = objects.ObjectBase.CreateGrowStar(43, 86, -scale, scale, 3);
+            growUpStarObjArray[5] = objects.ObjectBase.CreateGrowStar(35, 67, -scale, 0, 3);
             eventWin.growUpStar_ = new java.util.Vector();
             for (int i = 0; i < growUpStarObjArray.Length; i++)
             {

@@ -535,7 +535,7 @@ namespace resource
 						// The particle list is built lazily on the first type 3 frame, with
 						// TYPE_MOVE entries of boxed ints. Slot 0 is set once; slots 1 and 2 are
 						// moved by the steps in slots 3 and 4; slot 5 is an animation frame.
-						this.obj_list = new object[EventWindow.TYPE_MOVE][];
+						this.obj_list = new object[40][];
 						int n = 0;
 						while (n < this.obj_list.Length)
 						{
@@ -570,7 +570,7 @@ namespace resource
 						}
 					}
 				}
-				if (EventWindow.TYPE_COMIC_PARAM_INFO < animFrame)
+				if (54 < animFrame)
 				{
 					this.gc_.SetSoftLabel(string.Empty, system.BririlinText.LT("戻る"), null, null);
 					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
@@ -997,11 +997,11 @@ namespace resource
 			if (this.winType_ == 4)
 			{
 				// メインメニューは左に縦並び、サブメニューは選んだ行の右
-				int ty = (240 - this.menuMainList.Length * EventWindow.TYPE_MOVE) / 2;
+				int ty = (240 - this.menuMainList.Length * 40) / 2;
 				this.DrawMenu(g, this.menuMainList, 8, ty, EventWindow.menuMainFocus_, this.menuOpenTime_, this.subMenuList == null);
 				if (this.subMenuList != null)
 				{
-					int sy = main.AppData.Clamp(ty + EventWindow.menuMainFocus_ * EventWindow.TYPE_MOVE, 0, 240 - this.subMenuList.Length * EventWindow.TYPE_MOVE);
+					int sy = main.AppData.Clamp(ty + EventWindow.menuMainFocus_ * 40, 0, 240 - this.subMenuList.Length * 40);
 					this.DrawSubMenu(g, this.subMenuList, 16 + EventWindow.GROW_UP_COUNT_MAX, sy, this.winFocus_[0], this.subMenuOpenTime_, this.menuOpenTime_);
 				}
 			}
@@ -1396,8 +1396,8 @@ namespace resource
 				main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + assistant.param_[i], 108 + i * 94, 137, 1, 80, 8, 12, 0, 4);
 			}
 			mySystem.ui.GraphicsEx.DrawAnchorString(g, assistant.introduce, w / 2, 176, 2);
-			EventWindow.DrawGeneralBottom(g, w / 2 - EventWindow.TYPE_MOVE, h - 17, system.BririlinText.LT("戻る"), false);
-			EventWindow.AddTouchListEx(4, w / 2 - EventWindow.TYPE_MOVE, h - 34, 80, 24, 22, null);
+			EventWindow.DrawGeneralBottom(g, w / 2 - 40, h - 17, system.BririlinText.LT("戻る"), false);
+			EventWindow.AddTouchListEx(4, w / 2 - 40, h - 34, 80, 24, 22, null);
 		}
 
 		public int GetWindowType()
@@ -1405,7 +1405,6 @@ namespace resource
 			return this.winType_;
 		}
 
-		public const int DISP_DETAILS = 44;
 		public const int DISP_DIALOG_WITDH = 220;
 		public const int DISP_DLG_BOX_SIZE = 216;
 		public const int SELECT_PUBLISHER_DENIAL = 1;
@@ -1421,7 +1420,6 @@ namespace resource
 		public const int TYPE_GENERAL_REPORT = 64;
 		public const int TYPE_GET_EXP = 51;
 		public const int TYPE_KNOW_EVENT = 52;
-		public const int TYPE_KNOW_EVENT_DEBUG = 70;
 		public const int TYPE_NEW_FIND = 45;
 		public const int TYPE_NEXT_SERIAL = 41;
 		public const int TYPE_PARAM_UP = 34;
@@ -1437,7 +1435,7 @@ namespace resource
 		public static int[][] menuAssistant = new int[][] { new int[] { 2 }, new int[] { 9, 10 } };
 		public static int[][] menuCreate = new int[][] { new int[] { 0 } };
 		public static int[][] menuGoingOut = new int[][] { new int[] { 1 } };
-		public static int[][] menuInfo = new int[][] { new int[] { 3 }, new int[] { 13, 14, 24, CALL_MENU_PRIZE, 25, CALL_MENU_NETRANK } };
+		public static int[][] menuInfo = new int[][] { new int[] { 3 }, new int[] { 13, 14, 24, 15, 25, 16 } };
 		public static int menuMainFocus_;
 		public static int[][] menuProblem = new int[][] { new int[] { 21 }, new int[] { 22, 23 } };
 		// メニューの文字 [コード]（空は使わない番号）
@@ -1458,8 +1456,8 @@ namespace resource
 			string.Empty,
 			system.BririlinText.LT("プロフィール"),	// 13
 			system.BririlinText.LT("作品詳細"),		// 14
-			system.BririlinText.LT("漫画賞"),			// 15 CALL_MENU_PRIZE
-			system.BririlinText.LT("ﾈｯﾄﾗﾝｷﾝｸﾞ"),		// 16 CALL_MENU_NETRANK
+			system.BririlinText.LT("漫画賞"),			// 15 15
+			system.BririlinText.LT("ﾈｯﾄﾗﾝｷﾝｸﾞ"),		// 16 16
 			system.BririlinText.LT("ｾｰﾌﾞ"),			// 17
 			system.BririlinText.LT("設定"),			// 18
 			system.BririlinText.LT("遊び方"),			// 19

@@ -172,8 +172,8 @@ namespace resource {
                     s7 = BririlinText.LT("<0>:00に帰宅して､体力が<1>減ります。", string.Empty + j2 + "\t" + i2);
                     GraphicsEx.DrawStringEx(g, s7, 16, 201, 1);
                 }
-                GraphicsEx.SetClipEx(g, DISP_DLG_BOX_SIZE, 180, 32, 30);
-                Human.DrawHuman(g, 3, 0, ap_.player.headID_, ap_.player.bodyID_, DISP_DLG_BOX_SIZE, 204);
+                GraphicsEx.SetClipEx(g, 216, 180, 32, 30);
+                Human.DrawHuman(g, 3, 0, ap_.player.headID_, ap_.player.bodyID_, 216, 204);
                 g.ClearClip();
                 if (dialog_ != null)
                 {
@@ -573,9 +573,9 @@ namespace resource {
                         {
                             ap_.player.actionState[3] = 0;
                             ap_.subEvent.AddElement(CreateDialogWindow(-1, BririlinText.LT("体力がなくなり\n入院しました"), 0));
-                            if (ap_.CheckExeEvent(EventWindow.TYPE_RANKING))
+                            if (ap_.CheckExeEvent(49))
                             {
-                                ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
+                                ap_.ExeFixedEvent(49);
                             }
                         }
                         return true;
