@@ -531,7 +531,7 @@ namespace form {
 									this.mainErrLine_ = 26;
 								}
 								this.mainErrLine_ = 27;
-								if (this.ap_.workWindow_.GetWindowType() == 31) {
+								if (this.ap_.workWindow_.GetWindowType() == resource.EventWindow.TYPE_GO_OUT_HOME) {
 									this.mainErrLine_ = 28;
 									if (this.ap_.player.actionState[3] == 0) {
 										this.ap_.workWindow_.Process();

@@ -387,7 +387,7 @@ namespace objects
 							for (int i = 0; i < ap_.subEvent.Size(); i++)
 							{
 								resource.EventWindow ew = (resource.EventWindow)ap_.subEvent.ElementAt(i);
-								if (ew.GetWindowType() == 33)
+								if (ew.GetWindowType() == resource.EventWindow.TYPE_USE_ITEM)
 								{
 									cnt++;
 								}

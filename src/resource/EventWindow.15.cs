@@ -408,7 +408,7 @@ namespace resource
 		/// </summary>
 		public static EventWindow CreateTitle(int after, int mode)
 		{
-			EventWindow eventWindow = new EventWindow(29, after, 1);
+			EventWindow eventWindow = new EventWindow(TYPE_TITLE, after, 1);
 			eventWindow.newGameFamilyName_ = system.BririlinText.LT("藤山");
 			eventWindow.newGameName_ = system.BririlinText.LT("ふじお");
 			eventWindow.titleMode_ = mode;

@@ -428,7 +428,7 @@ namespace resource
 
 		public static resource.EventWindow CreateGoOutHome(int after)
 		{
-			resource.EventWindow eventWindow = new resource.EventWindow(31, after, 2);
+			resource.EventWindow eventWindow = new resource.EventWindow(TYPE_GO_OUT_HOME, after, 2);
 			eventWindow.ap_.player.forwardClockFlag = false;
 			eventWindow.goOutAnimPos_ = new int[3];
 			eventWindow.goOutAnimCount_ = new mySystem.lib.counter.Counter(3);
@@ -451,7 +451,7 @@ namespace resource
 			{
 				return resource.EventWindow.CreateGoOutHome(after);
 			}
-			resource.EventWindow eventWindow = new resource.EventWindow(69, after, 2);
+			resource.EventWindow eventWindow = new resource.EventWindow(TYPE_GO_OUT_HOME_DEBUG, after, 2);
 			eventWindow.ap_.player.forwardClockFlag = false;
 			eventWindow.goOutAnimPos_ = new int[3];
 			eventWindow.goOutAnimCount_ = new mySystem.lib.counter.Counter(3);

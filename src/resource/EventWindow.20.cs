@@ -119,7 +119,7 @@ namespace resource {
         }
 
         public static EventWindow CreateDeadLine(int after, bool delivery = false) {
-            EventWindow eventWindow = new EventWindow(38, after, 2);
+            EventWindow eventWindow = new EventWindow(TYPE_DEAD_LINE, after, 2);
             int int0 = eventWindow.ap_.player.requestState_[eventWindow.ap_.player.requestIndex_];
             int int1 = eventWindow.ap_.player.requestIndex_;
             eventWindow.deadLineStock_ = new Vector();
@@ -364,7 +364,7 @@ namespace resource {
         }
 
         public static EventWindow CreateReadOneResult(int after, Comic com) {
-            EventWindow eventWindow = new EventWindow(39, after, 0);
+            EventWindow eventWindow = new EventWindow(TYPE_READ_ONE_RESULT, after, 0);
             int int0 = com.publisherIndex_;
             Publisher publisher = eventWindow.ap_.publishData_[eventWindow.ap_.player.myRoad_][int0];
             eventWindow.resultPub_ = publisher;
@@ -568,7 +568,7 @@ namespace resource {
         }
 
         public static EventWindow CreateMove(int after) {
-            EventWindow eventWindow = new EventWindow(40, after, 0);
+            EventWindow eventWindow = new EventWindow(TYPE_MOVE, after, 0);
             eventWindow.moveBlackCount_ = 255;
             string[] strings = new string[]{BririlinText.LT("毎度こんにちは\n森野引越しｾﾝﾀｰの者です。"), BririlinText.LT("この度は、数ある引越し会社からわが社を選定していただきありがとうございました。"), BririlinText.LT("それでは、作業をはじめたいと思います。しばらくお待ちください。")};
             eventWindow.moverName_ = BririlinText.LT("森野引越しｾﾝﾀｰ");

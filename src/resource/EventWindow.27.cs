@@ -89,7 +89,7 @@ namespace resource
 
 		public static EventWindow CreateDelivery(int after)
 		{
-			EventWindow eventWindow = new EventWindow(66, after, 0);
+			EventWindow eventWindow = new EventWindow(TYPE_DELIVERY, after, 0);
 			eventWindow.dialog_ = EventWindow.CreateDialogWindow(-1, BririlinText.LT("今すぐ依頼された原稿を渡しますか?"), 1);
 			return eventWindow;
 		}
@@ -121,7 +121,7 @@ namespace resource
 
 		public static EventWindow CreateAwardRace(int after, Publisher pub, Comic com)
 		{
-			EventWindow eventWindow = new EventWindow(67, after, 0);
+			EventWindow eventWindow = new EventWindow(TYPE_AWARD_RACE, after, 0);
 			eventWindow.winPub_ = pub;
 			eventWindow.winCom_ = com;
 			return eventWindow;
@@ -239,7 +239,7 @@ namespace resource
 
 		public static EventWindow CreateProblemTrans(int after, int point)
 		{
-			EventWindow eventWindow = new EventWindow(68, after, 0);
+			EventWindow eventWindow = new EventWindow(TYPE_PROBLEM_TRANS, after, 0);
 			eventWindow.problemTransPoint_ = 0;
 			eventWindow.problemTransPoint_ = point;
 			return eventWindow;
