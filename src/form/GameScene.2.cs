@@ -97,7 +97,7 @@ namespace form {
 							// entry, even though the condition stays true on later frames.
 							if (publish.addRoomFlag_ == 0) {
 								publish.addRoomFlag_ = 1;
-								this.ap_.ExeFixedEvent(this.ap_.subEvent, TOP_INFOBAR_SIZE + this.ap_.player.stateList[18], true, string.Empty, comic, publish);
+								this.ap_.ExeFixedEvent(this.ap_.subEvent, 24 + this.ap_.player.stateList[18], true, string.Empty, comic, publish);
 							}
 						}
 						this.mainErrLine_ = 6;
@@ -196,9 +196,9 @@ namespace form {
 								return this.GetMyNum();
 							} else {
 								this.mainErrLine_ = 11;
-								// The arrow blink counter wraps at PINCH_SACLE_PADDING, so it
-								// stays in the range 0 to PINCH_SACLE_PADDING - 1.
-								this.arrowMoveCount2_ = (this.arrowMoveCount2_ + 1) % PINCH_SACLE_PADDING;
+								// The arrow blink counter wraps at 40, so it
+								// stays in the range 0 to 39.
+								this.arrowMoveCount2_ = (this.arrowMoveCount2_ + 1) % 40;
 								bool cursorMoveFlag = this.CursorPro();
 								// When stateList[11] is 0, cursor movement is ignored, so the
 								// camera does not leave follow mode.
@@ -636,7 +636,7 @@ namespace form {
 										if (this.ForwardClockProcess(i)) {
 											return this.GetMyNum();
 										}
-										this.mainErrLine_ = PINCH_SACLE_PADDING;
+										this.mainErrLine_ = 40;
 									}
 								}
 								this.mainErrLine_ = 41;

@@ -753,7 +753,7 @@ namespace form
 							int[] point = pub.GetPointJudgment(judgeTerm, pub.ColComicPoint(comic, false), comic);
 
 							// ﾃﾞﾊﾞｯｸﾞ
-							if (AppData.DEBUG_INFO && AppData.GetDebugFlag(PINCH_SACLE_PADDING)) {
+							if (AppData.DEBUG_INFO && AppData.GetDebugFlag(40)) {
 								CanvasEx.ShowDialog(string.Empty, AppData.debugComicStr_);
 								AppData.debugComicStr_ = string.Empty;
 							}

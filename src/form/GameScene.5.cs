@@ -442,7 +442,7 @@ namespace form {
                         // arrowMoveCount2_ / 20 makes the marker bob one pixel every 20 counts.
                         mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(178), data.pos_.x + 16, data.pos_.y - 18 + arrowMoveCount2_ / 20);
                     } else {
-                        mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(178), data.pos_.x + 52, data.pos_.y - TOP_INFOBAR_SIZE + arrowMoveCount2_ / 20);
+                        mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(178), data.pos_.x + 52, data.pos_.y - 24 + arrowMoveCount2_ / 20);
                     }
                 }
                 // レベルアップ可能状態なら可視へ
@@ -552,7 +552,7 @@ namespace form {
                             ajX = 59;
                             ajY = 162;
                         }
-                        mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), humanPos.x / 4096 - 8, humanPos.y / 4096 + PINCH_SACLE_PADDING - 3 + 2, ajX, ajY, 49, 16);
+                        mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), humanPos.x / 4096 - 8, humanPos.y / 4096 + 40 - 3 + 2, ajX, ajY, 49, 16);
                     }
                 }
             }

@@ -22,7 +22,7 @@ namespace form
 				int num = this.ap_.mainCurPos_.x / 4096;
 				int num2 = this.ap_.mainCurPos_.y / 4096;
 				g.SetColor(255, 0, 0);
-				GraphicsEx.DrawStringEx(g, "x=" + num + "y=" + num2, 5, PINCH_SACLE_PADDING, 1);
+				GraphicsEx.DrawStringEx(g, "x=" + num + "y=" + num2, 5, 40, 1);
 
 				// 全ての部屋の歩行経路を表示する(青色線)
 				g.SetColor(0, 0, 255);

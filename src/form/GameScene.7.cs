@@ -408,11 +408,11 @@ namespace form {
 				int x = bx + 16 + 18 * i;
 				GraphicsEx.DrawImageEx(g, img, x, by + 30, dx * 20, (speed / 10 % 2) * 20, 20, 20);
 				if (d[6] != -1) {
-					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), x - 35 + 10, by + TOP_INFOBAR_SIZE - 19, 2, 130, 72, 18);
-					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), x - 35 + 32 + 10, by + TOP_INFOBAR_SIZE - 19 + 16, 74, 130, 5, 5);
+					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), x - 35 + 10, by + 24 - 19, 2, 130, 72, 18);
+					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), x - 35 + 32 + 10, by + 24 - 19 + 16, 74, 130, 5, 5);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 3);
-					GraphicsEx.DrawStringEx(g, this.commentList[d[6]], x - 35 + 10 + 37, by + TOP_INFOBAR_SIZE - 19 + 12, 2);
+					GraphicsEx.DrawStringEx(g, this.commentList[d[6]], x - 35 + 10 + 37, by + 24 - 19 + 12, 2);
 					GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
 				}
 			}

@@ -334,7 +334,7 @@ namespace resource
 											{
 												int numX = AppData.DrawNumImage( g, ap_.commonImg.GetImg(1),
 													""+val,
-													 startX[i], (144+j*19)+4+yOff, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4 );
+													 startX[i], (144+j*19)+4+yOff, 1, 80, 8, 12, 0, 4 );
 												if ( isBlink )
 												{
 													GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(1),
@@ -374,7 +374,7 @@ namespace resource
 									{
 										int numX = AppData.DrawNumImage( g, ap_.commonImg.GetImg(1),
 											""+val,
-											 startX[i], (144+j*19)+4+yOff, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4 );
+											 startX[i], (144+j*19)+4+yOff, 1, 80, 8, 12, 0, 4 );
 										if ( isBlink )
 										{
 											GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(1),
@@ -453,7 +453,7 @@ namespace resource
 						    if ( winExeNum_ == 9 && ( growSubScriptFrame_ <= 40 && growSubScriptFrame_%20 > 10 ) )
 						    {
 							    int fur = AppData.DrawNumImage( g, ap_.commonImg.GetImg( 1 ), ":" + growSubScriptPoint_,
-								    146, 136, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 2 );
+								    146, 136, 1, 80, 8, 12, 0, 2 );
 						    }
 					    }
 				    }
@@ -517,7 +517,7 @@ namespace resource
 						{
 							int numX = AppData.DrawNumImage( g, ap_.commonImg.GetImg(1),
 								""+val,
-									pPos2[i][0], pPos2[i][1]+yOff, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4 );
+									pPos2[i][0], pPos2[i][1]+yOff, 1, 80, 8, 12, 0, 4 );
 							if ( isBlink )
 							{
 								GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg(1),

@@ -75,7 +75,7 @@ namespace resource
 					else
 					{
 						DrawMark(g, 158 + newOffsetY, 63, 0);
-						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createComic.setting_[0]] + 1), 174 + newOffsetY, 61, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createComic.setting_[0]] + 1), 174 + newOffsetY, 61, 1, 80, 8, 12, 0, 1);
 					}
 
 					mySystem.ui.GraphicsEx.AddOffSet(0, -4);
@@ -108,7 +108,7 @@ namespace resource
 					else
 					{
 						DrawMark(g, 158, 94, 0);
-						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + ap_.comTheme_[createComic.setting_[1]].Lv, 174, 92, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + ap_.comTheme_[createComic.setting_[1]].Lv, 174, 92, 1, 80, 8, 12, 0, 1);
 					}
 					int tmpPopular = (ap_.comTheme_[createComic.setting_[1]].GetPopular(0) / 12);
 					tmpPopular = main.AppData.Clamp(tmpPopular, 0, 9);
@@ -171,7 +171,7 @@ namespace resource
 					else
 					{
 						DrawMark(g, 158, 130, 0);
-						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + ap_.comStage_[createComic.setting_[2]].Lv, 174, 128, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+						main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + ap_.comStage_[createComic.setting_[2]].Lv, 174, 128, 1, 80, 8, 12, 0, 1);
 					}
 					tmpPopular = (ap_.comStage_[createComic.setting_[2]].GetPopular(0) / 12);
 					tmpPopular = main.AppData.Clamp(tmpPopular, 0, 9);
@@ -232,7 +232,7 @@ namespace resource
 					g.SetColor(255, 123, 53);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("現在の知識"), 16, 178, 1);
 					// 現在持っている知識
-					main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (createComic.setting_[3] + addKnowPoint_), 102, 167, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+					main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (createComic.setting_[3] + addKnowPoint_), 102, 167, 1, 80, 8, 12, 0, 4);
 					addKnow = addKnowPoint_;
 
 					know = (ap_.player.stateList[8] <= (ap_.player.stateList[20] - createComic.setting_[3]) ? ap_.player.stateList[8] : ap_.player.stateList[20] - createComic.setting_[3]);
@@ -252,9 +252,9 @@ namespace resource
 					mySystem.ui.GraphicsEx.FillRectEx(g, 146, 166, 62, 14);
 				}
 				// 更新矢印
-				main.AppData.DrawMoveArrow(g, 1, 2, 130, 168, GROW_UP_COUNT_MAX);
+				main.AppData.DrawMoveArrow(g, 1, 2, 130, 168, 80);
 				// 使用知識
-				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + addKnow, 167, 167, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + addKnow, 167, 167, 1, 80, 8, 12, 0, 4);
 				// 知識残り
 				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (":" + know), 170, 167, 1, 106, 8, 12, 0, 1);
 
@@ -409,7 +409,7 @@ namespace resource
 					refreshBackImgFlag_ = true;
 
 					g.SetColor(255, 255, 255);
-					mySystem.ui.GraphicsEx.FillRectEx(g, 5, 100, GROW_UP_COUNT_MAX, 140);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 5, 100, 80, 140);
 					g.SetColor(255, 0, 0);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("人気基本=<0>", ap_.comTheme_[createComic.setting_[1]].GetPopular(0) + ap_.comStage_[createComic.setting_[2]].GetPopular(0)), 10, 120, 1);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("人気加工=<0>", ap_.GetColPopular(createComic)), 10, 140, 1);
@@ -472,7 +472,7 @@ namespace resource
 						if (ap_.player.settingFirstFlag_[createSettingList_[i]] == 1)
 						{
 							DrawMark(g, boxX + 25, boxY + 30, 0);
-							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createSettingList_[i]] + 1), boxX + 40, boxY + 28, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + (ap_.comSetting_[ap_.player.myRoad_].settingLv[createSettingList_[i]] + 1), boxX + 40, boxY + 28, 1, 80, 8, 12, 0, 1);
 						}
 						else
 						{
@@ -588,7 +588,7 @@ namespace resource
 						else
 						{
 							DrawMark(g, 99, 59 + boxNum * boxSet, 0);
-							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + item.Lv, 115, 59 + boxNum * boxSet - 2, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 1);
+							main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + item.Lv, 115, 59 + boxNum * boxSet - 2, 1, 80, 8, 12, 0, 1);
 							// 俺オススメ表示 //
 							if ((createStartTmpFocus_.y == i - createStartTmpFocus_.x * lineMax))
 							{

@@ -283,7 +283,7 @@ namespace resource
 					}  // end if
 				} else {
 					bigEventMovieWaitCount_++;
-					int gohomeWait = GROW_UP_COUNT_MAX;
+					int gohomeWait = 80;
 					if(gohomeWait < bigEventMovieWaitCount_) {
 						for(int i = bigEventHumans_.Size() - 1; 0 <= i; i--) {
 							objects.ObjectBase human = (objects.ObjectBase)bigEventHumans_.ElementAt(i);

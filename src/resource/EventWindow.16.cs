@@ -332,7 +332,7 @@ namespace resource
 				int num2 = (this.nextGameSelect_ != 0) ? 0 : 1;
 				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), dISP_WINDOW_WITDH / 2 - 90, 56, 0, 40 * num2, 180, 40);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("新しい漫画家を作成"), dISP_WINDOW_WITDH / 2, EventWindow.GROW_UP_COUNT_MAX, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("新しい漫画家を作成"), dISP_WINDOW_WITDH / 2, 80, 2);
 				if (this.nextGameSelect_ == 0)
 				{
 					main.AppData.DrawFingerSelectArrow(g, 2, true, 184, 70);
@@ -430,19 +430,19 @@ namespace resource
 				}
 				if (this.winFocus_[0] != 1)
 				{
-					AddTouchListEx(3, num5, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, num5, 102, 80, 26, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 2)
 				{
-					AddTouchListEx(3, num4, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, num4, 102, 80, 26, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 3)
 				{
-					AddTouchListEx(3, 64, 128, EventWindow.GROW_UP_COUNT_MAX, 26, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 64, 128, 80, 26, 196611, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 4)
 				{
-					AddTouchListEx(3, 144, 128, EventWindow.GROW_UP_COUNT_MAX, 26, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, 144, 128, 80, 26, 196612, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 5)
 				{
@@ -450,13 +450,13 @@ namespace resource
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				main.AppData.DrawMoveArrow(g, 1, 2, 84, 86, 86);
-				AddTouchListEx(18, 64, 76, EventWindow.GROW_UP_COUNT_MAX, 26, 16, null);
-				AddTouchListEx(18, 144, 76, EventWindow.GROW_UP_COUNT_MAX, 26, 18, null);
+				AddTouchListEx(18, 64, 76, 80, 26, 16, null);
+				AddTouchListEx(18, 144, 76, 80, 26, 18, null);
 				if (this.titleMode_ != 1)
 				{
-					AddTouchListEx(4, num5, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 65556, null);
+					AddTouchListEx(4, num5, 102, 80, 26, 65556, null);
 				}
-				AddTouchListEx(4, num4, 102, EventWindow.GROW_UP_COUNT_MAX, 26, 65556, null);
+				AddTouchListEx(4, num4, 102, 80, 26, 65556, null);
 				if (this.titleMode_ != 1)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, 69, 138, 50);
@@ -470,8 +470,8 @@ namespace resource
 					AddTouchListEx(18, 184, 128, 40, 26, 18, null);
 				}
 				main.AppData.DrawMoveArrow(g, 1, 2, 84, 164, 86);
-				AddTouchListEx(18, 64, 154, EventWindow.GROW_UP_COUNT_MAX, 26, 16, null);
-				AddTouchListEx(18, 144, 154, EventWindow.GROW_UP_COUNT_MAX, 26, 18, null);
+				AddTouchListEx(18, 64, 154, 80, 26, 16, null);
+				AddTouchListEx(18, 144, 154, 80, 26, 18, null);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 0)
 				{

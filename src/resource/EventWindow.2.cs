@@ -29,7 +29,7 @@ public partial class EventWindow
 	 */
 	private void DrawMenu(Graphics g, string[] T_Menu, int tx, int ty, int curPos, int openTime, bool nowFocus)
 	{
-		// Clamp so the grow-in scale GROW_UP_COUNT_MAX * openTime / 3 tops out at full size;
+		// Clamp so the grow-in scale 80 * openTime / 3 tops out at full size;
 		// openTime 1 draws the frame at one third.
 		if (3 < openTime) {
 			openTime	= 3;
@@ -75,7 +75,7 @@ public partial class EventWindow
 				g,
 				ap_.commonImg.GetImg(2), tx, ty + i * MENU_ITEM_SIZE - 11,
 				MENU_ICON_W, 20,
-				GROW_UP_COUNT_MAX * openTime / 3, 20 * openTime / 3);
+				80 * openTime / 3, 20 * openTime / 3);
 
 			// アイコン
 			if ( Spec_Menu == 1 ) {
@@ -93,7 +93,7 @@ public partial class EventWindow
 			}
 
 			// タッチ処理
-			AddTouchListEx( 3, tx + 3, ty + 2 + i * MENU_ITEM_SIZE - 11, GROW_UP_COUNT_MAX, MENU_ITEM_SIZE, 0xE0000 | i, TouchOption.Create().Margin(0, 0, 0, 0));
+			AddTouchListEx( 3, tx + 3, ty + 2 + i * MENU_ITEM_SIZE - 11, 80, MENU_ITEM_SIZE, 0xE0000 | i, TouchOption.Create().Margin(0, 0, 0, 0));
 		}
 
 		// カーソル
@@ -101,7 +101,7 @@ public partial class EventWindow
 			g,
 			ap_.commonImg.GetImg(2), tx, ty + curPos * MENU_ITEM_SIZE - 11,
 			MENU_ICON_W, 0,
-			GROW_UP_COUNT_MAX, 20);
+			80, 20);
 
 		// The cursor frame and its icon are drawn after all rows so they cover the row at curPos.
 		if ( Spec_Menu == 1 ) {
@@ -204,10 +204,10 @@ public partial class EventWindow
 				g,
 				ap_.commonImg.GetImg(2), tx, ty + i * MENU_ITEM_SIZE - 11,
 				MENU_ICON_W, 60,
-				GROW_UP_COUNT_MAX * openTime / 3, 20 * openTime / 3);
+				80 * openTime / 3, 20 * openTime / 3);
 
 			// タッチ処理
-			AddTouchListEx( 3, tx, ty + i * MENU_ITEM_SIZE - 11, GROW_UP_COUNT_MAX, MENU_ITEM_SIZE, 0x30000 | i, null );
+			AddTouchListEx( 3, tx, ty + i * MENU_ITEM_SIZE - 11, 80, MENU_ITEM_SIZE, 0x30000 | i, null );
 		}
 
 		// カーソル
@@ -215,7 +215,7 @@ public partial class EventWindow
 			g,
 			ap_.commonImg.GetImg(2), tx, ty + curPos * MENU_ITEM_SIZE - 11,
 			MENU_ICON_W, 40,
-			GROW_UP_COUNT_MAX, 20);
+			80, 20);
 
 		// 文字
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);

@@ -211,11 +211,11 @@ namespace resource
 
 
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 33, windowHeight - 26, 194, 163, 36, 16);
-                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (ap_.player.physicalPoint_ / 10), 98, windowHeight - 26 + 2, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (ap_.player.physicalPoint_ / 10), 98, windowHeight - 26 + 2, 1, 80, 8, 12, 0, 4);
 
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 98 + 18, windowHeight - 26, 194, 179, 37, 16);
 
-                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.stateList[8], 98 + 85, windowHeight - 26 + 2, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.stateList[8], 98 + 85, windowHeight - 26 + 2, 1, 80, 8, 12, 0, 4);
 
 
             }

@@ -506,7 +506,7 @@ namespace resource {
 					}
 				}
 				if (bringingStep_ == 2) {
-					ofsx = GROW_UP_COUNT_MAX + craddle1PosX;
+					ofsx = 80 + craddle1PosX;
 					//本人
 					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50);
 					//封筒
@@ -516,7 +516,7 @@ namespace resource {
 					}
 				}
 				if (bringingStep_ == 3) {
-					ofsx = GROW_UP_COUNT_MAX + craddle1PosX + 2;
+					ofsx = 80 + craddle1PosX + 2;
 					//本人
 					if (bringingCount_ < 30) { DrawFukidashi(g, ofsx, y + 50, bringingComment_[1]); }
 					Human.DrawHuman(g, 15, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50 + 8);
@@ -527,7 +527,7 @@ namespace resource {
 					}
 				}
 				if (bringingStep_ == 4) {
-					ofsx = GROW_UP_COUNT_MAX + craddle1PosX;
+					ofsx = 80 + craddle1PosX;
 					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, ofsx, y + 50);
 				}
 

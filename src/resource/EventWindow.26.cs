@@ -190,7 +190,7 @@ namespace resource {
       gc_.SetSoftLabel(string.Empty, string.Empty);
 
       // 待機時間＆完了処理
-      if (confidenceChangeCount_ > (GROW_UP_COUNT_MAX / 4)) {
+      if (confidenceChangeCount_ > (80 / 4)) {
         gc_.SetSoftLabel(string.Empty, BririlinText.LT("戻る"));
         if (CanvasEx.GetKeyD(gc_, Formula.BUTTON_PUSH) || CanvasEx.GetKeyD(gc_,  Formula.BUTTON_CANCEL)) return true;
       }

@@ -518,7 +518,7 @@ public partial class EventWindow
 		int strHeight = g.GetFont(null).GetHeight();
 		int[] arealeftpos=GraphicsEx.GetAnchorPos(strWidth, strHeight, 0, win_h-12+2+2+2, win_w, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 		GraphicsEx.DrawImageEx( g, AppData.GetInstance().commonImg.GetImg(110),
-								arealeftpos[0] - (GROW_UP_COUNT_MAX - g.GetFont(null).StringWidth(str)) / 2,
+								arealeftpos[0] - (80 - g.GetFont(null).StringWidth(str)) / 2,
 								arealeftpos[1] - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3);
 
 		g.SetColor(strColor);

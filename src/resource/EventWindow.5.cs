@@ -726,16 +726,16 @@ namespace resource
             {
                 //吹き出し表示
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + i * 30,
-                    0, 30, GROW_UP_COUNT_MAX * selectWindowOpenCount_ / 3, 30 * selectWindowOpenCount_ / 3);
-                AddTouchListEx(3, x, y + i * 30 + 4, GROW_UP_COUNT_MAX, 19, 0x30000 | i, null);
+                    0, 30, 80 * selectWindowOpenCount_ / 3, 30 * selectWindowOpenCount_ / 3);
+                AddTouchListEx(3, x, y + i * 30 + 4, 80, 19, 0x30000 | i, null);
             }
             // The cursor frame is drawn at full size on top of the growing balloons.
-            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + winFocus_[0] * 30, 0, 0, GROW_UP_COUNT_MAX, 30);
+            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(73), x, y + winFocus_[0] * 30, 0, 0, 80, 30);
             for (int i = 0; i < selectCommandList_.Length; i++)
             {
                 string str = selectCommandStrList[selectCommandList_[i]];
                 int[] pos = GraphicsEx.GetAnchorPos(g.GetFont(null).StringWidth(str), 0,
-                    x, y + i * 30 + 16 + 2, GROW_UP_COUNT_MAX, 19, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                    x, y + i * 30 + 16 + 2, 80, 19, GraphicsEx.ANCHOR_WIDTH_CENTER);
                 GraphicsEx.DrawStringBoldEx(g, str, pos[0], pos[1],
                     Graphics.GetColorOfRGB(63, 131, 84), Graphics.GetColorOfRGB(235, 240, 235), 1);
             }

@@ -99,7 +99,7 @@ namespace resource
                 {
                     DrawGeneralBottom(g, 30 + (95 * i), WIN_HEIGHT - 17
                             , btnStr[i], false);
-                    AddTouchListEx(TouchType.DECIDE, 30 + (130 * i) - (GROW_UP_COUNT_MAX - g.GetFont(null).StringWidth(btnStr[i])) / 2, WIN_HEIGHT - 17 - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3, GROW_UP_COUNT_MAX, 16,
+                    AddTouchListEx(TouchType.DECIDE, 30 + (130 * i) - (80 - g.GetFont(null).StringWidth(btnStr[i])) / 2, WIN_HEIGHT - 17 - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3, 80, 16,
                         TouchID.MSG + i, null);
                 }
             }
@@ -408,7 +408,7 @@ namespace resource
                 {
                     int startX = 0;
 
-                    g.SetColor(Graphics.GetColorOfRGB(72, 128, DISP_PAGE_ARRORW_SPACE));
+                    g.SetColor(Graphics.GetColorOfRGB(72, 128, 186));
                     GraphicsEx.DrawRectEx(g, startX + 8, WIN_HEIGHT - 32, 104, 24);
                     g.SetColor(Graphics.GetColorOfRGB(160, 192, 255));
                     GraphicsEx.FillRectEx(g, startX + 8 + 1, WIN_HEIGHT - 32 + 1, 103, 23);
@@ -431,7 +431,7 @@ namespace resource
                     AddTouchListEx(TouchType.HOLD, startX + 8, WIN_HEIGHT - 32, 104, 24, TouchID.SET_PUB_READONE,
                         TouchOption.Create().Margin(5, 5, 5, 5));
                     startX += 115;
-                    g.SetColor(Graphics.GetColorOfRGB(72, 128, DISP_PAGE_ARRORW_SPACE));
+                    g.SetColor(Graphics.GetColorOfRGB(72, 128, 186));
                     GraphicsEx.DrawRectEx(g, startX + 8, WIN_HEIGHT - 32, 104, 24);
                     g.SetColor(Graphics.GetColorOfRGB(160, 192, 255));
                     GraphicsEx.FillRectEx(g, startX + 8 + 1, WIN_HEIGHT - 32 + 1, 103, 23);

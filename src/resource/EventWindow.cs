@@ -1002,7 +1002,7 @@ namespace resource
 				if (this.subMenuList != null)
 				{
 					int sy = main.AppData.Clamp(ty + EventWindow.menuMainFocus_ * 40, 0, 240 - this.subMenuList.Length * 40);
-					this.DrawSubMenu(g, this.subMenuList, 16 + EventWindow.GROW_UP_COUNT_MAX, sy, this.winFocus_[0], this.subMenuOpenTime_, this.menuOpenTime_);
+					this.DrawSubMenu(g, this.subMenuList, 16 + 80, sy, this.winFocus_[0], this.subMenuOpenTime_, this.menuOpenTime_);
 				}
 			}
 			if (this.winType_ == 5)
