@@ -519,14 +519,14 @@ namespace form
 
 				// オワコン
 				if (ap_.CheckExeEvent(92)) {
-					bool failed = true;
-					// The final-failure event fires only when no trophy entry equals 1.
+					bool allTrophies = true;
+					// The event fires only once every trophy is won: no entry is still 1, the unwon value.
 					for (int i = 0; i < ap_.player.openTrophy_.Length; i++) {
 						if (ap_.player.openTrophy_[i] == 1) {
-							failed = false;
+							allTrophies = false;
 						}
 					}
-					if (failed) {
+					if (allTrophies) {
 						ap_.ExeFixedEvent(92);
 					}
 				}
