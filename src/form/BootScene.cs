@@ -1032,7 +1032,7 @@ namespace form
 
 			GraphicsEx.DrawImageEx(g, bootImg.GetImg((int)BootImageID.gage), x + 6, y + 74 - 5, 0, 0, 102, 10);
 
-			int per = (int)(((float)valTmp / (float)maxTmp) * (float)102);
+			int per = (int)(((float)valTmp / (float)maxTmp) * 102);
 			if (per < 0) per = 0;
 			if (per > 100) per = 100;
 			GraphicsEx.DrawImageEx(g, bootImg.GetImg((int)BootImageID.gage), x + 6, y + 74 - 5, 0, 10, per, 10);

@@ -61,7 +61,7 @@ namespace form {
 					// Money earned during windows is held in eventAfterAddMoney_ and credited only
 					// once no window is open, then cleared so it is added once.
 					this.ap_.player.haveMoney += this.ap_.eventAfterAddMoney_;
-					this.ap_.eventAfterAddMoney_ = (long)0;
+					this.ap_.eventAfterAddMoney_ = 0;
 					this.mainErrLine_ = 2;
 					if (main.AppData.DEBUG_INFO && this.debugWalkPointMode) {
 						if (this.ProAdjustWalkPoint()) {

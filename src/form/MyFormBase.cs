@@ -76,18 +76,18 @@ namespace form
 		public static string Unit(long value, bool cs)
 		{
 			// check sign
-			bool minus = value < (long)(0);
+			bool minus = value < 0;
 			// cut sign
-			string s = (string)java.lang.JString.ValueOf(java.lang.JMath.Abs(value));
+			string s = java.lang.JString.ValueOf(java.lang.JMath.Abs(value));
 			if (cs)
 			{
 				string tmp = s;
 				s = string.Empty;
 				// copy commas
 				int cnt = 0;
-				for (int i = java.lang.StringEx.Length(tmp) - ((int)(1)); i >= (int)(0); i--)
+				for (int i = java.lang.StringEx.Length(tmp) - 1; i >= 0; i--)
 				{
-					if (cnt > (int)(0) && cnt % 3 == 0)
+					if (cnt > 0 && cnt % 3 == 0)
 					{
 						s = ',' + "" + s;
 					}
@@ -98,7 +98,7 @@ namespace form
 			// add sign
 			if (minus)
 			{
-				s = ((string)("-")) + "" + s;
+				s = "-" + s;
 			}
 			return s;
 		}
@@ -116,19 +116,19 @@ namespace form
 		}
 		internal static string Format(int v, int len)
 		{
-			return bririlin.unity.util.StringUtil.FormatString((string)java.lang.JString.ValueOf(v), len);
+			return bririlin.unity.util.StringUtil.FormatString(java.lang.JString.ValueOf(v), len);
 		}
 		internal static string Format(int v, int len, char padding)
 		{
-			return bririlin.unity.util.StringUtil.FormatString((string)java.lang.JString.ValueOf(v), len, padding);
+			return bririlin.unity.util.StringUtil.FormatString(java.lang.JString.ValueOf(v), len, padding);
 		}
 		internal static string Format(long v, int len)
 		{
-			return bririlin.unity.util.StringUtil.FormatString((string)java.lang.JString.ValueOf(v), len);
+			return bririlin.unity.util.StringUtil.FormatString(java.lang.JString.ValueOf(v), len);
 		}
 		internal static string Format(long v, int len, char padding)
 		{
-			return bririlin.unity.util.StringUtil.FormatString((string)java.lang.JString.ValueOf(v), len, padding);
+			return bririlin.unity.util.StringUtil.FormatString(java.lang.JString.ValueOf(v), len, padding);
 		}
 		public static string Replace(string text, string arg)
 		{
@@ -165,7 +165,7 @@ namespace form
 			{
 				return 0;
 			}
-			type = (int)((long)((long)((long)(type) & (long)(4294901760L))));
+			type = (int)(type & 4294901760L);
 			switch (type)
 			{
 				case 65536:// 0x00010000
@@ -174,7 +174,7 @@ namespace form
 				default:
 					if (bririlin.common.cfg.Config.PRINT)
 					{
-						throw new System.ArgumentException((string)((string)("getTouchValue() : not found value type (") + "" + type) + "" + ")");
+						throw new System.ArgumentException("getTouchValue() : not found value type (" + type + ")");
 					}
 					break;
 			}
@@ -187,7 +187,7 @@ namespace form
 			{
 				return;
 			}
-			type = (int)((long)((long)((long)(type) & (long)(4294901760L))));
+			type = (int)(type & 4294901760L);
 			switch (type)
 			{
 				case 65536:// 0x00010000
@@ -231,7 +231,7 @@ namespace form
 		{
 			if (text.Equals("\\"))
 			{
-				return ((string)("\\") + "" + (!comma ? string.Empty + "" + java.lang.JString.ValueOf(value) : MyFormBase.Comma(value)));
+				return "\\" + (!comma ? java.lang.JString.ValueOf(value) : MyFormBase.Comma(value));
 			}
 			if (text.Equals(MyFormBase.LT("億")))
 			{
@@ -262,7 +262,7 @@ namespace form
 			{
 				s += MyFormBase.LT("<0>億", oku);
 			}
-			if (java.lang.StringEx.Length(s) > (int)(0) && !omit)
+			if (java.lang.StringEx.Length(s) > 0 && !omit)
 			{
 				s += MyFormBase.LT("<0>億", MyFormBase.Format(man, 4, '0'));
 			}
@@ -270,11 +270,11 @@ namespace form
 			{
 				s += MyFormBase.LT("<0>万", man);
 			}
-			if (java.lang.StringEx.Length(s) > (int)(0) && !omit)
+			if (java.lang.StringEx.Length(s) > 0 && !omit)
 			{
 				s = s + MyFormBase.Format(value, 4, '0') + text;
 			}
-			else if (value > 0 || java.lang.StringEx.Length(s) == (int)(0))
+			else if (value > 0 || java.lang.StringEx.Length(s) == 0)
 			{
 				s = s + value + text;
 			}
@@ -286,7 +286,7 @@ namespace form
 		}
 		public static string UNI(string text, long value, bool comma)
 		{
-			return ((string)(java.lang.JString.ValueOf((object)(!comma ? string.Empty + "" + java.lang.JString.ValueOf(value) : MyFormBase.Comma(value)))) + "") + "" + text;
+			return (!comma ? java.lang.JString.ValueOf(value) : MyFormBase.Comma(value)) + text;
 		}
 		public static string LT(string text)
 		{
@@ -329,7 +329,7 @@ namespace form
 				}
 				if (fmt.GetFont() != -1)
 				{
-					size = fmt.GetFont() - ((int)(1));
+					size = fmt.GetFont() - 1;
 				}
 				idx = format.IndexOf(',');
 				if (idx != -1)
@@ -348,9 +348,9 @@ namespace form
 			}
 			// フォント高さではみ出すなら小さい高さのフォントを選択する
 			bririlin.unity.ui.TextFormat tmp = null;
-			for (; size > (int)(1); size--)
+			for (; size > 1; size--)
 			{
-				tmp = this.LF((string)((string)("") + "" + size) + "" + "," + "" + style + "" + ",+" + (12 - size + 1) / 2);
+				tmp = this.LF(size + "," + style + ",+" + (12 - size + 1) / 2);
 				if (font.StringWidth(tmp, text) <= width)
 				{
 					// ちゃんとはみ出さなくなる最も大きいフォントを採用する
@@ -365,7 +365,7 @@ namespace form
 		}
 		public static int GetBoxFooterY(int boxBottom)
 		{
-			return boxBottom + (int)(((int)4));
+			return boxBottom + 4;
 		}
 		public virtual int[] DrawCommand(bririlin.unity.ui.Graphics g, string str, int x, int y, bool active, bool cursor)
 		{
@@ -389,7 +389,7 @@ namespace form
 		}
 		public int Tv(int type, int value)
 		{
-			return (int)((int)(type) | (short)(value) & (int)(65535));
+			return type | (short)(value) & 65535;
 		}
 		public void GetLayoutMethod(out int width, out int height, out bririlin.unity.ui.Image.Format format, out bririlin.unity.ui.Image.Filter filterMode)
 		{
@@ -470,7 +470,7 @@ namespace form
 				for (int i = 0; i < touchList_.Size(); i++)
 				{
 					st = touchList_.ElementAt(i);
-					if (st.id == (int)(((int)2)))
+					if (st.id == 2)
 					{
 						surface.GameView.AddTouch(st.id);
 					}
