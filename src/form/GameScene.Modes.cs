@@ -19,10 +19,10 @@ namespace form
 			if (AppData.DEBUG_INFO)
 			{
 				// マップ上でのプレイヤー位置を表示する
-				int num = this.ap_.mainCurPos_.x / 4096;
-				int num2 = this.ap_.mainCurPos_.y / 4096;
+				int curX = this.ap_.mainCurPos_.x / 4096;
+				int curY = this.ap_.mainCurPos_.y / 4096;
 				g.SetColor(255, 0, 0);
-				GraphicsEx.DrawStringEx(g, "x=" + num + "y=" + num2, 5, 40, 1);
+				GraphicsEx.DrawStringEx(g, "x=" + curX + "y=" + curY, 5, 40, 1);
 
 				// 全ての部屋の歩行経路を表示する(青色線)
 				g.SetColor(0, 0, 255);
@@ -34,16 +34,16 @@ namespace form
 					{
 						for (int k = 0; k < AppData.roomWalkPosIndex[this.ap_.room_[i][j].roomType_].Length; k++)
 						{
-							int[] array = AppData.roomWalkPosIndex[this.ap_.room_[i][j].roomType_][k];
-							for (int l = 0; l < array.Length; l++)
+							int[] walkIndex = AppData.roomWalkPosIndex[this.ap_.room_[i][j].roomType_][k];
+							for (int l = 0; l < walkIndex.Length; l++)
 							{
-								Vector2D vector2D = AppData.roomWalkPos[this.ap_.room_[i][j].roomType_][array[0]];
-								Vector2D vector2D2 = AppData.roomWalkPos[this.ap_.room_[i][j].roomType_][array[l]];
-								int num3 = vector2D.x + this.ap_.room_[i][j].pos_.x;
-								int num4 = vector2D.y + this.ap_.room_[i][j].pos_.y;
-								int num5 = vector2D2.x + this.ap_.room_[i][j].pos_.x;
-								int num6 = vector2D2.y + this.ap_.room_[i][j].pos_.y;
-								GraphicsEx.DrawLineEx(g, num3, num4, num5, num6);
+								Vector2D startPos = AppData.roomWalkPos[this.ap_.room_[i][j].roomType_][walkIndex[0]];
+								Vector2D endPos = AppData.roomWalkPos[this.ap_.room_[i][j].roomType_][walkIndex[l]];
+								int startX = startPos.x + this.ap_.room_[i][j].pos_.x;
+								int startY = startPos.y + this.ap_.room_[i][j].pos_.y;
+								int endX = endPos.x + this.ap_.room_[i][j].pos_.x;
+								int endY = endPos.y + this.ap_.room_[i][j].pos_.y;
+								GraphicsEx.DrawLineEx(g, startX, startY, endX, endY);
 							}
 						}
 					}
@@ -51,105 +51,105 @@ namespace form
 				GraphicsEx.UnuseCamera();
 
 				// 注視した部屋に対して調整対象の座標を表示及び注視した部屋のタイプを表示する
-				num = this.ap_.mainCurPos_.x / 4096;
-				num2 = this.ap_.mainCurPos_.y / 4096;
-				Vector2D arrayPos = this.ap_.GetRoomArrayPos(num, num2);
+				curX = this.ap_.mainCurPos_.x / 4096;
+				curY = this.ap_.mainCurPos_.y / 4096;
+				Vector2D arrayPos = this.ap_.GetRoomArrayPos(curX, curY);
 				if (arrayPos != null)
 				{
 					g.SetColor(0, 0, 0);
 					GraphicsEx.FillRectEx(g, 0, 180, 240, 60);
-					GraphicsEx.DrawShadowString(g, string.Concat(new object[]{"x=", num, "y=", num2}), 10, 196);
+					GraphicsEx.DrawShadowString(g, string.Concat(new object[]{"x=", curX, "y=", curY}), 10, 196);
 					Room room = this.ap_.GetRoom(arrayPos.x, arrayPos.y);
 					if (room.floorType_ == -1)
 					{
 						return;
 					}
-					num -= room.pos_.x;
-					num2 -= room.pos_.y;
+					curX -= room.pos_.x;
+					curY -= room.pos_.y;
 					GraphicsEx.DrawShadowString(g, string.Concat(new object[]{AppData.roomName[room.roomNameIndex_], " : ax=", arrayPos.x, "ay=", arrayPos.y}), 10, 210);
-					GraphicsEx.DrawShadowString(g, string.Concat(new object[]{"cx=", num, "cy=", num2}), 10, 224);
+					GraphicsEx.DrawShadowString(g, string.Concat(new object[]{"cx=", curX, "cy=", curY}), 10, 224);
 
 					// 注視した部屋の歩行マトリクスの中から最もマップ上の座標との差が一番少ないマトリクスを算出する
-					Vector2D[] array2 = AppData.roomWalkPos[room.roomType_];
-					int num7 = 0;
-					int num8 = int.MaxValue;
-					for (int m = 0; m < array2.Length; m++)
+					Vector2D[] walkPos = AppData.roomWalkPos[room.roomType_];
+					int nearest = 0;
+					int minDist = int.MaxValue;
+					for (int m = 0; m < walkPos.Length; m++)
 					{
-						int num9 = array2[m].x - num;
-						int num10 = array2[m].y - num2;
-						int num11 = num9 * num9 + num10 * num10;
-						if (num11 < num8)
+						int dx = walkPos[m].x - curX;
+						int dy = walkPos[m].y - curY;
+						int dist = dx * dx + dy * dy;
+						if (dist < minDist)
 						{
-							num8 = num11;
-							num7 = m;
+							minDist = dist;
+							nearest = m;
 						}
 					}
 
 					// 注視した部屋の全ての歩行経路を赤色線で表わす
 					GraphicsEx.SetCamera(this.ap_.mainCamera_);
 					GraphicsEx.UseCamera();
-					int[] array3 = AppData.roomWalkPosIndex[room.roomType_][num7];
-					string text = string.Empty;
+					int[] nearWalkIndex = AppData.roomWalkPosIndex[room.roomType_][nearest];
+					string indexText = string.Empty;
 					g.SetColor(255, 0, 0);
 					for (int n = 0; n < AppData.roomWalkPosIndex[room.roomType_].Length; n++)
 					{
-						int[] array4 = AppData.roomWalkPosIndex[room.roomType_][n];
-						for (int num12 = 0; num12 < array4.Length; num12++)
+						int[] walkIndex = AppData.roomWalkPosIndex[room.roomType_][n];
+						for (int l = 0; l < walkIndex.Length; l++)
 						{
-							Vector2D vector2D3 = AppData.roomWalkPos[room.roomType_][array4[0]];
-							Vector2D vector2D4 = AppData.roomWalkPos[room.roomType_][array4[num12]];
-							int num13 = vector2D3.x + room.pos_.x;
-							int num14 = vector2D3.y + room.pos_.y;
-							int num15 = vector2D4.x + room.pos_.x;
-							int num16 = vector2D4.y + room.pos_.y;
-							GraphicsEx.DrawLineEx(g, num13, num14, num15, num16);
+							Vector2D startPos = AppData.roomWalkPos[room.roomType_][walkIndex[0]];
+							Vector2D endPos = AppData.roomWalkPos[room.roomType_][walkIndex[l]];
+							int startX = startPos.x + room.pos_.x;
+							int startY = startPos.y + room.pos_.y;
+							int endX = endPos.x + room.pos_.x;
+							int endY = endPos.y + room.pos_.y;
+							GraphicsEx.DrawLineEx(g, startX, startY, endX, endY);
 						}
 					}
 					// 部屋関連の歩行経路のみ緑線で表わして、それぞれの座標を表示する
-					for (int num17 = 0; num17 < array3.Length; num17++)
+					for (int l = 0; l < nearWalkIndex.Length; l++)
 					{
-						text += string.Concat(new object[]{string.Empty, array3[num17], ","});
-						Vector2D vector2D5 = array2[array3[0]];
-						Vector2D vector2D6 = array2[array3[num17]];
-						int num18 = vector2D5.x + room.pos_.x;
-						int num19 = vector2D5.y + room.pos_.y;
-						int num20 = vector2D6.x + room.pos_.x;
-						int num21 = vector2D6.y + room.pos_.y;
+						indexText += string.Concat(new object[]{string.Empty, nearWalkIndex[l], ","});
+						Vector2D startPos = walkPos[nearWalkIndex[0]];
+						Vector2D endPos = walkPos[nearWalkIndex[l]];
+						int startX = startPos.x + room.pos_.x;
+						int startY = startPos.y + room.pos_.y;
+						int endX = endPos.x + room.pos_.x;
+						int endY = endPos.y + room.pos_.y;
 						g.SetColor(0, 255, 0);
-						GraphicsEx.DrawLineEx(g, num18, num19, num20, num21);
-						int num22 = array2[array3[num17]].x + room.pos_.x;
-						int num23 = array2[array3[num17]].y + room.pos_.y;
+						GraphicsEx.DrawLineEx(g, startX, startY, endX, endY);
+						int pointX = walkPos[nearWalkIndex[l]].x + room.pos_.x;
+						int pointY = walkPos[nearWalkIndex[l]].y + room.pos_.y;
 						int color = Graphics.GetColorOfRGB(255, 0, 0);
-						if (num17 != 0)
+						if (l != 0)
 						{
 							color = Graphics.GetColorOfRGB(0, 0, 255);
 						}
 						g.SetColor(color);
-						GraphicsEx.DrawRectEx(g, num22 - 1, num23 - 1, 3, 3);
-						GraphicsEx.DrawStringEx(g, string.Concat((object)string.Empty, array3[num17]), num22, num23, 1);
+						GraphicsEx.DrawRectEx(g, pointX - 1, pointY - 1, 3, 3);
+						GraphicsEx.DrawStringEx(g, string.Concat((object)string.Empty, nearWalkIndex[l]), pointX, pointY, 1);
 					}
 					GraphicsEx.UnuseCamera();
 					g.SetColor(255, 255, 255);
-					GraphicsEx.DrawShadowString(g, "index=" + text, 10, 238);
+					GraphicsEx.DrawShadowString(g, "index=" + indexText, 10, 238);
 					if (this.adjustExeNum_ == 2)
 					{
 						// 現状の調整対象の座標を表示する
 						g.SetColor(255, 255, 255);
-						int num24 = this.adjustWorkPos_.x - this.adjustOrgPos_.x;
-						int num25 = this.adjustWorkPos_.y - this.adjustOrgPos_.y;
-						GraphicsEx.DrawStringEx(g, string.Concat(new object[]{"x=", num24, "y=", num25}), 120, 224, 1);
+						int offsetX = this.adjustWorkPos_.x - this.adjustOrgPos_.x;
+						int offsetY = this.adjustWorkPos_.y - this.adjustOrgPos_.y;
+						GraphicsEx.DrawStringEx(g, string.Concat(new object[]{"x=", offsetX, "y=", offsetY}), 120, 224, 1);
 					}
 
 					// 説明文用
 					this.selectObject_ = null;
-					RoomObject[] obj_ = this.ap_.GetRoom(arrayPos.x, arrayPos.y).obj_;
-					if (obj_ != null)
+					RoomObject[] roomObjs = this.ap_.GetRoom(arrayPos.x, arrayPos.y).obj_;
+					if (roomObjs != null)
 					{
-						for (int num26 = 0; num26 < obj_.Length; num26++)
+						for (int l = 0; l < roomObjs.Length; l++)
 						{
-							if (obj_[num26].HitCheck(this.ap_.mainCurPos_.x / 4096, this.ap_.mainCurPos_.y / 4096))
+							if (roomObjs[l].HitCheck(this.ap_.mainCurPos_.x / 4096, this.ap_.mainCurPos_.y / 4096))
 							{
-								this.selectObject_ = obj_[num26];
+								this.selectObject_ = roomObjs[l];
 							}
 						}
 					}
@@ -161,16 +161,16 @@ namespace form
 							"\t", 
 							this.selectObject_.arrayID_
 						})), 120, 196);
-						int num27 = this.ap_.player.watchItemAllTime[this.selectObject_.defType][this.selectObject_.objType_];
-						GraphicsEx.DrawShadowString(g, LT(string.Empty, (long)num27), 120, 210);
+						int watchTime = this.ap_.player.watchItemAllTime[this.selectObject_.defType][this.selectObject_.objType_];
+						GraphicsEx.DrawShadowString(g, LT(string.Empty, (long)watchTime), 120, 210);
 						GraphicsEx.DrawShadowString(g, "name=" + this.ap_.objData_[this.selectObject_.defType][this.selectObject_.objType_].name, 120, 224);
-						string[] array5 = new string[]{
+						string[] angleNames = new string[]{
 						LT("上"),
 						LT("下"),
 						LT("左"),
 						LT("右")
 					};
-						GraphicsEx.DrawShadowString(g, array5[this.selectObject_.angle_], 120, 238);
+						GraphicsEx.DrawShadowString(g, angleNames[this.selectObject_.angle_], 120, 238);
 					}
 				}
 			}
@@ -243,8 +243,8 @@ namespace form
 			if (com.comicState_ == 9)
 			{
 				Publisher publisher = this.ap_.publishData_[(int)this.ap_.player.myRoad_][com.publisherIndex_];
-				string text = LT("こんにちは\n<0>の者です。", publisher.name);
-				this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, text, 1, 0));
+				string greeting = LT("こんにちは\n<0>の者です。", publisher.name);
+				this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, greeting, 1, 0));
 				this.ap_.subEvent.AddElement(EventWindow.CreateReadOneResult(-1, com));
 				return true;
 			}
@@ -269,98 +269,98 @@ namespace form
 						CanvasEx.ShowDialog(string.Empty, AppData.debugComicStr_);
 						AppData.debugComicStr_ = string.Empty;
 					}
-					string text = LT("こんにちは\n<0>の者です。", publisher.name);
-					this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, text, 1, 0));
+					string greeting = LT("こんにちは\n<0>の者です。", publisher.name);
+					this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, greeting, 1, 0));
 					if (publisher.confidence_ == 0)
 					{
-						int confidence_ = publisher.confidence_;
-						int num = int.MinValue;
-						string[] array = new string[]
+						int prevConfidence = publisher.confidence_;
+						int award = int.MinValue;
+						string[] awardMessages = new string[]
 						{
 							LT("なんと…\n新人大賞を受賞しました!<page>このあと表彰式が行われます。\n\nおめでとうございます。"),
 							LT("佳作を受賞しました!\nこちらが賞金になります。\n\nおめでとうございます。"),
 							LT("最終候補賞を受賞しました!\nこちらが賞金になります。")
 						};
-						int num2 = 0;
+						int awardExp = 0;
 						if (pointJudgment[0] == 4)
 						{
-							num = 0;
+							award = 0;
 							publisher.confidence_ = 3;
 							com.comicState_ = 17;
-							num2 = 15;
+							awardExp = 15;
 						}
 						else if (pointJudgment[0] == 3)
 						{
-							num = 1;
+							award = 1;
 							publisher.confidence_ = 2;
 							com.comicState_ = 16;
-							num2 = 9;
+							awardExp = 9;
 						}
 						else if (pointJudgment[0] == 2)
 						{
-							num = 2;
+							award = 2;
 							publisher.confidence_ = 1;
 							com.comicState_ = 15;
-							num2 = 6;
+							awardExp = 6;
 						}
-						if (num != int.MinValue)
+						if (award != int.MinValue)
 						{
-							string[] array2 = new string[]
+							string[] awardTalk = new string[]
 							{
 								LT("この度は、<0>に投稿ありがとうございます。", publisher.magazineName),
 								LT("今回の選考では<0>先生の作品が…", this.ap_.player.GetFamilyName(true)),
-								array[num]
+								awardMessages[award]
 							};
-							this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), array2, string.Empty));
-							if (num == 0)
+							this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), awardTalk, string.Empty));
+							if (award == 0)
 							{
-								string text2 = LT("<0>新人大賞を\n受賞しました", publisher.magazineName);
-								this.ap_.subEvent.AddElement(EventWindow.CreateEventWindow(-1, 3, text2, "\n", 4, this.ap_.trophyList_[publisher.ID * 3].imgID_));
+								string awardText = LT("<0>新人大賞を\n受賞しました", publisher.magazineName);
+								this.ap_.subEvent.AddElement(EventWindow.CreateEventWindow(-1, 3, awardText, "\n", 4, this.ap_.trophyList_[publisher.ID * 3].imgID_));
 								EventWindow eventWindow = EventWindow.CreateEventWindow(-1, 2, LT("賞金<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
 								eventWindow.eventPayPrice_ = pointJudgment[1];
 								this.ap_.eventAfterAddMoney_ += pointJudgment[1];
 								this.ap_.subEvent.AddElement(eventWindow);
-								this.ap_.player.stateList[13] += num2;
+								this.ap_.player.stateList[13] += awardExp;
 								publisher.getTrophyFlag_[0] = 0;
 								this.ap_.player.openTrophy_[publisher.ID * 3] = 0;
-								int num3 = publisher.ID * 3;
-								this.ap_.trophyList_[num3].getYear_ = this.ap_.player.stateList[2];
-								this.ap_.trophyList_[num3].getMonth_ = this.ap_.player.stateList[3];
-								this.ap_.trophyList_[num3].getDate_ = this.ap_.player.stateList[4];
-								this.ap_.trophyList_[num3].getCompany_ = publisher.ID;
-								this.ap_.subEvent.AddElement(EventWindow.CreateTrophy(-1, num3));
-								Vector vector = new Vector();
-								vector.AddElement(new int[]{this.ap_.trophyList_[num3].effectScr_});
-								this.ap_.subEvent.AddElement(EventWindow.CreateNewFind(-1, vector));
-								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, num2, string.Empty));
+								int trophyIndex = publisher.ID * 3;
+								this.ap_.trophyList_[trophyIndex].getYear_ = this.ap_.player.stateList[2];
+								this.ap_.trophyList_[trophyIndex].getMonth_ = this.ap_.player.stateList[3];
+								this.ap_.trophyList_[trophyIndex].getDate_ = this.ap_.player.stateList[4];
+								this.ap_.trophyList_[trophyIndex].getCompany_ = publisher.ID;
+								this.ap_.subEvent.AddElement(EventWindow.CreateTrophy(-1, trophyIndex));
+								Vector findList = new Vector();
+								findList.AddElement(new int[]{this.ap_.trophyList_[trophyIndex].effectScr_});
+								this.ap_.subEvent.AddElement(EventWindow.CreateNewFind(-1, findList));
+								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, awardExp, string.Empty));
 							}
-							if (num == 1)
+							if (award == 1)
 							{
-								EventWindow eventWindow2 = EventWindow.CreateEventWindow(-1, 2, LT("賞金<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
-								eventWindow2.eventPayPrice_ = pointJudgment[1];
+								EventWindow prizeWindow = EventWindow.CreateEventWindow(-1, 2, LT("賞金<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
+								prizeWindow.eventPayPrice_ = pointJudgment[1];
 								this.ap_.eventAfterAddMoney_ += pointJudgment[1];
-								this.ap_.subEvent.AddElement(eventWindow2);
-								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, num2, string.Empty));
-								this.ap_.player.stateList[13] += num2;
+								this.ap_.subEvent.AddElement(prizeWindow);
+								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, awardExp, string.Empty));
+								this.ap_.player.stateList[13] += awardExp;
 							}
-							if (num == 2)
+							if (award == 2)
 							{
-								EventWindow eventWindow3 = EventWindow.CreateEventWindow(-1, 2, LT("賞金<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
-								eventWindow3.eventPayPrice_ = pointJudgment[1];
+								EventWindow prizeWindow = EventWindow.CreateEventWindow(-1, 2, LT("賞金<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
+								prizeWindow.eventPayPrice_ = pointJudgment[1];
 								this.ap_.eventAfterAddMoney_ += pointJudgment[1];
-								this.ap_.subEvent.AddElement(eventWindow3);
-								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, num2, string.Empty));
-								this.ap_.player.stateList[13] += num2;
+								this.ap_.subEvent.AddElement(prizeWindow);
+								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, awardExp, string.Empty));
+								this.ap_.player.stateList[13] += awardExp;
 							}
-							int num4 = 0;
+							int trustedCount = 0;
 							for (int i = 0; i < this.ap_.publishData_[(int)this.ap_.player.myRoad_].Length; i++)
 							{
 								if (this.ap_.publishData_[(int)this.ap_.player.myRoad_][i].confidence_ != 0)
 								{
-									num4++;
+									trustedCount++;
 								}
 							}
-							if (num4 <= 1)
+							if (trustedCount <= 1)
 							{
 								if (this.ap_.CheckExeEvent(16))
 								{
@@ -375,33 +375,33 @@ namespace form
 							{
 								this.ap_.ExeFixedEvent(this.ap_.subEvent, 17, true, string.Empty, com, publisher);
 							}
-							if (num == 0)
+							if (award == 0)
 							{
-								int[] array3 = new int[]{3,4};
-								int num5 = array3[CanvasEx.GetRandInt(this.gc_, array3.Length)];
-								Vector vector2 = new Vector();
+								int[] rewardKinds = new int[]{3,4};
+								int rewardKind = rewardKinds[CanvasEx.GetRandInt(this.gc_, rewardKinds.Length)];
+								Vector rewardList = new Vector();
 								for (int j = 0; j < this.ap_.rankData_.Length; j++)
 								{
 									if (this.ap_.rankData_[j].mode_ == this.ap_.player.myRoad_ && this.ap_.player.comicRank_ >= this.ap_.rankData_[j].rank_)
 									{
-										this.ap_.rankData_[j].GetList(vector2, num5);
+										this.ap_.rankData_[j].GetList(rewardList, rewardKind);
 									}
 								}
-								int num6 = -1;
-								if (num5 == 3)
+								int stateType = -1;
+								if (rewardKind == 3)
 								{
-									num6 = 1;
+									stateType = 1;
 								}
-								if (num5 == 4)
+								if (rewardKind == 4)
 								{
-									num6 = 2;
+									stateType = 2;
 								}
-								if (0 < vector2.Size())
+								if (0 < rewardList.Size())
 								{
-									this.ap_.subEvent.AddElement(EventWindow.CreateGetState(-1, num6, vector2));
+									this.ap_.subEvent.AddElement(EventWindow.CreateGetState(-1, stateType, rewardList));
 								}
 							}
-							if (confidence_ < publisher.confidence_)
+							if (prevConfidence < publisher.confidence_)
 							{
 								this.ap_.subEvent.AddElement(EventWindow.CreateConfidenceChange(-1, publisher, 1));
 							}
@@ -409,63 +409,63 @@ namespace form
 						else
 						{
 							com.comicState_ = 18;
-							string[] array4 = new string[]
+							string[] rejectTalk = new string[]
 							{
 							LT("この度は、<0>に投稿ありがとうございます。", publisher.magazineName),
 							LT("今回の選考では<0>先生の作品は…", this.ap_.player.GetFamilyName(true)),
 							LT("残念ながら最終候補賞にも残りませんでした…。\n才能はあると思いますので頑張ってください。")
 						};
-							this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), array4, string.Empty));
+							this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), rejectTalk, string.Empty));
 						}
 						return true;
 					}
-					int num7 = 0;
-					string[] array5 = new string[]
+					int resultIndex = 0;
+					string[] resultMessages = new string[]
 					{
 						LT("とてつもなく好評でしたよ！\n\nこの人気は、本物かもしれません。\nこちらが原稿料になります。"),
 						LT("なかなかの評判でしたよ。\n\nファンが少しずつ着いてきていますね。\nこちらが原稿料になります。"),
 						LT("そうですね。\nまぁまぁな評判でした。\n可もなく不可もなくといった所でしょうか。\nこちらが原稿料になります。"),
 						LT("出来が良くないので、不採用となりました。\nもう少し知識を入れてほしかったですね…。\nそれでは失礼します。")
 					};
-					int num8 = 0;
+					int readExp = 0;
 					if (pointJudgment[0] == 4)
 					{
-						num7 = 0;
-						num8 = 15;
+						resultIndex = 0;
+						readExp = 15;
 					}
 					else if (pointJudgment[0] == 3)
 					{
-						num7 = 1;
-						num8 = 9;
+						resultIndex = 1;
+						readExp = 9;
 					}
 					else if (pointJudgment[0] == 2)
 					{
-						num7 = 2;
-						num8 = 6;
+						resultIndex = 2;
+						readExp = 6;
 					}
 					else
 					{
-						num7 = 3;
-						num8 = 3;
+						resultIndex = 3;
+						readExp = 3;
 					}
-					string[] array6 = new string[]
+					string[] resultTalk = new string[]
 					{
 						LT("この間は原稿をありがとうございました。\n先生は新人ではないので読切作品として掲載しました。"),
 						LT("その結果…"),
-						array5[num7]
+						resultMessages[resultIndex]
 					};
-					this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), array6, string.Empty));
-					if (num7 != 3)
+					this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), resultTalk, string.Empty));
+					if (resultIndex != 3)
 					{
-						EventWindow eventWindow4 = EventWindow.CreateEventWindow(-1, 2, LT("原稿料<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
-						eventWindow4.eventPayPrice_ = pointJudgment[1];
+						EventWindow feeWindow = EventWindow.CreateEventWindow(-1, 2, LT("原稿料<0>万円を入手", (long)pointJudgment[1]), "\n", -1, -1);
+						feeWindow.eventPayPrice_ = pointJudgment[1];
 						this.ap_.eventAfterAddMoney_ += pointJudgment[1];
-						this.ap_.subEvent.AddElement(eventWindow4);
+						this.ap_.subEvent.AddElement(feeWindow);
 						if (publisher.addExpFirstFlag_ == 1)
 						{
 							publisher.addExpFirstFlag_ = 0;
-							this.ap_.player.stateList[13] += num8;
-							this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, num8, string.Empty));
+							this.ap_.player.stateList[13] += readExp;
+							this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, readExp, string.Empty));
 						}
 					}
 					com.comicState_ = 20;
@@ -491,11 +491,11 @@ namespace form
 
 		public bool CheckDeliveryOK()
 		{
-			int num = this.ap_.player.requestState_[this.ap_.player.requestIndex_];
-			bool flag = true;
+			int requestState = this.ap_.player.requestState_[this.ap_.player.requestIndex_];
+			bool serialStarted = true;
 			if (this.ap_.player.serialIndex_ == int.MinValue)
 			{
-				flag = false;
+				serialStarted = false;
 			}
 			else
 			{
@@ -504,26 +504,26 @@ namespace form
 					Comic comic = (Comic)this.ap_.comicList_.ElementAt(i);
 					if (comic.createID_ == this.ap_.player.serialIndex_ && comic.serialNum_ == 0)
 					{
-						flag = false;
+						serialStarted = false;
 					}
 				}
 			}
-			bool flag2 = false;
+			bool serialDone = false;
 			if (this.ap_.player.createType_ == 2)
 			{
-				Comic comic2 = this.ap_.GetComic(this.ap_.player.serialIndex_);
-				flag2 = (comic2.createEndFlag_ == 0);
+				Comic serialComic = this.ap_.GetComic(this.ap_.player.serialIndex_);
+				serialDone = (serialComic.createEndFlag_ == 0);
 			}
-			int num2 = 0;
+			int stockCount = 0;
 			for (int j = 0; j < this.ap_.comicList_.Size(); j++)
 			{
-				Comic comic3 = (Comic)this.ap_.comicList_.ElementAt(j);
-				if (comic3.comicState_ == 4)
+				Comic listComic = (Comic)this.ap_.comicList_.ElementAt(j);
+				if (listComic.comicState_ == 4)
 				{
-					num2++;
+					stockCount++;
 				}
 			}
-			return num == 1 && !flag && num2 > 0;
+			return requestState == 1 && !serialStarted && stockCount > 0;
 		}
 
 		public bool DeadLineExe(bool delivery)
@@ -535,8 +535,8 @@ namespace form
 			if (this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 1 || this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 2)
 			{
 				Publisher publisher = this.ap_.publishData_[(int)this.ap_.player.myRoad_][(int)this.ap_.player.requestIndex_];
-				int b = this.ap_.player.requestState_[(int)this.ap_.player.requestIndex_];
-				if (b == 2)
+				int requestState = this.ap_.player.requestState_[(int)this.ap_.player.requestIndex_];
+				if (requestState == 2)
 				{
 					if (this.ap_.player.serialIndex_ == int.MinValue && publisher.deadLine_ == 3)
 					{
@@ -554,14 +554,14 @@ namespace form
 						}
 						else
 						{
-							int num = comic.knowEffectHistory_[comic.knowEffectHistory_.Length - 1];
-							if (num != int.MinValue)
+							int lastEffect = comic.knowEffectHistory_[comic.knowEffectHistory_.Length - 1];
+							if (lastEffect != int.MinValue)
 							{
-								if (this.ap_.knowEffect_[num].effectType_ == 1 && this.ap_.CheckExeEvent(86))
+								if (this.ap_.knowEffect_[lastEffect].effectType_ == 1 && this.ap_.CheckExeEvent(86))
 								{
 									this.ap_.ExeFixedEvent(86);
 								}
-								if (this.ap_.knowEffect_[num].effectType_ == 2 && this.ap_.CheckExeEvent(85))
+								if (this.ap_.knowEffect_[lastEffect].effectType_ == 2 && this.ap_.CheckExeEvent(85))
 								{
 									this.ap_.ExeFixedEvent(85);
 								}
@@ -572,52 +572,52 @@ namespace form
 				if (publisher.deadLine_ <= 0)
 				{
 					publisher.deadLine_ = 0;
-					bool flag = true;
+					bool serialStarted = true;
 					if (this.ap_.player.serialIndex_ == int.MinValue)
 					{
-						flag = false;
+						serialStarted = false;
 					}
 					else
 					{
 						for (int i = 0; i < this.ap_.comicList_.Size(); i++)
 						{
-							Comic comic2 = (Comic)this.ap_.comicList_.ElementAt(i);
-							if (comic2.createID_ == this.ap_.player.serialIndex_ && comic2.serialNum_ == 0)
+							Comic listComic = (Comic)this.ap_.comicList_.ElementAt(i);
+							if (listComic.createID_ == this.ap_.player.serialIndex_ && listComic.serialNum_ == 0)
 							{
-								flag = false;
+								serialStarted = false;
 							}
 						}
 					}
-					bool flag2 = false;
+					bool serialDone = false;
 					if (this.ap_.player.createType_ == 2)
 					{
-						Comic comic3 = this.ap_.GetComic(this.ap_.player.serialIndex_);
-						flag2 = (comic3.createEndFlag_ == 0);
+						Comic serialComic = this.ap_.GetComic(this.ap_.player.serialIndex_);
+						serialDone = (serialComic.createEndFlag_ == 0);
 					}
-					if (b == 1 || (b == 2 && !flag))
+					if (requestState == 1 || (requestState == 2 && !serialStarted))
 					{
-						string text = LT("こんにちは\n<0>の者です。", publisher.name);
-						this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, text, 1, 0));
+						string greeting = LT("こんにちは\n<0>の者です。", publisher.name);
+						this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, greeting, 1, 0));
 						this.ap_.subEvent.AddElement(EventWindow.CreateDeadLine(-1, delivery));
 						return true;
 					}
-					if (b == 2 && this.ap_.player.createType_ == 2 && flag2)
+					if (requestState == 2 && this.ap_.player.createType_ == 2 && serialDone)
 					{
 						publisher.deadLinePlus_ = 0;
 						publisher.deadLine_ = 0;
-						Comic comic4 = this.ap_.GetComic(this.ap_.player.serialIndex_);
-						int num2 = int.MinValue;
+						Comic serialComic = this.ap_.GetComic(this.ap_.player.serialIndex_);
+						int exEffect = int.MinValue;
 						for (int j = 0; j < this.ap_.knowEffect_.Length; j++)
 						{
-							if (num2 == int.MinValue && this.ap_.knowEffect_[j].CheckExEffect(comic4))
+							if (exEffect == int.MinValue && this.ap_.knowEffect_[j].CheckExEffect(serialComic))
 							{
-								num2 = j;
+								exEffect = j;
 							}
 						}
-						this.ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, publisher, comic4));
-						if (num2 != int.MinValue && comic4.serialState_ != 2)
+						this.ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, publisher, serialComic));
+						if (exEffect != int.MinValue && serialComic.serialState_ != 2)
 						{
-							this.ap_.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, comic4));
+							this.ap_.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, serialComic));
 						}
 						else
 						{
@@ -625,7 +625,7 @@ namespace form
 						}
 						return true;
 					}
-					if (b == 2 && this.ap_.player.createType_ == 3)
+					if (requestState == 2 && this.ap_.player.createType_ == 3)
 					{
 						this.ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
 						return true;
@@ -634,47 +634,47 @@ namespace form
 					{
 						publisher.deadLinePlus_ = 1;
 						publisher.deadLine_ = 1;
-						string[] array = new string[]
+						string[] extendTalk = new string[]
 						{
 						LT("今日が〆切ですが・・・え！？完成してないんですか？！\n・・・"),
 						LT("・・・"),
 						LT("なんとか明日まで〆切を延ばせましたが・・・これ以上は無理です!"),
 						LT("もし完成しなかったら\n私にはどうしようもないかもしれません・・・。")
 						};
-						this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), array, string.Empty));
+						this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), extendTalk, string.Empty));
 					}
 					else
 					{
 						publisher.deadLinePlus_ = 0;
-						Comic comic5 = this.ap_.GetComic(this.ap_.player.serialIndex_);
+						Comic serialComic = this.ap_.GetComic(this.ap_.player.serialIndex_);
 						if (this.ap_.CheckExeEvent(74))
 						{
 							this.ap_.systemLoadDOGEZAFlag_ = 0;
 							this.ap_.SaveSettingData();
-							this.ap_.ExeFixedEvent(this.ap_.subEvent, 74, true, string.Empty, comic5, publisher);
+							this.ap_.ExeFixedEvent(this.ap_.subEvent, 74, true, string.Empty, serialComic, publisher);
 							this.ap_.player.createType_ = 3;
-							for (int k = 0; k < comic5.param_.Length; k++)
+							for (int k = 0; k < serialComic.param_.Length; k++)
 							{
-								comic5.param_[k] = 0;
+								serialComic.param_[k] = 0;
 							}
-							comic5.restCount_++;
-							comic5.createNowPeriod_ = 0;
-							comic5.serialNum_--;
-							AppData.IntArrayStartSetData(comic5.knowEffectHistory_, comic5.knowEffectHistory_[0]);
+							serialComic.restCount_++;
+							serialComic.createNowPeriod_ = 0;
+							serialComic.serialNum_--;
+							AppData.IntArrayStartSetData(serialComic.knowEffectHistory_, serialComic.knowEffectHistory_[0]);
 							publisher.deadLinePlus_ = 0;
 							publisher.deadLine_ = 0;
-							int num3 = int.MinValue;
+							int exEffect = int.MinValue;
 							for (int l = 0; l < this.ap_.knowEffect_.Length; l++)
 							{
-								if (num3 == int.MinValue && this.ap_.knowEffect_[l].CheckExEffect(comic5))
+								if (exEffect == int.MinValue && this.ap_.knowEffect_[l].CheckExEffect(serialComic))
 								{
-									num3 = l;
+									exEffect = l;
 								}
 							}
 							this.ap_.player.actionState[1] = 1;
-							if (num3 != int.MinValue && comic5.serialState_ != 2)
+							if (exEffect != int.MinValue && serialComic.serialState_ != 2)
 							{
-								this.ap_.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, comic5));
+								this.ap_.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, serialComic));
 							}
 							else
 							{
@@ -685,28 +685,28 @@ namespace form
 						this.ap_.systemLoadDOGEZAFlag_ = 0;
 						this.ap_.SaveSettingData();
 						publisher.deadLine_ = 0;
-						int confidence_ = publisher.confidence_;
+						int prevConfidence = publisher.confidence_;
 						publisher.confidence_ = 1;
 						publisher.visitWait_ = 2;
-						comic5.comicState_ = 13;
+						serialComic.comicState_ = 13;
 						this.ap_.player.createType_ = 0;
 						this.ap_.player.requestState_[this.ap_.player.requestIndex_] = 0;
 						this.ap_.player.actionState[1] = 1;
 						this.ap_.player.serialIndex_ = int.MinValue;
-						string[] array2 = new string[]
+						string[] failTalk = new string[]
 						{
 							LT("結局完成しませんでしたね…\n編集部や印刷所は大変な騒ぎでしたよ。"),
 							LT("代わりの原稿は他の先生がなんとか間に合わせてくれましたよ。"),
 							LT("次があるかわかりませんが、またお会いしましょう。\n失礼します。 ")
 						};
-						this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), array2, string.Empty));
-						if (confidence_ > publisher.confidence_)
+						this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, publisher.headID_, publisher.bodyID_, publisher.GetName(), failTalk, string.Empty));
+						if (prevConfidence > publisher.confidence_)
 						{
 							this.ap_.subEvent.AddElement(EventWindow.CreateConfidenceChange(-1, publisher, 2));
 						}
 					}
 				}
-				else if (b == 2 && publisher.deadLine_ == 5)
+				else if (requestState == 2 && publisher.deadLine_ == 5)
 				{
 					if (this.ap_.player.createType_ == 0)
 					{
@@ -714,8 +714,8 @@ namespace form
 						{
 							if (this.ap_.CheckExeEvent(m))
 							{
-								string text2 = LT("こんにちは\n<0>の者です。", publisher.name);
-								this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, text2, 1, 0));
+								string greeting = LT("こんにちは\n<0>の者です。", publisher.name);
+								this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, greeting, 1, 0));
 								if (this.ap_.ExeFixedEvent(this.ap_.subEvent, m, true, string.Empty, null, publisher))
 								{
 									return true;
@@ -724,36 +724,36 @@ namespace form
 						}
 					}
 				}
-				else if (b == 2 && publisher.deadLine_ == 4 && (this.ap_.player.createType_ == 2 || this.ap_.player.createType_ == 3))
+				else if (requestState == 2 && publisher.deadLine_ == 4 && (this.ap_.player.createType_ == 2 || this.ap_.player.createType_ == 3))
 				{
-					Comic comic6 = this.ap_.GetComic(this.ap_.player.serialIndex_);
-					if (comic6.serialNum_ == 2)
+					Comic serialComic = this.ap_.GetComic(this.ap_.player.serialIndex_);
+					if (serialComic.serialNum_ == 2)
 					{
-						int num4 = ((int[])comic6.rankHistory.ElementAt(0))[0];
-						int num5 = -1;
-						if (16 <= num4)
+						int firstRank = ((int[])serialComic.rankHistory.ElementAt(0))[0];
+						int eventNo = -1;
+						if (16 <= firstRank)
 						{
-							num5 = 23;
+							eventNo = 23;
 						}
-						else if (11 <= num4)
+						else if (11 <= firstRank)
 						{
-							num5 = 22;
+							eventNo = 22;
 						}
-						else if (6 <= num4)
+						else if (6 <= firstRank)
 						{
-							num5 = 21;
+							eventNo = 21;
 						}
-						else if (2 <= num4)
+						else if (2 <= firstRank)
 						{
-							num5 = 20;
+							eventNo = 20;
 						}
 						else
 						{
-							num5 = 19;
+							eventNo = 19;
 						}
-						string text3 = LT("こんにちは\n<0>の者です。", publisher.name);
-						this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, text3, 1, 0));
-						this.ap_.ExeFixedEvent(this.ap_.subEvent, num5, true, string.Empty + num4, comic6, publisher);
+						string greeting = LT("こんにちは\n<0>の者です。", publisher.name);
+						this.ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, publisher.headID_, publisher.bodyID_, greeting, 1, 0));
+						this.ap_.ExeFixedEvent(this.ap_.subEvent, eventNo, true, string.Empty + firstRank, serialComic, publisher);
 					}
 				}
 			}
