@@ -11,15 +11,15 @@ namespace resource
 				{
 					return true;
 				}
-				bool flag = false;
+				bool hasClearedMode = false;
 				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
 				{
 					if (this.ap_.systemGameModeClearFlag_[i] == 0)
 					{
-						flag = true;
+						hasClearedMode = true;
 					}
 				}
-				if (flag)
+				if (hasClearedMode)
 				{
 					this.nextGameSelect_ = this.FocusPro(this.nextGameSelect_, 2, 0);
 				}
@@ -50,7 +50,7 @@ namespace resource
 				}
 				if (this.titleMode_ == 1)
 				{
-					int[] array = new int[]
+					int[] focusMap = new int[]
 					{
 						0,
 						1,
@@ -60,20 +60,20 @@ namespace resource
 						5,
 						6
 					};
-					this.titleEndingFocus_ = this.FocusPro(this.titleEndingFocus_, array.Length, 0);
-					this.winFocus_[0] = array[this.titleEndingFocus_];
+					this.titleEndingFocus_ = this.FocusPro(this.titleEndingFocus_, focusMap.Length, 0);
+					this.winFocus_[0] = focusMap[this.titleEndingFocus_];
 				}
 				if (this.winFocus_[0] == 0)
 				{
 					if (this.titleMode_ == 0)
 					{
-						int num = this.newGameGender_;
+						int prevGender = this.newGameGender_;
 						this.newGameGender_ = this.FocusPro(this.newGameGender_, 2, 1);
 						if (objects.Human.headImgID[this.newGameGender_].Length - 1 < this.newGameImgType_)
 						{
 							this.newGameImgType_ = objects.Human.headImgID[this.newGameGender_].Length - 1;
 						}
-						if (num != this.newGameGender_)
+						if (prevGender != this.newGameGender_)
 						{
 							if (this.newGameGender_ == 0)
 							{
@@ -118,8 +118,8 @@ namespace resource
 				{
 					if (this.titleMode_ != 1 && this.winFocus_[0] == 1)
 					{
-						kfw.panel.MainPanel mainPanel = new kfw.panel.MainPanel(system.BririlinText.LT("名字"), this.newGameFamilyName_, 6);
-						mainPanel.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
+						kfw.panel.MainPanel familyNamePanel = new kfw.panel.MainPanel(system.BririlinText.LT("名字"), this.newGameFamilyName_, 6);
+						familyNamePanel.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
 						{
 							if (ret == null)
 							{
@@ -137,8 +137,8 @@ namespace resource
 					}
 					if (this.winFocus_[0] == 2)
 					{
-						kfw.panel.MainPanel mainPanel2 = new kfw.panel.MainPanel(system.BririlinText.LT("名前"), this.newGameName_, 8);
-						mainPanel2.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
+						kfw.panel.MainPanel namePanel = new kfw.panel.MainPanel(system.BririlinText.LT("名前"), this.newGameName_, 8);
+						namePanel.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
 						{
 							if (ret == null)
 							{
@@ -177,37 +177,37 @@ namespace resource
 			}
 			else if (this.winExeNum_ == 2 || this.winExeNum_ == 3)
 			{
-				int num2 = 0;
+				int dateValue = 0;
 				if (this.winExeNum_ == 2)
 				{
-					num2 = this.newGameBirthMonth_;
+					dateValue = this.newGameBirthMonth_;
 				}
 				if (this.winExeNum_ == 3)
 				{
-					num2 = this.newGameBirthDay_;
+					dateValue = this.newGameBirthDay_;
 				}
 				this.newGameDataSelect_ = 0;
-				int num3 = 1;
+				int step = 1;
 				if (this.newGameDataSelect_ == 1)
 				{
-					num3 = 10;
+					step = 10;
 				}
 				if (mySystem.ui.CanvasEx.GetKeyDtoA(this.gc_, 262144))
 				{
 					if (this.winExeNum_ == 2)
 					{
-						num2 += num3;
-						if (num2 > 12)
+						dateValue += step;
+						if (dateValue > 12)
 						{
-							num2 = 1;
+							dateValue = 1;
 						}
 					}
 					if (this.winExeNum_ == 3)
 					{
-						num2 += num3;
-						if (num2 > main.AppData.MonthMaxDay(this.newGameBirthMonth_))
+						dateValue += step;
+						if (dateValue > main.AppData.MonthMaxDay(this.newGameBirthMonth_))
 						{
-							num2 = 1;
+							dateValue = 1;
 						}
 					}
 				}
@@ -215,28 +215,28 @@ namespace resource
 				{
 					if (this.winExeNum_ == 2)
 					{
-						num2 -= num3;
-						if (num2 < 1)
+						dateValue -= step;
+						if (dateValue < 1)
 						{
-							num2 = 12;
+							dateValue = 12;
 						}
 					}
 					if (this.winExeNum_ == 3)
 					{
-						num2 -= num3;
-						if (num2 < 1)
+						dateValue -= step;
+						if (dateValue < 1)
 						{
-							num2 = main.AppData.MonthMaxDay(this.newGameBirthMonth_);
+							dateValue = main.AppData.MonthMaxDay(this.newGameBirthMonth_);
 						}
 					}
 				}
 				if (this.winExeNum_ == 2)
 				{
-					this.newGameBirthMonth_ = num2;
+					this.newGameBirthMonth_ = dateValue;
 				}
 				if (this.winExeNum_ == 3)
 				{
-					this.newGameBirthDay_ = num2;
+					this.newGameBirthDay_ = dateValue;
 				}
 				if (main.AppData.MonthMaxDay(this.newGameBirthMonth_) < this.newGameBirthDay_)
 				{
@@ -276,19 +276,19 @@ namespace resource
 					}
 					return false;
 				}
-				int num4 = 0;
+				int clearedCount = 0;
 				for (int j = 0; j < this.ap_.systemGameModeClearFlag_.Length; j++)
 				{
 					if (this.ap_.systemGameModeClearFlag_[j] == 0)
 					{
-						num4++;
-						if (2 <= num4)
+						clearedCount++;
+						if (2 <= clearedCount)
 						{
-							num4 = 2;
+							clearedCount = 2;
 						}
 					}
 				}
-				if (num4 > 0)
+				if (clearedCount > 0)
 				{
 					this.newGameRoadSelectFocus_ = this.FocusPro(this.newGameRoadSelectFocus_, 3, 0);
 				}
@@ -326,34 +326,34 @@ namespace resource
 		{
 			if (this.winExeNum_ == 0)
 			{
-				int dISP_WINDOW_WITDH = EventWindow.DISP_WINDOW_WITDH;
-				int num = 218;
-				main.AppData.DrawWindow(g, 0, system.BririlinText.LT("はじめから"), dISP_WINDOW_WITDH, num, 1, null, true, false);
-				int num2 = (this.nextGameSelect_ != 0) ? 0 : 1;
-				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), dISP_WINDOW_WITDH / 2 - 90, 56, 0, 40 * num2, 180, 40);
+				int windowWidth = EventWindow.DISP_WINDOW_WITDH;
+				int windowHeight = 218;
+				main.AppData.DrawWindow(g, 0, system.BririlinText.LT("はじめから"), windowWidth, windowHeight, 1, null, true, false);
+				int newSelected = (this.nextGameSelect_ != 0) ? 0 : 1;
+				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), windowWidth / 2 - 90, 56, 0, 40 * newSelected, 180, 40);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("新しい漫画家を作成"), dISP_WINDOW_WITDH / 2, 80, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("新しい漫画家を作成"), windowWidth / 2, 80, 2);
 				if (this.nextGameSelect_ == 0)
 				{
 					main.AppData.DrawFingerSelectArrow(g, 2, true, 184, 70);
 				}
-				AddTouchListEx(3, dISP_WINDOW_WITDH / 2 - 90, 56, 180, 40, 786432, null);
+				AddTouchListEx(3, windowWidth / 2 - 90, 56, 180, 40, 786432, null);
 				g.SetColor(156, 224, 169);
 				mySystem.ui.GraphicsEx.DrawRectEx(g, 29, 125, 182, 77);
 				g.SetColor(255, 255, 255);
 				mySystem.ui.GraphicsEx.FillRectEx(g, 30, 126, 180, 75);
-				bool flag = false;
+				bool hasClearedMode = false;
 				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
 				{
 					if (this.ap_.systemGameModeClearFlag_[i] == 0)
 					{
-						flag = true;
+						hasClearedMode = true;
 					}
 				}
-				if (!flag)
+				if (!hasClearedMode)
 				{
 					g.SetColor(203, 203, 203);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("既存の漫画家を使用"), dISP_WINDOW_WITDH / 2, 142, 2);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("既存の漫画家を使用"), windowWidth / 2, 142, 2);
 				}
 				else
 				{
@@ -382,24 +382,24 @@ namespace resource
 			}
 			if (this.winExeNum_ == 1 || this.winExeNum_ == 2 || this.winExeNum_ == 3 || this.winExeNum_ == 4)
 			{
-				int dISP_WINDOW_WITDH2 = EventWindow.DISP_WINDOW_WITDH;
-				int num3 = 218;
+				int windowWidth = EventWindow.DISP_WINDOW_WITDH;
+				int windowHeight = 218;
 				string title = system.BririlinText.LT("はじめから");
 				if (this.titleMode_ == 1)
 				{
 					title = system.BririlinText.LT("キャラの作成");
 				}
-				main.AppData.DrawWindow(g, 0, title, dISP_WINDOW_WITDH2, num3, 1, null, true, true);
+				main.AppData.DrawWindow(g, 0, title, windowWidth, windowHeight, 1, null, true, true);
 				int[] offsetPos = mySystem.ui.GraphicsEx.GetOffSetPos();
 				mySystem.ui.GraphicsEx.AddOffSet(this.titlereReSize_.x, this.titlereReSize_.y - 8);
-				string str = system.BririlinText.LT("性別");
+				string firstLabel = system.BririlinText.LT("性別");
 				if (this.titleMode_ == 1)
 				{
-					str = system.BririlinText.LT("顔");
+					firstLabel = system.BririlinText.LT("顔");
 				}
-				string[] array = new string[]
+				string[] labels = new string[]
 				{
-					str,
+					firstLabel,
 					system.BririlinText.LT("名前"),
 					system.BririlinText.LT("誕生日"),
 					system.BririlinText.LT("服装")
@@ -408,21 +408,21 @@ namespace resource
 				{
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE - 1);
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < labels.Length; i++)
 				{
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(134, 164, 255));
 					mySystem.ui.GraphicsEx.FillRectEx(g, 6, 76 + i * 26, 56, 26);
 					g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(128, 128, 128));
 					mySystem.ui.GraphicsEx.DrawRectEx(g, 6, 76 + i * 26, 205, 26);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, array[i], 34, 94 + i * 26, 2);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, labels[i], 34, 94 + i * 26, 2);
 				}
-				int num4 = 144;
-				int num5 = 64;
+				int nameX = 144;
+				int familyNameX = 64;
 				if (bririlin.unity.util.Language.English())
 				{
-					num4 = 64;
-					num5 = 144;
+					nameX = 64;
+					familyNameX = 144;
 				}
 				if (this.winFocus_[0] != 0)
 				{
@@ -430,11 +430,11 @@ namespace resource
 				}
 				if (this.winFocus_[0] != 1)
 				{
-					AddTouchListEx(3, num5, 102, 80, 26, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, familyNameX, 102, 80, 26, 196609, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 2)
 				{
-					AddTouchListEx(3, num4, 102, 80, 26, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
+					AddTouchListEx(3, nameX, 102, 80, 26, 196610, bririlin.unity.surface.TouchOption.Create(5).Margin(0, 0, 1, 1));
 				}
 				if (this.winFocus_[0] != 3)
 				{
@@ -454,9 +454,9 @@ namespace resource
 				AddTouchListEx(18, 144, 76, 80, 26, 18, null);
 				if (this.titleMode_ != 1)
 				{
-					AddTouchListEx(4, num5, 102, 80, 26, 65556, null);
+					AddTouchListEx(4, familyNameX, 102, 80, 26, 65556, null);
 				}
-				AddTouchListEx(4, num4, 102, 80, 26, 65556, null);
+				AddTouchListEx(4, nameX, 102, 80, 26, 65556, null);
 				if (this.titleMode_ != 1)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, 69, 138, 50);
@@ -492,21 +492,21 @@ namespace resource
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 1)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, num5 + 35 - 30, 108, 60, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, familyNameX + 35 - 30, 108, 60, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				if (this.titleMode_ != 0)
 				{
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
 				}
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameFamilyName_, num5 + 35, 120, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameFamilyName_, familyNameX + 35, 120, 2);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 2)
 				{
-					mySystem.ui.GraphicsEx.FillRectEx(g, num4 + 35 - 30, 108, 60, 14);
+					mySystem.ui.GraphicsEx.FillRectEx(g, nameX + 35 - 30, 108, 60, 14);
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameName_, num4 + 35, 120, 2);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, this.newGameName_, nameX + 35, 120, 2);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_CURSOR_COLOR);
 				if (this.winFocus_[0] == 3)
 				{
@@ -536,43 +536,43 @@ namespace resource
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + (this.newGameImgType_ + 1), 129, 172, 2);
-				int[] array2 = null;
-				int num6 = 0;
-				int num7 = 0;
+				int[] headIds = null;
+				int headId = 0;
+				int bodyId = 0;
 				if (this.titleMode_ == 0)
 				{
-					array2 = new int[]
+					headIds = new int[]
 					{
 						0,
 						20
 					};
-					num6 = array2[this.newGameGender_];
-					int[] array3 = objects.Human.bodyImgID[this.newGameGender_];
-					num7 = array3[this.newGameImgType_];
+					headId = headIds[this.newGameGender_];
+					int[] bodyIds = objects.Human.bodyImgID[this.newGameGender_];
+					bodyId = bodyIds[this.newGameImgType_];
 				}
 				else
 				{
-					array2 = objects.Human.exHeadImgID[this.newGameGender_];
-					num6 = array2[this.titleHeadID_];
-					int[] array3 = objects.Human.exBodyImgID[this.newGameGender_];
-					num7 = array3[this.newGameImgType_];
+					headIds = objects.Human.exHeadImgID[this.newGameGender_];
+					headId = headIds[this.titleHeadID_];
+					int[] bodyIds = objects.Human.exBodyImgID[this.newGameGender_];
+					bodyId = bodyIds[this.newGameImgType_];
 				}
 				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(EventWindow.DISP_DIALOG_HEIGHT), 6, 26);
-				objects.Human.DrawHuman(g, 2, num6, num7, 97, 42);
+				objects.Human.DrawHuman(g, 2, headId, bodyId, 97, 42);
 				mySystem.ui.GraphicsEx.SetOffsetPos(offsetPos[0], offsetPos[1]);
 				if (bririlin.unity.util.Language.English())
 				{
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
 				}
-				DrawWindowBottom(g, dISP_WINDOW_WITDH2, num3 - 14, system.BririlinText.LT("次へ"), this.winFocus_[0] == 6, 196614, -1, -1);
+				DrawWindowBottom(g, windowWidth, windowHeight - 14, system.BririlinText.LT("次へ"), this.winFocus_[0] == 6, 196614, -1, -1);
 			}
 			if (this.winExeNum_ == 6)
 			{
-				int dISP_WINDOW_WITDH3 = EventWindow.DISP_WINDOW_WITDH;
-				int num8 = 218;
-				main.AppData.DrawWindow(g, -1, system.BririlinText.LT("はじめから"), dISP_WINDOW_WITDH3, num8, 1, null, true, false);
+				int windowWidth = EventWindow.DISP_WINDOW_WITDH;
+				int windowHeight = 218;
+				main.AppData.DrawWindow(g, -1, system.BririlinText.LT("はじめから"), windowWidth, windowHeight, 1, null, true, false);
 				main.AppData.DrawBox(g, 8, 42, 218, 164);
-				string[] array4 = new string[]
+				string[] roadNames = new string[]
 				{
 					system.BririlinText.LT("ｽﾄｰﾘｰﾏﾝｶﾞ家の道"),
 					system.BririlinText.LT("少女ﾏﾝｶﾞ家の道"),
@@ -580,23 +580,23 @@ namespace resource
 				};
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, system.BririlinText.LT("目指す道の選択"), 119, 38, 2);
-				int num9 = 0;
+				int clearedCount = 0;
 				for (int i = 0; i < this.ap_.systemGameModeClearFlag_.Length; i++)
 				{
 					if (this.ap_.systemGameModeClearFlag_[i] == 0)
 					{
-						num9++;
-						if (2 <= num9)
+						clearedCount++;
+						if (2 <= clearedCount)
 						{
-							num9 = 2;
+							clearedCount = 2;
 						}
 					}
 				}
-				for (int i = 0; i < array4.Length; i++)
+				for (int i = 0; i < roadNames.Length; i++)
 				{
-					int num10 = (this.newGameRoadSelectFocus_ != i) ? 0 : 1;
-					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 28, 55 + i * 40, 0, 40 * num10, 180, 40);
-					if (num9 == 0 && i == 2)
+					int selected = (this.newGameRoadSelectFocus_ != i) ? 0 : 1;
+					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 28, 55 + i * 40, 0, 40 * selected, 180, 40);
+					if (clearedCount == 0 && i == 2)
 					{
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
 						mySystem.ui.GraphicsEx.DrawStringEx(g, "?   ?   ?   ?   ? ", 72, 62 + i * 40 + 18, 1);
@@ -605,7 +605,7 @@ namespace resource
 					{
 						mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(133), 33, 55 + i * 40 + 5, 30 * i, 0, 30, 30);
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-						mySystem.ui.GraphicsEx.DrawStringEx(g, array4[i], 72, 55 + i * 40 + 18, 1);
+						mySystem.ui.GraphicsEx.DrawStringEx(g, roadNames[i], 72, 55 + i * 40 + 18, 1);
 						if (this.ap_.systemGameModeClearFlag_[i] == 1)
 						{
 							g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_RED);
@@ -617,20 +617,20 @@ namespace resource
 							mySystem.ui.GraphicsEx.DrawStringEx(g, system.BririlinText.LT("ｸﾘｱ済"), 169, 55 + i * 40 + 34, 1);
 						}
 					}
-					if (i != 2 || (i == 2 && num9 > 0))
+					if (i != 2 || (i == 2 && clearedCount > 0))
 					{
 						AddTouchListEx(10, 28, 55 + i * 40, 180, 40, 851968 | i, bririlin.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
 					}
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
-				string[] array5 = new string[]
+				string[] roadDescs = new string[]
 				{
 					system.BririlinText.LT("一般的でﾊﾞﾗﾝｽの取れた道"),
 					system.BririlinText.LT("やさしめな少女ﾏﾝｶﾞの道"),
 					system.BririlinText.LT("ｷﾞｬｸﾞｾﾝｽを求める険しい道")
 				};
 				mySystem.ui.GraphicsEx.AddOffSet(-this.titlereReSize_.x, 0);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, array5[this.newGameRoadSelectFocus_], 0, 192, dISP_WINDOW_WITDH3, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, roadDescs[this.newGameRoadSelectFocus_], 0, 192, windowWidth, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 			}
 			if (this.winExeNum_ == 7 && this.dialog_ != null)
 			{
@@ -642,16 +642,16 @@ namespace resource
 			EventWindow eventWindow = new EventWindow(EventWindow.TYPE_PLAN, after, 4);
 			eventWindow.openPlanList_ = new java.util.Vector();
 			eventWindow.planComic_ = com;
-			int num = eventWindow.ap_.comTheme_[com.setting_[1]].volume + eventWindow.ap_.comStage_[com.setting_[2]].volume;
-			if (120 <= num)
+			int totalVolume = eventWindow.ap_.comTheme_[com.setting_[1]].volume + eventWindow.ap_.comStage_[com.setting_[2]].volume;
+			if (120 <= totalVolume)
 			{
 				eventWindow.planSetSize_ = 4;
 			}
-			else if (90 <= num)
+			else if (90 <= totalVolume)
 			{
 				eventWindow.planSetSize_ = 3;
 			}
-			else if (50 <= num)
+			else if (50 <= totalVolume)
 			{
 				eventWindow.planSetSize_ = 2;
 			}
@@ -659,14 +659,14 @@ namespace resource
 			{
 				eventWindow.planSetSize_ = 1;
 			}
-			int num2 = int.MinValue;
+			int keepPlanId = int.MinValue;
 			if (eventWindow.ap_.player.createType_ == 2 || eventWindow.ap_.player.createType_ == 3)
 			{
 				if (eventWindow.ap_.player.requestPlanList_.Size() > 0)
 				{
-					int num3 = ((int[])eventWindow.ap_.player.requestPlanList_.ElementAt(0))[0];
-					com.planHistory_[eventWindow.planSetSize_ - 1] = num3;
-					num2 = num3;
+					int requestPlanId = ((int[])eventWindow.ap_.player.requestPlanList_.ElementAt(0))[0];
+					com.planHistory_[eventWindow.planSetSize_ - 1] = requestPlanId;
+					keepPlanId = requestPlanId;
 					eventWindow.ap_.player.requestPlanList_.RemoveElementAt(0);
 				}
 				else if (eventWindow.ap_.planData_[com.planHistory_[eventWindow.planSetSize_ - 1]].attribute_ == 2)
@@ -700,8 +700,8 @@ namespace resource
 			}
 			for (int l = 0; l < eventWindow.planComic_.planHistory_.Length; l++)
 			{
-				int num4 = eventWindow.planComic_.planHistory_[l];
-				if (num2 != num4 && eventWindow.ap_.player.openPlan_[num4] == 1)
+				int planId = eventWindow.planComic_.planHistory_[l];
+				if (keepPlanId != planId && eventWindow.ap_.player.openPlan_[planId] == 1)
 				{
 					eventWindow.planComic_.planHistory_[l] = 0;
 				}
