@@ -44,9 +44,9 @@ namespace resource {
                     else
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     if (i == 0) {
-                        int posX1 = (!bririlin.unity.util.Language.English()) ? 68 : 3;
+                        int iconX = (!bririlin.unity.util.Language.English()) ? 68 : 3;
                         // An icon is drawn only beside the first-ranked entry.
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), winExeNum + posX1, 38, 72, 112, 9, 9);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), winExeNum + iconX, 38, 72, 112, 9, 9);
                     }
                     GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>位", i + 1), winExeNum + 30, 36 + dispElemCount * 17, 4);
                     GraphicsEx.SetClipEx(g, winExeNum + 48, 36 + dispElemCount * 17 - 13, 94, 45);
@@ -109,12 +109,12 @@ namespace resource {
         /// Builds a TYPE_GET_STATE window that lets the player pick one plan (type 0), theme (1) or stage
         /// (2). type indexes typeStr, so it must be in 0..2.
         /// </summary>
-        public static EventWindow CreateGetState(int after, int type, java.util.Vector v) {
+        public static EventWindow CreateGetState(int after, int type, java.util.Vector list) {
             EventWindow eve = new EventWindow(TYPE_GET_STATE, after, 1);
             eve.getStateType_ = type;
             string[] typeStr = new string[]{BririlinText.LT("ﾌﾟﾗﾝ"), BririlinText.LT("ﾃｰﾏ"), BririlinText.LT("舞台")};
-            string t = BririlinText.LT("どの<0>を手に入れましょう\n一つ選んでください。", typeStr[type]);
-            eve.getStateWord_ = new mySystem.lib.graphics.MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(t, "\n"), 2, 14), 16, 2, 0);
+            string message = BririlinText.LT("どの<0>を手に入れましょう\n一つ選んでください。", typeStr[type]);
+            eve.getStateWord_ = new mySystem.lib.graphics.MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(message, "\n"), 2, 14), 16, 2, 0);
             eve.textLays_ = new TextLayout[1];
             eve.textLays_[0] = new TextLayout();
             eve.textLays_[0].SetSize(160f, 32f);
@@ -122,13 +122,13 @@ namespace resource {
             eve.textLays_[0].SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
             eve.textLays_[0].SetLineSpace(6);
             eve.textLays_[0].SetAnchor(50);
-            eve.textLays_[0].SetText(GraphicsEx.convEngStr(t));
+            eve.textLays_[0].SetText(GraphicsEx.convEngStr(message));
             // A supplied list starts at step 0, which shows the discovery notice first. Without
             // one, getStateList_ refers to the player's own shop list, so removing an item later
             // changes that list.
-            if (v != null)
+            if (list != null)
             {
-                eve.getStateList_ = v;
+                eve.getStateList_ = list;
                 eve.winExeNum_ = 0;
             }
             else
@@ -184,13 +184,13 @@ namespace resource {
                 }
                 // Page count is the ceiling of size / 8. For example, 19 items give 3 pages, and
                 // the last page holds indices 16 to 18.
-                int num2 = getStateList_.Size() / COM_COUNT;
+                int pageCount = getStateList_.Size() / COM_COUNT;
                 if (getStateList_.Size() % COM_COUNT != 0)
                 {
-                    num2++;
+                    pageCount++;
                 }
                 getStateFocus_.y = FocusPro(getStateFocus_.y, COM_COUNT, 0);
-                getStateFocus_.x = FocusPro(getStateFocus_.x, num2, 1);
+                getStateFocus_.x = FocusPro(getStateFocus_.x, pageCount, 1);
                 // This stops the cursor from sitting past the end of a short last page. For
                 // example, with 19 items, page 2 and row 5 would point at index 21, so the row
                 // resets to 0.
@@ -267,20 +267,20 @@ namespace resource {
                 {
                     typeStr[getStateType_] += BririlinText.LT("の取得");
                 }
-                int num8 = getStateList_.Size() / COM_COUNT;
+                int pageCount = getStateList_.Size() / COM_COUNT;
                 if (getStateList_.Size() % COM_COUNT != 0)
                 {
-                    num8++;
+                    pageCount++;
                 }
                 // The "page/total" text and the page arrows are shown only when there is more than
                 // one page.
-                if (1 < num8)
+                if (1 < pageCount)
                 {
-                    ref string local2 = ref typeStr[getStateType_];
-                    local2 = local2 + " " + (getStateFocus_.x + 1) + "/" + num8;
+                    ref string title = ref typeStr[getStateType_];
+                    title = title + " " + (getStateFocus_.x + 1) + "/" + pageCount;
                 }
                 main.AppData.DrawWindow(g, 0, typeStr[getStateType_], posX, posY, 1, null, true, false);
-                if (1 < num8)
+                if (1 < pageCount)
                 {
                     main.AppData.DrawMoveArrow(g, 1, 2, 20, 5, 100);
                     // The left and right halves of the title bar act as page buttons, with IDs
@@ -304,44 +304,44 @@ namespace resource {
                 GraphicsEx.SetClipEx(g, 176, 179, 21, 24);
                 objects.Human.DrawHuman(g, 2, ap_.player.headID_, ap_.player.bodyID_, 173, 194);
                 GraphicsEx.ClearClipEx(g);
-                int num10 = 0;
+                int slot = 0;
                 // Lays the current page out as two columns of four. For slot n, x = 19 + (n / 4) *
                 // 100 and y = 90 + (n % 4) * 26; slot 5 lands at (119, 116).
-                for (int index2 = getStateFocus_.x * COM_COUNT; index2 < getStateFocus_.x * COM_COUNT + COM_COUNT; index2++)
+                for (int listIdx = getStateFocus_.x * COM_COUNT; listIdx < getStateFocus_.x * COM_COUNT + COM_COUNT; listIdx++)
                 {
-                    if (index2 < getStateList_.Size())
+                    if (listIdx < getStateList_.Size())
                     {
-                        int x = 19 + num10 / 4 * 100;
-                        int num14 = 90 + num10 % 4 * 26;
+                        int x = 19 + slot / 4 * 100;
+                        int y = 90 + slot % 4 * 26;
                         g.SetColor(192, 212, 255);
-                        GraphicsEx.DrawRectEx(g, x, num14, 98, 26);
+                        GraphicsEx.DrawRectEx(g, x, y, 98, 26);
                         g.SetColor(223, 240, 255);
-                        GraphicsEx.FillRectEx(g, x + 1, num14 + 1, 97, 25);
-                        int num15 = ((int[])getStateList_.ElementAt(index2))[0];
-                        int num16 = 0;
+                        GraphicsEx.FillRectEx(g, x + 1, y + 1, 97, 25);
+                        int itemId = ((int[])getStateList_.ElementAt(listIdx))[0];
+                        int iconSrcX = 0;
                         string text = "";
-                        int num17 = -1;
+                        int popularLv = -1;
                         if (getStateType_ == 0)
                         {
-                            text = ap_.planData_[num15].name;
-                            num16 = 168;
+                            text = ap_.planData_[itemId].name;
+                            iconSrcX = 168;
                         }
                         if (getStateType_ == 1)
                         {
-                            text = ap_.comTheme_[num15].name;
+                            text = ap_.comTheme_[itemId].name;
                             // Popularity divided by 12 selects one of ten 14-px icons. It is
                             // clamped to 0..9 below, and -1 means no icon is drawn (plans have
                             // none).
-                            num17 = ap_.comTheme_[num15].GetPopular(0) / 12;
-                            num16 = 120;
+                            popularLv = ap_.comTheme_[itemId].GetPopular(0) / 12;
+                            iconSrcX = 120;
                         }
                         if (getStateType_ == 2)
                         {
-                            text = ap_.comStage_[num15].name;
-                            num17 = ap_.comStage_[num15].GetPopular(0) / 12;
-                            num16 = 144;
+                            text = ap_.comStage_[itemId].name;
+                            popularLv = ap_.comStage_[itemId].GetPopular(0) / 12;
+                            iconSrcX = 144;
                         }
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(17), x + 1, num14 + 1, num16, 0, 24, 24);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(17), x + 1, y + 1, iconSrcX, 0, 24, 24);
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                         if (getStateType_ == 0)
                         {
@@ -353,7 +353,7 @@ namespace resource {
                         {
                             GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 2);
                         }
-                        GraphicsEx.DrawStringEx(g, text, x + 26, num14 + 13 + 6, 1);
+                        GraphicsEx.DrawStringEx(g, text, x + 26, y + 13 + 6, 1);
                         if (bririlin.unity.util.Language.English())
                         {
                             GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
@@ -362,15 +362,15 @@ namespace resource {
                         {
                             GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
                         }
-                        if (num17 != -1)
+                        if (popularLv != -1)
                         {
-                            num17 = main.AppData.Clamp(num17, 0, 9);
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), x + 82, num14 + 8, num17 * 14, 0, 14, 14);
+                            popularLv = main.AppData.Clamp(popularLv, 0, 9);
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), x + 82, y + 8, popularLv * 14, 0, 14, 14);
                         }
                         // The touch ID carries the slot within the page (0..7), not the absolute
                         // list index.
-                        AddTouchListEx(3, x, num14, 98, 26, 1310720 | (index2 % COM_COUNT), bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
-                        num10++;
+                        AddTouchListEx(3, x, y, 98, 26, 1310720 | (listIdx % COM_COUNT), bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
+                        slot++;
                     }
                 }
                 if (dialog_ != null) {
@@ -387,31 +387,31 @@ namespace resource {
                 int posX = DISP_DIALOG_WITDH;
                 int posY = DISP_DIALOG_HEIGHT;
                 main.AppData.DrawWindow(g, 0, BririlinText.LT("ボーナス"), posX, posY, 1, null, true, false);
-                int num3 = ((int[])getStateList_.ElementAt(getStateFocus_.x * COM_COUNT + getStateFocus_.y))[0];
-                int num4 = 0;
-                string str = "";
+                int itemId = ((int[])getStateList_.ElementAt(getStateFocus_.x * COM_COUNT + getStateFocus_.y))[0];
+                int iconSrcX = 0;
+                string itemName = "";
                 if (getStateType_ == 0)
                 {
-                    str = ap_.planData_[num3].name;
-                    num4 = 168;
+                    itemName = ap_.planData_[itemId].name;
+                    iconSrcX = 168;
                 }
                 if (getStateType_ == 1)
                 {
-                    str = ap_.comTheme_[num3].name;
-                    num4 = 120;
+                    itemName = ap_.comTheme_[itemId].name;
+                    iconSrcX = 120;
                 }
                 if (getStateType_ == 2)
                 {
-                    str = ap_.comStage_[num3].name;
-                    num4 = 144;
+                    itemName = ap_.comStage_[itemId].name;
+                    iconSrcX = 144;
                 }
-                int width = g.GetFont(null).StringWidth(BririlinText.LT("｢ <0> ｣", str));
+                int width = g.GetFont(null).StringWidth(BririlinText.LT("｢ <0> ｣", itemName));
                 // The icon plus the quoted name is centred as one block: a 24-px icon, a 20-px
                 // gap, and the text width, with the remainder as margin.
-                int[] numArray2 = GraphicsEx.GetAnchorPos(91 + width, 24, 0, 0, posX, posY, 2);
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(17), numArray2[0], numArray2[1] + 6, num4, 0, 24, 24);
+                int[] anchorPos = GraphicsEx.GetAnchorPos(91 + width, 24, 0, 0, posX, posY, 2);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(17), anchorPos[0], anchorPos[1] + 6, iconSrcX, 0, 24, 24);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawStringEx(g, BririlinText.LT("｢ <0> ｣", str), numArray2[0] + 24 + 20, numArray2[1] + 17 + 6, 1);
+                GraphicsEx.DrawStringEx(g, BririlinText.LT("｢ <0> ｣", itemName), anchorPos[0] + 24 + 20, anchorPos[1] + 17 + 6, 1);
                 GraphicsEx.SetClipEx(g, 12, 88, 24, 20);
                 objects.Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, 26, 105);
                 GraphicsEx.ClearClipEx(g);
@@ -487,32 +487,32 @@ namespace resource {
             int posX = DISP_DIALOG_WITDH;
             int posY = DISP_DIALOG_HEIGHT;
             main.AppData.DrawWindow(g, 0, BririlinText.LT("経験値を入手"), posX, posY, 1, null, true, false);
-            int num4 = 74;
+            int lineY = 74;
             // A non-empty explanation line pushes the reward line down 11 px.
             if (getExpExplain_.Length > 0)
             {
-                num4 += 11;
+                lineY += 11;
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawStringEx(g, getExpExplain_, 118, num4 - 11 - 6, 2);
+                GraphicsEx.DrawStringEx(g, getExpExplain_, 118, lineY - 11 - 6, 2);
             }
-            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 33, num4 - 2, 0, 0, 19, 20);
-            int num5 = 0;
+            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 33, lineY - 2, 0, 0, 19, 20);
+            int shownPoint = 0;
             // The displayed number follows the counter but never goes past point.
             if (getExpPointCount_.GetPassCount() < getExpPoint_)
             {
-                num5 = getExpPointCount_.GetPassCount();
+                shownPoint = getExpPointCount_.GetPassCount();
             }
             else
             {
-                num5 = getExpPoint_;
+                shownPoint = getExpPoint_;
                 if (blinkCount_.BlinkCount())
                 {
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 185, 110, 86, 21, 7, 5);
                 }
             }
-            main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + num5, 80, num4 + 1, 1, 33, 10, 12, 0, 2);
+            main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + shownPoint, 80, lineY + 1, 1, 33, 10, 12, 0, 2);
             g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-            GraphicsEx.DrawStringEx(g, BririlinText.LT("を手に入れました"), 83, num4 + 13, 1);
+            GraphicsEx.DrawStringEx(g, BririlinText.LT("を手に入れました"), 83, lineY + 13, 1);
             GraphicsEx.SetClipEx(g, 12, 88, 24, 20);
             objects.Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, 26, 105);
             GraphicsEx.ClearClipEx(g);
@@ -532,7 +532,7 @@ namespace resource {
             return eve;
         }
         bool ProKnowEvent() {
-            bool flag = false;
+            bool confirmed = false;
             // knowEventAnim_ grows by 3 per frame up to 89. It serves as the clip height, so the
             // content is revealed top-down, and input is ignored until the reveal is complete.
             knowEventAnim_ += 3;
@@ -544,18 +544,18 @@ namespace resource {
                     if (winExeNum_ == 0)
                     {
                         script.KnowEffect effect;
-                        int num = int.MinValue;
+                        int effectIdx = int.MinValue;
                         // The first effect whose CheckExEffect matches com wins; later matches are
                         // ignored. The draw code repeats the same search, so both must stay in
                         // step.
                         for (int i = 0; i < ap_.knowEffect_.Length; i++)
                         {
-                            if ((num == int.MinValue) && ap_.knowEffect_[i].CheckExEffect(winCom_))
+                            if ((effectIdx == int.MinValue) && ap_.knowEffect_[i].CheckExEffect(winCom_))
                             {
-                                num = i;
+                                effectIdx = i;
                             }
                         }
-                        effect = ap_.knowEffect_[num];
+                        effect = ap_.knowEffect_[effectIdx];
                         if (effect.effectType_ == 1)
                         {
                             ap_.sndMana_.PlaySe(7);
@@ -570,16 +570,16 @@ namespace resource {
                     }
                     else
                     {
-                        // A second confirm sets flag, which closes step 1 in the same frame as the
+                        // A second confirm sets confirmed, which closes step 1 in the same frame as the
                         // back key would.
-                        flag = true;
+                        confirmed = true;
                     }
                 }
             }
             if (winExeNum_ == 1)
             {
                 gc_.SetSoftLabel("", BririlinText.LT("戻る"), null, null);
-                if (CanvasEx.GetKeyD(gc_, 4194304) || flag)
+                if (CanvasEx.GetKeyD(gc_, 4194304) || confirmed)
                 {
                     // In debug preview mode, closing only clears the mode and does not queue the
                     // next-serial event.
@@ -606,27 +606,27 @@ namespace resource {
             int posY = DISP_DIALOG_HEIGHT;
             main.AppData.DrawWindow(g, 0, BririlinText.LT("イベント"), posX, posY, 1, null, true, false);
             GraphicsEx.SetClipEx(g, 12, 44, 169, knowEventAnim_);
-            int num4 = -1;
+            int effectType = -1;
             if (winExeNum_ == 0)
             {
                 // History entries from index 4 onward are listed, skipping int.MinValue slots.
                 // Chapter numbers start at serialNum_ - 2 and advance only for entries that are
                 // shown.
-                int num5 = winCom_.serialNum_ - 2;
-                int num10 = 0;
+                int chapter = winCom_.serialNum_ - 2;
+                int row = 0;
                 for (int i = 4; i < winCom_.knowEffectHistory_.Length; i++)
                 {
                     if (winCom_.knowEffectHistory_[i] != int.MinValue)
                     {
                         g.SetColor(0x16, 110, 0xff);
-                        GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>話", num5), 30, 108 + (num10 * 18), 4);
-                        GraphicsEx.DrawStringEx(g, BririlinText.LT("｢"), 77, 108 + (num10 * 18), 1);
-                        GraphicsEx.DrawStringEx(g, BririlinText.LT("｣"), 161, 108 + (num10 * 18), 1);
+                        GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>話", chapter), 30, 108 + (row * 18), 4);
+                        GraphicsEx.DrawStringEx(g, BririlinText.LT("｢"), 77, 108 + (row * 18), 1);
+                        GraphicsEx.DrawStringEx(g, BririlinText.LT("｣"), 161, 108 + (row * 18), 1);
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                        script.KnowEffect effect2 = ap_.knowEffect_[winCom_.knowEffectHistory_[i]];
-                        GraphicsEx.DrawAnchorString(g, effect2.name_, 77, 108 + (num10 * 18), 90, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-                        num5++;
-                        num10++;
+                        script.KnowEffect pastEffect = ap_.knowEffect_[winCom_.knowEffectHistory_[i]];
+                        GraphicsEx.DrawAnchorString(g, pastEffect.name_, 77, 108 + (row * 18), 90, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                        chapter++;
+                        row++;
                     }
                 }
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -656,16 +656,16 @@ namespace resource {
                 GraphicsEx.DrawStringEx(g, BririlinText.LT("｢"), 77, 82 + 26, 1);
                 GraphicsEx.DrawStringEx(g, BririlinText.LT("｣"), 161, 82 + 26, 1);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                int num6 = int.MinValue;
+                int effectIdx = int.MinValue;
                 for (int i = 0; i < ap_.knowEffect_.Length; i++)
                 {
-                    if ((num6 == int.MinValue) && ap_.knowEffect_[i].CheckExEffect(winCom_))
+                    if ((effectIdx == int.MinValue) && ap_.knowEffect_[i].CheckExEffect(winCom_))
                     {
-                        num6 = i;
+                        effectIdx = i;
                     }
                 }
-                script.KnowEffect effect = ap_.knowEffect_[num6];
-                num4 = effect.effectType_;
+                script.KnowEffect effect = ap_.knowEffect_[effectIdx];
+                effectType = effect.effectType_;
                 GraphicsEx.DrawAnchorString(g, effect.name_, 77, 82 + 26, 90, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 if (bririlin.unity.util.Language.English())
@@ -691,16 +691,16 @@ namespace resource {
             if ((winExeNum_ == 1) && (89 <= knowEventAnim_))
             {
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 12, 76);
-                int num7 = !bririlin.unity.util.Language.English() ? 0x18 : 12;
-                if (num4 == 1)
+                int balloonX = !bririlin.unity.util.Language.English() ? 0x18 : 12;
+                if (effectType == 1)
                 {
-                    mySystem.lib.graphics.MySprite item = objects.ObjectBase.balloonList[73];
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(8), item, num7, 0x4f);
+                    mySystem.lib.graphics.MySprite balloon = objects.ObjectBase.balloonList[73];
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(8), balloon, balloonX, 0x4f);
                 }
-                if (num4 == 2)
+                if (effectType == 2)
                 {
-                    mySystem.lib.graphics.MySprite sprite2 = objects.ObjectBase.balloonList[20];
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(8), sprite2, num7, 0x4f);
+                    mySystem.lib.graphics.MySprite balloon = objects.ObjectBase.balloonList[20];
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(8), balloon, balloonX, 0x4f);
                 }
             }
         }

@@ -164,84 +164,84 @@ namespace resource
 				}
 			}
 			this.settingFirstFlag_ = new byte[this.ap_.comSetting_[this.myRoad_].settingDefEquip.Length];
-			for (int num = 0; num < this.settingFirstFlag_.Length; num++)
+			for (int settingId = 0; settingId < this.settingFirstFlag_.Length; settingId++)
 			{
-				this.settingFirstFlag_[num] = 0;
+				this.settingFirstFlag_[settingId] = 0;
 			}
 			this.comicTheme_ = new byte[this.ap_.comTheme_.Length];
 			this.oldCreateTheme_ = int.MinValue;
-			for (int num2 = 0; num2 < this.comicTheme_.Length; num2++)
+			for (int themeId = 0; themeId < this.comicTheme_.Length; themeId++)
 			{
-				this.comicTheme_[num2] = 1;
-				if (this.ap_.comTheme_[num2].defEquip_[this.myRoad_] != 0)
+				this.comicTheme_[themeId] = 1;
+				if (this.ap_.comTheme_[themeId].defEquip_[this.myRoad_] != 0)
 				{
-					this.comicTheme_[num2] = 0;
+					this.comicTheme_[themeId] = 0;
 					if (this.oldCreateTheme_ == -2147483648)
 					{
-						this.oldCreateTheme_ = num2;
+						this.oldCreateTheme_ = themeId;
 					}
 				}
 			}
 			this.comicStage_ = new byte[this.ap_.comStage_.Length];
 			this.oldCreateStage_ = int.MinValue;
-			for (int num3 = 0; num3 < this.comicStage_.Length; num3++)
+			for (int stageId = 0; stageId < this.comicStage_.Length; stageId++)
 			{
-				this.comicStage_[num3] = 1;
-				if (this.ap_.comStage_[num3].defEquip_[this.myRoad_] != 0)
+				this.comicStage_[stageId] = 1;
+				if (this.ap_.comStage_[stageId].defEquip_[this.myRoad_] != 0)
 				{
-					this.comicStage_[num3] = 0;
+					this.comicStage_[stageId] = 0;
 					if (this.oldCreateStage_ == -2147483648)
 					{
-						this.oldCreateStage_ = num3;
+						this.oldCreateStage_ = stageId;
 					}
 				}
 			}
 			// For companies, go-out entries, plans and assistants a 0 also means open; an entry is
 			// open from the start when its data's default is 0.
 			this.openCompany_ = new byte[this.ap_.publishData_[this.myRoad_].Length];
-			for (int num4 = 0; num4 < this.openCompany_.Length; num4++)
+			for (int companyId = 0; companyId < this.openCompany_.Length; companyId++)
 			{
-				this.openCompany_[num4] = 1;
-				if (this.ap_.publishData_[this.myRoad_][num4].defOpen_ == 0)
+				this.openCompany_[companyId] = 1;
+				if (this.ap_.publishData_[this.myRoad_][companyId].defOpen_ == 0)
 				{
-					this.openCompany_[num4] = 0;
+					this.openCompany_[companyId] = 0;
 				}
 			}
 			this.requestState_ = new int[this.openCompany_.Length];
-			for (int num5 = 0; num5 < this.requestState_.Length; num5++)
+			for (int companyId = 0; companyId < this.requestState_.Length; companyId++)
 			{
-				this.requestState_[num5] = 0;
+				this.requestState_[companyId] = 0;
 			}
 			this.openTrophy_ = new byte[this.ap_.trophyList_.Length];
-			for (int num6 = 0; num6 < this.openTrophy_.Length; num6++)
+			for (int trophyId = 0; trophyId < this.openTrophy_.Length; trophyId++)
 			{
-				this.openTrophy_[num6] = 1;
+				this.openTrophy_[trophyId] = 1;
 			}
 			this.openGoOut_ = new byte[this.ap_.goOutData_.Length];
-			for (int num7 = 0; num7 < this.openGoOut_.Length; num7++)
+			for (int goOutId = 0; goOutId < this.openGoOut_.Length; goOutId++)
 			{
-				this.openGoOut_[num7] = 1;
-				if (this.ap_.goOutData_[num7].defOpen_ == 0)
+				this.openGoOut_[goOutId] = 1;
+				if (this.ap_.goOutData_[goOutId].defOpen_ == 0)
 				{
-					this.openGoOut_[num7] = 0;
+					this.openGoOut_[goOutId] = 0;
 				}
 			}
 			this.openPlan_ = new byte[this.ap_.planData_.Length];
-			for (int num8 = 0; num8 < this.openPlan_.Length; num8++)
+			for (int planId = 0; planId < this.openPlan_.Length; planId++)
 			{
-				this.openPlan_[num8] = 1;
-				if (this.ap_.planData_[num8].defEquip_[this.myRoad_] == 0)
+				this.openPlan_[planId] = 1;
+				if (this.ap_.planData_[planId].defEquip_[this.myRoad_] == 0)
 				{
-					this.openPlan_[num8] = 0;
+					this.openPlan_[planId] = 0;
 				}
 			}
 			this.openAssi_ = new byte[this.ap_.assiData_.Length];
-			for (int num9 = 0; num9 < this.openAssi_.Length; num9++)
+			for (int assiId = 0; assiId < this.openAssi_.Length; assiId++)
 			{
-				this.openAssi_[num9] = 1;
-				if (this.ap_.assiData_[num9].defEquip_ == 0)
+				this.openAssi_[assiId] = 1;
+				if (this.ap_.assiData_[assiId].defEquip_ == 0)
 				{
-					this.openAssi_[num9] = 0;
+					this.openAssi_[assiId] = 0;
 				}
 			}
 			// One flag for each theme and stage pair, sized theme count by stage count. Every pair
@@ -251,11 +251,11 @@ namespace resource
 				this.ap_.comTheme_.Length,
 				this.ap_.comStage_.Length
 			});
-			for (int num10 = 0; num10 < this.comicCombiFirstFlag_.Length; num10++)
+			for (int themeId = 0; themeId < this.comicCombiFirstFlag_.Length; themeId++)
 			{
-				for (int num11 = 0; num11 < this.comicCombiFirstFlag_[num10].Length; num11++)
+				for (int stageId = 0; stageId < this.comicCombiFirstFlag_[themeId].Length; stageId++)
 				{
-					this.comicCombiFirstFlag_[num10][num11] = 1;
+					this.comicCombiFirstFlag_[themeId][stageId] = 1;
 				}
 			}
 			this.fanLetterCount_ = new byte[this.ap_.fanLetter_.Length];
@@ -279,10 +279,10 @@ namespace resource
 				this.forwardHourFlag_ = false;
 				return false;
 			}
-			int[] array = this.stateList;
-			int num = 6;
-			int num2 = array[num];
-			array[num] = num2 + 1;
+			int[] minuteList = this.stateList;
+			int minuteIdx = 6;
+			int oldValue = minuteList[minuteIdx];
+			minuteList[minuteIdx] = oldValue + 1;
 			// forwardMinuteFlag_ fires once every 4 ticks. For example, tick values 0 to 3 share
 			// one step, and moving to 4 raises the flag.
 			if (this.stateList[6] / 4 != this.oldMinute_)
@@ -301,10 +301,10 @@ namespace resource
 			{
 				this.forwardHourFlag_ = true;
 				this.stateList[6] = 0;
-				int[] array2 = this.stateList;
-				int num3 = 5;
-				num2 = array2[num3];
-				array2[num3] = num2 + 1;
+				int[] hourList = this.stateList;
+				int hourIdx = 5;
+				oldValue = hourList[hourIdx];
+				hourList[hourIdx] = oldValue + 1;
 				// Hour 24 wraps to 0 and starts a new day. The weekday cycles through 0 to 6 using
 				// the MONDAY to SUNDAY constants.
 				if (23 < this.stateList[5])
@@ -313,10 +313,10 @@ namespace resource
 					this.forwardDayFlag_ = true;
 					this.stateList[10] = (this.stateList[10] + 1) % 7;
 					this.stateList[5] = 0;
-					int[] array3 = this.stateList;
-					int num4 = 4;
-					num2 = array3[num4];
-					array3[num4] = num2 + 1;
+					int[] dateList = this.stateList;
+					int dateIdx = 4;
+					oldValue = dateList[dateIdx];
+					dateList[dateIdx] = oldValue + 1;
 					// Forces a garbage collection every fourth date (4, 8, 12, and so on).
 					if (this.stateList[4] % 4 == 0)
 					{
@@ -326,28 +326,28 @@ namespace resource
 					// The year index 2 is never incremented here, and forwardYear_ is never set.
 					if (31 < this.stateList[4] && (this.stateList[3] == 1 || this.stateList[3] == 3 || this.stateList[3] == 5 || this.stateList[3] == 7 || this.stateList[3] == 8 || this.stateList[3] == 10 || this.stateList[3] == 12))
 					{
-						int[] array4 = this.stateList;
-						int num5 = 3;
-						num2 = array4[num5];
-						array4[num5] = num2 + 1;
+						int[] monthList = this.stateList;
+						int monthIdx = 3;
+						oldValue = monthList[monthIdx];
+						monthList[monthIdx] = oldValue + 1;
 						this.stateList[4] = 1;
 						this.forwardMonth_ = true;
 					}
 					if (28 < this.stateList[4] && this.stateList[3] == 2)
 					{
-						int[] array5 = this.stateList;
-						int num6 = 3;
-						num2 = array5[num6];
-						array5[num6] = num2 + 1;
+						int[] monthList = this.stateList;
+						int monthIdx = 3;
+						oldValue = monthList[monthIdx];
+						monthList[monthIdx] = oldValue + 1;
 						this.stateList[4] = 1;
 						this.forwardMonth_ = true;
 					}
 					if (30 < this.stateList[4] && (this.stateList[3] == 4 || this.stateList[3] == 6 || this.stateList[3] == 9 || this.stateList[3] == 11))
 					{
-						int[] array6 = this.stateList;
-						int num7 = 3;
-						num2 = array6[num7];
-						array6[num7] = num2 + 1;
+						int[] monthList = this.stateList;
+						int monthIdx = 3;
+						oldValue = monthList[monthIdx];
+						monthList[monthIdx] = oldValue + 1;
 						this.stateList[4] = 1;
 						this.forwardMonth_ = true;
 					}
@@ -386,25 +386,25 @@ namespace resource
 		public bool CheckSleepTime()
 		{
 			this.actionState[4] = 1;
-			int num = this.stateList[9];
+			int rhythm = this.stateList[9];
 			if (this.ap_.player.actionState[1] == 1)
 			{
-				num = this.ap_.lifeRyhthm_;
+				rhythm = this.ap_.lifeRyhthm_;
 			}
-			if ((num == 2 || num == 3) && (this.stateList[5] < 9 || this.stateList[5] > 17))
+			if ((rhythm == 2 || rhythm == 3) && (this.stateList[5] < 9 || this.stateList[5] > 17))
 			{
 				this.actionState[4] = 0;
 				return true;
 			}
 			// Hour never exceeds 23, so the "> 24" test never fires. On the normal rhythm, sleep
 			// covers only hours 0 to 8.
-			if (num == 1 && (this.stateList[5] < 9 || this.stateList[5] > 24))
+			if (rhythm == 1 && (this.stateList[5] < 9 || this.stateList[5] > 24))
 			{
 				this.actionState[4] = 0;
 				return true;
 			}
 			// The hard rhythm sleeps only from hour 4 to hour 8.
-			if (num == 0 && 4 <= this.stateList[5] && this.stateList[5] <= 8)
+			if (rhythm == 0 && 4 <= this.stateList[5] && this.stateList[5] <= 8)
 			{
 				this.actionState[4] = 0;
 				return true;
@@ -419,20 +419,20 @@ namespace resource
 
 		public bool CheckReturnTime()
 		{
-			int num = this.stateList[9];
+			int rhythm = this.stateList[9];
 			if (this.ap_.player.actionState[1] == 1)
 			{
-				num = this.ap_.lifeRyhthm_;
+				rhythm = this.ap_.lifeRyhthm_;
 			}
-			if (num == 2 || num == 3)
+			if (rhythm == 2 || rhythm == 3)
 			{
 				return this.stateList[5] == 21;
 			}
-			if (num == 1)
+			if (rhythm == 1)
 			{
 				return this.stateList[5] == 24;
 			}
-			return num == 0 && this.stateList[5] == 4;
+			return rhythm == 0 && this.stateList[5] == 4;
 		}
 
 		/// <summary>
@@ -441,20 +441,20 @@ namespace resource
 		/// </summary>
 		public int GetReturnTime()
 		{
-			int num = this.stateList[9];
+			int rhythm = this.stateList[9];
 			if (this.ap_.player.actionState[1] == 1)
 			{
-				num = this.ap_.lifeRyhthm_;
+				rhythm = this.ap_.lifeRyhthm_;
 			}
-			if (num == 2 || num == 3)
+			if (rhythm == 2 || rhythm == 3)
 			{
 				return 21 - this.stateList[5];
 			}
-			if (num == 1)
+			if (rhythm == 1)
 			{
 				return 24 - this.stateList[5];
 			}
-			if (num == 0)
+			if (rhythm == 0)
 			{
 				return 4 - this.stateList[5];
 			}
@@ -467,16 +467,16 @@ namespace resource
 		/// </summary>
 		public int GetReturnTimeLeft()
 		{
-			int num = this.stateList[9];
+			int rhythm = this.stateList[9];
 			if (this.ap_.player.actionState[1] == 1)
 			{
-				num = this.ap_.lifeRyhthm_;
+				rhythm = this.ap_.lifeRyhthm_;
 			}
-			if (num == 2 || num == 3)
+			if (rhythm == 2 || rhythm == 3)
 			{
 				return 20 - this.stateList[5];
 			}
-			if (num == 1)
+			if (rhythm == 1)
 			{
 				if (this.stateList[5] == 0)
 				{
@@ -486,7 +486,7 @@ namespace resource
 			}
 			else
 			{
-				if (num != 0)
+				if (rhythm != 0)
 				{
 					return int.MinValue;
 				}
@@ -526,7 +526,7 @@ namespace resource
 			{
 				this.equipParam_[i] = 0;
 			}
-			int num = 0;
+			int deskCount = 0;
 			for (int j = 0; j < roomAllObj.Size(); j++)
 			{
 				objects.RoomObject roomObject = (objects.RoomObject)roomAllObj.ElementAt(j);
@@ -539,14 +539,14 @@ namespace resource
 				}
 				if (roomObject.defType == 0)
 				{
-					if (num == 0)
+					if (deskCount == 0)
 					{
 						for (int l = 0; l < this.equipParam_.Length; l++)
 						{
 							this.equipParam_[l] += this.ap_.objData_[roomObject.defType][roomObject.objType_].GetParam(l);
 						}
 					}
-					num++;
+					deskCount++;
 				}
 			}
 			for (int m = 0; m < this.ap_.human_.Size(); m++)
@@ -617,32 +617,32 @@ namespace resource
 		public int GetCreateSpeed()
 		{
 			int[] totalParam = this.GetTotalParam();
-			int num = 0;
+			int boost = 0;
 			if (0 < this.createSpeedBoost_[1])
 			{
-				num = this.createSpeedBoost_[0];
+				boost = this.createSpeedBoost_[0];
 			}
-			int num3;
+			int speed;
 			if (totalParam[1] <= 200)
 			{
-				int num2 = (totalParam[1] + num) * 100 / 200;
+				int speedPercent = (totalParam[1] + boost) * 100 / 200;
 				// The floors of 5 and 6 keep the speed from reaching zero at low skill.
-				num3 = 20 * num2 / 100;
-				if (num3 <= 5)
+				speed = 20 * speedPercent / 100;
+				if (speed <= 5)
 				{
-					num3 = 5;
+					speed = 5;
 				}
-				num3 += (totalParam[1] + num) / 10;
-				if (num3 < 6)
+				speed += (totalParam[1] + boost) / 10;
+				if (speed < 6)
 				{
-					num3 = 6;
+					speed = 6;
 				}
 			}
 			else
 			{
-				num3 = 38 + (totalParam[1] + num) / 50;
+				speed = 38 + (totalParam[1] + boost) / 50;
 			}
-			return num3;
+			return speed;
 		}
 
 		/// <summary>
@@ -708,8 +708,8 @@ namespace resource
 			{
 				// Only element 0 of each entry is written, and Load rebuilds each entry as a
 				// one-element array.
-				int num = ((int[])this.requestPlanList_.ElementAt(i))[0];
-				mySystem.io.MyConnection.WriteInt(var_out, num);
+				int planId = ((int[])this.requestPlanList_.ElementAt(i))[0];
+				mySystem.io.MyConnection.WriteInt(var_out, planId);
 			}
 			mySystem.io.MyConnection.WriteIntArray(var_out, this.comicEventAddParam_);
 			mySystem.io.MyConnection.WriteByteArray(var_out, this.settingFirstFlag_);
@@ -791,9 +791,9 @@ namespace resource
 			this.openAssi_ = mySystem.io.MyConnection.ReadByteArray(var_in);
 			this.comicCombiFirstFlag_ = mySystem.io.MyConnection.ReadByteDoubleArray(var_in);
 			this.serialPlanHistory_ = mySystem.io.MyConnection.ReadIntArray(var_in);
-			int num = mySystem.io.MyConnection.ReadInt(var_in);
+			int count = mySystem.io.MyConnection.ReadInt(var_in);
 			this.requestPlanList_ = new java.util.Vector();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
 				this.requestPlanList_.AddElement(new int[]
 				{
@@ -803,8 +803,8 @@ namespace resource
 			this.comicEventAddParam_ = mySystem.io.MyConnection.ReadIntArray(var_in);
 			this.settingFirstFlag_ = mySystem.io.MyConnection.ReadByteArray(var_in);
 			this.shopThemeList_ = new java.util.Vector();
-			num = mySystem.io.MyConnection.ReadInt(var_in);
-			for (int j = 0; j < num; j++)
+			count = mySystem.io.MyConnection.ReadInt(var_in);
+			for (int j = 0; j < count; j++)
 			{
 				this.shopThemeList_.AddElement(new int[]
 				{
@@ -812,8 +812,8 @@ namespace resource
 				});
 			}
 			this.shopStageList_ = new java.util.Vector();
-			num = mySystem.io.MyConnection.ReadInt(var_in);
-			for (int k = 0; k < num; k++)
+			count = mySystem.io.MyConnection.ReadInt(var_in);
+			for (int k = 0; k < count; k++)
 			{
 				this.shopStageList_.AddElement(new int[]
 				{
@@ -821,8 +821,8 @@ namespace resource
 				});
 			}
 			this.shopPlanList_ = new java.util.Vector();
-			num = mySystem.io.MyConnection.ReadInt(var_in);
-			for (int l = 0; l < num; l++)
+			count = mySystem.io.MyConnection.ReadInt(var_in);
+			for (int l = 0; l < count; l++)
 			{
 				this.shopPlanList_.AddElement(new int[]
 				{
@@ -839,9 +839,9 @@ namespace resource
 			this.serialEventUp_ = mySystem.io.MyConnection.ReadIntArray(var_in);
 			this.gender_ = mySystem.io.MyConnection.ReadInt(var_in);
 			this.fanLetterCount_ = mySystem.io.MyConnection.ReadByteArray(var_in);
-			int num2 = mySystem.io.MyConnection.ReadInt(var_in);
+			int letterCount = mySystem.io.MyConnection.ReadInt(var_in);
 			this.fanLetterStack_ = new java.util.Vector();
-			for (int m = 0; m < num2; m++)
+			for (int m = 0; m < letterCount; m++)
 			{
 				FanLetterEvent fanLetterEvent = new FanLetterEvent();
 				fanLetterEvent.Load(var_in);
@@ -856,7 +856,7 @@ namespace resource
 		/// </summary>
 		public void PublishFanLetter(int timing, Comic comic, script.Publisher publisher)
 		{
-			java.util.Vector vector = new java.util.Vector();
+			java.util.Vector candidates = new java.util.Vector();
 			for (int i = 0; i < this.ap_.fanLetter_.Length; i++)
 			{
 				script.FanLetter fanLetter = this.ap_.fanLetter_[i];
@@ -866,25 +866,25 @@ namespace resource
 					{
 						if (fanLetter.max_ == -1 || (int)this.fanLetterCount_[i] < fanLetter.max_)
 						{
-							bool flag = script.SerialEvent.TermAnalysis(this.ap_.subEvent, fanLetter.termScr_, fanLetter.termRepParam_, comic, publisher);
-							if (flag)
+							bool termsMet = script.SerialEvent.TermAnalysis(this.ap_.subEvent, fanLetter.termScr_, fanLetter.termRepParam_, comic, publisher);
+							if (termsMet)
 							{
-								int num = 0;
+								int percent = 0;
 								if (fanLetter.ratioType_ == 0)
 								{
-									num = fanLetter.ratioValue_;
+									percent = fanLetter.ratioValue_;
 								}
 								else if (fanLetter.ratioType_ == 1)
 								{
 									// Ratio type 1 subtracts ratioValue_ from the publisher's
 									// commodity ratio, so the chance can be zero or negative and
 									// then never passes.
-									num = publisher.commodityRatio_ - fanLetter.ratioValue_;
+									percent = publisher.commodityRatio_ - fanLetter.ratioValue_;
 								}
-								vector.AddElement(new int[]
+								candidates.AddElement(new int[]
 								{
 									i,
-									num
+									percent
 								});
 							}
 						}
@@ -893,36 +893,36 @@ namespace resource
 			}
 			// A bubble sort in descending order of percent, which keeps equal entries in their
 			// original order.
-			for (int j = 0; j < vector.Size() - 1; j++)
+			for (int j = 0; j < candidates.Size() - 1; j++)
 			{
-				for (int k = vector.Size() - 1; k > j; k--)
+				for (int k = candidates.Size() - 1; k > j; k--)
 				{
-					int[] array = (int[])vector.ElementAt(k - 1);
-					int[] array2 = (int[])vector.ElementAt(k);
-					if (array[1] < array2[1])
+					int[] prevEntry = (int[])candidates.ElementAt(k - 1);
+					int[] nextEntry = (int[])candidates.ElementAt(k);
+					if (prevEntry[1] < nextEntry[1])
 					{
-						vector.SetElementAt(array2, k - 1);
-						vector.SetElementAt(array, k);
+						candidates.SetElementAt(nextEntry, k - 1);
+						candidates.SetElementAt(prevEntry, k);
 					}
 				}
 			}
-			bool flag2 = false;
-			for (int l = 0; l < vector.Size(); l++)
+			bool issued = false;
+			for (int l = 0; l < candidates.Size(); l++)
 			{
-				int[] array3 = (int[])vector.ElementAt(l);
+				int[] candidate = (int[])candidates.ElementAt(l);
 				int randInt = mySystem.ui.CanvasEx.GetRandInt(this.gc_, 100);
-				if (randInt < array3[1])
+				if (randInt < candidate[1])
 				{
-					flag2 = true;
+					issued = true;
 					if (main.AppData.DEBUG_PRINT)
 					{
 						bririlin.unity.util.Log.Info("ファンレター発行:" + randInt + "%", null);
 					}
 					// The byte count is capped at 99.
-					this.fanLetterCount_[array3[0]] += 1;
-					if (this.fanLetterCount_[array3[0]] > 99)
+					this.fanLetterCount_[candidate[0]] += 1;
+					if (this.fanLetterCount_[candidate[0]] > 99)
 					{
-						this.fanLetterCount_[array3[0]] = 99;
+						this.fanLetterCount_[candidate[0]] = 99;
 					}
 					FanLetterEvent fanLetterEvent = new FanLetterEvent();
 					// Timing 1 runs the letter at once. Timing 0 queues it with a delay of 3 to 7
@@ -930,18 +930,18 @@ namespace resource
 					// letter but creates nothing.
 					if (timing == 1)
 					{
-						fanLetterEvent.Init(array3[0], 0, comic, publisher);
+						fanLetterEvent.Init(candidate[0], 0, comic, publisher);
 						fanLetterEvent.Execute();
 					}
 					else if (timing == 0)
 					{
-						fanLetterEvent.Init(array3[0], (3 + mySystem.ui.CanvasEx.GetRandInt(this.gc_, 5)) * 24, comic, publisher);
+						fanLetterEvent.Init(candidate[0], (3 + mySystem.ui.CanvasEx.GetRandInt(this.gc_, 5)) * 24, comic, publisher);
 						this.fanLetterStack_.AddElement(fanLetterEvent);
 					}
 					break;
 				}
 			}
-			if (main.AppData.DEBUG_PRINT && !flag2)
+			if (main.AppData.DEBUG_PRINT && !issued)
 			{
 				bririlin.unity.util.Log.Info("ファンレターは発行されません", null);
 			}
@@ -954,26 +954,26 @@ namespace resource
 		/// </summary>
 		public void CalcDreamingRecover()
 		{
-			int num = 0;
-			int num2 = -1;
+			int remainWeight = 0;
+			int pickedId = -1;
 			for (int i = 0; i < this.dreamingRecoverData_.Length; i++)
 			{
-				num += (int)this.dreamingRecoverData_[i][2];
+				remainWeight += (int)this.dreamingRecoverData_[i][2];
 			}
 			for (int j = 0; j < this.dreamingRecoverData_.Length; j++)
 			{
-				int num3 = (int)this.dreamingRecoverData_[j][2];
-				int num4 = main.AppData.Random(num * 100);
+				int weight = (int)this.dreamingRecoverData_[j][2];
+				int roll = main.AppData.Random(remainWeight * 100);
 				// The last row's chance is w*100 over a random value below w*100, so it always
 				// succeeds when reached. The result is -1 only if the table is empty.
-				if (num3 * 100 > num4)
+				if (weight * 100 > roll)
 				{
-					num2 = j;
+					pickedId = j;
 					break;
 				}
-				num -= (int)this.dreamingRecoverData_[j][2];
+				remainWeight -= (int)this.dreamingRecoverData_[j][2];
 			}
-			this.dreamingRecverId_ = num2;
+			this.dreamingRecverId_ = pickedId;
 		}
 
 		public void ResetDreamingRecover()
