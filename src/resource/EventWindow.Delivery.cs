@@ -15,15 +15,15 @@ namespace resource
 	{
 		private void DrawCirculation(Graphics g)
 		{
-			int num = DISP_DIALOG_WITDH;
-			int num2 = DISP_DIALOG_HEIGHT;
-			AppData.DrawWindow(g, 0, BririlinText.LT("発行部数変化"), num, num2, 1, null, true, false);
+			int winWidth = DISP_DIALOG_WITDH;
+			int winHeight = DISP_DIALOG_HEIGHT;
+			AppData.DrawWindow(g, 0, BririlinText.LT("発行部数変化"), winWidth, winHeight, 1, null, true, false);
 			GraphicsEx.DrawStringBoldEx(g, this.winPub_.name, 140, 43, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
 			GraphicsEx.DrawStringBoldEx(g, this.winPub_.magazineName, 140, 59, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
-			int num3 = this.confidenceChangeCount_ * 2;
-			if (num3 > 50)
+			int confidenceStep = this.confidenceChangeCount_ * 2;
+			if (confidenceStep > 50)
 			{
-				num3 = 50;
+				confidenceStep = 50;
 			}
 			if (this.circulationCount_ < 40)
 			{
@@ -36,8 +36,8 @@ namespace resource
 						GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 2);
 					}
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-					int num4 = 140 + g.GetFont(null).StringWidth(BririlinText.LT("<0>万部", this.circulationValue_[0])) / 2 + 4;
-					GraphicsEx.DrawStringEx(g, BririlinText.LT("+<0>万部", this.circulationValue_[1] - this.circulationValue_[0]), num4, 79, 1);
+					int plusX = 140 + g.GetFont(null).StringWidth(BririlinText.LT("<0>万部", this.circulationValue_[0])) / 2 + 4;
+					GraphicsEx.DrawStringEx(g, BririlinText.LT("+<0>万部", this.circulationValue_[1] - this.circulationValue_[0]), plusX, 79, 1);
 					if (Language.English())
 					{
 						GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
@@ -46,11 +46,11 @@ namespace resource
 			}
 			else
 			{
-				int num5 = this.circulationCount_ - 40;
-				int num6 = Graph.Easing(100, 79, 10, num5, 0);
+				int slideFrame = this.circulationCount_ - 40;
+				int valueY = Graph.Easing(100, 79, 10, slideFrame, 0);
 				GraphicsEx.SetClipEx(g, 60, 68, 160, 14);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawStringEx(g, BririlinText.LT("<0>万部", this.circulationValue_[1]), 140, num6, 2);
+				GraphicsEx.DrawStringEx(g, BririlinText.LT("<0>万部", this.circulationValue_[1]), 140, valueY, 2);
 				GraphicsEx.ClearClipEx(g);
 			}
 			this.winPub_.Draw(g, 14, 28);
@@ -64,26 +64,26 @@ namespace resource
 			}
 			if (this.circulationCount_ >= 60)
 			{
-				int num7 = this.circulationCount_ - 60;
-				int num8 = Graph.Easing(56, 48, 10, num7, 100);
-				GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("原稿料UP"), 44, num8, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
+				int labelFrame = this.circulationCount_ - 60;
+				int labelY = Graph.Easing(56, 48, 10, labelFrame, 100);
+				GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("原稿料UP"), 44, labelY, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
 			}
-			string text = BririlinText.LT("先生の人気で部数が増えました!");
+			string message = BririlinText.LT("先生の人気で部数が増えました!");
 			g.SetColor(222, 222, 222);
-			GraphicsEx.FillRectEx(g, 12, num2 - 40, 206, 24);
-			int num9 = 0;
+			GraphicsEx.FillRectEx(g, 12, winHeight - 40, 206, 24);
+			int headOffsetY = 0;
 			if (this.winPub_.headID_ == this.winPub_.bodyID_)
 			{
 				if (this.winPub_.headID_ == 37 || this.winPub_.headID_ == 38 || this.winPub_.headID_ == 39)
 				{
-					num9 = -15;
+					headOffsetY = -15;
 				}
 			}
-			GraphicsEx.SetClipEx(g, 10, num2 - 40, 34, 24);
-			Human.DrawHuman(g, 0, this.winPub_.headID_, this.winPub_.bodyID_, 15, num2 - 48 + 25 + num9);
+			GraphicsEx.SetClipEx(g, 10, winHeight - 40, 34, 24);
+			Human.DrawHuman(g, 0, this.winPub_.headID_, this.winPub_.bodyID_, 15, winHeight - 48 + 25 + headOffsetY);
 			GraphicsEx.ClearClipEx(g);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g, text, 38, num2 - 40 + 11 + 6, 1);
+			GraphicsEx.DrawAnchorString(g, message, 38, winHeight - 40 + 11 + 6, 1);
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 
@@ -135,35 +135,35 @@ namespace resource
 
 		private void DrawAwardRace(Graphics g)
 		{
-			int num = DISP_DIALOG_WITDH;
-			int num2 = DISP_DIALOG_HEIGHT;
-			AppData.DrawWindow(g, 0, BririlinText.LT("<0> 賞レースの状況", this.winPub_.name), num, num2, 1, null, true, false);
-			int num3 = this.ap_.player.stateList[3];
-			int num4 = this.ap_.player.stateList[4];
-			int num5 = this.ap_.player.stateList[5];
-			bool flag = false;
+			int winWidth = DISP_DIALOG_WITDH;
+			int winHeight = DISP_DIALOG_HEIGHT;
+			AppData.DrawWindow(g, 0, BririlinText.LT("<0> 賞レースの状況", this.winPub_.name), winWidth, winHeight, 1, null, true, false);
+			int awardMonth = this.ap_.player.stateList[3];
+			int day = this.ap_.player.stateList[4];
+			int hour = this.ap_.player.stateList[5];
+			bool nominationAnnounced = false;
 			if (this.ap_.player.stateList[3] % 2 == 1)
 			{
-				num3 = this.ap_.player.stateList[3] % 12 + 1;
-				if (num4 > 15 || (num4 == 15 && num5 >= 11))
+				awardMonth = this.ap_.player.stateList[3] % 12 + 1;
+				if (day > 15 || (day == 15 && hour >= 11))
 				{
-					flag = true;
+					nominationAnnounced = true;
 					if (this.winPub_.nominatFlag_ == 1)
 					{
-						num3 = (num3 + 1) % 12 + 1;
+						awardMonth = (awardMonth + 1) % 12 + 1;
 					}
 				}
 			}
-			else if (num4 > 15 || (num4 == 15 && num5 >= 11))
+			else if (day > 15 || (day == 15 && hour >= 11))
 			{
-				num3 = (this.ap_.player.stateList[3] + 1) % 12 + 1;
+				awardMonth = (this.ap_.player.stateList[3] + 1) % 12 + 1;
 			}
 			else
 			{
-				flag = true;
+				nominationAnnounced = true;
 				if (this.winPub_.nominatFlag_ == 1)
 				{
-					num3 = (num3 + 1) % 12 + 1;
+					awardMonth = (awardMonth + 1) % 12 + 1;
 				}
 			}
 			g.SetColor(220, 200, 172);
@@ -172,9 +172,9 @@ namespace resource
 			GraphicsEx.FillRectEx(g, 36, 25, 159, 19);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.DrawStringEx(g, BririlinText.LT("次の大賞発表"), 46, 39, 1);
-			GraphicsEx.DrawStringEx(g, BririlinText.LT("", num3), 186, 39, 4);
+			GraphicsEx.DrawStringEx(g, BririlinText.LT("", awardMonth), 186, 39, 4);
 			GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(165), 14, 64);
-			string[] array = new string[]
+			string[] adviceLines = new string[]
 			{
 				string.Empty,
 				string.Empty
@@ -182,57 +182,57 @@ namespace resource
 			if (this.winPub_.getTrophyFlag_[2] == 1)
 			{
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				if (flag && this.winPub_.nominatFlag_ == 1)
+				if (nominationAnnounced && this.winPub_.nominatFlag_ == 1)
 				{
 				}
 				else
 				{
 					GraphicsEx.DrawStringEx(g, BririlinText.LT("候補作品 「<0>」", this.winCom_.name_), 42, 59, 1);
 				}
-				if (flag && this.winPub_.nominatFlag_ == 1)
+				if (nominationAnnounced && this.winPub_.nominatFlag_ == 1)
 				{
-					array[0] = BririlinText.LT("今回はノミネートされませんで");
-					array[1] = BririlinText.LT("したが次回は頑張りましょう!");
+					adviceLines[0] = BririlinText.LT("今回はノミネートされませんで");
+					adviceLines[1] = BririlinText.LT("したが次回は頑張りましょう!");
 				}
 				else if (SerialEvent.TermAnalysis(this.ap_.subEvent, this.winPub_.winnigTerm_, this.winPub_.winnigTermStr_, this.winCom_, this.winPub_))
 				{
-					array[0] = BririlinText.LT("いい調子です!今の人気を落と");
-					array[1] = BririlinText.LT("さないようにしましょう。");
+					adviceLines[0] = BririlinText.LT("いい調子です!今の人気を落と");
+					adviceLines[1] = BririlinText.LT("さないようにしましょう。");
 				}
 				else if (SerialEvent.TermAnalysis(this.ap_.subEvent, this.winPub_.nominatTerm_, this.winPub_.nominatTermStr_, this.winCom_, this.winPub_))
 				{
-					array[0] = BririlinText.LT("大賞を狙うには少し人気が");
-					array[1] = BririlinText.LT("足りないかもしれません。");
+					adviceLines[0] = BririlinText.LT("大賞を狙うには少し人気が");
+					adviceLines[1] = BririlinText.LT("足りないかもしれません。");
 				}
 				else
 				{
-					array[0] = BririlinText.LT("今のままでは厳しいです。");
-					array[1] = BririlinText.LT("人気上位を目指しましょう。");
+					adviceLines[0] = BririlinText.LT("今のままでは厳しいです。");
+					adviceLines[1] = BririlinText.LT("人気上位を目指しましょう。");
 				}
 			}
 			else
 			{
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-				array[0] = BririlinText.LT("既に大賞を受賞済です。");
-				array[1] = BririlinText.LT("おめでとうございます。");
+				adviceLines[0] = BririlinText.LT("既に大賞を受賞済です。");
+				adviceLines[1] = BririlinText.LT("おめでとうございます。");
 			}
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < adviceLines.Length; i++)
 			{
-				GraphicsEx.DrawStringEx(g, array[i], 22, 79 + i * 16, 1);
+				GraphicsEx.DrawStringEx(g, adviceLines[i], 22, 79 + i * 16, 1);
 			}
-			int num6 = 0;
+			int headOffsetY = 0;
 			if (this.winPub_.headID_ == this.winPub_.bodyID_)
 			{
 				if (this.winPub_.headID_ == 37 || this.winPub_.headID_ == 38 || this.winPub_.headID_ == 39)
 				{
-					num6 = -10;
+					headOffsetY = -10;
 				}
 			}
 			GraphicsEx.SetClipEx(g, 196, 64, 30, 34);
-			Human.DrawHuman(g, 2, this.winPub_.headID_, this.winPub_.bodyID_, 196, 86 + num6);
+			Human.DrawHuman(g, 2, this.winPub_.headID_, this.winPub_.bodyID_, 196, 86 + headOffsetY);
 			GraphicsEx.ClearClipEx(g);
 			GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 1);
-			GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("発表1ヶ月前まで連載する必要があります"), 14, num2 - 16 - 1, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+			GraphicsEx.DrawStringBoldEx(g, BririlinText.LT("発表1ヶ月前まで連載する必要があります"), 14, winHeight - 16 - 1, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 			GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
@@ -262,36 +262,36 @@ namespace resource
 
 		public static void DrawDialog(Graphics g, string[] text, int type, int focus)
 		{
-			int num = DISP_DIALOG_WITDH;
-			int num2 = DISP_DIALOG_HEIGHT;
-			AppData.DrawWindow(g, 0, BririlinText.LT("メッセージ"), num, num2, 1, null, true, true);
+			int winWidth = DISP_DIALOG_WITDH;
+			int winHeight = DISP_DIALOG_HEIGHT;
+			AppData.DrawWindow(g, 0, BririlinText.LT("メッセージ"), winWidth, winHeight, 1, null, true, true);
 			Canvas instance = Canvas.GetInstance();
 			int[] offSetPos = GraphicsEx.GetOffSetPos();
 			if (type == 1)
 			{
-				DrawGeneralBottom(g, 20, num2 - 17, BririlinText.LT("はい"), focus == 0);
-				EventWindow.AddTouchListEx(3, 20, num2 - 34, num / 2 - 20, 18, 196608, TouchOption.Create().Margin(10, 0, 20, 20));
-				DrawGeneralBottom(g, num / 2 + 10, num2 - 17, BririlinText.LT("いいえ"), focus == 1);
-				EventWindow.AddTouchListEx(3, num / 2, num2 - 34, num / 2 - 20, 18, 196609, TouchOption.Create().Margin(0, 10, 20, 20));
+				DrawGeneralBottom(g, 20, winHeight - 17, BririlinText.LT("はい"), focus == 0);
+				EventWindow.AddTouchListEx(3, 20, winHeight - 34, winWidth / 2 - 20, 18, 196608, TouchOption.Create().Margin(10, 0, 20, 20));
+				DrawGeneralBottom(g, winWidth / 2 + 10, winHeight - 17, BririlinText.LT("いいえ"), focus == 1);
+				EventWindow.AddTouchListEx(3, winWidth / 2, winHeight - 34, winWidth / 2 - 20, 18, 196609, TouchOption.Create().Margin(0, 10, 20, 20));
 			}
 			else
 			{
-				DrawGeneralBottom(g, num / 2 - 40, num2 - 17, BririlinText.LT("了解"), false);
+				DrawGeneralBottom(g, winWidth / 2 - 40, winHeight - 17, BririlinText.LT("了解"), false);
 				EventWindow.AddTouchList(3, 0, 0, surface.GameView.GetInstance().GetGameWidth(), surface.GameView.GetInstance().GetGameHeight(), 196608, TouchOption.Create().Margin(0, 0, 10, 10));
 			}
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			if (Language.English())
 			{
-				string text2 = string.Empty;
+				string fullText = string.Empty;
 				for (int i = 0; i < text.Length; i++)
 				{
 					if (i > 0)
 					{
-						text2 += "\n";
+						fullText += "\n";
 					}
-					text2 += text[i];
+					fullText += text[i];
 				}
-				TextLayout.Draw(g, text2, (float)(14 + GraphicsEx.getDrawOffsetPosX()), (float)(24 + GraphicsEx.getDrawOffsetPosY()), 204f, 68f, GraphicsEx.DEFAULT_COLOR_BLACK, 6, 34);
+				TextLayout.Draw(g, fullText, (float)(14 + GraphicsEx.getDrawOffsetPosX()), (float)(24 + GraphicsEx.getDrawOffsetPosY()), 204f, 68f, GraphicsEx.DEFAULT_COLOR_BLACK, 6, 34);
 			}
 			else
 			{
@@ -305,9 +305,9 @@ namespace resource
 
 		public static void DrawExDialog(Graphics g, string title, string[] text, string button)
 		{
-			int num = DISP_DIALOG_WITDH;
-			int num2 = DISP_DIALOG_HEIGHT;
-			AppData.DrawWindow(g, 0, title, num, num2, 1, null, true, true);
+			int winWidth = DISP_DIALOG_WITDH;
+			int winHeight = DISP_DIALOG_HEIGHT;
+			AppData.DrawWindow(g, 0, title, winWidth, winHeight, 1, null, true, true);
 			Canvas instance = Canvas.GetInstance();
 			int[] offSetPos = GraphicsEx.GetOffSetPos();
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -315,53 +315,53 @@ namespace resource
 			{
 				GraphicsEx.DrawAnchorString(g, text[i], 27 - offSetPos[0], 84 + i * 15 + g.GetFont(null).GetHeight() - 6 * (text.Length - 1) - offSetPos[1], 187, 58, 2);
 			}
-			DrawWindowBottom(g, num, num2 - 14, button, true, -1, -1, -1);
+			DrawWindowBottom(g, winWidth, winHeight - 14, button, true, -1, -1, -1);
 			GraphicsEx.SetOffsetPos(0, 0);
 		}
 
 		public static void DrawCommodityDialog(Graphics g, string[] text, int focus, int pay, int evId)
 		{
-			int num = DISP_WINDOW_WITDH;
-			int num2 = 218;
-			AppData.DrawWindow(g, 0, BririlinText.LT("商品化"), num, num2, 1, null, true, true);
+			int winWidth = DISP_WINDOW_WITDH;
+			int winHeight = 218;
+			AppData.DrawWindow(g, 0, BririlinText.LT("商品化"), winWidth, winHeight, 1, null, true, true);
 			AppData instance = AppData.GetInstance();
 			GraphicsEx.DrawImageEx(g, instance.commonImg.GetImg(117), 9, 25);
 			GraphicsEx.DrawImageEx(g, instance.commonImg.GetImg(35), 30, 31);
 			Human.DrawHuman(g, 2, instance.player.headID_, instance.player.bodyID_, 134, 54);
-			int num3 = 16;
+			int drawX = 16;
 			if (evId != -1)
 			{
-				int num4 = evId - 11;
-				if (num4 >= 0 && num4 < 13)
+				int iconIndex = evId - 11;
+				if (iconIndex >= 0 && iconIndex < 13)
 				{
-					GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(166), num3, 124, 48 * (num4 % 7), 48 * (num4 / 7), 48, 48);
+					GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(166), drawX, 124, 48 * (iconIndex % 7), 48 * (iconIndex / 7), 48, 48);
 				}
 			}
-			num3 += 60;
+			drawX += 60;
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			if (Language.English())
 			{
 				GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE - 1);
 				for (int i = 0; i < text.Length; i++)
 				{
-					GraphicsEx.DrawAnchorString(g, text[i], num3, 130 + 14 * i, 1);
+					GraphicsEx.DrawAnchorString(g, text[i], drawX, 130 + 14 * i, 1);
 				}
 				GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
-				GraphicsEx.DrawStringEx(g, BririlinText.LT("報酬"), num3, 174, 1);
-				GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万円", CanvasEx.CommaSeparate(pay)), num3 + 85, 174, 4);
+				GraphicsEx.DrawStringEx(g, BririlinText.LT("報酬"), drawX, 174, 1);
+				GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万円", CanvasEx.CommaSeparate(pay)), drawX + 85, 174, 4);
 			}
 			else
 			{
 				for (int j = 0; j < text.Length; j++)
 				{
-					GraphicsEx.DrawAnchorString(g, text[j], num3, 136 + 16 * j, 1);
+					GraphicsEx.DrawAnchorString(g, text[j], drawX, 136 + 16 * j, 1);
 				}
-				GraphicsEx.DrawStringEx(g, BririlinText.LT("報酬"), num3, 168, 1);
-				GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万円", CanvasEx.CommaSeparate(pay)), num3 + 85, 168, 4);
+				GraphicsEx.DrawStringEx(g, BririlinText.LT("報酬"), drawX, 168, 1);
+				GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>万円", CanvasEx.CommaSeparate(pay)), drawX + 85, 168, 4);
 			}
-			DrawGeneralBottom(g, 24, num2 - 17, BririlinText.LT("受ける"), focus == 0);
+			DrawGeneralBottom(g, 24, winHeight - 17, BririlinText.LT("受ける"), focus == 0);
 			EventWindow.AddTouchListEx(3, 24, 180, 80, 24, 196608, null);
-			DrawGeneralBottom(g, 132, num2 - 17, BririlinText.LT("断る"), focus == 1);
+			DrawGeneralBottom(g, 132, winHeight - 17, BririlinText.LT("断る"), focus == 1);
 			EventWindow.AddTouchListEx(3, 132, 180, 80, 24, 196609, null);
 		}
 
@@ -369,78 +369,78 @@ namespace resource
 		{
 			int width_ = DISP_WINDOW_WITDH;
 			int height_ = 218;
-			string text = BririlinText.LT("アシスタント");
+			string title = BririlinText.LT("アシスタント");
 			int color = 0;
-			string text2 = string.Empty;
+			string buttonLabel = string.Empty;
 			if (mode == 0)
 			{
 				color = 0;
 				if (Language.English())
 				{
-					text = BririlinText.LT("の採用") + " " + text;
+					title = BririlinText.LT("の採用") + " " + title;
 				}
 				else
 				{
-					text += BririlinText.LT("の採用");
+					title += BririlinText.LT("の採用");
 				}
-				text2 = BririlinText.LT("雇用する");
+				buttonLabel = BririlinText.LT("雇用する");
 			}
 			if (mode == 1)
 			{
 				color = 2;
 				if (Language.English())
 				{
-					text = text + " " + BririlinText.LT("の情報");
+					title = title + " " + BririlinText.LT("の情報");
 				}
 				else
 				{
-					text += BririlinText.LT("の情報");
+					title += BririlinText.LT("の情報");
 				}
-				text2 = BririlinText.LT("解雇する");
+				buttonLabel = BririlinText.LT("解雇する");
 			}
 			if (mode == 2)
 			{
 				color = 0;
 				if (Language.English())
 				{
-					text = text + " " + BririlinText.LT("の成長");
+					title = title + " " + BririlinText.LT("の成長");
 				}
 				else
 				{
-					text += BririlinText.LT("の成長");
+					title += BririlinText.LT("の成長");
 				}
-				text2 = BririlinText.LT("決定");
+				buttonLabel = BririlinText.LT("決定");
 			}
 			if (mode == 3)
 			{
 				color = 0;
 				if (Language.English())
 				{
-					text = BririlinText.LT("を発見") + " " + text;
+					title = BririlinText.LT("を発見") + " " + title;
 				}
 				else
 				{
-					text += BririlinText.LT("を発見");
+					title += BririlinText.LT("を発見");
 				}
-				text2 = BririlinText.LT("閉じる");
+				buttonLabel = BririlinText.LT("閉じる");
 			}
-			bool flag = false;
+			bool hasPages = false;
 			if (1 < size && size != -2147483648 && focus != -2147483648)
 			{
-				string text3 = text;
-				text = string.Concat(new object[]
+				string baseTitle = title;
+				title = string.Concat(new object[]
 				{
-					text3,
+					baseTitle,
 					"\u3000",
 					focus + 1,
 					"/",
 					size
 				});
-				flag = true;
+				hasPages = true;
 			}
-			AppData.DrawWindow(g, -1, text, width_, height_, 1, null, true, false);
+			AppData.DrawWindow(g, -1, title, width_, height_, 1, null, true, false);
 			AppData.DrawBox(g, 8, 45, 218, 137);
-			if (flag)
+			if (hasPages)
 			{
 				AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
 				AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
@@ -482,12 +482,12 @@ namespace resource
 			AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + assistant.param_[1], 202, 137, 1, 80, 8, 12, 0, 4);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.DrawAnchorString(g, assistant.introduce, width_ / 2, 176, 2);
-			int color2 = GraphicsEx.DEFAULT_COLOR_BLACK;
+			int buttonColor = GraphicsEx.DEFAULT_COLOR_BLACK;
 			if (mode == 1)
 			{
-				color2 = GraphicsEx.DEFAULT_COLOR_RED;
+				buttonColor = GraphicsEx.DEFAULT_COLOR_RED;
 			}
-			DrawWindowBottom(g, width_, height_ - 14, text2, true, -1, color2, -1);
+			DrawWindowBottom(g, width_, height_ - 14, buttonLabel, true, -1, buttonColor, -1);
 		}
 	}
 }

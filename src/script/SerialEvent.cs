@@ -56,17 +56,17 @@ namespace script
 	                }
 	            }
 	            moveScr_ = new int[MyConnection.GetStrStreamInt()][];
-	            for (int i2 = 0; i2 < moveScr_.Length; i2++) {
-	                moveScr_[i2] = new int[MyConnection.GetStrStreamInt()];
-	                for (int j2 = 0; j2 < moveScr_[i2].Length; j2++) {
-	                    moveScr_[i2][j2] = MyConnection.GetStrStreamInt();
+	            for (int i = 0; i < moveScr_.Length; i++) {
+	                moveScr_[i] = new int[MyConnection.GetStrStreamInt()];
+	                for (int j = 0; j < moveScr_[i].Length; j++) {
+	                    moveScr_[i][j] = MyConnection.GetStrStreamInt();
 	                }
 	            }
 	            shopList_ = new int[MyConnection.GetStrStreamInt()][];
-	            for (int i3 = 0; i3 < shopList_.Length; i3++) {
-	                shopList_[i3] = new int[MyConnection.GetStrStreamInt()];
-	                for (int j3 = 0; j3 < shopList_[i3].Length; j3++) {
-	                    shopList_[i3][j3] = MyConnection.GetStrStreamInt();
+	            for (int i = 0; i < shopList_.Length; i++) {
+	                shopList_[i] = new int[MyConnection.GetStrStreamInt()];
+	                for (int j = 0; j < shopList_[i].Length; j++) {
+	                    shopList_[i][j] = MyConnection.GetStrStreamInt();
 	                }
 	            }
 	            mode_ = MyConnection.GetStrStreamInt();
@@ -80,18 +80,18 @@ namespace script
 	        public void UpdataShopList() {
 	            main.AppData instance = main.AppData.GetInstance();
 	            for (int i = 0; i < shopList_.Length; i++) {
-	                int[] iArr = shopList_[i];
-	                if (iArr[0] == 1) {
-	                    instance.player.problemList[iArr[1]][0] = 1;
+	                int[] shopRow = shopList_[i];
+	                if (shopRow[0] == 1) {
+	                    instance.player.problemList[shopRow[1]][0] = 1;
 	                }
-	                if (iArr[0] == 2 && instance.player.openPlan_[iArr[1]] == 1) {
-	                    instance.player.shopPlanList_.AddElement(new int[]{iArr[1]});
+	                if (shopRow[0] == 2 && instance.player.openPlan_[shopRow[1]] == 1) {
+	                    instance.player.shopPlanList_.AddElement(new int[]{shopRow[1]});
 	                }
-	                if (iArr[0] == 3 && instance.player.comicTheme_[iArr[1]] == 1) {
-	                    instance.player.shopThemeList_.AddElement(new int[]{iArr[1]});
+	                if (shopRow[0] == 3 && instance.player.comicTheme_[shopRow[1]] == 1) {
+	                    instance.player.shopThemeList_.AddElement(new int[]{shopRow[1]});
 	                }
-	                if (iArr[0] == 4 && instance.player.comicStage_[iArr[1]] == 1) {
-	                    instance.player.shopStageList_.AddElement(new int[]{iArr[1]});
+	                if (shopRow[0] == 4 && instance.player.comicStage_[shopRow[1]] == 1) {
+	                    instance.player.shopStageList_.AddElement(new int[]{shopRow[1]});
 	                }
 	            }
 	        }
@@ -103,15 +103,15 @@ namespace script
 	        public void GetList(Vector v, int command) {
 	            main.AppData instance = main.AppData.GetInstance();
 	            for (int i = 0; i < shopList_.Length; i++) {
-	                int[] iArr = shopList_[i];
-	                if (iArr[0] == 2 && command == 2 && instance.player.openPlan_[iArr[1]] == 1) {
-	                    v.AddElement(new int[]{iArr[1]});
+	                int[] shopRow = shopList_[i];
+	                if (shopRow[0] == 2 && command == 2 && instance.player.openPlan_[shopRow[1]] == 1) {
+	                    v.AddElement(new int[]{shopRow[1]});
 	                }
-	                if (iArr[0] == 3 && command == 3 && instance.player.comicTheme_[iArr[1]] == 1) {
-	                    v.AddElement(new int[]{iArr[1]});
+	                if (shopRow[0] == 3 && command == 3 && instance.player.comicTheme_[shopRow[1]] == 1) {
+	                    v.AddElement(new int[]{shopRow[1]});
 	                }
-	                if (iArr[0] == 4 && command == 4 && instance.player.comicStage_[iArr[1]] == 1) {
-	                    v.AddElement(new int[]{iArr[1]});
+	                if (shopRow[0] == 4 && command == 4 && instance.player.comicStage_[shopRow[1]] == 1) {
+	                    v.AddElement(new int[]{shopRow[1]});
 	                }
 	            }
 	        }
@@ -276,31 +276,31 @@ namespace script
                 exeRatio_[i] = MyConnection.GetStrStreamInt();
             }
             termScr_ = new int[MyConnection.GetStrStreamInt()][];
-            for (int i2 = 0; i2 < termScr_.Length; i2++) {
-                termScr_[i2] = new int[MyConnection.GetStrStreamInt()];
-                for (int j = 0; j < termScr_[i2].Length; j++) {
-                    termScr_[i2][j] = MyConnection.GetStrStreamInt();
+            for (int i = 0; i < termScr_.Length; i++) {
+                termScr_[i] = new int[MyConnection.GetStrStreamInt()];
+                for (int j = 0; j < termScr_[i].Length; j++) {
+                    termScr_[i][j] = MyConnection.GetStrStreamInt();
                 }
             }
             evasionTermScr_ = new int[MyConnection.GetStrStreamInt()][];
-            for (int i3 = 0; i3 < evasionTermScr_.Length; i3++) {
-                evasionTermScr_[i3] = new int[MyConnection.GetStrStreamInt()];
-                for (int j2 = 0; j2 < evasionTermScr_[i3].Length; j2++) {
-                    evasionTermScr_[i3][j2] = MyConnection.GetStrStreamInt();
+            for (int i = 0; i < evasionTermScr_.Length; i++) {
+                evasionTermScr_[i] = new int[MyConnection.GetStrStreamInt()];
+                for (int j = 0; j < evasionTermScr_[i].Length; j++) {
+                    evasionTermScr_[i][j] = MyConnection.GetStrStreamInt();
                 }
             }
             moveScr_ = new int[MyConnection.GetStrStreamInt()][];
-            for (int i4 = 0; i4 < moveScr_.Length; i4++) {
-                moveScr_[i4] = new int[MyConnection.GetStrStreamInt()];
-                for (int j3 = 0; j3 < moveScr_[i4].Length; j3++) {
-                    moveScr_[i4][j3] = MyConnection.GetStrStreamInt();
+            for (int i = 0; i < moveScr_.Length; i++) {
+                moveScr_[i] = new int[MyConnection.GetStrStreamInt()];
+                for (int j = 0; j < moveScr_[i].Length; j++) {
+                    moveScr_[i][j] = MyConnection.GetStrStreamInt();
                 }
             }
             evasionMoveScr_ = new int[MyConnection.GetStrStreamInt()][];
-            for (int i5 = 0; i5 < evasionMoveScr_.Length; i5++) {
-                evasionMoveScr_[i5] = new int[MyConnection.GetStrStreamInt()];
-                for (int j4 = 0; j4 < evasionMoveScr_[i5].Length; j4++) {
-                    evasionMoveScr_[i5][j4] = MyConnection.GetStrStreamInt();
+            for (int i = 0; i < evasionMoveScr_.Length; i++) {
+                evasionMoveScr_[i] = new int[MyConnection.GetStrStreamInt()];
+                for (int j = 0; j < evasionMoveScr_[i].Length; j++) {
+                    evasionMoveScr_[i][j] = MyConnection.GetStrStreamInt();
                 }
             }
             // Commas separate fields in the surrounding data, so parameter lists are stored with
@@ -314,14 +314,14 @@ namespace script
 
         /// <summary>
         /// Checks the condition rows of one event in order, and every row must pass. A row with
-        /// command 0 fails the whole check at once. Any row that leaves z false stops the scan and
+        /// command 0 fails the whole check at once. Any row that leaves passed false stops the scan and
         /// returns false.
         /// </summary>
         public static bool TermAnalysis(Vector stock, int[][] scr, String repParam, Comic com, Publisher pub)
         {
             main.AppData appData = main.AppData.GetInstance();
             Canvas canvas = Canvas.GetInstance();
-            bool z = true;
+            bool passed = true;
             // Substitution text is tab-separated: the player's full name, the family name, the
             // comic name, the publisher name, and then the event's own parameters. Windows built
             // below receive this combined string, not the raw parameter.
@@ -330,7 +330,7 @@ namespace script
                 com.name_ + "\t" +
                 pub.name + "\t" +
                 repParam);
-            // Dialog and talk rows do not change z. Their windows go into stock while scanning, so
+            // Dialog and talk rows do not change passed. Their windows go into stock while scanning, so
             // they stay queued even if a later row then makes the check return false.
             for (int i = 0; i < scr.Length; i++)
             {
@@ -341,54 +341,54 @@ namespace script
                 }
                 if (scrParam[0] == TERM_SCR_SERIAL_NUM)
                 {
-                    z = Comp(scrParam[1], scrParam[2], com.serialNum_);
+                    passed = Comp(scrParam[1], scrParam[2], com.serialNum_);
                 }
                 if (scrParam[0] == TERM_SCR_SALE_NUM)
                 {
-                    z = Comp(scrParam[1], scrParam[2], com.comicSaleAllNum_);
+                    passed = Comp(scrParam[1], scrParam[2], com.comicSaleAllNum_);
                 }
                 if (scrParam[0] == TERM_SCR_RANK)
                 {
-                    bool fl = false;
+                    bool matched = false;
                     // Rank history stores placings, where a smaller number is a better place. The
                     // four ordering signs are therefore mirrored, so "over" in the script means a
                     // better placing. OVER_UP and LESS swap, and OVER and UNDER swap.
-                    int iTmp = scrParam[2];
+                    int mirroredSign = scrParam[2];
                     if (scrParam[2] == COMPARA_OVER_UP)
                     {
-                        iTmp = COMPARA_LESS;
+                        mirroredSign = COMPARA_LESS;
                     }
                     if (scrParam[2] == COMPARA_OVER)
                     {
-                        iTmp = COMPARA_UNDER;
+                        mirroredSign = COMPARA_UNDER;
                     }
                     if (scrParam[2] == COMPARA_UNDER)
                     {
-                        iTmp = COMPARA_OVER;
+                        mirroredSign = COMPARA_OVER;
                     }
                     if (scrParam[2] == COMPARA_LESS)
                     {
-                        iTmp = COMPARA_OVER_UP;
+                        mirroredSign = COMPARA_OVER_UP;
                     }
-                    // True as soon as any single past placing satisfies the test. The fl guard
+                    // True as soon as any single past placing satisfies the test. The matched guard
                     // stops later entries from clearing an earlier match.
                     for (int j = 0; j < com.rankHistory.Size(); j++)
                     {
-                        if (!fl)
+                        if (!matched)
                         {
                             // Signs 4 and 5 (equal and not equal) need no mirroring, so the
                             // script's own sign is passed unchanged.
-                            if (iTmp == 4 || iTmp == 5)
+                            if (mirroredSign == 4 || mirroredSign == 5)
                             {
-                                fl = Comp(scrParam[1], scrParam[2], ((int[])com.rankHistory.ElementAt(j))[0]);
+                                matched = Comp(scrParam[1], scrParam[2], ((int[])com.rankHistory.ElementAt(j))[0]);
                             }
-                            else if (Comp(scrParam[1], iTmp, ((int[])com.rankHistory.ElementAt(j))[0]))
+                            else if (Comp(scrParam[1], mirroredSign, ((int[])com.rankHistory.ElementAt(j))[0]))
                             {
-                                fl = true;
+                                matched = true;
                             }
                         }
                     }
-                    z = fl;
+                    passed = matched;
                 }
                 if (scrParam[0] == TERM_SCR_RANK_HISTORY)
                 {
@@ -396,88 +396,88 @@ namespace script
                     // then compares that count using params 3 and 4. For example, "placed 3rd or
                     // better at least twice" passes only when two or more history entries are 3 or
                     // less.
-                    int num = 0;
-                    int iTmp = scrParam[2];
+                    int matchCount = 0;
+                    int mirroredSign = scrParam[2];
                     if (scrParam[2] == COMPARA_OVER_UP)
                     {
-                        iTmp = COMPARA_LESS;
+                        mirroredSign = COMPARA_LESS;
                     }
                     if (scrParam[2] == COMPARA_OVER)
                     {
-                        iTmp = COMPARA_UNDER;
+                        mirroredSign = COMPARA_UNDER;
                     }
                     if (scrParam[2] == COMPARA_UNDER)
                     {
-                        iTmp = COMPARA_OVER;
+                        mirroredSign = COMPARA_OVER;
                     }
                     if (scrParam[2] == COMPARA_LESS)
                     {
-                        iTmp = COMPARA_OVER_UP;
+                        mirroredSign = COMPARA_OVER_UP;
                     }
-                    for (int j2 = 0; j2 < com.rankHistory.Size(); j2++)
+                    for (int j = 0; j < com.rankHistory.Size(); j++)
                     {
-                        if (Comp(scrParam[1], iTmp, ((int[])com.rankHistory.ElementAt(j2))[0]))
+                        if (Comp(scrParam[1], mirroredSign, ((int[])com.rankHistory.ElementAt(j))[0]))
                         {
-                            num++;
+                            matchCount++;
                         }
                     }
-                    z = Comp(scrParam[3], scrParam[4], num);
+                    passed = Comp(scrParam[3], scrParam[4], matchCount);
                 }
                 if (scrParam[0] == TERM_SCR_MONEY)
                 {
-                    z = Comp(scrParam[1], scrParam[2], appData.player.haveMoney);
+                    passed = Comp(scrParam[1], scrParam[2], appData.player.haveMoney);
                 }
                 if (scrParam[0] == TERM_SCR_POW)
                 {
                     // Stamina is kept at ten times the script unit, so it is divided back before
                     // comparing. Integer division drops the remainder.
-                    z = Comp(scrParam[1], scrParam[2], appData.player.physicalPoint_ / 10);
+                    passed = Comp(scrParam[1], scrParam[2], appData.player.physicalPoint_ / 10);
                 }
                 if (scrParam[0] == TERM_SCR_KNOW)
                 {
-                    z = Comp(scrParam[1], scrParam[2], appData.player.stateList[8]);
+                    passed = Comp(scrParam[1], scrParam[2], appData.player.stateList[8]);
                 }
                 // The script names an event by its table index. The count array is keyed by that
                 // event's ID_, not by the index.
                 if (scrParam[0] == TERM_SCR_EVENT)
                 {
-                    z = com.serialEventCount_[appData.seEvent_[scrParam[1]].ID_] != 0;
+                    passed = com.serialEventCount_[appData.seEvent_[scrParam[1]].ID_] != 0;
                 }
                 if (scrParam[0] == TERM_SCR_ASSI)
                 {
-                    z = false;
-                    for (int j3 = 0; j3 < appData.human_.Size(); j3++)
+                    passed = false;
+                    for (int j = 0; j < appData.human_.Size(); j++)
                     {
-                        objects.Human ho = (objects.Human)appData.human_.ElementAt(j3);
+                        objects.Human ho = (objects.Human)appData.human_.ElementAt(j);
                         if (ho.GetDefType() == 1 && ho.assistantID_ == scrParam[1])
                         {
-                            z = true;
+                            passed = true;
                         }
                     }
                 }
                 if (scrParam[0] == TERM_SCR_ASSI_NUM)
                 {
-                    int num2 = 0;
-                    for (int j4 = 0; j4 < appData.human_.Size(); j4++)
+                    int assiCount = 0;
+                    for (int j = 0; j < appData.human_.Size(); j++)
                     {
-                        objects.Human ho2 = (objects.Human)appData.human_.ElementAt(j4);
-                        if (ho2.GetDefType() == 1)
+                        objects.Human ho = (objects.Human)appData.human_.ElementAt(j);
+                        if (ho.GetDefType() == 1)
                         {
-                            num2++;
+                            assiCount++;
                         }
                     }
-                    z = Comp(scrParam[1], scrParam[2], num2);
+                    passed = Comp(scrParam[1], scrParam[2], assiCount);
                 }
                 if (scrParam[0] == TERM_SCR_COMIC_RANK)
                 {
-                    z = Comp(scrParam[1], scrParam[2], appData.player.comicRank_);
+                    passed = Comp(scrParam[1], scrParam[2], appData.player.comicRank_);
                 }
                 if (scrParam[0] == TERM_SCR_CREATE_RATE)
                 {
                     // Progress as a whole percent. For example, 30 of 120 gives 25.
                     // createEndPeriod_ must be nonzero.
                     int pointRate = (com.createNowPeriod_ * 100) / com.createEndPeriod_;
-                    z = Comp(scrParam[1], scrParam[2], pointRate);
+                    passed = Comp(scrParam[1], scrParam[2], pointRate);
                 }
                 if (scrParam[0] == TERM_SCR_DIALOG)
                 {
@@ -524,10 +524,10 @@ namespace script
                         if (talkData.assiID_ == -99)
                         {
                             int numAss = 0;
-                            for (int j5 = 0; j5 < appData.human_.Size(); j5++)
+                            for (int j = 0; j < appData.human_.Size(); j++)
                             {
-                                objects.Human ho3 = (objects.Human)appData.human_.ElementAt(j5);
-                                if (ho3.GetDefType() == 1)
+                                objects.Human ho = (objects.Human)appData.human_.ElementAt(j);
+                                if (ho.GetDefType() == 1)
                                 {
                                     numAss++;
                                 }
@@ -542,17 +542,17 @@ namespace script
                                 // even if earlier rows passed.
                                 return false;
                             }
-                            objects.Human ho4;
-                            int i2;
+                            objects.Human picked;
+                            int randIndex;
                             // Draws random humans until one of type 1 appears. This ends only
                             // because the count above proved at least one exists.
                             while (true)
                             {
-                                i2 = CanvasEx.GetRandInt(canvas, appData.human_.Size());
-                                ho4 = (objects.Human)appData.human_.ElementAt(i2);
-                                if (ho4.GetDefType() == 1)
+                                randIndex = CanvasEx.GetRandInt(canvas, appData.human_.Size());
+                                picked = (objects.Human)appData.human_.ElementAt(randIndex);
+                                if (picked.GetDefType() == 1)
                                 {
-                                    numAss = ho4.assistantID_;
+                                    numAss = picked.assistantID_;
 
                                     break;
                                 }
@@ -564,64 +564,64 @@ namespace script
                         }
                         else
                         {
-                            AssistantData assiData2 = appData.assiData_[talkData.assiID_];
-                            talkName = assiData2.name;
-                            headId = assiData2.headID;
-                            bodyId = assiData2.bodyID;
+                            AssistantData assiData = appData.assiData_[talkData.assiID_];
+                            talkName = assiData.name;
+                            headId = assiData.headID;
+                            bodyId = assiData.bodyID;
                         }
                     }
                     stock.AddElement(EventWindow.CreateTalkWindow(-1, headId, bodyId, talkName, talkData.talkList, repParam));
                 }
                 if (scrParam[0] == TERM_SCR_SETTING)
                 {
-                    z = com.setting_[0] == scrParam[1];
+                    passed = com.setting_[0] == scrParam[1];
                 }
                 if (scrParam[0] == TERM_SCR_STAGE)
                 {
-                    z = com.setting_[2] == scrParam[1];
+                    passed = com.setting_[2] == scrParam[1];
                 }
                 if (scrParam[0] == TERM_SCR_THEME)
                 {
-                    z = com.setting_[1] == scrParam[1];
+                    passed = com.setting_[1] == scrParam[1];
                 }
                 if (scrParam[0] == TERM_SCR_OBJECT)
                 {
-                    bool fl2 = false;
+                    bool found = false;
                     Vector v = appData.GetRoomAllObj();
-                    for (int j6 = 0; j6 < v.Size(); j6++)
+                    for (int j = 0; j < v.Size(); j++)
                     {
-                        if (!fl2)
+                        if (!found)
                         {
-                            objects.RoomObject ro = (objects.RoomObject)v.ElementAt(j6);
+                            objects.RoomObject ro = (objects.RoomObject)v.ElementAt(j);
                             if (ro.defType == 2 && ro.objType_ == scrParam[1])
                             {
-                                fl2 = true;
+                                found = true;
                             }
                         }
                     }
-                    z = fl2;
+                    passed = found;
                 }
                 if (scrParam[0] == TERM_SCR_EX_OBJECT)
                 {
-                    bool fl = false;
+                    bool found = false;
                     Vector v = appData.GetRoomAllObj();
-                    for (int j7 = 0; j7 < v.Size(); j7++)
+                    for (int j = 0; j < v.Size(); j++)
                     {
-                        if (!fl)
+                        if (!found)
                         {
-                            objects.RoomObject ro = (objects.RoomObject)v.ElementAt(j7);
+                            objects.RoomObject ro = (objects.RoomObject)v.ElementAt(j);
                             if (ro.defType == 4 && ro.objType_ == scrParam[1])
                             {
-                                fl = true;
+                                found = true;
                             }
                         }
                     }
-                    z = fl;
+                    passed = found;
                 }
                 if (scrParam[0] == TERM_SCR_PLAYER_STATE)
                 {
                     // actionState is read one slot past the script index.
-                    z = appData.player.actionState[scrParam[1] + 1] == scrParam[2];
+                    passed = appData.player.actionState[scrParam[1] + 1] == scrParam[2];
                 }
                 // Slots 0 to 2 test this publisher's own flag. Higher slots test the shared list
                 // from index 21, using the same mapping as the trophy action.
@@ -629,71 +629,71 @@ namespace script
                 {
                     if (scrParam[1] == 0 || scrParam[1] == SCR_PARAM_1 || scrParam[1] == SCR_PARAM_2)
                     {
-                        z = pub.getTrophyFlag_[scrParam[1]] == scrParam[2];
+                        passed = pub.getTrophyFlag_[scrParam[1]] == scrParam[2];
                     }
                     else
                     {
-                        z = appData.player.openTrophy_[21 + (scrParam[1] - 3)] == scrParam[2];
+                        passed = appData.player.openTrophy_[21 + (scrParam[1] - 3)] == scrParam[2];
                     }
                 }
                 if (scrParam[0] == TERM_SCR_COMPANY)
                 {
-                    z = scrParam[1] == pub.ID;
+                    passed = scrParam[1] == pub.ID;
                 }
                 // Selector 0, 1 or 2 picks year, month or date from stateList. Any other selector
                 // compares against 0.
                 if (scrParam[0] == TERM_SCR_TIME)
                 {
-                    int num3 = 0;
+                    int timeValue = 0;
                     if (scrParam[1] == 0)
                     {
-                        num3 = appData.player.stateList[2];
+                        timeValue = appData.player.stateList[2];
                     }
                     if (scrParam[1] == SCR_PARAM_1)
                     {
-                        num3 = appData.player.stateList[3];
+                        timeValue = appData.player.stateList[3];
                     }
                     if (scrParam[1] == SCR_PARAM_2)
                     {
-                        num3 = appData.player.stateList[4];
+                        timeValue = appData.player.stateList[4];
                     }
-                    z = Comp(scrParam[2], scrParam[3], num3);
+                    passed = Comp(scrParam[2], scrParam[3], timeValue);
                 }
                 if (scrParam[0] == TERM_SCR_SALE_WEEK)
                 {
-                    z = appData.player.stateList[10] == pub.releaseDate_[0];
+                    passed = appData.player.stateList[10] == pub.releaseDate_[0];
                 }
                 if (scrParam[0] == TERM_SCR_SERIAL_COMIC_NUM)
                 {
-                    int num4 = 0;
-                    for (int j8 = 0; j8 < appData.comicList_.Size(); j8++)
+                    int serialCount = 0;
+                    for (int j = 0; j < appData.comicList_.Size(); j++)
                     {
-                        Comic c = (Comic)appData.comicList_.ElementAt(j8);
+                        Comic c = (Comic)appData.comicList_.ElementAt(j);
                         // Only comics in state 12 or 13 are counted.
                         if (c.comicState_ == 12 || c.comicState_ == 13)
                         {
-                            num4++;
+                            serialCount++;
                         }
                     }
-                    z = Comp(scrParam[1], scrParam[2], num4);
+                    passed = Comp(scrParam[1], scrParam[2], serialCount);
                 }
                 if (scrParam[0] == TERM_SCR_ROOM_SIZE)
                 {
-                    z = Comp(scrParam[1], scrParam[2], appData.player.stateList[11]);
+                    passed = Comp(scrParam[1], scrParam[2], appData.player.stateList[11]);
                 }
                 if (scrParam[0] == TERM_SCR_HAVE_PROBLEM_NUM)
                 {
-                    z = Comp(scrParam[2], scrParam[3], appData.player.problemList[scrParam[1]][0]);
+                    passed = Comp(scrParam[2], scrParam[3], appData.player.problemList[scrParam[1]][0]);
                 }
                 if (scrParam[0] == TERM_SCR_EXE_PROBLEM_NUM)
                 {
-                    z = Comp(scrParam[2], scrParam[3], appData.player.problemList[scrParam[1]][1]);
+                    passed = Comp(scrParam[2], scrParam[3], appData.player.problemList[scrParam[1]][1]);
                 }
                 if (scrParam[0] == TERM_SCR_EXE_PLAN)
                 {
-                    z = Comp(scrParam[2], scrParam[3], appData.player.serialPlanHistory_[scrParam[1]]);
+                    passed = Comp(scrParam[2], scrParam[3], appData.player.serialPlanHistory_[scrParam[1]]);
                 }
-                if (!z)
+                if (!passed)
                 {
                     return false;
                 }
@@ -826,21 +826,21 @@ namespace script
                     int totalPoint = 0;
                     for (int j = 0; j < pub.fanLayer_.Length; j++)
                     {
-                        int number = pub.fanLayer_[j][0];
+                        int fanType = pub.fanLayer_[j][0];
                         int tRate = 0;
-                        if (ccTheme.goodFan_ == number)
+                        if (ccTheme.goodFan_ == fanType)
                         {
                             tRate += 50;
                         }
-                        if (ccTheme.badFan_ == number)
+                        if (ccTheme.badFan_ == fanType)
                         {
                             tRate -= 20;
                         }
-                        if (ccStage.goodFan_ == number)
+                        if (ccStage.goodFan_ == fanType)
                         {
                             tRate += 50;
                         }
-                        if (ccStage.badFan_ == number)
+                        if (ccStage.badFan_ == fanType)
                         {
                             tRate -= 20;
                         }
@@ -919,15 +919,15 @@ namespace script
                                 // closing find, rank and experience steps are all skipped.
                                 return;
                             }
-                            objects.Human ho2;
-                            int r;
+                            objects.Human picked;
+                            int randIndex;
                             while (true)
                             {
-                                r = CanvasEx.GetRandInt(canvas, appData.human_.Size());
-                                ho2 = (objects.Human)appData.human_.ElementAt(r);
-                                if (ho2.GetDefType() == 1)
+                                randIndex = CanvasEx.GetRandInt(canvas, appData.human_.Size());
+                                picked = (objects.Human)appData.human_.ElementAt(randIndex);
+                                if (picked.GetDefType() == 1)
                                 {
-                                    numAss = ho2.assistantID_;
+                                    numAss = picked.assistantID_;
 
                                     break;
                                 }
@@ -939,10 +939,10 @@ namespace script
                         }
                         else
                         {
-                            AssistantData assiData2 = appData.assiData_[talkData.assiID_];
-                            talkName = assiData2.name;
-                            headId = assiData2.headID;
-                            bodyId = assiData2.bodyID;
+                            AssistantData assiData = appData.assiData_[talkData.assiID_];
+                            talkName = assiData.name;
+                            headId = assiData.headID;
+                            bodyId = assiData.bodyID;
                         }
                     }
                     stock.AddElement(EventWindow.CreateTalkWindow(-1, headId, bodyId, talkName, talkData.talkList, repParam));
@@ -997,12 +997,12 @@ namespace script
                 // For example, slot 4 maps to index 22.
                 if (scrParam[0] == MOVE_SCR_TROPHY)
                 {
-                    int number4 = int.MinValue;
+                    int trophyIndex = int.MinValue;
                     if (scrParam[1] == 0 || scrParam[1] == SCR_PARAM_1 || scrParam[1] == SCR_PARAM_2)
                     {
                         pub.getTrophyFlag_[scrParam[1]] = 0;
                         appData.player.openTrophy_[pub.ID * 3 + scrParam[1]] = 0;
-                        number4 = pub.ID * 3 + scrParam[1];
+                        trophyIndex = pub.ID * 3 + scrParam[1];
                         // Winning slot 1 later triggers a scan of the rank shop tables for newly
                         // listed plans.
                         if (scrParam[1] == SCR_PARAM_1)
@@ -1013,18 +1013,18 @@ namespace script
                     else
                     {
                         appData.player.openTrophy_[21 + (scrParam[1] - 3)] = 0;
-                        number4 = 21 + (scrParam[1] - 3);
+                        trophyIndex = 21 + (scrParam[1] - 3);
                     }
                     // The award date is taken from stateList entries 2, 3 and 4, the same year,
                     // month and date fields that the time condition reads.
-                    appData.trophyList_[number4].getYear_ = appData.player.stateList[2];
-                    appData.trophyList_[number4].getMonth_ = appData.player.stateList[3];
-                    appData.trophyList_[number4].getDate_ = appData.player.stateList[4];
-                    appData.trophyList_[number4].getCompany_ = pub.ID;
-                    appData.subEvent.AddElement(EventWindow.CreateTrophy(-1, number4));
+                    appData.trophyList_[trophyIndex].getYear_ = appData.player.stateList[2];
+                    appData.trophyList_[trophyIndex].getMonth_ = appData.player.stateList[3];
+                    appData.trophyList_[trophyIndex].getDate_ = appData.player.stateList[4];
+                    appData.trophyList_[trophyIndex].getCompany_ = pub.ID;
+                    appData.subEvent.AddElement(EventWindow.CreateTrophy(-1, trophyIndex));
                     // The trophy's effect script joins any find entries, so it is shown in the
                     // single find window after the loop.
-                    findV.AddElement(new int[]{ appData.trophyList_[number4].effectScr_ });
+                    findV.AddElement(new int[]{ appData.trophyList_[trophyIndex].effectScr_ });
                     if (scrParam[1] == SCR_PARAM_1)
                     {
                         innerWb = 15;
@@ -1104,29 +1104,29 @@ namespace script
         /// strictly less. For example, Comp(10, COMPARA_OVER, 12) is true because 12 is at least
         /// 10. Any sign outside 0 to 5 yields false.
         /// </summary>
-        public static bool Comp(long num1, int sign, long num2)
+        public static bool Comp(long threshold, int sign, long actual)
         {
             if (sign == COMPARA_OVER_UP)
             {
-                return num1 < num2;
+                return threshold < actual;
             }
             if (sign == COMPARA_OVER)
             {
-                return num1 <= num2;
+                return threshold <= actual;
             }
             if (sign == COMPARA_UNDER)
             {
-                return num1 >= num2;
+                return threshold >= actual;
             }
             if (sign == COMPARA_LESS)
             {
-                return num1 > num2;
+                return threshold > actual;
             }
             if (sign == COMPARA_EQUAL)
             {
-                return num1 == num2;
+                return threshold == actual;
             }
-            return sign == COMPARA_NOT_EQUAL && num1 != num2;
+            return sign == COMPARA_NOT_EQUAL && threshold != actual;
         }
     }
 }
