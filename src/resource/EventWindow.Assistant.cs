@@ -42,38 +42,38 @@ namespace resource
 				winFocus_[0] = FocusPro(winFocus_[0], addAssiList_.Size(), 1);
 				if (CanvasEx.GetKeyD(gc_, 1048576))
 				{
-					int[] obj = (int[])addAssiList_.ElementAt(winFocus_[0]);
-					AssistantData assistantData = ap_.assiData_[obj[0]];
-					int num = 0;
+					int[] candidate = (int[])addAssiList_.ElementAt(winFocus_[0]);
+					AssistantData assistantData = ap_.assiData_[candidate[0]];
+					int chairCount = 0;
 					for (int i = 0; i < ap_.room_.Length; i++)
 					{
-						Room[] array = ap_.room_[i];
-						foreach (Room obj2 in array)
+						Room[] rooms = ap_.room_[i];
+						foreach (Room room in rooms)
 						{
-							if (obj2.attribute_ == 4)
+							if (room.attribute_ == 4)
 							{
-								RoomObject[] array2 = obj2.obj_;
-								foreach (RoomObject roomObject in array2)
+								RoomObject[] roomObjs = room.obj_;
+								foreach (RoomObject roomObject in roomObjs)
 								{
 									if (roomObject.defType == 3)
 									{
-										num++;
+										chairCount++;
 									}
 								}
 							}
 						}
 					}
-					int num3 = 0;
+					int assiCount = 0;
 					for (int k = 0; k < ap_.human_.Size(); k++)
 					{
 						Human human = (Human)ap_.human_.ElementAt(k);
 						if (human.GetDefType() == 1)
 						{
-							num3++;
+							assiCount++;
 						}
 					}
 					refreshBackImgFlag_ = true;
-					if (num < num3 + 1)
+					if (chairCount < assiCount + 1)
 					{
 						ap_.subEvent.InsertElementAt(CreateDialogWindow(-1, BririlinText.LT("席が空いていません")), 0);
 					}
@@ -93,33 +93,33 @@ namespace resource
 				refreshBackImgFlag_ = true;
 				if (dialog_.dialogPushState == 0)
 				{
-					int[] obj3 = (int[])addAssiList_.ElementAt(winFocus_[0]);
-					AssistantData assistantData2 = ap_.assiData_[obj3[0]];
+					int[] candidate = (int[])addAssiList_.ElementAt(winFocus_[0]);
+					AssistantData assistantData2 = ap_.assiData_[candidate[0]];
 					ap_.player.haveMoney -= assistantData2.pay_;
 					ap_.player.openPlan_[assistantData2.havePlan_] = 0;
 					Human human2 = new Human();
 					human2.AssistantInit(assistantData2);
 					Vector vector = ap_.GetRoomAllObj();
-					int num6 = 0;
+					int assignedCount = 0;
 					for (int m = 0; m < vector.Size(); m++)
 					{
 						RoomObject roomObject2 = (RoomObject)vector.ElementAt(m);
-						if (num6 < 2 && (roomObject2.defType == 0 || roomObject2.defType == 3) && roomObject2.deskRegistNum_ == int.MinValue)
+						if (assignedCount < 2 && (roomObject2.defType == 0 || roomObject2.defType == 3) && roomObject2.deskRegistNum_ == int.MinValue)
 						{
 							roomObject2.deskRegistNum_ = assistantData2.ID;
-							num6++;
+							assignedCount++;
 						}
 					}
-					bool flag = false;
+					bool anyCreating = false;
 					for (int n = 0; n < ap_.human_.Size(); n++)
 					{
 						Human human3 = (Human)ap_.human_.ElementAt(n);
 						if (human3.GetDefType() == 1 && human3.assiMode_ == 4)
 						{
-							flag = true;
+							anyCreating = true;
 						}
 					}
-					if (flag)
+					if (anyCreating)
 					{
 						human2.assiMode_ = 4;
 					}
@@ -130,19 +130,19 @@ namespace resource
 					human2.moveWait_ = addAssCount_ * 10;
 					addAssCount_++;
 					ap_.human_.AddElement(human2);
-					int num7 = 0;
-					for (int num8 = 0; num8 < ap_.human_.Size(); num8++)
+					int assiIndex = 0;
+					for (int humanIndex = 0; humanIndex < ap_.human_.Size(); humanIndex++)
 					{
-						Human human4 = (Human)ap_.human_.ElementAt(num8);
+						Human human4 = (Human)ap_.human_.ElementAt(humanIndex);
 						if (human4.GetDefType() == 1)
 						{
-							human4.arrayID_ = num7;
-							num7++;
+							human4.arrayID_ = assiIndex;
+							assiIndex++;
 						}
 					}
 					ap_.CheckAddOrDelAssi(true, assistantData2.name);
-					int num10 = CanvasEx.GetRandInt(gc_, assistantData2.adoptTalk.Length);
-					ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, assistantData2.headID, assistantData2.bodyID, assistantData2.name, ap_.talkList_[assistantData2.adoptTalk[num10]].talkList, "\n"), 0);
+					int talkIndex = CanvasEx.GetRandInt(gc_, assistantData2.adoptTalk.Length);
+					ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, assistantData2.headID, assistantData2.bodyID, assistantData2.name, ap_.talkList_[assistantData2.adoptTalk[talkIndex]].talkList, "\n"), 0);
 					addAssiList_.RemoveElementAt(winFocus_[0]);
 					if (addAssiList_.Size() <= winFocus_[0])
 					{
@@ -164,8 +164,8 @@ namespace resource
 		{
 			if (winExeNum_ == 1)
 			{
-				int[] obj = (int[])addAssiList_.ElementAt(winFocus_[0]);
-				DrawAssistantPage(g, 0, obj[0], addAssiList_.Size(), winFocus_[0]);
+				int[] candidate = (int[])addAssiList_.ElementAt(winFocus_[0]);
+				DrawAssistantPage(g, 0, candidate[0], addAssiList_.Size(), winFocus_[0]);
 			}
 			if (winExeNum_ == 2)
 			{
@@ -177,18 +177,18 @@ namespace resource
 		{
 			EventWindow eventWindow = new EventWindow(21, after, 1);
 			eventWindow.dismissAssi_ = new Vector();
-			int num = 0;
+			int assiCount = 0;
 			for (int i = 0; i < eventWindow.ap_.human_.Size(); i++)
 			{
 				Human human = (Human)eventWindow.ap_.human_.ElementAt(i);
 				if (human.GetDefType() == 1)
 				{
 					eventWindow.dismissAssi_.AddElement(human);
-					num++;
+					assiCount++;
 				}
 			}
 			eventWindow.winExeNum_ = 1;
-			if (num == 0)
+			if (assiCount == 0)
 			{
 				eventWindow.winExeNum_ = 0;
 				eventWindow.dialog_ = CreateDialogWindow(-1, BririlinText.LT("アシスタントがいません"));
@@ -235,8 +235,8 @@ namespace resource
 				if (dialog_.dialogPushState == 0)
 				{
 					Human human2 = (Human)dismissAssi_.ElementAt(winFocus_[0]);
-					int num = CanvasEx.GetRandInt(gc_, ap_.assiData_[human2.assistantID_].dismissTalk.Length);
-					ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, human2.headID_, human2.bodyID_, ap_.assiData_[human2.assistantID_].name, ap_.talkList_[ap_.assiData_[human2.assistantID_].dismissTalk[num]].talkList, "\n"), 0);
+					int talkIndex = CanvasEx.GetRandInt(gc_, ap_.assiData_[human2.assistantID_].dismissTalk.Length);
+					ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, human2.headID_, human2.bodyID_, ap_.assiData_[human2.assistantID_].name, ap_.talkList_[ap_.assiData_[human2.assistantID_].dismissTalk[talkIndex]].talkList, "\n"), 0);
 					Vector vector = ap_.GetRoomAllObj();
 					for (int i = 0; i < vector.Size(); i++)
 					{
@@ -248,17 +248,17 @@ namespace resource
 					}
 					AssistantData assistantData = ap_.assiData_[human2.assistantID_];
 					int havePlan_ = assistantData.havePlan_;
-					int num2 = 0;
+					int samePlanCount = 0;
 					for (int j = 0; j < dismissAssi_.Size(); j++)
 					{
 						Human human3 = (Human)dismissAssi_.ElementAt(j);
 						AssistantData assistantData2 = ap_.assiData_[human3.assistantID_];
 						if (assistantData2.havePlan_ == havePlan_)
 						{
-							num2++;
+							samePlanCount++;
 						}
 					}
-					if (num2 == 1)
+					if (samePlanCount == 1)
 					{
 						ap_.player.openPlan_[assistantData.havePlan_] = 1;
 					}
@@ -303,7 +303,7 @@ namespace resource
 		public static EventWindow CreateWritingCompleteWindow(int after, Comic com)
 		{
 			EventWindow eventWindow = new EventWindow(22, after, 1);
-			string text = BririlinText.LT("今回はバランスのとれたいい作品が描けました。");
+			string message = BririlinText.LT("今回はバランスのとれたいい作品が描けました。");
 			eventWindow.winCom_ = com;
 			if (com == null)
 			{
@@ -320,38 +320,38 @@ namespace resource
 				eventWindow.writingCompStockComic_ = com;
 				eventWindow.winExeNum_ = 3;
 			}
-			int[] array = new int[com.param_.Length - 1];
-			int num = 0;
-			for (int i = 0; i < array.Length; i++)
+			int[] paramValues = new int[com.param_.Length - 1];
+			int average = 0;
+			for (int i = 0; i < paramValues.Length; i++)
 			{
 				if (i != 4)
 				{
-					array[i] = com.param_[i] / 100;
+					paramValues[i] = com.param_[i] / 100;
 				}
 				else
 				{
-					array[i] = com.param_[i];
+					paramValues[i] = com.param_[i];
 				}
-				num += array[i];
+				average += paramValues[i];
 			}
-			num /= array.Length;
-			if (num <= 30)
+			average /= paramValues.Length;
+			if (average <= 30)
 			{
 				if (eventWindow.ap_.comicList_.Size() == 1)
 				{
-					text = BririlinText.LT("自信はないけど勇気を出して出版社にもっていこう。");
+					message = BririlinText.LT("自信はないけど勇気を出して出版社にもっていこう。");
 				}
 				else
 				{
-					text = BririlinText.LT("あんまり自信がないなぁ");
+					message = BririlinText.LT("あんまり自信がないなぁ");
 				}
 			}
-			else if (30 < num && num < 100)
+			else if (30 < average && average < 100)
 			{
 				Vector vector = new Vector();
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < paramValues.Length; j++)
 				{
-					if (num + 50 < array[j])
+					if (average + 50 < paramValues[j])
 					{
 						vector.AddElement(new int[1]
 						{
@@ -361,30 +361,30 @@ namespace resource
 				}
 				if (vector.Size() == 0)
 				{
-					text = BririlinText.LT("今回はバランスのとれた漫画がかけました。");
+					message = BririlinText.LT("今回はバランスのとれた漫画がかけました。");
 				}
 				else
 				{
-					int num2 = int.MinValue;
-					int num3 = 0;
+					int maxValue = int.MinValue;
+					int bestParam = 0;
 					for (int k = 0; k < vector.Size(); k++)
 					{
-						int num4 = ((int[])vector.ElementAt(k))[0];
-						if (num2 < array[num4])
+						int paramIndex = ((int[])vector.ElementAt(k))[0];
+						if (maxValue < paramValues[paramIndex])
 						{
-							num2 = array[num4];
-							num3 = num4;
+							maxValue = paramValues[paramIndex];
+							bestParam = paramIndex;
 						}
 					}
-					text = BririlinText.LT("今回は<0>に自信があります。", Comic.paramNameStr2[num3]);
+					message = BririlinText.LT("今回は<0>に自信があります。", Comic.paramNameStr2[bestParam]);
 				}
 			}
-			else if (100 <= num && num < 500)
+			else if (100 <= average && average < 500)
 			{
 				Vector vector2 = new Vector();
-				for (int l = 0; l < array.Length; l++)
+				for (int l = 0; l < paramValues.Length; l++)
 				{
-					if (num + 50 < array[l])
+					if (average + 50 < paramValues[l])
 					{
 						vector2.AddElement(new int[1]
 						{
@@ -394,30 +394,30 @@ namespace resource
 				}
 				if (vector2.Size() == 0)
 				{
-					text = BririlinText.LT("今回はバランスのとれた漫画がかけました。");
+					message = BririlinText.LT("今回はバランスのとれた漫画がかけました。");
 				}
 				else
 				{
-					int num5 = int.MinValue;
-					int num6 = 0;
+					int maxValue = int.MinValue;
+					int bestParam = 0;
 					for (int m = 0; m < vector2.Size(); m++)
 					{
-						int num7 = ((int[])vector2.ElementAt(m))[0];
-						if (num5 < array[num7])
+						int paramIndex = ((int[])vector2.ElementAt(m))[0];
+						if (maxValue < paramValues[paramIndex])
 						{
-							num5 = array[num7];
-							num6 = num7;
+							maxValue = paramValues[paramIndex];
+							bestParam = paramIndex;
 						}
 					}
-					text = BririlinText.LT("今回はとても<0>に自信があります。", Comic.paramNameStr2[num6]);
+					message = BririlinText.LT("今回はとても<0>に自信があります。", Comic.paramNameStr2[bestParam]);
 				}
 			}
-			else if (500 <= num)
+			else if (500 <= average)
 			{
 				Vector vector3 = new Vector();
-				for (int n = 0; n < array.Length; n++)
+				for (int n = 0; n < paramValues.Length; n++)
 				{
-					if (num + 200 < array[n])
+					if (average + 200 < paramValues[n])
 					{
 						vector3.AddElement(new int[1]
 						{
@@ -427,25 +427,25 @@ namespace resource
 				}
 				if (vector3.Size() == 0)
 				{
-					text = BririlinText.LT("今回はバランスのとれた漫画がかけました。");
+					message = BririlinText.LT("今回はバランスのとれた漫画がかけました。");
 				}
 				else
 				{
-					int num8 = int.MinValue;
-					int num9 = 0;
-					for (int num10 = 0; num10 < vector3.Size(); num10++)
+					int maxValue = int.MinValue;
+					int bestParam = 0;
+					for (int listIndex = 0; listIndex < vector3.Size(); listIndex++)
 					{
-						int num11 = ((int[])vector3.ElementAt(num10))[0];
-						if (num8 < array[num11])
+						int paramIndex = ((int[])vector3.ElementAt(listIndex))[0];
+						if (maxValue < paramValues[paramIndex])
 						{
-							num8 = array[num11];
-							num9 = num11;
+							maxValue = paramValues[paramIndex];
+							bestParam = paramIndex;
 						}
 					}
-					text = BririlinText.LT("<0>の出来は、世界最高峰を自負しています。", Comic.paramNameStr2[num9]);
+					message = BririlinText.LT("<0>の出来は、世界最高峰を自負しています。", Comic.paramNameStr2[bestParam]);
 				}
 			}
-			eventWindow.writingCompWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(text, "\n"), 2, 12), 16, 2, 0);
+			eventWindow.writingCompWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(message, "\n"), 2, 12), 16, 2, 0);
 			eventWindow.textLays_ = new TextLayout[1];
 			eventWindow.textLays_[0] = new TextLayout();
 			eventWindow.textLays_[0].SetSize(168f, 28f);
@@ -453,7 +453,7 @@ namespace resource
 			eventWindow.textLays_[0].SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			eventWindow.textLays_[0].SetLineSpace(4);
 			eventWindow.textLays_[0].SetAnchor(33);
-			eventWindow.textLays_[0].SetText(GraphicsEx.convEngStr(text));
+			eventWindow.textLays_[0].SetText(GraphicsEx.convEngStr(message));
 			eventWindow.writingCompFlyingPos_ = 34;
 			eventWindow.writingCompParamCheckFocus_ = 1;
 			return eventWindow;
@@ -478,13 +478,13 @@ namespace resource
 					textLays_[0].Frame();
 				}
 				writingCompParamCheckFocus_ = FocusPro(writingCompParamCheckFocus_, 2, 0);
-				bool keyD = CanvasEx.GetKeyD(gc_, 1048576);
-				bool keyD2 = CanvasEx.GetKeyD(gc_, 4194304);
-				if (keyD && writingCompParamCheckFocus_ == 0)
+				bool okPressed = CanvasEx.GetKeyD(gc_, 1048576);
+				bool backPressed = CanvasEx.GetKeyD(gc_, 4194304);
+				if (okPressed && writingCompParamCheckFocus_ == 0)
 				{
 					Comic com = (Comic)ap_.comicList_.LastElement();
-					int num = (!bririlin.unity.util.Language.English()) ? (AppData.COMIC_NAME_MAX_LENGTH / 2) : AppData.COMIC_NAME_MAX_LENGTH;
-					MainPanel mainPanel = new MainPanel(BririlinText.LT(string.Empty, num), com.name_, AppData.COMIC_NAME_MAX_LENGTH);
+					int nameMaxLen = (!bririlin.unity.util.Language.English()) ? (AppData.COMIC_NAME_MAX_LENGTH / 2) : AppData.COMIC_NAME_MAX_LENGTH;
+					MainPanel mainPanel = new MainPanel(BririlinText.LT(string.Empty, nameMaxLen), com.name_, AppData.COMIC_NAME_MAX_LENGTH);
 					mainPanel.Show(bririlin.unity.ui.Canvas.GetInstance(), delegate(string ret)
 					{
 						if (ret != null)
@@ -495,7 +495,7 @@ namespace resource
 					refreshBackImgFlag_ = true;
 					winExeNum_ = 1;
 				}
-				if (keyD || keyD2)
+				if (okPressed || backPressed)
 				{
 					if (writingCompParamCheckFocus_ == 1)
 					{
@@ -619,8 +619,8 @@ namespace resource
 							return false;
 						}
 						writingCompPublishIndex_ = dialog_.winFocus_[0];
-						int num2 = dialog_.winFocus_[0];
-						Publisher publisherData = ap_.publishData_[ap_.player.myRoad_][num2];
+						int publisherIndex = dialog_.winFocus_[0];
+						Publisher publisherData = ap_.publishData_[ap_.player.myRoad_][publisherIndex];
 						publisherData.contributionCount_++;
 						int[] pointJudgment = publisherData.GetPointJudgment(0, publisherData.ColComicPoint(comic3, false), comic3);
 						if (AppData.DEBUG_INFO && AppData.GetDebugFlag(40))
@@ -630,10 +630,10 @@ namespace resource
 						}
 						if (publisherData.exeSerialNum_ == 0 && publisherData.getTrophyFlag_[0] == 1)
 						{
-							string text = string.Empty;
+							string reply = string.Empty;
 							if (pointJudgment[0] != 1)
 							{
-								text = BririlinText.LT("ムムム！<page>…はい。<br><br>これは、いい原稿ですね。<page>これなら新人賞でもいい勝負になるでしょう。<br>次の新人賞に回しますね。");
+								reply = BririlinText.LT("ムムム！<page>…はい。<br><br>これは、いい原稿ですね。<page>これなら新人賞でもいい勝負になるでしょう。<br>次の新人賞に回しますね。");
 								comic3.publisherIndex_ = writingCompPublishIndex_;
 								comic3.comicState_ = 14;
 								comic3.contributeJudgeDay_ = publisherData.releaseDate_[0];
@@ -642,7 +642,7 @@ namespace resource
 							else
 							{
 								comic3.comicState_ = 8;
-								text = Language.LT("うーむ…<page>ちょっと…<br>これはつまらないなぁ。<page>才能はあると思いますので…<br>次もうちに持ち込みしてくださいね。");
+								reply = Language.LT("うーむ…<page>ちょっと…<br>これはつまらないなぁ。<page>才能はあると思いますので…<br>次もうちに持ち込みしてくださいね。");
 							}
 							string greeting = string.Empty;
 							if (publisherData.contributionCount_ == 0)
@@ -652,11 +652,11 @@ namespace resource
 							string[] msg = new string[2]
 							{
 								BririlinText.LT(string.Empty, greeting),
-								BririlinText.LT(string.Empty, text)
+								BririlinText.LT(string.Empty, reply)
 							};
 							ap_.subEvent.InsertElementAt(CreateEvaluation(-1, comic3, publisherData, pointJudgment[0]), 0);
 							refreshBackImgFlag_ = true;
-							ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, publisherData.headID_, publisherData.bodyID_, BririlinText.LT("<0>編集者", ap_.publishData_[ap_.player.myRoad_][num2].name), msg), 0);
+							ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, publisherData.headID_, publisherData.bodyID_, BririlinText.LT("<0>編集者", ap_.publishData_[ap_.player.myRoad_][publisherIndex].name), msg), 0);
 							ap_.subEvent.InsertElementAt(CreateBringing(-1, publisherData), 0);
 						}
 						else

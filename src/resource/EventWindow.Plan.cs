@@ -11,24 +11,24 @@ namespace resource
 				if (this.winFocus_[0] < this.planSetSize_ - 1)
 				{
 					script.PlanData planData = this.ap_.planData_[(int)this.planComic_.planHistory_[this.winFocus_[0]]];
-					bool flag = false;
+					bool removePressed = false;
 					if (planData.attribute_ != 2 && this.planComic_.planHistory_[this.winFocus_[0]] != 0)
 					{
 						this.gc_.SetSoftLabel(BririlinText.LT("外す"), string.Empty, null, null);
-						flag = mySystem.ui.CanvasEx.GetKeyD(this.gc_, 2097152);
+						removePressed = mySystem.ui.CanvasEx.GetKeyD(this.gc_, 2097152);
 					}
 					else
 					{
 						this.gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
 					}
-					int num = this.planFocus_[this.winFocus_[0]];
+					int prevFocus = this.planFocus_[this.winFocus_[0]];
 					this.planFocus_[this.winFocus_[0]] = this.FocusPro(this.planFocus_[this.winFocus_[0]], this.openPlanList_.Size(), 1);
-					if (num != this.planFocus_[this.winFocus_[0]] && planData.attribute_ != 2 && planData.attribute_ != 2)
+					if (prevFocus != this.planFocus_[this.winFocus_[0]] && planData.attribute_ != 2 && planData.attribute_ != 2)
 					{
 						script.PlanData planData2 = (script.PlanData)this.openPlanList_.ElementAt(this.planFocus_[this.winFocus_[0]]);
 						this.planComic_.planHistory_[this.winFocus_[0]] = planData2.ID;
 					}
-					if (flag)
+					if (removePressed)
 					{
 						this.planComic_.planHistory_[this.winFocus_[0]] = 0;
 					}
@@ -106,12 +106,12 @@ namespace resource
 			}
 			else if (this.winExeNum_ == 1)
 			{
-				int num2 = this.winExeNum_;
+				int prevExeNum = this.winExeNum_;
 				script.PlanData planData6 = this.ap_.planData_[(int)this.planComic_.planHistory_[this.winFocus_[0]]];
 				if (planData6.attribute_ != 2)
 				{
 					this.gc_.SetSoftLabel(BririlinText.LT("外す"), BririlinText.LT("戻る"), null, null);
-					bool keyD = mySystem.ui.CanvasEx.GetKeyD(this.gc_, 2097152);
+					bool removePressed = mySystem.ui.CanvasEx.GetKeyD(this.gc_, 2097152);
 					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
 					{
 						this.refreshBackImgFlag_ = true;
@@ -137,9 +137,9 @@ namespace resource
 							}
 						}
 					}
-					if (this.winFocus_[2] == 0 && (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || keyD))
+					if (this.winFocus_[2] == 0 && (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576) || removePressed))
 					{
-						if (keyD)
+						if (removePressed)
 						{
 							this.winFocus_[3] = 0;
 						}
@@ -173,11 +173,11 @@ namespace resource
 						}
 						this.winExeNum_ = 0;
 					}
-					if (num2 != this.winExeNum_)
+					if (prevExeNum != this.winExeNum_)
 					{
 						this.refreshBackImgFlag_ = true;
 					}
-					if (keyD)
+					if (removePressed)
 					{
 						this.refreshBackImgFlag_ = true;
 						this.winExeNum_ = 0;
@@ -200,138 +200,138 @@ namespace resource
 		{
 			if (this.winExeNum_ == 0)
 			{
-				int num = 236;
-				int num2 = 218;
-				int num3 = 4;
-				bool flag = false;
+				int winWidth = 236;
+				int winHeight = 218;
+				int slotCount = 4;
+				bool isRequest = false;
 				if (this.winFocus_[0] < this.planComic_.planHistory_.Length)
 				{
 					script.PlanData planData = this.ap_.planData_[(int)this.planComic_.planHistory_[this.winFocus_[0]]];
 					if (planData.attribute_ == 2)
 					{
-						flag = true;
+						isRequest = true;
 					}
 				}
-				main.AppData.DrawWindow(g, -1, BririlinText.LT("プランの設定"), num, num2, 1, null, true, false);
+				main.AppData.DrawWindow(g, -1, BririlinText.LT("プランの設定"), winWidth, winHeight, 1, null, true, false);
 				main.AppData.DrawBox(g, 8, 43, 218, 139);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				int num4 = 22;
-				int num5 = 48;
-				int num6 = 28;
+				int listX = 22;
+				int listY = 48;
+				int rowHeight = 28;
 				if (bririlin.unity.util.Language.English())
 				{
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE - 1);
 				}
-				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("プラン名"), num4 + 50, 39, 1);
-				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("時間"), num4 + 134, 39, 1);
-				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("ﾚﾍﾞﾙ"), num4 + 166, 39, 1);
+				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("プラン名"), listX + 50, 39, 1);
+				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("時間"), listX + 134, 39, 1);
+				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("ﾚﾍﾞﾙ"), listX + 166, 39, 1);
 				if (bririlin.unity.util.Language.English())
 				{
 					mySystem.ui.GraphicsEx.SetFontSize(g, mySystem.ui.GraphicsEx.DEFUALT_FONT_SIZE);
 				}
 				if (this.winFocus_[0] < this.planSetSize_ - 1)
 				{
-					if (!flag)
+					if (!isRequest)
 					{
-						main.AppData.DrawCurSor(g, num4 + 1, num5 + this.winFocus_[0] * num6 + 1, 190, 26, false, 2);
+						main.AppData.DrawCurSor(g, listX + 1, listY + this.winFocus_[0] * rowHeight + 1, 190, 26, false, 2);
 					}
 					else
 					{
 						g.SetColor(100, 228, 164);
-						mySystem.ui.GraphicsEx.FillRectEx(g, num4 + 3, num5 + this.winFocus_[0] * num6 + 2, 185, 24);
+						mySystem.ui.GraphicsEx.FillRectEx(g, listX + 3, listY + this.winFocus_[0] * rowHeight + 2, 185, 24);
 					}
 				}
-				int num7 = 0;
-				for (int i = 0; i < num3; i++)
+				int totalTime = 0;
+				for (int i = 0; i < slotCount; i++)
 				{
 					g.SetColor(164, 226, 196);
-					mySystem.ui.GraphicsEx.DrawRectEx(g, num4, num5 + i * num6, 191, 27);
+					mySystem.ui.GraphicsEx.DrawRectEx(g, listX, listY + i * rowHeight, 191, 27);
 					if (this.planComic_.planHistory_[i] == 0)
 					{
 						g.SetColor(188, 206, 182);
-						mySystem.ui.GraphicsEx.FillRectEx(g, num4 + 1, num5 + i * num6 + 1, 190, 26);
+						mySystem.ui.GraphicsEx.FillRectEx(g, listX + 1, listY + i * rowHeight + 1, 190, 26);
 					}
 					if (i >= this.planSetSize_ - 1)
 					{
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_GRAY);
-						mySystem.ui.GraphicsEx.FillRectEx(g, num4 + 1, num5 + i * num6 + 1, 190, 26);
+						mySystem.ui.GraphicsEx.FillRectEx(g, listX + 1, listY + i * rowHeight + 1, 190, 26);
 					}
 					else
 					{
 						if (this.planComic_.planHistory_[i] != 0)
 						{
 							script.PlanData planData2 = this.ap_.planData_[(int)this.planComic_.planHistory_[i]];
-							mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(14), num4 + 6, num5 + i * num6 + 1, 1, 125 + planData2.GetUsePoint()[0] * 25, 24, 24);
-							main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), planData2.GetUsePoint()[1] + string.Empty, num4 + 6 + 15 - 2, num5 + i * num6 + 16, 1, 137, 7, 9, 0, 2);
+							mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(14), listX + 6, listY + i * rowHeight + 1, 1, 125 + planData2.GetUsePoint()[0] * 25, 24, 24);
+							main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), planData2.GetUsePoint()[1] + string.Empty, listX + 6 + 15 - 2, listY + i * rowHeight + 16, 1, 137, 7, 9, 0, 2);
 							g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-							mySystem.ui.GraphicsEx.DrawStringEx(g, planData2.name, num4 + 40, num5 + i * num6 + 20, 1);
-							main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + planData2.useTime_, num4 + 138 + 10, num5 + i * num6 + 8, 1, 93, 8, 12, 0, 2);
-							main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + planData2.level_, 199, num5 + i * num6 + 8, 1, 54, 10, 12, 0, 2);
-							num7 += planData2.useTime_;
+							mySystem.ui.GraphicsEx.DrawStringEx(g, planData2.name, listX + 40, listY + i * rowHeight + 20, 1);
+							main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + planData2.useTime_, listX + 138 + 10, listY + i * rowHeight + 8, 1, 93, 8, 12, 0, 2);
+							main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + planData2.level_, 199, listY + i * rowHeight + 8, 1, 54, 10, 12, 0, 2);
+							totalTime += planData2.useTime_;
 						}
 						else
 						{
-							mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(14), num4 + 6, num5 + i * num6 + 1, 1, 200, 24, 24);
+							mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(14), listX + 6, listY + i * rowHeight + 1, 1, 200, 24, 24);
 							g.SetColor(253, 253, 253);
-							mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("設定なし"), num4 + 40, num5 + i * num6 + 20, 1);
+							mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("設定なし"), listX + 40, listY + i * rowHeight + 20, 1);
 						}
 						g.SetColor(164, 226, 196);
-						mySystem.ui.GraphicsEx.DrawLineEx(g, num4 + 132, num5 + i * num6, num4 + 132, num5 + i * num6 + 27);
-						mySystem.ui.GraphicsEx.DrawLineEx(g, num4 + 162, num5 + i * num6, num4 + 162, num5 + i * num6 + 27);
-						AddTouchListEx(3, num4, num5 + i * num6, 192, num6, 196608 | i, bririlin.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
+						mySystem.ui.GraphicsEx.DrawLineEx(g, listX + 132, listY + i * rowHeight, listX + 132, listY + i * rowHeight + 27);
+						mySystem.ui.GraphicsEx.DrawLineEx(g, listX + 162, listY + i * rowHeight, listX + 162, listY + i * rowHeight + 27);
+						AddTouchListEx(3, listX, listY + i * rowHeight, 192, rowHeight, 196608 | i, bririlin.unity.surface.TouchOption.Create(16).Margin(0, 0, 0, 0));
 					}
 				}
-				if (this.winFocus_[0] < this.planSetSize_ - 1 && !flag)
+				if (this.winFocus_[0] < this.planSetSize_ - 1 && !isRequest)
 				{
-					main.AppData.DrawMoveArrow(g, 1, 2, 10, num5 + this.winFocus_[0] * num6 + 10, 204);
-					AddTouchListEx(1, 0, 57 + this.winFocus_[0] * num6 - 16, 32, 32, 65552, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
-					AddTouchListEx(1, 198, 57 + this.winFocus_[0] * num6 - 16, 32, 32, 65554, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
+					main.AppData.DrawMoveArrow(g, 1, 2, 10, listY + this.winFocus_[0] * rowHeight + 10, 204);
+					AddTouchListEx(1, 0, 57 + this.winFocus_[0] * rowHeight - 16, 32, 32, 65552, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
+					AddTouchListEx(1, 198, 57 + this.winFocus_[0] * rowHeight - 16, 32, 32, 65554, bririlin.unity.surface.TouchOption.Create(2).Margin(0, 0, 0, 0));
 				}
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
-				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("合計所要時間"), 55, num2 - 42, 1);
+				mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("合計所要時間"), 55, winHeight - 42, 1);
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 				mySystem.ui.GraphicsEx.DrawAnchorString(g, BririlinText.LT(string.Empty, new object[]
 				{
-					num7
-				}), 170, num2 - 42, 4);
-				DrawWindowBottom(g, num, num2 - 14, BririlinText.LT("決定"), this.winFocus_[0] == this.planSetSize_ - 1, 196608 | this.planSetSize_ - 1, -1, -1);
+					totalTime
+				}), 170, winHeight - 42, 4);
+				DrawWindowBottom(g, winWidth, winHeight - 14, BririlinText.LT("決定"), this.winFocus_[0] == this.planSetSize_ - 1, 196608 | this.planSetSize_ - 1, -1, -1);
 			}
 			if (this.winExeNum_ == 1)
 			{
-				int num8 = 236;
-				int num9 = 218;
-				int num10 = this.openPlanList_.Size() - 1;
-				string text = BririlinText.LT("プランの設定");
+				int winWidth = 236;
+				int winHeight = 218;
+				int planCount = this.openPlanList_.Size() - 1;
+				string title = BririlinText.LT("プランの設定");
 				script.PlanData planData3 = null;
 				script.PlanData planData4 = this.ap_.planData_[(int)this.planComic_.planHistory_[this.winFocus_[0]]];
-				bool flag2 = false;
+				bool isRequest = false;
 				if (planData4.attribute_ == 2)
 				{
 					planData3 = planData4;
-					flag2 = true;
+					isRequest = true;
 				}
 				else
 				{
 					planData3 = (script.PlanData)this.openPlanList_.ElementAt(this.winFocus_[3]);
-					if (0 < num10)
+					if (0 < planCount)
 					{
-						text = string.Concat(new object[]
+						title = string.Concat(new object[]
 						{
-							text,
+							title,
 							"　",
 							this.winFocus_[3],
 							"/",
-							num10
+							planCount
 						});
 					}
 				}
-				main.AppData.DrawWindow(g, -1, text, num8, num9, 1, null, true, false);
+				main.AppData.DrawWindow(g, -1, title, winWidth, winHeight, 1, null, true, false);
 				main.AppData.DrawBox(g, 8, 43, 218, 140);
 				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 32, 24, 194, 163, 36, 16);
 				main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.physicalPoint_ / 10, 97, 26, 1, 80, 8, 12, 0, 4);
 				mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 115, 24, 194, 179, 37, 16);
 				main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.stateList[8], 182, 26, 1, 80, 8, 12, 0, 4);
-				if (this.winFocus_[2] == 0 && !flag2)
+				if (this.winFocus_[2] == 0 && !isRequest)
 				{
 					main.AppData.DrawMoveArrow(g, 1, 2, 18, 59, 196);
 					AddTouchListEx(1, 0, 35, 60, 48, 65552, bririlin.unity.surface.TouchOption.Create(4).Margin(0, 0, 0, 0));
@@ -359,9 +359,9 @@ namespace resource
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("要"), 49, 104, 1);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-					int num11 = (!bririlin.unity.util.Language.English()) ? 0 : -10;
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + planData3.useTime_, 162 + num11, 104, 4);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("時間"), 164 + num11, 104, 1);
+					int timeOffsetX = (!bririlin.unity.util.Language.English()) ? 0 : -10;
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, string.Empty + planData3.useTime_, 162 + timeOffsetX, 104, 4);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("時間"), 164 + timeOffsetX, 104, 1);
 					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(14), 84, 111, 1, 125 + planData3.GetUsePoint()[0] * 25, 24, 24);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
 					if (planData3.GetUsePoint()[0] != 0)
@@ -369,8 +369,8 @@ namespace resource
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
 						mySystem.ui.GraphicsEx.DrawStringEx(g, BririlinText.LT("使用"), 49, 129, 1);
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-						int num12 = (!bririlin.unity.util.Language.English()) ? 0 : -5;
-						mySystem.ui.GraphicsEx.DrawStringEx(g, script.PlanData.useTypeStr[planData3.GetUsePoint()[0]], 133 + num12, 129, 1);
+						int useOffsetX = (!bririlin.unity.util.Language.English()) ? 0 : -5;
+						mySystem.ui.GraphicsEx.DrawStringEx(g, script.PlanData.useTypeStr[planData3.GetUsePoint()[0]], 133 + useOffsetX, 129, 1);
 						main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + planData3.GetUsePoint()[1], 172, 118, 1, 54, 10, 12, 0, 2);
 					}
 					else
@@ -383,25 +383,25 @@ namespace resource
 							mySystem.ui.CanvasEx.CommaSeparate(planData3.GetUsePoint()[1])
 						}), 186, 129, 4);
 					}
-					string[] array = mySystem.ui.CanvasEx.Split(planData3.expTxt_, "\n");
-					int[] array2 = new int[2];
-					array2[0] = 23;
-					if (2 <= array.Length)
+					string[] expLines = mySystem.ui.CanvasEx.Split(planData3.expTxt_, "\n");
+					int[] expPos = new int[2];
+					expPos[0] = 23;
+					if (2 <= expLines.Length)
 					{
-						int num13 = g.GetFont(null).StringWidth(array[0]) - g.GetFont(null).StringWidth(BririlinText.LT("。"));
-						int num14 = g.GetFont(null).StringWidth(array[1]) - g.GetFont(null).StringWidth(BririlinText.LT("。"));
-						if (num14 <= num13)
+						int line1Width = g.GetFont(null).StringWidth(expLines[0]) - g.GetFont(null).StringWidth(BririlinText.LT("。"));
+						int line2Width = g.GetFont(null).StringWidth(expLines[1]) - g.GetFont(null).StringWidth(BririlinText.LT("。"));
+						if (line2Width <= line1Width)
 						{
-							array2 = mySystem.ui.GraphicsEx.GetAnchorPos(num13, 0, 0, 0, num8, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+							expPos = mySystem.ui.GraphicsEx.GetAnchorPos(line1Width, 0, 0, 0, winWidth, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 						}
 						else
 						{
-							array2 = mySystem.ui.GraphicsEx.GetAnchorPos(num14, 0, 0, 0, num8, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+							expPos = mySystem.ui.GraphicsEx.GetAnchorPos(line2Width, 0, 0, 0, winWidth, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 						}
 					}
-					else if (0 < array.Length)
+					else if (0 < expLines.Length)
 					{
-						array2 = mySystem.ui.GraphicsEx.GetAnchorPos(g.GetFont(null).StringWidth(array[0]) - g.GetFont(null).StringWidth(BririlinText.LT("。")), 0, 0, 0, num8, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+						expPos = mySystem.ui.GraphicsEx.GetAnchorPos(g.GetFont(null).StringWidth(expLines[0]) - g.GetFont(null).StringWidth(BririlinText.LT("。")), 0, 0, 0, winWidth, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 					}
 					mySystem.ui.GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(132), 14, 138);
 					objects.Human playerHuman = this.ap_.GetPlayerHuman();
@@ -409,19 +409,19 @@ namespace resource
 					objects.Human.DrawHuman(g, 2, playerHuman.headID_, playerHuman.bodyID_, 183, 174);
 					mySystem.ui.GraphicsEx.ClearClipEx(g);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-					for (int j = 0; j < array.Length; j++)
+					for (int j = 0; j < expLines.Length; j++)
 					{
-						mySystem.ui.GraphicsEx.DrawStringBoldEx(g, array[j], array2[0], 156 + j * 16, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
+						mySystem.ui.GraphicsEx.DrawStringBoldEx(g, expLines[j], expPos[0], 156 + j * 16, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 1);
 					}
 				}
-				if (flag2)
+				if (isRequest)
 				{
 					g.SetColor(255, 0, 0);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, BririlinText.LT("依頼は変更できません"), 0, num9 - 13, num8, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, BririlinText.LT("依頼は変更できません"), 0, winHeight - 13, winWidth, 0, mySystem.ui.GraphicsEx.ANCHOR_WIDTH_CENTER);
 				}
 				else
 				{
-					DrawWindowBottom(g, num8, num9 - 14, BririlinText.LT("決定"), this.winFocus_[2] == 1, -1, -1, -1);
+					DrawWindowBottom(g, winWidth, winHeight - 14, BririlinText.LT("決定"), this.winFocus_[2] == 1, -1, -1, -1);
 				}
 			}
 		}
