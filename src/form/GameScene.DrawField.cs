@@ -36,28 +36,28 @@ namespace form {
                         ap_.room_[i][j].DrawWallLeft(g, true);
                         ap_.room_[i][j].Draw(g, posX, posY);
                         if (ap_.room_[i][j].floorType_ != -1) {
-                            bool drawFlag = false;
+                            bool drawRightEdge = false;
                             // The right-hand edge strip is drawn only where the floor ends: on the
                             // last column, or where the cell to the right is null or has no floor
                             // (floorType_ == -1). Inner tiles get no strip, so neighbours do not
                             // overdraw each other.
                             if (j == ap_.room_[i].Length - 1 && (ap_.room_[i][j] != null)) {
-                                drawFlag = true;
+                                drawRightEdge = true;
                             } else if (((j + 1) <= ap_.room_[i].Length - 1) && (ap_.room_[i][j + 1] == null || ap_.room_[i][j + 1].floorType_ == -1)) {
-                                drawFlag = true;
+                                drawRightEdge = true;
                             }
-                            if (drawFlag) {
+                            if (drawRightEdge) {
                                 mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(3), posX + 94, posY + 47, 94, 0, 126, 81);
                             }
-                            bool drawFlag2 = false;
+                            bool drawLowerEdge = false;
                             // The same rule along i: the lower edge strip is drawn on the last
                             // row, or where the next row's cell is empty or has no floor.
                             if (i == ap_.room_.Length - 1 && (ap_.room_[i][j] != null)) {
-                                drawFlag2 = true;
+                                drawLowerEdge = true;
                             } else if (((i + 1) <= ap_.room_.Length - 1) && (ap_.room_[i + 1][j] == null || ap_.room_[i + 1][j].floorType_ == -1)) {
-                                drawFlag2 = true;
+                                drawLowerEdge = true;
                             }
-                            if (drawFlag2) {
+                            if (drawLowerEdge) {
                                 mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(3), posX, posY + 63, 0, 16, 94, 65);
                             }
                         }
@@ -133,8 +133,8 @@ namespace form {
             //--(物)置いたオブジェクトを描画
             errLine_ = 2;
             // The depth key for each queued object is the sprite's foot point: half its width
-            // across, and by default 85% of its height down. For example, a 60x100 sprite gets sb
-            // = 30 and sa = 85. The defType cases below move that baseline.
+            // across, and by default 85% of its height down. For example, a 60x100 sprite gets footX
+            // = 30 and footY = 85. The defType cases below move that baseline.
             for (int i = 0; i < objList.Size(); i++) {
                 objects.RoomObject objData = (objects.RoomObject)objList.ElementAt(i);
                 mySystem.lib.graphics.MySprite spr = null;
@@ -147,36 +147,36 @@ namespace form {
                     // follows the size of that frame.
                     spr = objects.RoomObject.objList[objData.defType][objData.objType_][objData.animCount.GetPassCount()];
                 }
-                int sa = spr.h * 85 / 100;
-                int sb = spr.w / 2;
+                int footY = spr.h * 85 / 100;
+                int footX = spr.w / 2;
                 if (objData.defType == 4) {
-                    sa -= 15;
+                    footY -= 15;
                 }
                 if (objData.defType == 1) {
                     // For defType 1 the baseline is roughly mid-height; while state 11 is 2 it
                     // drops 15 further. For a 100-high sprite this gives 37, or 52 when state 11
                     // is 2.
-                    sa = spr.h * 50 / 100 + 2 - 15;
+                    footY = spr.h * 50 / 100 + 2 - 15;
                     if (ap_.player.stateList[11] == 2) {
-                        sa += 15;
+                        footY += 15;
                     }
                 }
                 if (objData.defType == 0) {
-                    sa -= 4;
+                    footY -= 4;
                 }
                 if (objData.defType == 3) {
-                    sa += objData.GetChairOffset()[1];
+                    footY += objData.GetChairOffset()[1];
                 }
                 if (objData.defType == 5) {
                     // For defType 5 the anchor is the sprite's left edge rather than its centre.
-                    sb = 0;
+                    footX = 0;
                     if (objData.angle_ == 1) {
-                        sa += 15;
+                        footY += 15;
                     }
                 }
                 //Zsort用に情報を追加
-                int x = objData.pos_.x + spr.x + sb;
-                int y = objData.pos_.y + spr.y + sa;
+                int x = objData.pos_.x + spr.x + footX;
+                int y = objData.pos_.y + spr.y + footY;
                 // The index i points into objList, which must stay unchanged until the sorted draw
                 // reads it through case 5.
                 ap_.InsertGameObject(5, i, x, y);
@@ -200,12 +200,12 @@ namespace form {
                             int ih = 15;
                             mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(ih), texture, offX, offY + 3);
                         } else {
-                            int sa = takingSuitAnimList[i][0].h * 85 / 100 + 2;
-                            int sb = takingSuitAnimList[i][0].w / 2;
+                            int footY = takingSuitAnimList[i][0].h * 85 / 100 + 2;
+                            int footX = takingSuitAnimList[i][0].w / 2;
                             // The sprite x and y are each added twice here, so the depth key sits
                             // at double the sprite offset; this differs from how objects are
                             // anchored above.
-                            ap_.InsertGameObject(6, i, takingSuitAnimList[i][0].x + takingSuitAnimList[i][0].x + sb, takingSuitAnimList[i][0].y + takingSuitAnimList[i][0].y + sa);
+                            ap_.InsertGameObject(6, i, takingSuitAnimList[i][0].x + takingSuitAnimList[i][0].x + footX, takingSuitAnimList[i][0].y + takingSuitAnimList[i][0].y + footY);
                         }
                     }
                 }
@@ -260,22 +260,22 @@ namespace form {
                     case 3: {
                             //(物)置く壁の描画
                             int i = zSort[1] / 1000;
-                            int j1 = zSort[1] % 1000;
-                            ap_.room_[i][j1].DrawWallLeft(g, false, true);
+                            int column = zSort[1] % 1000;
+                            ap_.room_[i][column].DrawWallLeft(g, false, true);
                             break;
                         }
                     case 4: {
                             //(物)置く壁の描画
                             int i = zSort[1] / 1000;
-                            int j1 = zSort[1] % 1000;
-                            ap_.room_[i][j1].DrawWallLeft(g, false, false);
+                            int column = zSort[1] % 1000;
+                            ap_.room_[i][column].DrawWallLeft(g, false, false);
                             break;
                         }
                     case 1: {
                             //(物)置く壁の描画
                             int i = zSort[1] / 1000;
-                            int j1 = zSort[1] % 1000;
-                            if (ap_.room_[i][j1].DrawWallTop(g, false, true)) {
+                            int column = zSort[1] % 1000;
+                            if (ap_.room_[i][column].DrawWallTop(g, false, true)) {
                                 curHumanIndex++;
                             }
                             break;
@@ -283,8 +283,8 @@ namespace form {
                     case 2: {
                             //(物)置く壁の描画
                             int i = zSort[1] / 1000;
-                            int j1 = zSort[1] % 1000;
-                            if (ap_.room_[i][j1].DrawWallTop(g, false, false)) {
+                            int column = zSort[1] % 1000;
+                            if (ap_.room_[i][column].DrawWallTop(g, false, false)) {
                                 curHumanIndex++;
                             }
                             break;
@@ -312,11 +312,11 @@ namespace form {
             }
             errLine_ = 5;
             // 主人公周辺表示
-            objects.Human humanData2 = ap_.GetPlayerHuman();
+            objects.Human playerHuman = ap_.GetPlayerHuman();
             // The sleep overlay needs a bed of defType 1 in room 2. If there is more than one, the
             // last one found is used. Without such a bed, the sleep animation is skipped.
             if (ap_.player.actionState[2] == 1 && ap_.player.actionState[3] == 1) {
-                if (humanData2.actionState == 2 || humanData2.animState_ == 12) {
+                if (playerHuman.actionState == 2 || playerHuman.animState_ == 12) {
                     objects.Room room = ap_.GetRoom(2);
                     objects.RoomObject bedObject = null;
                     for (int ib = 0; ib < room.obj_.Length; ib++) {
@@ -324,13 +324,13 @@ namespace form {
                             bedObject = room.obj_[ib];
                         }
                     }
-                    int objX = humanData2.drawPos_.x;
-                    int objY = humanData2.drawPos_.y;
+                    int objX = playerHuman.drawPos_.x;
+                    int objY = playerHuman.drawPos_.y;
                     // Advances the sleep animation and loops it within the frame count of this bed
                     // type.
                     if (bedObject != null) {
-                        humanData2.sleepAnimCount.CountTypePassCountLoop(false, objects.RoomObject.bedAnimeList[bedObject.objType_].Length - 1);
-                        mySystem.lib.graphics.MySprite spr = objects.RoomObject.bedAnimeList[bedObject.objType_][humanData2.sleepAnimCount.GetPassCount()];
+                        playerHuman.sleepAnimCount.CountTypePassCountLoop(false, objects.RoomObject.bedAnimeList[bedObject.objType_].Length - 1);
+                        mySystem.lib.graphics.MySprite spr = objects.RoomObject.bedAnimeList[bedObject.objType_][playerHuman.sleepAnimCount.GetPassCount()];
                         mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(spr.imageID), spr, objX, objY);
                     }
                     int hpX = objX - 5 + 20 + 10;
@@ -651,17 +651,17 @@ namespace form {
                                 bar = 0;
                             }
                             mySystem.lib.geom.Vector2D humanPos = humanData.pos_;
-                            int ofsl = 46;
-                            int ofsl2 = 3;
-                            mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), humanPos.x / 4096 + ofsl, humanPos.y / 4096 + ofsl2, 33, 123, 20, 12);
-                            mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 3 + ofsl, humanPos.y / 4096 + 12 + ofsl2, 4, 0, 6, 30);
+                            int gaugeOffX = 46;
+                            int gaugeOffY = 3;
+                            mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), humanPos.x / 4096 + gaugeOffX, humanPos.y / 4096 + gaugeOffY, 33, 123, 20, 12);
+                            mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 3 + gaugeOffX, humanPos.y / 4096 + 12 + gaugeOffY, 4, 0, 6, 30);
                             // The fill grows upward from the bottom of the 26-pixel gauge.
-                            mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 3 + ofsl + 2, humanPos.y / 4096 + 12 + ofsl2 + 3 + 26 - bar - 1, 1, 1, 2, bar);
+                            mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 3 + gaugeOffX + 2, humanPos.y / 4096 + 12 + gaugeOffY + 3 + 26 - bar - 1, 1, 1, 2, bar);
                             for (int i = 0; i < ddNum; i++) {
                                 if (comic.planExeHistory_[i] == 1) {
-                                    mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 9 + ofsl, humanPos.y / 4096 + 13 + (i) * 7 + ofsl2, 11, 1, 7, 7);
+                                    mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 9 + gaugeOffX, humanPos.y / 4096 + 13 + (i) * 7 + gaugeOffY, 11, 1, 7, 7);
                                 } else {
-                                    mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 9 + ofsl, humanPos.y / 4096 + 13 + (i) * 7 + ofsl2, 11, 9, 7, 7);
+                                    mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(96), humanPos.x / 4096 + 9 + gaugeOffX, humanPos.y / 4096 + 13 + (i) * 7 + gaugeOffY, 11, 9, 7, 7);
                                 }
                             }
                         }

@@ -353,9 +353,9 @@ namespace objects
 							RoomObject ro = (RoomObject)objList.ElementAt(i);
 							if (ro.item_ != null && getObj == null)
 							{
-								foreach (int[] ss in ap_.dataList_[ro.item_.effectNum_])
+								foreach (int[] effect in ap_.dataList_[ro.item_.effectNum_])
 								{
-									if (ss[0] == 7)
+									if (effect[0] == 7)
 									{
 										getObj = ro;
 										break;
@@ -484,7 +484,7 @@ namespace objects
 				StateInit();
 			}
 			//現在の状態を取得
-			int bn = commonStep_;
+			int oldStep = commonStep_;
 			//処理番号によって処理実行
 			try
 			{
@@ -512,7 +512,7 @@ namespace objects
 				Log.Info(ex);
 			}
 			//状態が変わったら
-			if (commonStep_ != bn)
+			if (commonStep_ != oldStep)
 			{
 				//行動変更
 				actionState = nextActionState;
@@ -639,12 +639,12 @@ namespace objects
 			{
 				if (0 < ap_.player.createSpeedBoost_[1] && 0 < ap_.player.createSpeedBoost_[0] && defType_ == DEF_TYPE_PLAYER && ap_.player.actionState[1] == 0 && animState_ == ANIM_RIGHT_DRAW)
 				{
-					int flameCount_ = 0;
+					int flameSrcX = 0;
 					if (this.flameCount_.BlinkCount())
 					{
-						flameCount_ = 13 * 2;
+						flameSrcX = 13 * 2;
 					}
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(0x20), x_ + 20 - 2 - 2 - 1, y_ - 40 + 5 - 4 + 3, flameCount_, 0, 13 * 2, 23 * 2);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(0x20), x_ + 20 - 2 - 2 - 1, y_ - 40 + 5 - 4 + 3, flameSrcX, 0, 13 * 2, 23 * 2);
 				}
 				ImageManager img = null;
 				//表示番号
@@ -746,9 +746,9 @@ namespace objects
 		/// <summary>
 		/// 到着後のアニメを設定
 		/// </summary>
-		public void SetNextAnime(RoomObject obj, bool desk)
+		public void SetNextAnime(RoomObject target, bool desk)
 		{
-			if (obj == null)
+			if (target == null)
 			{
 				if (main.AppData.DEBUG_INFO)
 				{
@@ -757,17 +757,17 @@ namespace objects
 			}
 			else
 			{
-				drawTmpPos_.x = obj.pos_.x;
-				drawTmpPos_.y = obj.pos_.y;
+				drawTmpPos_.x = target.pos_.x;
+				drawTmpPos_.y = target.pos_.y;
 				//机
-				if (obj.defType == 3)
+				if (target.defType == 3)
 				{
 					bool drawFlag = false;
-					if (obj.watchLockFlag_ == 0 || (ap_.player.actionState[1] == 0 && defType_ == DEF_TYPE_ASSISTANT && assiMode_ == ASSI_MODE_CREATE) || (ap_.player.actionState[1] == 0 && defType_ == DEF_TYPE_PLAYER))
+					if (target.watchLockFlag_ == 0 || (ap_.player.actionState[1] == 0 && defType_ == DEF_TYPE_ASSISTANT && assiMode_ == ASSI_MODE_CREATE) || (ap_.player.actionState[1] == 0 && defType_ == DEF_TYPE_PLAYER))
 					{
 						drawFlag = true;
 					}
-					if (obj.angle_ == 3)
+					if (target.angle_ == 3)
 					{
 						nextAnimState = ANIM_RIGHT_SIT;
 						if (drawFlag)
@@ -775,7 +775,7 @@ namespace objects
 							nextAnimState = ANIM_RIGHT_DRAW;
 						}
 					}
-					if (obj.angle_ == 2)
+					if (target.angle_ == 2)
 					{
 						nextAnimState = ANIM_LEFT_SIT;
 						if (drawFlag)
@@ -784,32 +784,32 @@ namespace objects
 						}
 					}
 				}
-				if (obj.defType == 1)
+				if (target.defType == 1)
 				{
 					nextAnimState = ANIM_SLEEP;
 				}
-				if (obj.defType == 2)
+				if (target.defType == 2)
 				{
-					if (obj.angle_ == 0)
+					if (target.angle_ == 0)
 					{
 						nextAnimState = ANIM_GRIP_WAIT_DOWN;
 					}
-					if (obj.angle_ == 1)
+					if (target.angle_ == 1)
 					{
 						nextAnimState = ANIM_GRIP_WAIT_TOP;
 					}
 				}
-				if (obj.defType == 5)
+				if (target.defType == 5)
 				{
 					nextAnimState = ANIM_RIGHT_DOWM_STOP;
 				}
-				if (obj.defType == 4)
+				if (target.defType == 4)
 				{
-					if (obj.angle_ == 0)
+					if (target.angle_ == 0)
 					{
 						nextAnimState = ANIM_LEFT_UP_STOP;
 					}
-					if (obj.angle_ == 1)
+					if (target.angle_ == 1)
 					{
 						nextAnimState = ANIM_RIGHT_UP_STOP;
 					}
@@ -858,8 +858,8 @@ namespace objects
 		/// <summary>
 		/// 首をかしげるアニメ
 		/// </summary>
-		/// <param name="flag"></param>
-		private void HeadAngleChange(bool flag)
+		/// <param name="headFix"></param>
+		private void HeadAngleChange(bool headFix)
 		{
 			headAngleCount_--;
 			if (headAngleCount_ <= 0)
@@ -888,7 +888,7 @@ namespace objects
 						}
 					}
 				}
-				if (flag)
+				if (headFix)
 				{
 					headAngle = 0;
 				}
@@ -978,8 +978,8 @@ namespace objects
 					assiGoingWorkFlag_ = 0;
 					if (CanvasEx.GetRandInt(gc_, 100) <= 30)
 					{
-						ObjectBase.BALLOON[] sl = new ObjectBase.BALLOON[1];
-						SetBalloon(sl[CanvasEx.GetRandInt(gc_, sl.Length)]);
+						ObjectBase.BALLOON[] balloons = new ObjectBase.BALLOON[1];
+						SetBalloon(balloons[CanvasEx.GetRandInt(gc_, balloons.Length)]);
 					}
 				}
 				//机に移動させる
@@ -1062,11 +1062,11 @@ namespace objects
 								}
 								if (ap_.player.GetForwardHour() != 0)
 								{
-									int[] arr = ap_.assiData_[assistantID_].param_;
+									int[] assiParam = ap_.assiData_[assistantID_].param_;
 									assiCreateWait_--;
 									if (assiCreateWait_ < 0)
 									{
-										assiCreateWait_ = (150 - arr[0]) / ANIM_GRIP_TOP;
+										assiCreateWait_ = (150 - assiParam[0]) / ANIM_GRIP_TOP;
 										RoomObject deskObj = GetMyDesk();
 										int px = 0;
 										int py = 0;
@@ -1080,12 +1080,12 @@ namespace objects
 											px = deskObj.pos_.x + ANIM_GRIP_TOP + 3 + 2 + 3 + 3;
 											py = deskObj.pos_.y - 8 - 1 - 8;
 										}
-										int s = arr[1] / 2;
-										if (s <= 0)
+										int randMin = assiParam[1] / 2;
+										if (randMin <= 0)
 										{
-											s = 1;
+											randMin = 1;
 										}
-										int add = CanvasEx.GetRand(gc_, s, arr[1]) * 100;
+										int add = CanvasEx.GetRand(gc_, randMin, assiParam[1]) * 100;
 										add /= 2;
 										if (add <= 100)
 										{
@@ -1295,22 +1295,22 @@ namespace objects
 									{
 										if (comicAddParamTmp_[fz] != 0)
 										{
-											int t = 0;
+											int paramType = 0;
 											if (fz == 0)
 											{
-												t = 3;
+												paramType = 3;
 											}
 											if (fz == 1)
 											{
-												t = 4;
+												paramType = 4;
 											}
 											if (fz == 2)
 											{
-												t = 5;
+												paramType = 5;
 											}
 											if (fz == 3)
 											{
-												t = 6;
+												paramType = 6;
 											}
 											RoomObject deskObj = GetMyDesk();
 											int px = 0;
@@ -1331,9 +1331,9 @@ namespace objects
 											{
 												cParamT = 100;
 											}
-											comicAddParamObj_ = ObjectBase.CreateParamUpObj(t, cParamT, px, py, ANIM_LEFT_DRAW);
+											comicAddParamObj_ = ObjectBase.CreateParamUpObj(paramType, cParamT, px, py, ANIM_LEFT_DRAW);
 											comicAddParamTmp_[fz] = 0;
-											ObjectBase.BALLOON sweet = lotPointComment(t, cParamT);
+											ObjectBase.BALLOON sweet = lotPointComment(paramType, cParamT);
 											if (sweet != ObjectBase.BALLOON.MAX)
 											{
 												SetBalloon(sweet, ANIM_SLEEP, 0);
@@ -1407,10 +1407,10 @@ namespace objects
 										{
 											Log.Info("step=" + comic.planStep_);
 										}
-										java.util.Vector objList2 = ap_.GetRoomAllObj();
-										for (cs = 0; cs < objList2.Size(); cs++)
+										java.util.Vector roomObjList = ap_.GetRoomAllObj();
+										for (cs = 0; cs < roomObjList.Size(); cs++)
 										{
-											RoomObject ro = (RoomObject)objList2.ElementAt(cs);
+											RoomObject ro = (RoomObject)roomObjList.ElementAt(cs);
 											if (ro.defType == 0)
 											{
 												ro.writingPaperCount_ = ANIM_WALK_STOP;
@@ -1500,8 +1500,8 @@ namespace objects
 										{
 											ap_.comSetting_[ap_.player.myRoad_].settingLv[comic.setting_[0]]++;
 											ap_.comSetting_[ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] = 0;
-											string ss = ap_.comSetting_[ap_.player.myRoad_].settingName[comic.setting_[0]];
-											ap_.popUpMessasge.AddElement(resource.EventWindow.CreatePopUpMessage(-1, ap_.player.headID_, ap_.player.bodyID_, system.BririlinText.LT("", ss), 0, 0));
+											string settingName = ap_.comSetting_[ap_.player.myRoad_].settingName[comic.setting_[0]];
+											ap_.popUpMessasge.AddElement(resource.EventWindow.CreatePopUpMessage(-1, ap_.player.headID_, ap_.player.bodyID_, system.BririlinText.LT("", settingName), 0, 0));
 										}
 										ap_.player.settingFirstFlag_[comic.setting_[0]] = 1;
 										for (int i = 0; i < ap_.publishData_[ap_.player.myRoad_].Length; i++)
@@ -1593,8 +1593,8 @@ namespace objects
 					//アシスタントの処理
 					if (CanvasEx.GetRandInt(gc_, 100) <= 30 && ap_.player.CheckReturnTime())
 					{
-						ObjectBase.BALLOON[] sl = { ObjectBase.BALLOON.SAYONARA, ObjectBase.BALLOON.TUKARETA, ObjectBase.BALLOON.OTUKARESAMA };
-						SetBalloon(sl[CanvasEx.GetRandInt(gc_, sl.Length)]);
+						ObjectBase.BALLOON[] balloons = { ObjectBase.BALLOON.SAYONARA, ObjectBase.BALLOON.TUKARETA, ObjectBase.BALLOON.OTUKARESAMA };
+						SetBalloon(balloons[CanvasEx.GetRandInt(gc_, balloons.Length)]);
 					}
 					//玄関を検索
 					java.util.Vector objList = ap_.GetRoomAllObj();
@@ -1666,8 +1666,8 @@ namespace objects
 						assiGoingWorkFlag_ = 0;
 						if (CanvasEx.GetRandInt(gc_, 100) <= 40)
 						{
-							ObjectBase.BALLOON[] sl = { ObjectBase.BALLOON.OHAYOU, ObjectBase.BALLOON.IIASADA, ObjectBase.BALLOON.MUNYA_MUNYA };
-							SetBalloon(sl[CanvasEx.GetRandInt(gc_, sl.Length)], ANIM_EVENT_RIGHT_DRAW, 5);
+							ObjectBase.BALLOON[] balloons = { ObjectBase.BALLOON.OHAYOU, ObjectBase.BALLOON.IIASADA, ObjectBase.BALLOON.MUNYA_MUNYA };
+							SetBalloon(balloons[CanvasEx.GetRandInt(gc_, balloons.Length)], ANIM_EVENT_RIGHT_DRAW, 5);
 						}
 					}
 					errLine_ = 1;
@@ -1683,8 +1683,8 @@ namespace objects
 						java.util.Vector objList = ap_.GetRoomAllObj();
 						for (int i = 0; i < objList.Size(); i++)
 						{
-							RoomObject obj = (RoomObject)objList.ElementAt(i);
-							if (obj.watchPlayerFlag_ == 0)
+							RoomObject roomItem = (RoomObject)objList.ElementAt(i);
+							if (roomItem.watchPlayerFlag_ == 0)
 							{
 								mode = true;
 							}
@@ -1929,7 +1929,7 @@ namespace objects
 		/// <summary>
 		/// 見に行くものを決めて向かわせる
 		/// </summary>
-		private RoomObject ScrGoSome(bool flag)
+		private RoomObject ScrGoSome(bool startMove)
 		{
 			int errLine = 0;
 			RoomObject target = null;
@@ -2046,7 +2046,7 @@ namespace objects
 					errLine = 3;
 				}
 				errLine = 4;
-				if (flag && target != null)
+				if (startMove && target != null)
 				{
 					SetNextAnime(target, true);
 					walkGoalPos_ = new Vector2D(target.humanPos_);
@@ -2075,11 +2075,11 @@ namespace objects
 			try
 			{
 				errLine_ = 111;
-				RoomObject obj = ap_.GetRoomObj(watchObjRoomPos_.x, watchObjRoomPos_.y, watchObjIndex_);
+				RoomObject watched = ap_.GetRoomObj(watchObjRoomPos_.x, watchObjRoomPos_.y, watchObjIndex_);
 				errLine_ = 112;
 				int returnTime = ap_.player.GetReturnTime();
 				errLine_ = 113;
-				int rate = watchItemTime_[obj.defType][obj.objType_] * 100 / 640;
+				int rate = watchItemTime_[watched.defType][watched.objType_] * 100 / 640;
 				errLine_ = 114;
 				if (2 <= returnTime && rate <= 20 && 50 <= restModeSomeMoveTime_)
 				{
@@ -2110,7 +2110,7 @@ namespace objects
 					{
 						if (CanvasEx.GetRandInt(gc_, 100) <= 80)
 						{
-							restModeBalloon_ = GetBalloonType(obj.defType, obj.objType_);
+							restModeBalloon_ = GetBalloonType(watched.defType, watched.objType_);
 							if (!noStock)
 							{
 								SetBalloon(restModeBalloon_);
@@ -2145,7 +2145,7 @@ namespace objects
 					errLine_ = 223;
 					return false;
 				}
-				if (obj.defType == 0)
+				if (watched.defType == 0)
 				{
 					HeadAngleChange(false);
 				}
@@ -2167,14 +2167,14 @@ namespace objects
 					{
 						add = 20;
 					}
-					watchItemTime_[obj.defType][obj.objType_] += add;
+					watchItemTime_[watched.defType][watched.objType_] += add;
 					errLine_ = 3;
-					if (watchItemTime_[obj.defType][obj.objType_] % 640 == 0)
+					if (watchItemTime_[watched.defType][watched.objType_] % 640 == 0)
 					{
 						errLine_ = 4;
-						ap_.player.watchItemAllTime[obj.defType][obj.objType_]++;
+						ap_.player.watchItemAllTime[watched.defType][watched.objType_]++;
 						errLine_ = 444;
-						global::script.ObjectData data = ap_.objData_[obj.defType][obj.objType_];
+						global::script.ObjectData data = ap_.objData_[watched.defType][watched.objType_];
 						errLine_ = 555;
 						data.materMaxExpCount_++;
 						errLine_ = 5;
@@ -2208,23 +2208,23 @@ namespace objects
 									if (CanvasEx.GetRandInt(gc_, 100) <= eventData[1] + bonus)
 									{
 										MySprite sprite = null;
-										if (obj.defType == 2)
+										if (watched.defType == 2)
 										{
-											sprite = RoomObject.itemDrawInfo[ap_.objData_[obj.defType][obj.objType_].imgID_][obj.angle_];
+											sprite = RoomObject.itemDrawInfo[ap_.objData_[watched.defType][watched.objType_].imgID_][watched.angle_];
 										}
 										else
 										{
-											if (obj.defType == 4)
+											if (watched.defType == 4)
 											{
 												sprite = RoomObject.roomDrawInfo[0];
 											}
 											else
 											{
-												sprite = RoomObject.objList[obj.defType][0][0];
+												sprite = RoomObject.objList[watched.defType][0][0];
 											}
 										}
 										SetBalloon(ObjectBase.BALLOON.ITEM_HAKKEN);
-										obj.item_ = ObjectBase.CreateItem(eventData[2], sprite.x + obj.pos_.x + sprite.w / 2 - 8, sprite.y + obj.pos_.y + sprite.h / 2 - 8);
+										watched.item_ = ObjectBase.CreateItem(eventData[2], sprite.x + watched.pos_.x + sprite.w / 2 - 8, sprite.y + watched.pos_.y + sprite.h / 2 - 8);
 										if (ap_.CheckExeEvent(48))
 										{
 											ap_.ExeFixedEvent(48);
@@ -2243,22 +2243,22 @@ namespace objects
 								int point = CanvasEx.GetRand(gc_, effect[1], effect[2]);
 								int px = 0;
 								int py = 0;
-								if (obj.defType != 0)
+								if (watched.defType != 0)
 								{
-									px = obj.pos_.x + 10;
-									py = obj.pos_.y - 64;
+									px = watched.pos_.x + 10;
+									py = watched.pos_.y - 64;
 								}
 								else
 								{
-									if (obj.angle_ == 2)
+									if (watched.angle_ == 2)
 									{
-										px = obj.pos_.x - 16;
-										py = obj.pos_.y - 62;
+										px = watched.pos_.x - 16;
+										py = watched.pos_.y - 62;
 									}
 									else
 									{
-										px = obj.pos_.x - 16;
-										py = obj.pos_.y - 62;
+										px = watched.pos_.x - 16;
+										py = watched.pos_.y - 62;
 									}
 								}
 								if (balloonType_ != ObjectBase.BALLOON.ITEM_HAKKEN)
@@ -2268,11 +2268,11 @@ namespace objects
 								ap_.moveIcon_.AddElement(ObjectBase.CreateParamUpObj(2, point, px, py, 0));
 							}
 						}
-						watchItemTime_[obj.defType][obj.objType_] = 0;
+						watchItemTime_[watched.defType][watched.objType_] = 0;
 						errLine_ = 7;
 						return true;
 					}
-					if (obj.watchPlayerFlag_ == 1)
+					if (watched.watchPlayerFlag_ == 1)
 					{
 						restModeSomeMoveTime_ -= 10;
 					}
@@ -2368,15 +2368,15 @@ namespace objects
 					moveWait_ = 0;
 					nowLine = 1;
 					Vector2D foot = GetFootPos();
-					Vector2D g = ap_.GetRoomArrayPos(walkGoalPos_.x, walkGoalPos_.y);
-					Vector2D f = ap_.GetRoomArrayPos(foot.x, foot.y);
+					Vector2D goalRoom = ap_.GetRoomArrayPos(walkGoalPos_.x, walkGoalPos_.y);
+					Vector2D footRoom = ap_.GetRoomArrayPos(foot.x, foot.y);
 					if (main.AppData.DEBUG_INFO)
 					{
 						if (foot == null && main.AppData.DEBUG_INFO)
 						{
 							Log.Info("foot null");
 						}
-						if (g == null)
+						if (goalRoom == null)
 						{
 							if (main.AppData.DEBUG_INFO)
 							{
@@ -2387,7 +2387,7 @@ namespace objects
 								Log.Info("x=" + walkGoalPos_.x + "y=" + walkGoalPos_.y);
 							}
 						}
-						if (f == null && main.AppData.DEBUG_INFO)
+						if (footRoom == null && main.AppData.DEBUG_INFO)
 						{
 							Log.Info("Apos null");
 						}
@@ -2414,38 +2414,38 @@ namespace objects
 					}
 					nowLine = 2;
 					//同じ部屋の中の移動
-					if (g.x == f.x && g.y == f.y)
+					if (goalRoom.x == footRoom.x && goalRoom.y == footRoom.y)
 					{
 						nowLine = 3;
 						rootNextPos_ = GetNearPoint(foot.x, foot.y);
-						Room uRoom = ap_.GetRoom(f.x, f.y);
+						Room uRoom = ap_.GetRoom(footRoom.x, footRoom.y);
 						int len = 0x7fffffff;
 						Vector2D[] rw = main.AppData.roomWalkPos[uRoom.roomType_];
-						foreach (mySystem.lib.geom.Vector2D v2 in rw)
+						foreach (mySystem.lib.geom.Vector2D point in rw)
 						{
-							int dx = walkGoalPos_.x - (v2.x + uRoom.pos_.x);
-							int dy = walkGoalPos_.y - (v2.y + uRoom.pos_.y);
+							int dx = walkGoalPos_.x - (point.x + uRoom.pos_.x);
+							int dy = walkGoalPos_.y - (point.y + uRoom.pos_.y);
 							int sq = CanvasEx.Sqrt(gc_, dx * dx + dy * dy);
 							if (sq < len)
 							{
 								len = sq;
-								rootGoalPos_.x = v2.x + uRoom.pos_.x;
-								rootGoalPos_.y = v2.y + uRoom.pos_.y;
+								rootGoalPos_.x = point.x + uRoom.pos_.x;
+								rootGoalPos_.y = point.y + uRoom.pos_.y;
 							}
 						}
 						fdx = walkGoalPos_.x - foot.x;
 						fdy = walkGoalPos_.y - foot.y;
-						int d = CanvasEx.Sqrt(gc_, fdx * fdx + fdy * fdy);
+						int goalDist = CanvasEx.Sqrt(gc_, fdx * fdx + fdy * fdy);
 						int limit = ANIM_LEFT_SIT;
 						if (walkTargetType_ == WALK_TARGET_TYPE_HUMAN)
 						{
 							limit = ANIM_GRIP_DOWN;
 						}
-						if (d <= viewArea_ * limit / ANIM_LEFT_SIT)
+						if (goalDist <= viewArea_ * limit / ANIM_LEFT_SIT)
 						{
-							Vector2D ta1 = new Vector2D(rootNextPos_.x - foot.x, rootNextPos_.y - foot.y);
-							Vector2D ta2 = new Vector2D(walkGoalPos_.x - foot.x, walkGoalPos_.y - foot.y);
-							int cosS = ta1.x * ta2.x + ta1.y * ta2.y;
+							Vector2D toNext = new Vector2D(rootNextPos_.x - foot.x, rootNextPos_.y - foot.y);
+							Vector2D toGoal = new Vector2D(walkGoalPos_.x - foot.x, walkGoalPos_.y - foot.y);
+							int cosS = toNext.x * toGoal.x + toNext.y * toGoal.y;
 							if (cosS < 0)
 							{
 								rootNextPos_ = new Vector2D(walkGoalPos_);
@@ -2456,37 +2456,37 @@ namespace objects
 							len = 0x7fffffff;
 							int changeArray = 0x7fffffff;
 							//隣接する歩行ポイントから目的地に近いものを求める
-							int[] array = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
+							int[] links = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
 							int gooalX = ap_.TransormTopViewX(rootGoalPos_.x, rootGoalPos_.y);
 							int gooalY = ap_.TransormTopViewY(rootGoalPos_.x, rootGoalPos_.y);
-							for (int i = 1; i < array.Length; i++)
+							for (int i = 1; i < links.Length; i++)
 							{
-								if (rootHistory_[array[i]] == 0)
+								if (rootHistory_[links[i]] == 0)
 								{
 									continue;
 								}
-								Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][array[i]];
+								Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][links[i]];
 								int actualX = ap_.TransormTopViewX(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 								int actualY = ap_.TransormTopViewY(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 								int x = gooalX - actualX;
 								int y = gooalY - actualY;
-								int SQ = CanvasEx.Sqrt(gc_, x * x + y * y);
-								if (SQ < len)
+								int dist = CanvasEx.Sqrt(gc_, x * x + y * y);
+								if (dist < len)
 								{
-									len = SQ;
-									changeArray = array[i];
+									len = dist;
+									changeArray = links[i];
 								}
 							}
-							Vector2D de2 = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
-							int dx2 = de2.x + uRoom.pos_.x;
-							int dy2 = de2.y + uRoom.pos_.y;
-							Vector2D to1 = new Vector2D(rootNextPos_.x - foot.x, rootNextPos_.y - foot.y);
-							Vector2D to2 = new Vector2D(dx2 - foot.x, dy2 - foot.y);
-							int cosF = to1.x * to2.x + to1.y * to2.y;
+							Vector2D bestPos = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
+							int bestX = bestPos.x + uRoom.pos_.x;
+							int bestY = bestPos.y + uRoom.pos_.y;
+							Vector2D toNext = new Vector2D(rootNextPos_.x - foot.x, rootNextPos_.y - foot.y);
+							Vector2D toBest = new Vector2D(bestX - foot.x, bestY - foot.y);
+							int cosF = toNext.x * toBest.x + toNext.y * toBest.y;
 							//内積が負なら最寄りポイントを通り越したとみなして次のポイントへ
 							if (cosF < 0)
 							{
-								rootNextPos_ = new Vector2D(dx2, dy2);
+								rootNextPos_ = new Vector2D(bestX, bestY);
 								moveOldArray_ = changeArray;
 								rootHistory_[changeArray] = 0;
 							}
@@ -2498,54 +2498,54 @@ namespace objects
 					else
 					{
 						nowLine = 5;
-						int rx = g.x - f.x;
-						int ry = g.y - f.y;
+						int rx = goalRoom.x - footRoom.x;
+						int ry = goalRoom.y - footRoom.y;
 						int[] priority = { 2, 3, 0, 1 };
 						for (int i = 0; i < priority.Length; i++)
 						{
-							bool flag = false;
-							if (priority[i] == 0 && ry < 0 && ap_.GetRoom(f.x, f.y - 1) != null)
+							bool canGo = false;
+							if (priority[i] == 0 && ry < 0 && ap_.GetRoom(footRoom.x, footRoom.y - 1) != null)
 							{
-								flag = true;
+								canGo = true;
 							}
-							if (priority[i] == 1 && 0 < ry && ap_.GetRoom(f.x, f.y + 1) != null)
+							if (priority[i] == 1 && 0 < ry && ap_.GetRoom(footRoom.x, footRoom.y + 1) != null)
 							{
-								flag = true;
+								canGo = true;
 							}
-							if (priority[i] == 2 && rx < 0 && ap_.GetRoom(f.x - 1, f.y) != null)
+							if (priority[i] == 2 && rx < 0 && ap_.GetRoom(footRoom.x - 1, footRoom.y) != null)
 							{
-								flag = true;
+								canGo = true;
 							}
-							if (priority[i] == 3 && 0 < rx && ap_.GetRoom(f.x + 1, f.y) != null)
+							if (priority[i] == 3 && 0 < rx && ap_.GetRoom(footRoom.x + 1, footRoom.y) != null)
 							{
-								flag = true;
+								canGo = true;
 							}
-							if (flag == false)
+							if (canGo == false)
 							{
 								continue;
 							}
 							Room[] roomList = new Room[2];
-							roomList[0] = ap_.GetRoom(f.x, f.y);
-							roomList[1] = ap_.GetRoom(f.x + main.AppData.angleList[priority[i]].x, f.y + main.AppData.angleList[priority[i]].y);
+							roomList[0] = ap_.GetRoom(footRoom.x, footRoom.y);
+							roomList[1] = ap_.GetRoom(footRoom.x + main.AppData.angleList[priority[i]].x, footRoom.y + main.AppData.angleList[priority[i]].y);
 							bool[][] connect = java.util.JTool.MakeArray<bool[][]>(new int[] { 2, 4 });
 							for (int room = 0; room < connect.Length; room++)
 							{
 								Vector2D[] vList = main.AppData.roomWalkPos[roomList[room].roomType_];
-								for (int i2 = 0; i2 < vList.Length; i2++)
+								for (int pointIdx = 0; pointIdx < vList.Length; pointIdx++)
 								{
-									if (vList[i2].walkState == 1)
+									if (vList[pointIdx].walkState == 1)
 									{
 										connect[room][0] = true;
 									}
-									if (vList[i2].walkState == 2)
+									if (vList[pointIdx].walkState == 2)
 									{
 										connect[room][1] = true;
 									}
-									if (vList[i2].walkState == 3)
+									if (vList[pointIdx].walkState == 3)
 									{
 										connect[room][2] = true;
 									}
-									if (vList[i2].walkState == 4)
+									if (vList[pointIdx].walkState == 4)
 									{
 										connect[room][3] = true;
 									}
@@ -2601,22 +2601,22 @@ namespace objects
 						}
 						if (rootNextPos_.Equals(rootGoalPos_) == false)
 						{
-							Room uRoom = ap_.GetRoom(f.x, f.y);
+							Room uRoom = ap_.GetRoom(footRoom.x, footRoom.y);
 							int shortcut = int.MaxValue;
 							int changeArray = int.MaxValue;
-							int[] array = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
-							int s = main.AppData.roomWalkPos[uRoom.roomType_][array[0]].walkState;
-							if (s == 0)
+							int[] links = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
+							int walkState = main.AppData.roomWalkPos[uRoom.roomType_][links[0]].walkState;
+							if (walkState == 0)
 							{
 								int gooalX = ap_.TransormTopViewX(rootGoalPos_.x, rootGoalPos_.y);
 								int gooalY = ap_.TransormTopViewY(rootGoalPos_.x, rootGoalPos_.y);
-								for (int i = 1; i < array.Length; i++)
+								for (int i = 1; i < links.Length; i++)
 								{
-									if (rootHistory_[array[i]] == 0)
+									if (rootHistory_[links[i]] == 0)
 									{
 										continue;
 									}
-									Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][array[i]];
+									Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][links[i]];
 									int actualX = ap_.TransormTopViewX(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 									int actualY = ap_.TransormTopViewY(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 									int x = gooalX - actualX;
@@ -2625,18 +2625,18 @@ namespace objects
 									if (sq < shortcut)
 									{
 										shortcut = sq;
-										changeArray = array[i];
+										changeArray = links[i];
 									}
 								}
-								Vector2D de2 = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
-								int dx2 = de2.x + uRoom.pos_.x;
-								int dy2 = de2.y + uRoom.pos_.y;
-								Vector2D to1 = new Vector2D(rootNextPos_.x - foot.x, rootNextPos_.y - foot.y);
-								Vector2D to2 = new Vector2D(dx2 - foot.x, dy2 - foot.y);
-								int cosF_ = to1.x * to2.x + to1.y * to2.y;
+								Vector2D bestPos = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
+								int bestX = bestPos.x + uRoom.pos_.x;
+								int bestY = bestPos.y + uRoom.pos_.y;
+								Vector2D toNext = new Vector2D(rootNextPos_.x - foot.x, rootNextPos_.y - foot.y);
+								Vector2D toBest = new Vector2D(bestX - foot.x, bestY - foot.y);
+								int cosF_ = toNext.x * toBest.x + toNext.y * toBest.y;
 								if (cosF_ < 0)
 								{
-									rootNextPos_ = new Vector2D(dx2, dy2);
+									rootNextPos_ = new Vector2D(bestX, bestY);
 									moveOldArray_ = changeArray;
 									rootHistory_[changeArray] = 0;
 								}
@@ -2665,28 +2665,28 @@ namespace objects
 							nowLine = 2;
 							int len = 0x7fffffff;
 							int changeArray = 0x7fffffff;
-							int[] array = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
+							int[] links = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
 							//出口のステータスで目的地を決める
-							int s = main.AppData.roomWalkPos[uRoom.roomType_][array[0]].walkState;
-							if (s != 0)
+							int walkState = main.AppData.roomWalkPos[uRoom.roomType_][links[0]].walkState;
+							if (walkState != 0)
 							{
-								Vector2D g = ap_.GetRoomArrayPos(walkGoalPos_.x, walkGoalPos_.y);
-								int rx = g.x - arrayPos.x;
-								int ry = g.y - arrayPos.y;
+								Vector2D goalRoom = ap_.GetRoomArrayPos(walkGoalPos_.x, walkGoalPos_.y);
+								int rx = goalRoom.x - arrayPos.x;
+								int ry = goalRoom.y - arrayPos.y;
 								int nextS = -1;
-								if (ry < 0 && s == 1)
+								if (ry < 0 && walkState == 1)
 								{
 									nextS = 0;
 								}
-								if (ry > 0 && s == 2)
+								if (ry > 0 && walkState == 2)
 								{
 									nextS = 1;
 								}
-								if (rx < 0 && s == 3)
+								if (rx < 0 && walkState == 3)
 								{
 									nextS = 2;
 								}
-								if (rx > 0 && s == 4)
+								if (rx > 0 && walkState == 4)
 								{
 									nextS = 3;
 								}
@@ -2703,13 +2703,13 @@ namespace objects
 							int actualGoalX = ap_.TransormTopViewX(rootGoalPos_.x, rootGoalPos_.y);
 							int actualGoalY = ap_.TransormTopViewY(rootGoalPos_.x, rootGoalPos_.y);
 							//目的地に最も近い歩行ポイントを使う
-							for (int i = 1; i < array.Length; i++)
+							for (int i = 1; i < links.Length; i++)
 							{
-								if (rootHistory_[array[i]] != 1)
+								if (rootHistory_[links[i]] != 1)
 								{
 									continue;
 								}
-								Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][array[i]];
+								Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][links[i]];
 								int ax = ap_.TransormTopViewX(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 								int ay = ap_.TransormTopViewY(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 								int x = actualGoalX - ax;
@@ -2718,7 +2718,7 @@ namespace objects
 								if (sq < len)
 								{
 									len = sq;
-									changeArray = array[i];
+									changeArray = links[i];
 								}
 							}
 							nowLine = 4;
@@ -2748,9 +2748,9 @@ namespace objects
 									Log.Info("goal x=" + walkGoalPos_.x + "y=" + walkGoalPos_.y);
 								}
 							}
-							Vector2D de2 = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
-							int dx = de2.x + uRoom.pos_.x;
-							int dy = de2.y + uRoom.pos_.y;
+							Vector2D bestPos = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
+							int dx = bestPos.x + uRoom.pos_.x;
+							int dy = bestPos.y + uRoom.pos_.y;
 							rootNextPos_ = new Vector2D(dx, dy);
 							moveOldArray_ = changeArray;
 							rootHistory_[changeArray] = 0;
@@ -2820,17 +2820,17 @@ namespace objects
 								nowLine = 5;
 								int len = 0x7fffffff;
 								int changeArray = 0x7fffffff;
-								int[] array = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
+								int[] links = main.AppData.roomWalkPosIndex[uRoom.roomType_][moveOldArray_];
 								int actualGoalX = ap_.TransormTopViewX(rootGoalPos_.x, rootGoalPos_.y);
 								int actualGoalY = ap_.TransormTopViewY(rootGoalPos_.x, rootGoalPos_.y);
 								nowLine = 6;
-								for (int j = 1; j < array.Length; j++)
+								for (int j = 1; j < links.Length; j++)
 								{
-									if (rootHistory_[array[j]] != 1)
+									if (rootHistory_[links[j]] != 1)
 									{
 										continue;
 									}
-									Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][array[j]];
+									Vector2D de = main.AppData.roomWalkPos[uRoom.roomType_][links[j]];
 									int ax = ap_.TransormTopViewX(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 									int ay = ap_.TransormTopViewY(de.x + uRoom.pos_.x, de.y + uRoom.pos_.y);
 									int x = actualGoalX - ax;
@@ -2839,7 +2839,7 @@ namespace objects
 									if (sq < len)
 									{
 										len = sq;
-										changeArray = array[j];
+										changeArray = links[j];
 									}
 								}
 								nowLine = 7;
@@ -2869,9 +2869,9 @@ namespace objects
 										Log.Info("goal x=" + walkGoalPos_.x + "y=" + walkGoalPos_.y);
 									}
 								}
-								Vector2D de2 = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
-								int nx = de2.x + uRoom.pos_.x;
-								int ny = de2.y + uRoom.pos_.y;
+								Vector2D bestPos = main.AppData.roomWalkPos[uRoom.roomType_][changeArray];
+								int nx = bestPos.x + uRoom.pos_.x;
+								int ny = bestPos.y + uRoom.pos_.y;
 								rootNextPos_ = new Vector2D(nx, ny);
 								moveOldArray_ = changeArray;
 								rootHistory_[changeArray] = 0;
@@ -2932,9 +2932,9 @@ namespace objects
 						if (ap_.room_[i][j].roomType_ == 1 || ap_.room_[i][j].roomType_ == 19 || ap_.room_[i][j].roomType_ == 21)
 						{
 							Room room = ap_.room_[i][j];
-							Vector2D wp2 = main.AppData.roomWalkPos[1][0];
-							int xWP = wp2.x + room.pos_.x + 3;
-							int yWP = wp2.y + room.pos_.y + 3;
+							Vector2D entryPoint = main.AppData.roomWalkPos[1][0];
+							int xWP = entryPoint.x + room.pos_.x + 3;
+							int yWP = entryPoint.y + room.pos_.y + 3;
 							pos_.x = xWP - 12;
 							pos_.y = yWP - 27;
 							pos_.Mul(4096);
@@ -2955,7 +2955,7 @@ namespace objects
 			//直線距離を取得
 			int sq = mySystem.ui.CanvasEx.Sqrt(gc_, dx * dx + dy * dy);
 			//進むべき速度の初期値
-			int s = speed;
+			int step = speed;
 			//歩き始めは速度を落とす
 			moveStartWait_--;
 			if (moveStartWait_ < 0)
@@ -2964,43 +2964,43 @@ namespace objects
 			}
 			else
 			{
-				s = s * 6 / ANIM_LEFT_SIT;
+				step = step * 6 / ANIM_LEFT_SIT;
 			}
 			int nhf = 0;
 			if (nearHuman)
 			{
 				nhf = ANIM_GRIP_TOP;
 			}
-			if ((s + nhf) <= sq)
+			if ((step + nhf) <= sq)
 			{
 				//実際に進む距離
-				int mx = s * 4096;
-				int my = s * 4096 / 2;
+				int mx = step * 4096;
+				int my = step * 4096 / 2;
 				if (mode)
 				{
 					dx = next.x - x;
 					dy = next.y - y;
 					sq = mySystem.ui.CanvasEx.Sqrt(gc_, dx * dx + dy * dy);
-					s *= ANIM_LEFT_DRAW;
+					step *= ANIM_LEFT_DRAW;
 					if (speedType_ == SPEED_S)
 					{
-						s = s * ANIM_LEFT_SIT / ANIM_LEFT_SIT;
+						step = step * ANIM_LEFT_SIT / ANIM_LEFT_SIT;
 					}
 					if (speedType_ == SPEED_M)
 					{
-						s = s * 120 / 100;
+						step = step * 120 / 100;
 					}
 					if (speedType_ == SPEED_L)
 					{
-						s = s * 125 / 100;
+						step = step * 125 / 100;
 					}
-					mx = dx * s / sq * 4096 / 10;
-					my = dy * s / sq * 4096 / 10;
+					mx = dx * step / sq * 4096 / 10;
+					my = dy * step / sq * 4096 / 10;
 				}
 				else
 				{
-					mx = s * 4096;
-					my = s / 2 * 4096;
+					mx = step * 4096;
+					my = step / 2 * 4096;
 					if (dx < 0)
 					{
 						mx = -mx;
@@ -3030,33 +3030,33 @@ namespace objects
 					yMoveF = true;
 				}
 				//アニメを決定,変更
-				int q = 0;
+				int walkAnim = 0;
 				if (xMoveF && yMoveF)
 				{
-					q = ANIM_RIGHT_DOWN_WALK;
+					walkAnim = ANIM_RIGHT_DOWN_WALK;
 				}
 				else
 				{
 					if (xMoveF && !yMoveF)
 					{
-						q = ANIM_RIGHT_UP_WALK;
+						walkAnim = ANIM_RIGHT_UP_WALK;
 					}
 					else
 					{
 						if (!xMoveF && yMoveF)
 						{
-							q = ANIM_LEFT_DOWN_WALK;
+							walkAnim = ANIM_LEFT_DOWN_WALK;
 						}
 						else
 						{
 							if (!xMoveF && !yMoveF)
 							{
-								q = ANIM_LEFT_UP_WALK;
+								walkAnim = ANIM_LEFT_UP_WALK;
 							}
 						}
 					}
 				}
-				ChangeAnimeState(q, false);
+				ChangeAnimeState(walkAnim, false);
 			}
 			else
 			{
@@ -3083,9 +3083,9 @@ namespace objects
 			int minArea = int.MaxValue;
 			for (int i = 0; i < main.AppData.roomWalkPos[room.roomType_].Length; i++)
 			{
-				mySystem.lib.geom.Vector2D v2 = main.AppData.roomWalkPos[room.roomType_][i];
-				int dx = v2.x + room.pos_.x - px;
-				int dy = v2.y + room.pos_.y - py;
+				mySystem.lib.geom.Vector2D point = main.AppData.roomWalkPos[room.roomType_][i];
+				int dx = point.x + room.pos_.x - px;
+				int dy = point.y + room.pos_.y - py;
 				int sq = dx * dx + dy * dy;
 				if (sq < minDistance)
 				{
@@ -3093,9 +3093,9 @@ namespace objects
 					minArea = i;
 				}
 			}
-			mySystem.lib.geom.Vector2D c2 = main.AppData.roomWalkPos[room.roomType_][minArea];
-			int cx = c2.x + room.pos_.x;
-			int cy = c2.y + room.pos_.y;
+			mySystem.lib.geom.Vector2D nearest = main.AppData.roomWalkPos[room.roomType_][minArea];
+			int cx = nearest.x + room.pos_.x;
+			int cy = nearest.y + room.pos_.y;
 			moveOldArray_ = minArea;
 			rootHistory_ = new int[main.AppData.roomWalkPos[room.roomType_].Length];
 			for (int i = 0; i < rootHistory_.Length; i++)
@@ -3142,11 +3142,11 @@ namespace objects
 		/// <summary>
 		/// 目的地セット
 		/// </summary>
-		/// <param name="obj"></param>
-		public void MoveStart(RoomObject obj)
+		/// <param name="target"></param>
+		public void MoveStart(RoomObject target)
 		{
-			walkGoalPos_ = new Vector2D(obj.humanPos_);
-			SetNextAnime(obj, false);
+			walkGoalPos_ = new Vector2D(target.humanPos_);
+			SetNextAnime(target, false);
 			if (rootHistory_ != null)
 			{
 				for (int i = 0; i < rootHistory_.Length; i++)
@@ -3752,26 +3752,26 @@ namespace objects
 			if (lot == 0)
 			{
 				//汎用コメント
-				ObjectBase.BALLOON[] list = new ObjectBase.BALLOON[0];
+				ObjectBase.BALLOON[] general = new ObjectBase.BALLOON[0];
 				if (type == 3)
 				{
-					list = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_PIC_UP_01, ObjectBase.BALLOON.GENERAL_PIC_UP_02, ObjectBase.BALLOON.GENERAL_PIC_UP_03, ObjectBase.BALLOON.GENERAL_PIC_UP_04, ObjectBase.BALLOON.GENERAL_PIC_UP_05 };
+					general = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_PIC_UP_01, ObjectBase.BALLOON.GENERAL_PIC_UP_02, ObjectBase.BALLOON.GENERAL_PIC_UP_03, ObjectBase.BALLOON.GENERAL_PIC_UP_04, ObjectBase.BALLOON.GENERAL_PIC_UP_05 };
 				}
 				else if (type == 4)
 				{
-					list = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_CHARA_UP_01, ObjectBase.BALLOON.GENERAL_CHARA_UP_02, ObjectBase.BALLOON.GENERAL_CHARA_UP_03, ObjectBase.BALLOON.GENERAL_CHARA_UP_04, ObjectBase.BALLOON.GENERAL_CHARA_UP_05 };
+					general = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_CHARA_UP_01, ObjectBase.BALLOON.GENERAL_CHARA_UP_02, ObjectBase.BALLOON.GENERAL_CHARA_UP_03, ObjectBase.BALLOON.GENERAL_CHARA_UP_04, ObjectBase.BALLOON.GENERAL_CHARA_UP_05 };
 				}
 				else if (type == 5)
 				{
-					list = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_STORY_UP_01, ObjectBase.BALLOON.GENERAL_STORY_UP_02, ObjectBase.BALLOON.GENERAL_STORY_UP_03, ObjectBase.BALLOON.GENERAL_STORY_UP_04, ObjectBase.BALLOON.GENERAL_STORY_UP_05 };
+					general = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_STORY_UP_01, ObjectBase.BALLOON.GENERAL_STORY_UP_02, ObjectBase.BALLOON.GENERAL_STORY_UP_03, ObjectBase.BALLOON.GENERAL_STORY_UP_04, ObjectBase.BALLOON.GENERAL_STORY_UP_05 };
 				}
 				else if (type == 6)
 				{
-					list = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_UNIQUE_UP_01, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_02, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_03, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_04, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_05 };
+					general = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.GENERAL_UNIQUE_UP_01, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_02, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_03, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_04, ObjectBase.BALLOON.GENERAL_UNIQUE_UP_05 };
 				}
-				if (list.Length > 0)
+				if (general.Length > 0)
 				{
-					result = list[main.AppData.Random(list.Length)];
+					result = general[main.AppData.Random(general.Length)];
 				}
 			}
 			else
@@ -3795,41 +3795,41 @@ namespace objects
 				{
 					words = new ObjectBase.BALLOON[] { ObjectBase.BALLOON.WK_UNIQUE_UP_01, ObjectBase.BALLOON.WK_UNIQUE_UP_02, ObjectBase.BALLOON.WK_UNIQUE_UP_03, ObjectBase.BALLOON.WK_UNIQUE_UP_04, ObjectBase.BALLOON.WK_UNIQUE_UP_05, ObjectBase.BALLOON.WK_UNIQUE_UP_06, ObjectBase.BALLOON.WK_UNIQUE_UP_07, ObjectBase.BALLOON.WK_UNIQUE_UP_08, ObjectBase.BALLOON.WK_UNIQUE_UP_09, ObjectBase.BALLOON.WK_UNIQUE_UP_10 };
 				}
-				java.util.Vector<ObjectBase.BALLOON> list = new java.util.Vector<ObjectBase.BALLOON>();
+				java.util.Vector<ObjectBase.BALLOON> reached = new java.util.Vector<ObjectBase.BALLOON>();
 				if (words != null)
 				{
 					for (int i = 0; i < words.Length; i++)
 					{
 						if (point >= border[i])
 						{
-							list.AddElement(words[i]);
+							reached.AddElement(words[i]);
 						}
 					}
 				}
-				if (list.Size() == 0)
+				if (reached.Size() == 0)
 				{
 					return result;
 				}
 				//上位3つに絞る
-				while (list.Size() > 3)
+				while (reached.Size() > 3)
 				{
-					list.RemoveElementAt(0);
+					reached.RemoveElementAt(0);
 				}
 				int total = 0;
 				ObjectBase.BALLOON select = ObjectBase.BALLOON.MAX;
-				ObjectBase.BALLOON[] candidates = new ObjectBase.BALLOON[list.Size()];
+				ObjectBase.BALLOON[] candidates = new ObjectBase.BALLOON[reached.Size()];
 				int[] weights = new int[candidates.Length];
 				for (int i = 0; i < candidates.Length; i++)
 				{
-					candidates[i] = list.ElementAt(i);
+					candidates[i] = reached.ElementAt(i);
 					weights[i] = (i + 1) * 10 * 8;
 					total += weights[i];
 				}
 				//重み付きで抽選
 				for (int i = 0; i < candidates.Length; i++)
 				{
-					int r = main.AppData.Random(total * 100);
-					if (weights[i] * 100 > r)
+					int roll = main.AppData.Random(total * 100);
+					if (weights[i] * 100 > roll)
 					{
 						select = candidates[i];
 						break;

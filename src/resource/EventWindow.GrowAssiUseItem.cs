@@ -39,8 +39,8 @@ namespace resource {
                 GraphicsEx.FillRectEx(g, 118, 24, 59, 15);
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 127, 22, 194, 179, 37, 16);
                 AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + ap_.player.stateList[8], 215, 26, 1, 80, 8, 12, 0, 4);
-                bool flag = (ap_.player.stateList[8] >= ap_.player.stateList[19]);
-                if (flag)
+                bool knowledgeMax = (ap_.player.stateList[8] >= ap_.player.stateList[19]);
+                if (knowledgeMax)
                 {
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(174), 177, 24);
                 }
@@ -53,7 +53,7 @@ namespace resource {
                 //--------------------------------------
                 int[] tmpP = GraphicsEx.GetOffSetPos();
                 //クリック移動用
-                int j = 0;
+                int row = 0;
                 GoOutData scData = null;
                 for (int i = scrollFocus_; i < scrollFocus_ + 3; i++)
                 {
@@ -61,24 +61,24 @@ namespace resource {
                     {
                         GoOutData na = (GoOutData)goOutList_.ElementAt(i);
                         GraphicsEx.AddOffSet(10, 1);
-                        if ((scrollFocus_ + j) == winFocus_[0])
+                        if ((scrollFocus_ + row) == winFocus_[0])
                         {
                             scData = na;
                         }
                         bool costFlag = na.cost_ <= ap_.player.haveMoney;
-                        int k = ((scrollFocus_ + j) != winFocus_[0]) ? 0 : 1;
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(131), 18, 47 + j * 40, 0, k * 40, 180, 40);
+                        int frame = ((scrollFocus_ + row) != winFocus_[0]) ? 0 : 1;
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(131), 18, 47 + row * 40, 0, frame * 40, 180, 40);
 
                         if (ap_.goOutFirstFlag_[na.ID] == 1)
                         {
                             g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                            GraphicsEx.DrawAnchorString(g, string.Empty + na.playNum, 38, 64 + j * 40, 4);
+                            GraphicsEx.DrawAnchorString(g, string.Empty + na.playNum, 38, 64 + row * 40, 4);
                             g.SetColor(24, 97, 149);
-                            GraphicsEx.DrawStringEx(g, BririlinText.LT("回"), 40, 64 + j * 40, 1);
+                            GraphicsEx.DrawStringEx(g, BririlinText.LT("回"), 40, 64 + row * 40, 1);
                         }
                         else
                         {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(40), 19, 52 + j * 40);
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(40), 19, 52 + row * 40);
                         }
 
                         int x;
@@ -91,11 +91,11 @@ namespace resource {
                             g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
                         }
                         x = !util.Language.English() ? 58 : 68;
-                        GraphicsEx.DrawStringEx(g, na.name_, x, 64 + j * 40, 1);
+                        GraphicsEx.DrawStringEx(g, na.name_, x, 64 + row * 40, 1);
                         if (na.cost_ <= 0)
                         {
                             g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-                            GraphicsEx.DrawStringEx(g, BririlinText.LT("無料"), 168, 80 + j * 40, 1);
+                            GraphicsEx.DrawStringEx(g, BririlinText.LT("無料"), 168, 80 + row * 40, 1);
                         }
                         else
                         {
@@ -107,7 +107,7 @@ namespace resource {
                             {
                                 g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
                             }
-                            GraphicsEx.DrawAnchorString(g, CanvasEx.CommaSeparate(na.cost_), 166, 80 + j * 40, 4);
+                            GraphicsEx.DrawAnchorString(g, CanvasEx.CommaSeparate(na.cost_), 166, 80 + row * 40, 4);
                             if (costFlag)
                             {
                                 g.SetColor(24, 97, 149);
@@ -116,13 +116,13 @@ namespace resource {
                             {
                                 g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
                             }
-                            GraphicsEx.DrawStringEx(g, BririlinText.LT("万円"), 168, 80 + j * 40, 1);
+                            GraphicsEx.DrawStringEx(g, BririlinText.LT("万円"), 168, 80 + row * 40, 1);
                         }
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                        GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>時間", na.costTime_), 190, 64 + j * 40, 4);
-                        AddTouchListEx(11, 18, 47 + j * 40, 180, 40, 196608 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
+                        GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>時間", na.costTime_), 190, 64 + row * 40, 4);
+                        AddTouchListEx(11, 18, 47 + row * 40, 180, 40, 196608 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
                         GraphicsEx.AddOffSet(-10, -1);
-                        j++;
+                        row++;
                     }
                 }
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_GRAY);
@@ -147,30 +147,30 @@ namespace resource {
                         }
                     }
                 }
-                string s7 = string.Empty;
+                string message = string.Empty;
                 if (scData != null
                  && (ap_.player.physicalPoint_ / 10) <= scData.costTime_)
                 {
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
-                    s7 = BririlinText.LT("体力が足りません");
-                    GraphicsEx.DrawAnchorString(g, s7, 118, 201, 2);
+                    message = BririlinText.LT("体力が足りません");
+                    GraphicsEx.DrawAnchorString(g, message, 118, 201, 2);
                 }
-                else if (flag)
+                else if (knowledgeMax)
                 {
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
-                    s7 = BririlinText.LT("知識が最大です");
-                    GraphicsEx.DrawAnchorString(g, s7, 118, 201, 2);
+                    message = BririlinText.LT("知識が最大です");
+                    GraphicsEx.DrawAnchorString(g, message, 118, 201, 2);
                 }
                 else if (scData != null)
                 {
-                    int i2 = scData.costTime_;
+                    int costTime = scData.costTime_;
                     if (pFlag)
                     {
-                        i2 /= 2;
+                        costTime /= 2;
                     }
-                    int j2 = (ap_.player.stateList[5] + i2) % 24;
-                    s7 = BririlinText.LT("<0>:00に帰宅して､体力が<1>減ります。", string.Empty + j2 + "\t" + i2);
-                    GraphicsEx.DrawStringEx(g, s7, 16, 201, 1);
+                    int returnHour = (ap_.player.stateList[5] + costTime) % 24;
+                    message = BririlinText.LT("<0>:00に帰宅して､体力が<1>減ります。", string.Empty + returnHour + "\t" + costTime);
+                    GraphicsEx.DrawStringEx(g, message, 16, 201, 1);
                 }
                 GraphicsEx.SetClipEx(g, 216, 180, 32, 30);
                 Human.DrawHuman(g, 3, 0, ap_.player.headID_, ap_.player.bodyID_, 216, 204);
@@ -192,9 +192,9 @@ namespace resource {
                     //--------------------------------------
                     //枠background
                     //--------------------------------------
-                    int winW2 = DISP_WINDOW_WITDH;
-                    int winH2 = 218;
-                    AppData.DrawWindow(g, -1, BririlinText.LT("出かける"), winW2, winH2, 1, (string[])null, true, false);
+                    int winW = DISP_WINDOW_WITDH;
+                    int winH = 218;
+                    AppData.DrawWindow(g, -1, BririlinText.LT("出かける"), winW, winH, 1, (string[])null, true, false);
                     AppData.DrawBox(g, 8, 42, 218, 138);
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>:00時までおでかけ", (goOutTime_ + ap_.player.stateList[5]) % 24), 119, 37, 2);
@@ -251,49 +251,49 @@ namespace resource {
 					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 21, 98, 1, 66, 182, 42);
                     if (winExeNum_ == 2 || winExeNum_ == 3)
                     {
-                        string s = string.Empty;
+                        string resultText = string.Empty;
                         if (goOutExeType_ == 0)
                         {
                             if (0 < goOutExePoint_)
                             {
-                                s = BririlinText.LT("超ｸﾘｴｲﾃｨﾌﾞ脳になった！+<0>", goOutExePoint_);
+                                resultText = BririlinText.LT("超ｸﾘｴｲﾃｨﾌﾞ脳になった！+<0>", goOutExePoint_);
                             }
                             else
                             {
-                                s = BririlinText.LT("時は金なり。     <0>", goOutExePoint_);
+                                resultText = BririlinText.LT("時は金なり。     <0>", goOutExePoint_);
                             }
                         }
                         if (goOutExeType_ == 1)
                         {
                             if (0 < goOutExePoint_)
                             {
-                                s = BririlinText.LT("体力回復！         +<0>", goOutExePoint_);
+                                resultText = BririlinText.LT("体力回復！         +<0>", goOutExePoint_);
                             }
                             else
                             {
-                                s = BririlinText.LT("体力減少…        <0>", goOutExePoint_);
+                                resultText = BririlinText.LT("体力減少…        <0>", goOutExePoint_);
                             }
                         }
                         if (goOutExeType_ == 2)
                         {
                             if (0 < goOutExePoint_)
                             {
-                                s = BririlinText.LT("知識が増えた！       +<0>", goOutExePoint_);
+                                resultText = BririlinText.LT("知識が増えた！       +<0>", goOutExePoint_);
                             }
                             else
                             {
-                                s = BririlinText.LT("知識が減った…        <0>", goOutExePoint_);
+                                resultText = BririlinText.LT("知識が減った…        <0>", goOutExePoint_);
                             }
                         }
                         if (goOutExeType_ == 3 || goOutExeType_ == 4)
                         {
                             if (0 < goOutExePoint_)
                             {
-                                s = BririlinText.LT("にんきﾄﾞｷﾄﾞｷﾄﾞｷ脳 ！     +<0>", goOutExePoint_);
+                                resultText = BririlinText.LT("にんきﾄﾞｷﾄﾞｷﾄﾞｷ脳 ！     +<0>", goOutExePoint_);
                             }
                             else
                             {
-                                s = BririlinText.LT("ん～…                    <0>", goOutExePoint_);
+                                resultText = BririlinText.LT("ん～…                    <0>", goOutExePoint_);
                             }
                         }
 						g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -301,7 +301,7 @@ namespace resource {
                         GraphicsEx.DrawAnchorString(g, goOutExeStr_, 0, 113 + goOutAnimPos_[0], DISP_WINDOW_WITDH, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                         GraphicsEx.ClearClipEx(g);
                         GraphicsEx.SetClipEx(g, 23, 116, 178, 17);
-                        GraphicsEx.DrawAnchorString(g, s, 0, 129 + goOutAnimPos_[1], DISP_WINDOW_WITDH, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                        GraphicsEx.DrawAnchorString(g, resultText, 0, 129 + goOutAnimPos_[1], DISP_WINDOW_WITDH, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                         GraphicsEx.ClearClipEx(g);
                     }
                     GraphicsEx.SetClipEx(g, 173, 130, 27, 25);
@@ -311,50 +311,50 @@ namespace resource {
                     {
                         if (goOutExeType_ != 0)
                         {
-                            int i = 0;
+                            int statValue = 0;
                             if (goOutExeType_ == 1)
                             {
-                                i = ap_.player.physicalPoint_ / 10;
+                                statValue = ap_.player.physicalPoint_ / 10;
                                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 71, 138, 194, 163, 37, 16);
                             }
                             if (goOutExeType_ == 2)
                             {
-                                i = ap_.player.stateList[8];
+                                statValue = ap_.player.stateList[8];
                                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 71, 138, 194, 179, 37, 16);
                             }
                             if (goOutExeType_ == 3 || goOutExeType_ == 4)
                             {
                                 ComicData na = (goOutExeType_ != 4) ? this.ap_.comStage_[goOutExeTypeId_] : this.ap_.comTheme_[goOutExeTypeId_];
-                                i = 100;
+                                statValue = 100;
                                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(28), 24, 138, 120, 0, 24, 24);
                                 GraphicsEx.DrawStringEx(g, na.name, 52, 154, 1);
-                                float d6 = 0f;
-                                int j17 = na.Lv;
+                                float expRate = 0f;
+                                int level = na.Lv;
                                 if (goOutAnimStep_ < 3)
                                 {
-                                    d6 = (float)na.createNum / (float)ComicData.LvUpTable[na.Lv];
+                                    expRate = (float)na.createNum / (float)ComicData.LvUpTable[na.Lv];
                                 }
                                 else if (goOutAnimStep_ == 3)
                                 {
-                                    int i18 = AppData.Clamp(goOutAnimCount_.GetPassCount(), 0, goOutExePoint_);
-                                    int j18 = goOutExeDispOldPoint_ + i18;
+                                    int gained = AppData.Clamp(goOutAnimCount_.GetPassCount(), 0, goOutExePoint_);
+                                    int expPoint = goOutExeDispOldPoint_ + gained;
                                     if (na.createNum == 0)
                                     {
-                                        j17--;
+                                        level--;
                                     }
-                                    d6 = (float)j18 / (float)ComicData.LvUpTable[j17];
-                                    if (j18 >= ComicData.LvUpTable[j17])
+                                    expRate = (float)expPoint / (float)ComicData.LvUpTable[level];
+                                    if (expPoint >= ComicData.LvUpTable[level])
                                     {
-                                        j17++;
+                                        level++;
                                     }
                                 }
-                                int j16 = (int)(AppData.Clamp(d6, 0f, 1f) * 63f);
+                                int barWidth = (int)(AppData.Clamp(expRate, 0f, 1f) * 63f);
                                 DrawMark(g, 144, 141, 0);
-                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + j17, 167, 139, 1, 54, 10, 12, 0, 4);
+                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + level, 167, 139, 1, 54, 10, 12, 0, 4);
                                 g.SetColor(Graphics.GetColorOfRGB(89, 89, 89));
                                 GraphicsEx.DrawRectEx(g, 102, 153, 64, 6);
                                 g.SetColor(255, 214, 64);
-                                GraphicsEx.FillRectEx(g, 103, 154, j16, 5);
+                                GraphicsEx.FillRectEx(g, 103, 154, barWidth, 5);
                             }
                             GraphicsEx.SetClipEx(g, 108, 138, 36, 15);
                             if (winExeNum_ == 2 && goOutAnimStep_ == 2)
@@ -363,19 +363,19 @@ namespace resource {
                                 {
                                     if (0 < goOutExePoint_)
                                     {
-                                        int i2 = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + goOutExePoint_, 139, 140, 1, 80, 8, 12, 0, 4);
-                                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 139 - i2 - 8 - 3, 142, 82, 82, 8, 8);
+                                        int numWidth = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + goOutExePoint_, 139, 140, 1, 80, 8, 12, 0, 4);
+                                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 139 - numWidth - 8 - 3, 142, 82, 82, 8, 8);
                                     }
                                     else
                                     {
-                                        int i3 = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + goOutExePoint_, 139, 140, 1, 67, 8, 12, 0, 4);
-                                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 139 - i3 - 8 + 3 + 1 + 1 + 2, 142, 82, 69, 8, 8);
+                                        int numWidth = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + goOutExePoint_, 139, 140, 1, 67, 8, 12, 0, 4);
+                                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 139 - numWidth - 8 + 3 + 1 + 1 + 2, 142, 82, 69, 8, 8);
                                     }
                                 }
                             }
                             else if (goOutExeType_ != 3 && goOutExeType_ != 4)
                             {
-                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + i, 139, 139 + goOutAnimPos_[2] + 1, 1, 80, 8, 12, 0, 4);
+                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + statValue, 139, 139 + goOutAnimPos_[2] + 1, 1, 80, 8, 12, 0, 4);
                             }
                             GraphicsEx.ClearClipEx(g);
                         }
@@ -387,12 +387,12 @@ namespace resource {
                             {
                                 if (goOutAnimCount_.GetFlag())
                                 {
-                                    GraphicsEx.DrawAnchorString(g, BririlinText.LT("", goOutExePoint_), winW2 / 2, 152, 2);
+                                    GraphicsEx.DrawAnchorString(g, BririlinText.LT("", goOutExePoint_), winW / 2, 152, 2);
                                 }
                             }
                             else
                             {
-                                GraphicsEx.DrawAnchorString(g, BririlinText.LT("", goOutExeAllMoney_), winW2 / 2, 152 + goOutAnimPos_[2], 2);
+                                GraphicsEx.DrawAnchorString(g, BririlinText.LT("", goOutExeAllMoney_), winW / 2, 152 + goOutAnimPos_[2], 2);
                             }
                             GraphicsEx.ClearClipEx(g);
                         }
@@ -402,13 +402,13 @@ namespace resource {
                     {
                         if (goOutTime_ <= 0)
                         {
-                            DrawWindowBottom(g, winW2, winH2 - 14, BririlinText.LT("了解"), true, -1, -1, -1);
+                            DrawWindowBottom(g, winW, winH - 14, BririlinText.LT("了解"), true, -1, -1, -1);
                         }
                     }
                     else if (goOutTime_ > 0)
                     {
-                        int i3 = (winExeNum_ != 2 && winExeNum_ != 3) ? GraphicsEx.DEFAULT_COLOR_BLACK : GraphicsEx.DEFAULT_COLOR_GRAY;
-                        DrawWindowBottom(g, winW2, winH2 - 14, BririlinText.LT("帰宅する"), true, -1, i3, -1);
+                        int labelColor = (winExeNum_ != 2 && winExeNum_ != 3) ? GraphicsEx.DEFAULT_COLOR_BLACK : GraphicsEx.DEFAULT_COLOR_GRAY;
+                        DrawWindowBottom(g, winW, winH - 14, BririlinText.LT("帰宅する"), true, -1, labelColor, -1);
                     }
                 }
             }
@@ -421,17 +421,17 @@ namespace resource {
             EventWindow growAssiWindow = new EventWindow(EventWindow.TYPE_GROW_ASSI, after, 2);
             growAssiWindow.growUpAssi_ = new Vector();
             growAssiWindow.growUpAssiFlag_ = 1;
-            int j = 0;
+            int assiCount = 0;
             for (int i = 0; i < growAssiWindow.ap_.human_.Size(); i++)
             {
                 Human ho = (Human)growAssiWindow.ap_.human_.ElementAt(i);
                 if (ho.GetDefType() == 1)
                 {
                     growAssiWindow.growUpAssi_.AddElement(ho);
-                    j++;
+                    assiCount++;
                 }
             }
-            if (0 < j)
+            if (0 < assiCount)
             {
                 growAssiWindow.winExeNum_ = 1;
             }
@@ -462,15 +462,15 @@ namespace resource {
                 {
                     Human ho = (Human)growUpAssi_.ElementAt(winFocus_[0]);
                     AssistantData na = ap_.assiData_[ho.assistantID_];
-                    bool flag = false;
+                    bool canGrow = false;
                     for (int i = 0; i < na.param_.Length; i++)
                     {
                         if (na.maxParam[i] != na.param_[i])
                         {
-                            flag = true;
+                            canGrow = true;
                         }
                     }
-                    if (flag)
+                    if (canGrow)
                     {
                         refreshBackImgFlag_ = true;
                         ap_.subEvent.InsertElementAt(CreateGrowUpWindow(-1, null, ho.assistantID_, false), 0);
@@ -501,10 +501,10 @@ namespace resource {
 //--------------------------------------
 //アイテム利用
 //--------------------------------------
-		public static EventWindow CreateUseItem(int after, RoomObject obj, int mode)
+		public static EventWindow CreateUseItem(int after, RoomObject itemObj, int mode)
         {
             EventWindow useItemWindow = new EventWindow(EventWindow.TYPE_USE_ITEM, after, 2);
-            useItemWindow.useItemObj_ = obj;
+            useItemWindow.useItemObj_ = itemObj;
             useItemWindow.useItemMode_ = mode;
             return useItemWindow;
         }
@@ -543,25 +543,25 @@ namespace resource {
                         ap_.GetDataList(useItemObj_.item_.effectNum_);
                         if (ap_.growUpParam_ != null)
                         {
-                            bool flag = false;
-                            int[] ia = new int[6];
+                            bool anyUp = false;
+                            int[] upParam = new int[6];
                             for (int i = 0; i < ap_.growUpParam_.Length; i++)
                             {
                                 if (ap_.growUpParam_[i] != null)
                                 {
-                                    int[] ia2 = ap_.growUpParam_[i];
-                                    ia[ia2[0]] = ia2[1];
-                                    ap_.player.skillState[ia2[0]] += ia2[1];
-                                    if (ia[ia2[0]] != 0)
+                                    int[] growParam = ap_.growUpParam_[i];
+                                    upParam[growParam[0]] = growParam[1];
+                                    ap_.player.skillState[growParam[0]] += growParam[1];
+                                    if (upParam[growParam[0]] != 0)
                                     {
-                                        flag = true;
+                                        anyUp = true;
                                     }
 
                                 }
                             }
-                            if (flag)
+                            if (anyUp)
                             {
-                                ap_.subEvent.AddElement(CreateParamUp(-1, ia, BririlinText.LT("能力アップ"), BririlinText.LT("能力がアップしました"), true, null, -1, -1, false));
+                                ap_.subEvent.AddElement(CreateParamUp(-1, upParam, BririlinText.LT("能力アップ"), BririlinText.LT("能力がアップしました"), true, null, -1, -1, false));
                             }
                         }
                         useItemObj_.item_ = null;

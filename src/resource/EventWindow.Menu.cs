@@ -130,12 +130,12 @@ public partial class EventWindow
 		{
 			// Badge on row 1 when any outing has both openGoOut_ and goOutFirstFlag_ at zero.
 			bool	first = false;
-			int	i1, size;
+			int	idx, size;
 
-			for (i1 = 0; i1 < ap_.goOutData_.Length; ++i1)
+			for (idx = 0; idx < ap_.goOutData_.Length; ++idx)
 			{
-				if (ap_.player.openGoOut_[i1] == 0 &&
-					ap_.goOutFirstFlag_[i1] == 0)
+				if (ap_.player.openGoOut_[idx] == 0 &&
+					ap_.goOutFirstFlag_[idx] == 0)
 				{
 					first = true;
 				}
@@ -149,11 +149,11 @@ public partial class EventWindow
 			/* ロビー未評価チェック */
 			first = false;
 			// Badge on row 2 when any problem in any list still has problemFirstFlag_ at zero.
-			for (i1 = 0; i1 < problemList_.Length; ++i1)
+			for (idx = 0; idx < problemList_.Length; ++idx)
 			{
-				for (i = 0, size = problemList_[i1].Size(); i < size; ++i)
+				for (i = 0, size = problemList_[idx].Size(); i < size; ++i)
 				{
-					ProblemData	problem = (ProblemData)problemList_[i1].ElementAt(i);
+					ProblemData	problem = (ProblemData)problemList_[idx].ElementAt(i);
 					if (ap_.problemFirstFlag_[problem.ID] == 0) {
 						first = true;
 					}
@@ -231,13 +231,13 @@ public partial class EventWindow
 			/* ロビー未評価チェック */
 			bool[]	first = new bool[2];
 			// The list index picks the badge row, so only two lists fit in first.
-			for (int i1 = 0; i1 < problemList_.Length; ++i1)
+			for (int listIdx = 0; listIdx < problemList_.Length; ++listIdx)
 			{
-				for (i = 0; i < problemList_[i1].Size(); ++i)
+				for (i = 0; i < problemList_[listIdx].Size(); ++i)
 				{
-					ProblemData	problem = (ProblemData)problemList_[i1].ElementAt(i);
+					ProblemData	problem = (ProblemData)problemList_[listIdx].ElementAt(i);
 					if (ap_.problemFirstFlag_[problem.ID] == 0) {
-						first[i1] = true;
+						first[listIdx] = true;
 					}
 				}
 			}
@@ -308,13 +308,13 @@ public partial class EventWindow
 					dst = EventWindow.CreateCreateStart(-1, null, -1);
 				} else {
 					// createType_ 2 or 3 replaces the default notice with the serial text.
-					String	str = BririlinText.LT("創作中です");
+					String	notice = BririlinText.LT("創作中です");
 					if (AppData.GetInstance().player.createType_ == 2 ||
 						AppData.GetInstance().player.createType_ == 3)
 					{
-						str	= BririlinText.LT("連載中です");
+						notice	= BririlinText.LT("連載中です");
 					}
-					dst	= EventWindow.CreateDialogWindow(-1, str, 0);
+					dst	= EventWindow.CreateDialogWindow(-1, notice, 0);
 				}
 			}
 			break;

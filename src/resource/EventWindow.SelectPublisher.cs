@@ -120,30 +120,30 @@ namespace resource
                 }
                 for (int j = 0; j < btnStr.Length;j++ ){ 
 
-                    int num2=0;
+                    int focusFrame=0;
                     if (j == winFocus_[0])
                     {
-                        num2 = 0;
+                        focusFrame = 0;
                     }
                     else
                     {
-                        num2 = 1;
+                        focusFrame = 1;
                     }
-                    int num3 = num2;
+                    int btnFrame = focusFrame;
 
                     if (request)
                     {
                         GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(188), 20, 16 + (requestIcon_.GetPassCount() % 2));
                     }
 
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 15 + 69 * j, 29, 64 * num3, 0, 64, 64);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 15 + 69 * j, 29, 64 * btnFrame, 0, 64, 64);
                         GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(128), 15 + 69 * j + 14, 35, 0 + 32 * j, 0, 32, 32);
                         
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                         GraphicsEx.DrawAnchorString(g, btnStr[j], 15 + 69 * j, 87, 64, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-                        TouchOption sTOP=TouchOption.Create().Margin(0, 0, 0, 0);
+                        TouchOption touchOpt=TouchOption.Create().Margin(0, 0, 0, 0);
                         AddTouchListEx(TouchType.EVENT, 15 + 69 * j, 29, 64, 64, TouchID.MESSAGE_CHANGE_TITLE + j,
-                                sTOP);
+                                touchOpt);
                 }
 
                 if (Language.English())
@@ -378,8 +378,8 @@ namespace resource
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
                 GraphicsEx.DrawStringEx(g, BririlinText.LT("雑誌"), 83, 94, 1);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                int num6 = !(bririlin.unity.util.Language.English()) ? 0 : 6;
-                GraphicsEx.DrawAnchorString(g, setPub_.magazineName, 161 + num6, 94, 2);
+                int nameOffX = !(bririlin.unity.util.Language.English()) ? 0 : 6;
+                GraphicsEx.DrawAnchorString(g, setPub_.magazineName, 161 + nameOffX, 94, 2);
 
                 if (Language.English())
                 {
@@ -549,11 +549,11 @@ namespace resource
                 bool flagMantagaKougisitsu = false;
                 for (int i = 0; i < roomObj.Size(); i++)
                 {
-                    objects.RoomObject obj = (objects.RoomObject)roomObj.ElementAt(i);
-                    if (obj.defType == 4)
+                    objects.RoomObject roomItem = (objects.RoomObject)roomObj.ElementAt(i);
+                    if (roomItem.defType == 4)
                     {
-                        if (eventWin.ap_.objData_[obj.defType][obj.objType_].name.Equals(
-                                "まんが講義室") || eventWin.ap_.objData_[obj.defType][obj.objType_].name.Equals(BririlinText.LT("まんが講義室")))
+                        if (eventWin.ap_.objData_[roomItem.defType][roomItem.objType_].name.Equals(
+                                "まんが講義室") || eventWin.ap_.objData_[roomItem.defType][roomItem.objType_].name.Equals(BririlinText.LT("まんが講義室")))
                         {
                             flagMantagaKougisitsu = true;
                         }

@@ -27,35 +27,35 @@ namespace resource
 			// the company list, and every other kind to the list that is drawn.
 			var eventWindow = new EventWindow(EventWindow.TYPE_NEW_FIND, after, 1);
 			eventWindow.newFindList_ = new Vector();
-			var vector = new Vector();
+			var scriptResults = new Vector();
 			for (var i = 0; i < v.Size(); i++)
 			{
-				var array = (int[]) v.ElementAt(i);
-				if (0 <= array[0])
+				var entry = (int[]) v.ElementAt(i);
+				if (0 <= entry[0])
 				{
-					vector.AddElement(eventWindow.ap_.finadata_[array[0]].ExeScript());
+					scriptResults.AddElement(eventWindow.ap_.finadata_[entry[0]].ExeScript());
 				}
 			}
 			eventWindow.newFindAssi_ = new Vector();
 			eventWindow.newFindCompany_ = new Vector();
-			for (var j = 0; j < vector.Size(); j++)
+			for (var j = 0; j < scriptResults.Size(); j++)
 			{
-				var vector2 = (Vector) vector.ElementAt(j);
-				for (var k = 0; k < vector2.Size(); k++)
+				var results = (Vector) scriptResults.ElementAt(j);
+				for (var k = 0; k < results.Size(); k++)
 				{
-					var array2 = (int[]) vector2.ElementAt(k);
-					if (array2[0] == 9)
+					var item = (int[]) results.ElementAt(k);
+					if (item[0] == 9)
 					{
 						eventWindow.newFindAssi_.AddElement(new int[]
 						{
-							array2[1]
+							item[1]
 						});
 					}
-					else if (array2[0] == 5)
+					else if (item[0] == 5)
 					{
 						eventWindow.newFindCompany_.AddElement(new int[]
 						{
-							array2[1]
+							item[1]
 						});
 					}
 					else
@@ -63,7 +63,7 @@ namespace resource
 						// Items are inserted at the front, so the last element of the vector is
 						// the oldest item. Both ProNewFind and DrawNewFind read from the end,
 						// which keeps the items in the order the scripts produced them.
-						eventWindow.newFindList_.InsertElementAt(array2, 0);
+						eventWindow.newFindList_.InsertElementAt(item, 0);
 					}
 				}
 			}
@@ -157,14 +157,14 @@ namespace resource
 			{
 				return;
 			}
-			var num = EventWindow.DISP_DIALOG_WITDH;
-			var num2 = EventWindow.DISP_DIALOG_HEIGHT;
-			AppData.DrawWindow(g, 0, BririlinText.LT("新発見"), num, num2, 1, null, true, false);
+			var winW = EventWindow.DISP_DIALOG_WITDH;
+			var winH = EventWindow.DISP_DIALOG_HEIGHT;
+			AppData.DrawWindow(g, 0, BririlinText.LT("新発見"), winW, winH, 1, null, true, false);
 			this.blinkCount_.BlinkCount();
 			// Clips the list area to newFindAnimCount_ pixels of height. As the count grows from 0
 			// to 87 the item rows are revealed from top to bottom.
 			GraphicsEx.SetClipEx(g, 43, 29, 152, this.newFindAnimCount_);
-			var num3 = 0;
+			var row = 0;
 			var offSetPos = GraphicsEx.GetOffSetPos();
 			for (var i = 0; i < 4; i++)
 			{
@@ -172,78 +172,78 @@ namespace resource
 				{
 					// Reads from the end of the vector, so row i shows the i-th oldest item that
 					// is still left.
-					var array = (int[]) this.newFindList_.ElementAt(this.newFindList_.Size() - 1 - i);
-					var text = String.Empty;
-					if (array[0] == 3)
+					var item = (int[]) this.newFindList_.ElementAt(this.newFindList_.Size() - 1 - i);
+					var name = String.Empty;
+					if (item[0] == 3)
 					{
-						text = this.ap_.problemData_[array[1]].name;
+						name = this.ap_.problemData_[item[1]].name;
 					}
-					if (array[0] == 4)
+					if (item[0] == 4)
 					{
-						text = this.ap_.planData_[array[1]].name;
+						name = this.ap_.planData_[item[1]].name;
 					}
-					if (array[0] == 5)
+					if (item[0] == 5)
 					{
-						text = this.ap_.publishData_[this.ap_.player.myRoad_][array[1]].name;
+						name = this.ap_.publishData_[this.ap_.player.myRoad_][item[1]].name;
 					}
-					if (array[0] == 6)
+					if (item[0] == 6)
 					{
-						text = this.ap_.comSetting_[this.ap_.player.myRoad_].settingName[array[1]];
+						name = this.ap_.comSetting_[this.ap_.player.myRoad_].settingName[item[1]];
 					}
-					if (array[0] == 7)
+					if (item[0] == 7)
 					{
-						text = this.ap_.comTheme_[array[1]].name;
+						name = this.ap_.comTheme_[item[1]].name;
 					}
-					if (array[0] == 8)
+					if (item[0] == 8)
 					{
-						text = this.ap_.comStage_[array[1]].name;
+						name = this.ap_.comStage_[item[1]].name;
 					}
-					if (array[0] == 9)
+					if (item[0] == 9)
 					{
-						text = this.ap_.assiData_[array[1]].name;
+						name = this.ap_.assiData_[item[1]].name;
 					}
-					if (array[0] == 10)
+					if (item[0] == 10)
 					{
-						text = this.ap_.goOutData_[array[1]].name_;
+						name = this.ap_.goOutData_[item[1]].name_;
 					}
 					// With fewer than four items, the rows are shifted down so the block sits
 					// nearer the middle of the dialog. The offset is reset after each row.
 					if (this.newFindList_.Size() < 4)
 					{
-						var num4 = num2 / 2 - this.newFindList_.Size() * 12 - 12 - 6 - 2 + this.newFindList_.Size() * 1;
-						GraphicsEx.AddOffSet(0, num4);
+						var offsetY = winH / 2 - this.newFindList_.Size() * 12 - 12 - 6 - 2 + this.newFindList_.Size() * 1;
+						GraphicsEx.AddOffSet(0, offsetY);
 					}
 					g.SetColor(26, 121, 236);
 
-					var str = String.Empty;
-					if (array[0] == 3)
+					var label = String.Empty;
+					if (item[0] == 3)
 					{
-						var result = this.ap_.problemData_[array[1]].attribute == 1
+						var result = this.ap_.problemData_[item[1]].attribute == 1
 							? BririlinText.LT("買い物")
 							: BririlinText.LT("修行");
-						str = result;
+						label = result;
 					}
 					else
 					{
 						// Kind 3 has its label chosen by the problem's attribute, with attribute 1
 						// using the first label and anything else the second. Every other kind
 						// takes its label from FindData.commnadListStr indexed by kind.
-						str = FindData.commnadListStr[array[0]];
+						label = FindData.commnadListStr[item[0]];
 					}
-					GraphicsEx.DrawStringEx(g, BririlinText.LT("<0>「", str), 49, 33 + num3 * 16, 1);
+					GraphicsEx.DrawStringEx(g, BririlinText.LT("<0>「", label), 49, 33 + row * 16, 1);
 					var font = g.GetFont(null);
-					var stringWidth = font.StringWidth(BririlinText.LT("<0>「", str));
+					var stringWidth = font.StringWidth(BririlinText.LT("<0>「", label));
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					// The name is drawn right after the measured width of the opening label, with
 					// 5 pixels of spacing. The closing bracket then follows the name's own width,
 					// plus another 5 pixels.
-					GraphicsEx.DrawStringEx(g, text, 49 + stringWidth + 5, 33 + num3 * 16, 1);
-					var font2 = g.GetFont(null);
-					var stringWidth2 = font2.StringWidth(text);
+					GraphicsEx.DrawStringEx(g, name, 49 + stringWidth + 5, 33 + row * 16, 1);
+					var nameFont = g.GetFont(null);
+					var nameWidth = nameFont.StringWidth(name);
 					g.SetColor(26, 121, 236);
-					GraphicsEx.DrawStringEx(g, BririlinText.LT("」"), 49 + stringWidth + stringWidth2 + 5 + 5, 33 + num3 * 16,
+					GraphicsEx.DrawStringEx(g, BririlinText.LT("」"), 49 + stringWidth + nameWidth + 5 + 5, 33 + row * 16,
 						1);
-					num3++;
+					row++;
 					GraphicsEx.SetOffsetPos(offSetPos[0], offSetPos[1]);
 				}
 			}
@@ -365,11 +365,11 @@ namespace resource
 						{
 							if (0 < this.seEvent_.scrWindow_.Size())
 							{
-								var eventWindow2 = (EventWindow) this.seEvent_.scrWindow_.ElementAt(0);
-								if (eventWindow2.Process())
+								var nextWindow = (EventWindow) this.seEvent_.scrWindow_.ElementAt(0);
+								if (nextWindow.Process())
 								{
 									this.refreshBackImgFlag_ = true;
-									this.seEvent_.scrWindow_.RemoveElement(eventWindow2);
+									this.seEvent_.scrWindow_.RemoveElement(nextWindow);
 								}
 							}
 							else
@@ -442,11 +442,11 @@ namespace resource
 					{
 						if (0 < this.fanletterEvent_.scrWindow_.Size())
 						{
-							var eventWindow2 = (EventWindow) this.fanletterEvent_.scrWindow_.ElementAt(0);
-							if (eventWindow2.Process())
+							var nextWindow = (EventWindow) this.fanletterEvent_.scrWindow_.ElementAt(0);
+							if (nextWindow.Process())
 							{
 								this.refreshBackImgFlag_ = true;
-								this.fanletterEvent_.scrWindow_.RemoveElement(eventWindow2);
+								this.fanletterEvent_.scrWindow_.RemoveElement(nextWindow);
 							}
 						}
 						else
@@ -513,7 +513,7 @@ namespace resource
 					this.gc_.SetSoftLabel(String.Empty, BririlinText.LT("戻る"), null, null);
 					if (CanvasEx.GetKeyD(this.gc_, 1048576) || CanvasEx.GetKeyD(this.gc_, 4194304))
 					{
-						var flag = false;
+						var hasAssiRoom = false;
 						// Looks for a room with attribute 4 anywhere in the grid. Fixed event 43
 						// runs only when no such room exists and CheckExeEvent allows it.
 						for (var i = 0; i < this.ap_.room_.Length; i++)
@@ -522,11 +522,11 @@ namespace resource
 							{
 								if (this.ap_.room_[i][j].attribute_ == 4)
 								{
-									flag = true;
+									hasAssiRoom = true;
 								}
 							}
 						}
-						if (!flag && this.ap_.CheckExeEvent(43))
+						if (!hasAssiRoom && this.ap_.CheckExeEvent(43))
 						{
 							this.ap_.ExeFixedEvent(43);
 						}
@@ -548,8 +548,8 @@ namespace resource
 			{
 				if (this.winExeNum_ == 1)
 				{
-					var num = ((int[]) this.findAssiList_.ElementAt(this.winFocus_[0]))[0];
-					DrawAssistantPage(g, 3, num, this.findAssiList_.Size(), this.winFocus_[0]);
+					var assiID = ((int[]) this.findAssiList_.ElementAt(this.winFocus_[0]))[0];
+					DrawAssistantPage(g, 3, assiID, this.findAssiList_.Size(), this.winFocus_[0]);
 				}
 			}
 		}
@@ -592,7 +592,7 @@ namespace resource
 				}
 			}
 
-			String array;
+			String manName;
 			if (type)
 			{
 				// When type is true the player wins. Otherwise an index is drawn with Size() - 1
@@ -604,17 +604,17 @@ namespace resource
 			else
 			{
 				eventWindow.winningIndex_ = CanvasEx.GetRandInt(eventWindow.gc_, eventWindow.winningList_.Size() - 1);
-				array = Publisher.winningManStrList_[eventWindow.winningIndex_];
-				ret = array;
+				manName = Publisher.winningManStrList_[eventWindow.winningIndex_];
+				ret = manName;
 			}
-			var text = new[]
+			var message = new[]
 			{
 				BririlinText.LT("<0>さんでした！\nおめでとうございます！", ret)
 			};
 			eventWindow.winningWord_ =
 				new MyString(
 					CanvasEx.ToStrCustomArray(
-						CanvasEx.Split(GraphicsEx.convEngStr(text[0]), "\n"),
+						CanvasEx.Split(GraphicsEx.convEngStr(message[0]), "\n"),
 						4,
 						!Language.English()
 							? 14
@@ -648,15 +648,15 @@ namespace resource
 					}
 					// The ceremony number is (stateList[2] - 1) * 6 + stateList[3] / 2, six a year. For
 					// example, 2 and 5 give 6 + 2 = 8.
-					var num = (this.ap_.player.stateList[2] - 1) * 6 + this.ap_.player.stateList[3] / 2;
-					var array = new[]
+					var ceremonyNo = (this.ap_.player.stateList[2] - 1) * 6 + this.ap_.player.stateList[3] / 2;
+					var openingText = new[]
 					{
-						BririlinText.LT("第<0>回<1>大賞\n授賞式が始まりました。", num + "\t" + this.winPub_.name)
+						BririlinText.LT("第<0>回<1>大賞\n授賞式が始まりました。", ceremonyNo + "\t" + this.winPub_.name)
 					};
 					this.winningWord_ =
 						new MyString(
 							CanvasEx.ToStrCustomArray(
-								CanvasEx.Split(array[0],
+								CanvasEx.Split(openingText[0],
 									"\n"),4,
 								!Language.English()
 									? 14
@@ -691,8 +691,8 @@ namespace resource
 						{
 							if (this.winningStrCount_.GetPassCount() < StringEx.Length(this.winningStr_))
 							{
-								var c2 = StringEx.CharAt(this.winningStr_, this.winningStrCount_.GetPassCount());
-								if (c2 == '…')
+								var ch = StringEx.CharAt(this.winningStr_, this.winningStrCount_.GetPassCount());
+								if (ch == '…')
 								{
 									this.winningStrCount_.SetInterval(12);
 								}
@@ -700,18 +700,18 @@ namespace resource
 						}
 						else
 						{
-							var flag = true;
+							var proceed = true;
 							// The debug slow mode waits for a key press before revealing the
 							// winner. Normal play moves on right away.
 							if (this.slowFlag_)
 							{
-								flag = false;
+								proceed = false;
 								if (CanvasEx.GetKeyD(this.gc_, 1048576))
 								{
-									flag = true;
+									proceed = true;
 								}
 							}
-							if (flag)
+							if (proceed)
 							{
 								this.winExeNum_ = 3;
 								this.aboutFrame_ = 0;
@@ -732,17 +732,17 @@ namespace resource
 							{
 								this.winExeNum_ = 4;
 								this.aboutFrame_ = 0;
-								var array2 = (Object[]) this.winningList_.ElementAt(this.winningIndex_);
-								var array3 = new[]
+								var winner = (Object[]) this.winningList_.ElementAt(this.winningIndex_);
+								var closingText = new[]
 								{
 									BririlinText.LT(
 										"<0>さんです！\nおめでとうございます！<page><1>さんには\n素敵なﾄﾛﾌｨｰが贈られます。<page>また次回会いましょう。\nさようなら。",
-										(String) array2[0] + "\t" + (String) array2[0])
+										(String) winner[0] + "\t" + (String) winner[0])
 								};
 								this.winningWord_ =
 									new MyString(
 										CanvasEx.ToStrCustomArray(CanvasEx.Split(
-											array3[0], "\n"),4,
+											closingText[0], "\n"),4,
 											!Language.English()
 												? 14
 												: 19), 16,
@@ -779,16 +779,16 @@ namespace resource
 			{
 				// The fade value can go below zero, so it is clamped to the 0..255 alpha range
 				// before filling.
-				var num = this.winningBlackCount_;
-				if (num < 0)
+				var alpha = this.winningBlackCount_;
+				if (alpha < 0)
 				{
-					num = 0;
+					alpha = 0;
 				}
-				if (255 < num)
+				if (255 < alpha)
 				{
-					num = 255;
+					alpha = 255;
 				}
-				this.ap_.FillScreen(g, bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 0), num);
+				this.ap_.FillScreen(g, bririlin.unity.ui.Graphics.GetColorOfRGB(0, 0, 0), alpha);
 				return;
 			}
 			g.SetColor(0, 0, 0);
@@ -802,58 +802,58 @@ namespace resource
 			GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(157), 0, 0);
 			g.SetOrigin(originX, originY);
 			GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(155), 0, 0);
-			var num2 = 0;
+			var frame = 0;
 			// Frame 1 of the sprite shows for the first 8 frames of state 1 and throughout state
 			// 5. Frame 0 shows at all other times.
 			if (this.winExeNum_ == 1 && this.aboutFrame_ < 8)
 			{
-				num2 = 1;
+				frame = 1;
 			}
 			if (this.winExeNum_ == 5)
 			{
-				num2 = 1;
+				frame = 1;
 			}
-			GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(158), 180, 124, 28 * num2, 0, 28, 33);
+			GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(158), 180, 124, 28 * frame, 0, 28, 33);
 			GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(156), 26, 158);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.DrawAnchorString(g,
 				BririlinText.LT("<0>大賞　受賞式", this.winPub_.name), 120,
 				32, 2);
-			Object[] array = null;
+			Object[] entry = null;
 			if (this.winningRoolFlag_)
 			{
-				array = (Object[]) this.winningList_.ElementAt(this.winBlinkCount_.GetPassCount());
+				entry = (Object[]) this.winningList_.ElementAt(this.winBlinkCount_.GetPassCount());
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawAnchorString(g, (String) array[0], 120, 88, 2);
-				GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>歳", (int) (JInteger) array[1]), 120,
+				GraphicsEx.DrawAnchorString(g, (String) entry[0], 120, 88, 2);
+				GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>歳", (int) (JInteger) entry[1]), 120,
 					104, 2);
 			}
 			else
 			{
 				if (3 <= this.winExeNum_ && !this.winningRoolFlag_ && 20 < this.winningStrCount_.GetPassCount())
 				{
-					array = (Object[]) this.winningList_.ElementAt(this.winningIndex_);
+					entry = (Object[]) this.winningList_.ElementAt(this.winningIndex_);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawAnchorString(g, (String) array[0], 120, 88, 2);
-					GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>歳", (int) (JInteger) array[1]), 120, 104, 2);
+					GraphicsEx.DrawAnchorString(g, (String) entry[0], 120, 88, 2);
+					GraphicsEx.DrawAnchorString(g, BririlinText.LT("<0>歳", (int) (JInteger) entry[1]), 120, 104, 2);
 				}
 			}
 			if (this.winExeNum_ == 2)
 			{
-				String str = String.Empty;
+				String teaser = String.Empty;
 				if (this.winningStrCount_.GetPassCount() < StringEx.Length(this.winningStr_))
 				{
-					str = StringEx.SubstringJ(this.winningStr_, 0, this.winningStrCount_.GetPassCount());
+					teaser = StringEx.SubstringJ(this.winningStr_, 0, this.winningStrCount_.GetPassCount());
 				}
 				else
 				{
 					if (this.winningStrCount_.GetPassCount() < StringEx.Length(this.winningStr_) + 2)
 					{
-						str = this.winningStr_;
+						teaser = this.winningStr_;
 					}
 				}
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawStringEx(g, str, 54, 189, 1);
+				GraphicsEx.DrawStringEx(g, teaser, 54, 189, 1);
 			}
 			else
 			{
@@ -884,11 +884,11 @@ namespace resource
 		public static EventWindow CreateRanking(int after)
 		{
 			var eventWindow = new EventWindow(EventWindow.TYPE_RANKING, after, 1);
-			var vector = new Vector();
+			var entries = new Vector();
 			for (var i = 0; i < eventWindow.ap_.ranking_.Length; i++)
 			{
 				var ranking = eventWindow.ap_.ranking_[i];
-				vector.AddElement(new Object[]
+				entries.AddElement(new Object[]
 				{
 					JString.New(ranking.name_),
 					new JLong(ranking.money_),
@@ -897,44 +897,44 @@ namespace resource
 			}
 			// The player is added with id int.MinValue as a marker, using the highest money held.
 			// A bubble sort then orders all entries by money from highest to lowest.
-			vector.AddElement(new Object[]
+			entries.AddElement(new Object[]
 			{
 				JString.New(eventWindow.ap_.player.GetFullName()),
 				new JLong(eventWindow.ap_.player.maxHaveMoney_),
 				new JInteger(-2147483648)
 			});
-			var array = new Object[vector.Size()][];
-			for (var j = 0; j < array.Length; j++)
+			var rows = new Object[entries.Size()][];
+			for (var j = 0; j < rows.Length; j++)
 			{
-				array[j] = (Object[]) vector.ElementAt(j);
+				rows[j] = (Object[]) entries.ElementAt(j);
 			}
-			var flag = true;
-			while (flag)
+			var swapped = true;
+			while (swapped)
 			{
-				flag = false;
-				for (var k = 0; k < array.Length - 1; k++)
+				swapped = false;
+				for (var k = 0; k < rows.Length - 1; k++)
 				{
-					var value = ((JLong) array[k][1]).LongValue();
-					var value2 = ((JLong) array[k + 1][1]).LongValue();
-					if (value < value2)
+					var money = ((JLong) rows[k][1]).LongValue();
+					var nextMoney = ((JLong) rows[k + 1][1]).LongValue();
+					if (money < nextMoney)
 					{
-						var num = array[k + 1];
-						array[k + 1] = array[k];
-						array[k] = num;
-						flag = true;
+						var swap = rows[k + 1];
+						rows[k + 1] = rows[k];
+						rows[k] = swap;
+						swapped = true;
 					}
 				}
 			}
 			eventWindow.rankingList_ = new Vector();
-			for (var l = 0; l < array.Length; l++)
+			for (var l = 0; l < rows.Length; l++)
 			{
 				// The player is left out only when sorted to the last place. Every other rank
 				// keeps the player in the list.
-				if (array.Length - 1 == l && ((JInteger) array[l][2]).IntValue() == -2147483648)
+				if (rows.Length - 1 == l && ((JInteger) rows[l][2]).IntValue() == -2147483648)
 				{
 					continue;
 				}
-				eventWindow.rankingList_.AddElement(array[l]);
+				eventWindow.rankingList_.AddElement(rows[l]);
 			}
 			return eventWindow;
 		}
@@ -948,26 +948,26 @@ namespace resource
 			{
 				return true;
 			}
-			var keyDtoA = CanvasEx.GetKeyDtoA(this.gc_, 131072);
-			var keyDtoA2 = CanvasEx.GetKeyDtoA(this.gc_, 524288);
+			var upKey = CanvasEx.GetKeyDtoA(this.gc_, 131072);
+			var downKey = CanvasEx.GetKeyDtoA(this.gc_, 524288);
 			// Focus wraps over Size() - 8 positions, so scroll rows are offsets of the nine-row
-			// view. This needs more than eight entries, because the modulo fails when num is 0
+			// view. This needs more than eight entries, because the modulo fails when scrollCount is 0
 			// or below.
-			var num = this.rankingList_.Size() - 8;
-			if (keyDtoA)
+			var scrollCount = this.rankingList_.Size() - 8;
+			if (upKey)
 			{
-				this.winFocus_[0] = (this.winFocus_[0] - 1 + num) % num;
+				this.winFocus_[0] = (this.winFocus_[0] - 1 + scrollCount) % scrollCount;
 			}
-			if (keyDtoA2)
+			if (downKey)
 			{
-				this.winFocus_[0] = (this.winFocus_[0] + 1) % num;
+				this.winFocus_[0] = (this.winFocus_[0] + 1) % scrollCount;
 			}
 			// When moving up wraps to the bottom, the scroll position jumps with it.
-			if (keyDtoA && this.winFocus_[0] == num - 1)
+			if (upKey && this.winFocus_[0] == scrollCount - 1)
 			{
 				this.scrollFocus_ = this.winFocus_[0];
 			}
-			ScrollPro(this.winFocus_[0], num + 1, 1, keyDtoA, keyDtoA2);
+			ScrollPro(this.winFocus_[0], scrollCount + 1, 1, upKey, downKey);
 			return false;
 		}
 	}
