@@ -200,7 +200,7 @@ namespace form
 						if (loaded) {
 							break;
 						} else {
-							continue;
+							break;
 						}
 					}
 				}

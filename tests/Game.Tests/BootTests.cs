@@ -71,16 +71,11 @@ namespace Game.Tests
 			Assert.StartsWith("init err|", game.Dialogs[0]);
 			Assert.Equal(1, game.Data.systemSettingInfo_[9]);
 
-			// 読み込みは成功するまで繰り返される (実機ではアプリの終了で止まる): 次の init err で例外を
-			// 投げて、このスレッドが後のテストのゲームを終わらせないように止める
-			bool stopped = false;
-			bririlin.unity.ui.Dialog.Handler = d =>
-			{
-				stopped = true;
-				throw new InvalidOperationException("the app has ended");
-			};
+			// 失敗した読み込みは繰り返さない: 起動のスレッドは終わり、init err は一度だけ
 			game.WaitUntil(() => game.Ended);
-			game.WaitUntil(() => stopped, ignoreEnd: true);
+			System.Reflection.FieldInfo thread = typeof(form.BootScene).GetField("th_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			game.WaitUntil(() => thread.GetValue(game.Data.forms_[main.AppData.FORMID_BOOT]) == null, ignoreEnd: true);
+			Assert.Single(game.Dialogs);
 		}
 	}
 }
