@@ -332,7 +332,7 @@ namespace resource {
                                 int level = na.Lv;
                                 if (goOutAnimStep_ < 3)
                                 {
-                                    expRate = (float)na.createNum / (float)ComicData.LvUpTable[na.Lv];
+                                    expRate = na.Lv < ComicData.LvUpTable.Length ? (float)na.createNum / (float)ComicData.LvUpTable[na.Lv] : 1f;
                                 }
                                 else if (goOutAnimStep_ == 3)
                                 {
@@ -342,8 +342,8 @@ namespace resource {
                                     {
                                         level--;
                                     }
-                                    expRate = (float)expPoint / (float)ComicData.LvUpTable[level];
-                                    if (expPoint >= ComicData.LvUpTable[level])
+                                    expRate = level < ComicData.LvUpTable.Length ? (float)expPoint / (float)ComicData.LvUpTable[level] : 1f;
+                                    if (level < ComicData.LvUpTable.Length && expPoint >= ComicData.LvUpTable[level])
                                     {
                                         level++;
                                     }

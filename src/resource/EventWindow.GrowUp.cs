@@ -427,19 +427,19 @@ namespace resource
 							    d = ap_.comStage_[growSubScriptData_[4]];
 						    GraphicsEx.DrawImageEx( g, ap_.commonImg.GetImg( 28 ), 34, 135, 120, 0, 24, 24 );
 						    GraphicsEx.DrawStringEx( g, d.name, 62, 151, 1 );
-						    float percent = (float)d.createNum / (float)ComicData.LvUpTable[d.Lv];
+						    float percent = d.Lv < ComicData.LvUpTable.Length ? (float)d.createNum / (float)ComicData.LvUpTable[d.Lv] : 1f;
 						    int amariLv = d.Lv;
 						    if ( winExeNum_ == 9 )
 						    {
-							    percent = (float)d.createNum / (float)ComicData.LvUpTable[d.Lv];
+							    percent = d.Lv < ComicData.LvUpTable.Length ? (float)d.createNum / (float)ComicData.LvUpTable[d.Lv] : 1f;
 						    }
 						    else if ( winExeNum_ == 10 )
 						    {
 							    int frame = AppData.Clamp( growSubScriptFrame_, 0, growSubScriptPoint_ );
 							    int nowV = growSubScriptOldDispPoint_ + frame;
 							    if ( d.createNum == 0 ) --amariLv;  // きっかり埋まってたら一個小さい数値
-							    percent = (float)nowV / (float)ComicData.LvUpTable[amariLv];
-							    if ( ComicData.LvUpTable[amariLv] <= nowV ) ++amariLv;
+							    percent = amariLv < ComicData.LvUpTable.Length ? (float)nowV / (float)ComicData.LvUpTable[amariLv] : 1f;
+							    if ( amariLv < ComicData.LvUpTable.Length && ComicData.LvUpTable[amariLv] <= nowV ) ++amariLv;
 						    }
 						    int len = (int)(AppData.Clamp( percent, 0f, 1f )*63f);
 

@@ -50,7 +50,7 @@ private bool ProProblem() {
 			
 			int lengthList_=problemList_[winFocus_[0]].Size();
 			if( lengthList_<=problemFocus_[winFocus_[0]] ) {
-				problemFocus_[winFocus_[0]]=lengthList_;
+				problemFocus_[winFocus_[0]]=lengthList_-1;
 			}
 			if( lengthList_!=0 ) {
 				if( CanvasEx.GetKeyDtoA(gc_, 131072) ) {
@@ -304,6 +304,7 @@ private bool ProProblem() {
 									// transition amount. Move and term scripts for these tasks
 									// must therefore line up by position.
 									problemTransPoint_=termScript[cnt][1];
+									problemTransData_=problemData;
 									winExeNum_=1;
 								}
 								if( scriptInside2[0]==4 ) {
@@ -369,12 +370,27 @@ private bool ProProblem() {
 			}
 		} else if(winExeNum_==3) {
 			if( dialog_.Process() ) {
-				// An addRoomFlag_ of 0 means a room was placed. In that case the task is used up
-				// and removed, and any other result just returns to the list.
+				// An addRoomFlag_ of 0 means a room was placed. In that case the task's costs are
+				// paid and it is used up and removed, and any other result just returns to the list.
 				if( dialog_.addRoomFlag_==0 ) {
 					ProblemData tempProblemData=(ProblemData)problemList_[winFocus_[0]].ElementAt(problemFocus_[winFocus_[0]]);
 					ap_.player.problemList[tempProblemData.ID][0]--;
 					ap_.player.problemList[tempProblemData.ID][1]++;
+					int[][] termScript=tempProblemData.GetTermScript();
+					for( int cnt=0;cnt<termScript.Length;cnt++ ) {
+							if( termScript[cnt][0]==1 ) {
+								ap_.player.haveMoney-=termScript[cnt][1];
+							}
+							if( termScript[cnt][0]==2 ) {
+								ap_.player.stateList[8]-=termScript[cnt][1];
+							}
+							if( termScript[cnt][0]==3 ) {
+								ap_.player.physicalPoint_-=termScript[cnt][1]*10;
+							}
+							if( termScript[cnt][0]==4 ) {
+								ap_.player.stateList[13]-=termScript[cnt][1];
+							}
+					}
 					problemList_[winFocus_[0]].RemoveElement(tempProblemData);
 					problemFocus_[winFocus_[0]]--;
 					problemWorkFocus_[winFocus_[0]]--;
@@ -500,7 +516,7 @@ private bool ProProblem() {
 	/// shows the grow-up window and queues any fixed events tied to the task.
 	/// </summary>
 	private void DecideProblem() {
-			ProblemData tempProblemData=(ProblemData)problemList_[winFocus_[0]].ElementAt(problemFocus_[winFocus_[0]]);
+			ProblemData tempProblemData=problemTransData_;
 
 			int[][] selScript=tempProblemData.GetMoveScript();
 			foreach( int[] i in selScript ) {

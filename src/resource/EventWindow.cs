@@ -1683,6 +1683,7 @@ namespace resource
 		public int[] problemNewWait_;
 		public int problemTransCount_;
 		public int problemTransPoint_;
+		public script.ProblemData problemTransData_;
 		public int[] problemWorkFocus_;
 		public int processEnd_;
 		public java.util.Vector profilePlanList_;

@@ -159,6 +159,26 @@ namespace Game.Tests
 			game.Key(SELECT, 3);
 			Assert.True(game.Shows("経験値がたりません"));
 			Assert.Equal(8, ap.player.skillState[2]);
+
+			// 一度きりの修行は使うと一覧から消え、効くのは選んだ修行 (次の行ではない)。付随効果が
+			// 最高レベルの舞台を上げても、そのゲージは描ける
+			game = GameDriver.InGame();
+			ap = game.Data;
+			ap.player.stateList[13] = 10;
+			ap.problemData_[2].infinity_ = 1;
+			ap.problemData_[2].subScript = new int[][] { new int[] { 100, 0, 1, 1, 0 } };
+			ap.comStage_[0].Lv = ComicData.LvUpTable.Length;
+			ap.comStage_[0].createNum = 1;
+			game.Action(0);
+			game.Key(SELECT, 20);
+			for (int i = 0; i < 20 && game.TopType() == 24; i++)
+			{
+				game.Key(SELECT, 20);
+			}
+			Assert.Equal(new int[] { 25, 8, 8, 5, 5, 5 }, ap.player.skillState);
+			Assert.Equal(0, ap.player.problemList[2][0]);
+			Assert.Equal(2, ap.comStage_[0].createNum);
+			Assert.Equal(ComicData.LvUpTable.Length, ap.comStage_[0].Lv);
 		}
 
 		[Fact]
@@ -328,6 +348,9 @@ namespace Game.Tests
 			ap.player.stateList[11] = 2;
 			((form.GameScene)game.TopForm).MoveInit(2);
 			ap.player.haveMoney = 5000;
+			// 増築そのものの費用 (経験値 1) は部屋を置いたときに払う
+			ap.problemData_[6].termScr_ = new int[][] { new int[] { 1, 0 }, new int[] { 4, 1 } };
+			ap.player.stateList[13] = 3;
 			// 増築は初めは買えず、この間取りで連載したときの固定イベント (24 + 増築の回数) で見つかる
 			Assert.Equal(0, ap.player.problemList[6][0]);
 			ap.ExeFixedEvent(24);
@@ -351,6 +374,7 @@ namespace Game.Tests
 			Assert.Equal(4, ap.room_[1][1].attribute_);
 			Assert.Equal(0, ap.room_[0][2].roomType_);
 			Assert.Equal(0, ap.player.problemList[6][0]);
+			Assert.Equal(2, ap.player.stateList[13]);
 		}
 
 		[Fact]
