@@ -99,7 +99,7 @@ namespace resource
                 {
                     DrawGeneralBottom(g, 30 + (95 * i), WIN_HEIGHT - 17
                             , btnStr[i], false);
-                    AddTouchListEx(TouchType.DECIDE, 30 + (130 * i) - (80 - g.GetFont(null).StringWidth(btnStr[i])) / 2, WIN_HEIGHT - 17 - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3, 80, 16,
+                    AddTouchListEx(TouchType.DECIDE, 30 + (95 * i), WIN_HEIGHT - 17 - (24 - GraphicsEx.GetFontOffset(g)) / 2 + 3, 80, 16,
                         TouchID.MSG + i, null);
                 }
             }

@@ -226,6 +226,13 @@ namespace Game.Tests
 			AppData ap = game.Data;
 			Comic comic = StartComic(game);
 			DrawToEnd(game, comic);
+			// 完成の窓のボタンは描かれたところで押せる (次へ の左端)
+			game.Key(SELECT, 5);
+			System.Collections.Generic.List<Graphics.Trace> frame = Graphics.GetLastFrame().GetTrace();
+			Graphics.Trace next = frame.FindLast(t => t.text == "次へ");
+			Graphics.Trace button = frame.FindLast(t => t.text == "c110.png" && t.x <= next.x);
+			game.Tap(button.x + 2, next.y + 5, 5);
+			Assert.False(game.Shows("作品名変更"));
 			// 完成 → 評価 → 持ち込み → 週刊少年
 			game.SelectUntil(() => game.Shows("持ち込み") && game.Shows("賞に応募"));
 			game.Key(DOWN);
