@@ -264,7 +264,7 @@ namespace form
 			}
 			if (java.lang.StringEx.Length(s) > 0 && !omit)
 			{
-				s += MyFormBase.LT("<0>億", MyFormBase.Format(man, 4, '0'));
+				s += MyFormBase.LT("<0>万", MyFormBase.Format(man, 4, '0'));
 			}
 			else if (man > 0)
 			{

@@ -3119,6 +3119,10 @@ namespace objects
 			{
 				for (int j = 0; j < ap_.room_[i].Length; j++)
 				{
+					if (ap_.room_[i][j] == null)
+					{
+						continue;
+					}
 					int roomT = ap_.room_[i][j].attribute_;
 					if (roomT == roomType || (roomT == 7 && (roomType == 2 || roomType == 3)))
 					{

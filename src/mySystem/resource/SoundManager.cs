@@ -117,6 +117,7 @@ namespace mySystem.resource
 			}
 
 			bririlin.unity.ui.SoundPlayer.GetInstance().Play(bgmManager.sound[id]);
+			nowPlayBgmNum = id;
 
 			return false;
 		}

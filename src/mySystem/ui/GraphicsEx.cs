@@ -147,9 +147,7 @@ namespace mySystem.ui
             {
                 src = 255;
             }
-            // When the scaled dst is below src, dst is raised to 255. This means the dst passed on
-            // is never lower than src.
-            if (dst < src)
+            if (255 < dst)
             {
                 dst = 255;
             }
