@@ -205,21 +205,7 @@ private bool ProProblem() {
 									// down, so the costs are charged only once.
 									ap_.subEvent.InsertElementAt(CreateMove(-1) ,0);
 									
-									termScript=problemData.GetTermScript();
-									for( int j=0;j<termScript.Length;j++ ) {
-										if( termScript[j][0]==1 ) {
-											ap_.player.haveMoney-=termScript[j][1];
-										}
-										if( termScript[j][0]==2 ) {
-											ap_.player.stateList[8]-=termScript[j][1];
-										}
-										if( termScript[j][0]==3 ) {
-											ap_.player.physicalPoint_-=termScript[j][1]*10;
-										}
-										if( termScript[j][0]==4 ) {
-											ap_.player.stateList[13]-=termScript[j][1];
-										}
-									}
+									PayProblem(problemData);
 
 									ap_.player.problemList[problemData.ID][1]++;
 									if( problemData.infinity_==1 ) {
@@ -320,21 +306,7 @@ private bool ProProblem() {
 
 						moveScript=problemData.GetMoveScript();
 
-						termScript=problemData.GetTermScript();
-						for( int j=0;j<termScript.Length;j++ ) {
-							if( termScript[j][0]==1 ) {
-								ap_.player.haveMoney-=termScript[j][1];
-							}
-							if( termScript[j][0]==2 ) {
-								ap_.player.stateList[8]-=termScript[j][1];
-							}
-							if( termScript[j][0]==3 ) {
-								ap_.player.physicalPoint_-=termScript[j][1]*10;
-							}
-							if( termScript[j][0]==4 ) {
-								ap_.player.stateList[13]-=termScript[j][1];
-							}
-						}
+						PayProblem(problemData);
 
 						ap_.player.problemList[problemData.ID][1]++;
 						if( problemData.infinity_==1 ) {
@@ -376,21 +348,7 @@ private bool ProProblem() {
 					ProblemData tempProblemData=(ProblemData)problemList_[winFocus_[0]].ElementAt(problemFocus_[winFocus_[0]]);
 					ap_.player.problemList[tempProblemData.ID][0]--;
 					ap_.player.problemList[tempProblemData.ID][1]++;
-					int[][] termScript=tempProblemData.GetTermScript();
-					for( int cnt=0;cnt<termScript.Length;cnt++ ) {
-							if( termScript[cnt][0]==1 ) {
-								ap_.player.haveMoney-=termScript[cnt][1];
-							}
-							if( termScript[cnt][0]==2 ) {
-								ap_.player.stateList[8]-=termScript[cnt][1];
-							}
-							if( termScript[cnt][0]==3 ) {
-								ap_.player.physicalPoint_-=termScript[cnt][1]*10;
-							}
-							if( termScript[cnt][0]==4 ) {
-								ap_.player.stateList[13]-=termScript[cnt][1];
-							}
-					}
+					PayProblem(tempProblemData);
 					problemList_[winFocus_[0]].RemoveElement(tempProblemData);
 					problemFocus_[winFocus_[0]]--;
 					problemWorkFocus_[winFocus_[0]]--;
@@ -415,21 +373,7 @@ private bool ProProblem() {
 					// Training counts the use and pays the costs but leaves the task in the list.
 					ap_.player.problemList[tempProblemData.ID][1]++;
 
-					int[][] termScript=tempProblemData.GetTermScript();
-					for( int cnt=0;cnt<termScript.Length;cnt++ ) {
-							if( termScript[cnt][0]==1 ) {
-								ap_.player.haveMoney-=termScript[cnt][1];
-							}
-							if( termScript[cnt][0]==2 ) {
-								ap_.player.stateList[8]-=termScript[cnt][1];
-							}
-							if( termScript[cnt][0]==3 ) {
-								ap_.player.physicalPoint_-=termScript[cnt][1]*10;
-							}
-							if( termScript[cnt][0]==4 ) {
-								ap_.player.stateList[13]-=termScript[cnt][1];
-							}
-					}
+					PayProblem(tempProblemData);
 
 				}
 				dialog_=null;
@@ -461,21 +405,7 @@ private bool ProProblem() {
 				}
 					
 					ProblemData problemData=(ProblemData)problemList_[winFocus_[0]].ElementAt(problemFocus_[winFocus_[0]]);
-					int[][] termScript=problemData.GetTermScript();
-					for( int i=0;i<termScript.Length;i++ ) {
-						if( termScript[i][0]==1 ) {
-							ap_.player.haveMoney-=termScript[i][1];
-						}
-						if( termScript[i][0]==2 ) {
-							ap_.player.stateList[8]-=termScript[i][1];
-						}
-						if( termScript[i][0]==3 ) {
-							ap_.player.physicalPoint_-=termScript[i][1]*10;
-						}
-						if( termScript[i][0]==4 ) {
-							ap_.player.stateList[13]-=termScript[i][1];
-						}
-					}
+					PayProblem(problemData);
 
 					if(getStateFlag)
 					{
@@ -510,6 +440,28 @@ private bool ProProblem() {
 		}
 		return false;
 }
+
+	/// <summary>
+	/// Pays a task's costs from its term script: money, knowledge, stamina (ten times the listed
+	/// cost) and experience.
+	/// </summary>
+	private void PayProblem(ProblemData problemData) {
+			int[][] termScript=problemData.GetTermScript();
+			for( int i=0;i<termScript.Length;i++ ) {
+				if( termScript[i][0]==1 ) {
+					ap_.player.haveMoney-=termScript[i][1];
+				}
+				if( termScript[i][0]==2 ) {
+					ap_.player.stateList[8]-=termScript[i][1];
+				}
+				if( termScript[i][0]==3 ) {
+					ap_.player.physicalPoint_-=termScript[i][1]*10;
+				}
+				if( termScript[i][0]==4 ) {
+					ap_.player.stateList[13]-=termScript[i][1];
+				}
+			}
+	}
 
 	/// <summary>
 	/// Applies a task whose move script has action 0. It counts down the task's level-up timer,
